@@ -1,0 +1,6 @@
+public class AnimManager : BaseBehaviour
+{
+    public override void Initialize()
+    {
+    }
+}
