@@ -46,6 +46,7 @@ public class ActionPlayer : ActionBase
 
 		eAction_SHADOW_BLADE,		// 쉐도우 블레이드 시전 모션
 		eAction_SHADOW_AUTO_DEFENCE,	// 쉐도우 블레이드 시전 후 수비
+		eAction_RUN = eAction_NONE,		// running with no upper-body action
 	}
 	
 	public EPlayerAction m_CurrentPlayerAction;

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class ActionSurvivor : ActionZombie
 {
+    // Survivor animation keys (zombie animation ids of the survivor clip list).
+    public enum EZombieActionType_Survivor { eIdle = (int)AnimName.EZombieAniName.Stand, eDefence_Idle = (int)AnimName.EZombieAniName.Stand2, eDefence_Move = (int)AnimName.EZombieAniName.Move2 }
+
     /// <summary>
     /// Holds the survivor's GameObject and Zombie component for the base action logic.
     /// </summary>

@@ -9,6 +9,8 @@ public class AnimName
         Dohee = 4,
         Shadow = 5,
         MAX_SIZE = 6,
+        none = Common,
+        PC_01 = Raymond,
     }
 
     public enum EPCGunType
@@ -192,6 +194,7 @@ public class AnimName
         PVP_READY,
 
         NONE_WEAPON,
+        eIndex_PlayerActionOrderStart = Stand,
     }
 
     public enum EETCAnimType

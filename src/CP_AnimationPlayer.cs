@@ -46,6 +46,7 @@ public class CP_AnimationPlayer : MonoBehaviour {
 		End,
 		Jump,
 		Attacked,
+		ReloadStart,
 	};
 	
 	public enum eGunAnimType

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ElvoLor.Packets;
 
 public partial class CSDataProcessor : BaseObject
 {

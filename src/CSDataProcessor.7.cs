@@ -438,7 +438,7 @@ public partial class CSDataProcessor : BaseObject
         if(count ==0)
         {
             // An empty list stores an empty mask, so earlier bonus bits do not carry over.
-            GameObject.Find("Game").GetComponent<Game>().GetDataManager().m_MyUserInfo.SetGunBookBonusInfo(0);
+            GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyUserInfo.SetGunBookBonusInfo(0);
         }
         else
         {
@@ -452,7 +452,7 @@ public partial class CSDataProcessor : BaseObject
                 // both map to bit 1, because index % 32 wraps them onto the same position. The
                 // mask is stored again on every pass, so it is complete only after the last one.
                 info = info | (1 << (index % 32));
-                GameObject.Find("Game").GetComponent<Game>().GetDataManager().m_MyUserInfo.SetGunBookBonusInfo(info);
+                GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyUserInfo.SetGunBookBonusInfo(info);
 
             }
         }
@@ -525,11 +525,11 @@ public partial class CSDataProcessor : BaseObject
 
             // The heart count and elapsed time are stored before the UI and timer use them. The
             // timer starts from the server's elapsed time.
-            GameObject.Find("Game").GetComponent<Game>().GetDataManager().m_MyUserInfo.SetHeartBoxTime(CharacterHeartCount, ElapsedTime);
+            GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyUserInfo.SetHeartBoxTime(CharacterHeartCount, ElapsedTime);
 
             ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Top_Script.UI_Goods.GetComponent<UIEHMainGoods>().SetHeart(DataManager.Instance().m_MyUserInfo.GetHeartBoxCount(), true);
 
-            GameObject.Find("Game").GetComponent<Game>().GetHeartTimer().HeartBoxTimerStart(ElapsedTime);
+            GameObject.Find("Game").GetComponent<Game2>().GetHeartTimer().HeartBoxTimerStart(ElapsedTime);
             ObjectManagerScript.UIManagerScript.EventHandlerLoadingScript.SetHeartPush();
         }
     }
@@ -798,8 +798,8 @@ public partial class CSDataProcessor : BaseObject
             int HeartReward = int.Parse(packet.Read());
             // The reward sets the heart count and the auto-refill count outright. It does not add
             // to them.
-            GameObject.Find("Game").GetComponent<Game>().GetDataManager().m_MyUserInfo.SetHeartBoxCount(HeartReward);
-            GameObject.Find("Game").GetComponent<Game>().GetDataManager().m_MyUserInfo.SetHeartBoxAutoRefilCount(HeartReward);
+            GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyUserInfo.SetHeartBoxCount(HeartReward);
+            GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyUserInfo.SetHeartBoxAutoRefilCount(HeartReward);
             ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Top.GetComponent<UIEHMainTop>().UI_Goods.GetComponent<UIEHMainGoods>().SetHeart(HeartReward, true);
             //총기 보상 
             int TempWeaponIndex = int.Parse(packet.Read());

@@ -505,7 +505,7 @@ public class Character : PoolObject
 		}
 	}
 	
-	public void PlayAnimation(string aniName, float animSpeed, WrapMode mode, bool upperbody, float CrossFadeTime, bool Restart)
+	public void PlayAnimation(string aniName, float animSpeed, WrapMode mode, bool upperbody, float CrossFadeTime, bool Restart = false)
 	{
 		PlayAnimation(aniName, animSpeed, mode, upperbody, CrossFadeTime, Restart, 0.0f, 0.0f);
 	}

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class DataManager
 {
+    // Character ids, as AnimName.EPCCharacterType numbers them.
+    public enum DEF_CHARACTER { RAYMOND = 1, KALI = 2, JOHNNY = 3, DOHEE = 4, SHADOW = 5 }
         //-----------------------------------------
 
 		public MyArcaneInfo				m_MyArcaneInfo;//설치하는 무기 데이터

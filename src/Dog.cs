@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class Dog : Pet
 {
+	// Display unit of a dog ability (SearchDogTable.DogAbilityDesc.Unit).
+	public enum EDogAbility { E_GatherGold = 1, E_FindHeart = 2, E_BattleTeam = 3 }
 	public enum eDogAnimType
 	{
 		eStand,

@@ -212,7 +212,7 @@ public class DogUpgrade_Item : UIScrollItem
                 Item.transform.Find("Dogs/Labels/Label_Lv").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText (2014, 0) + " " + MyDogInfo.GetDogLv().ToString();
 
                 //Ability
-                if (MyDogInfo.GetSpecialAbility01() == SearchDogTable.DogAbility.none)
+                if (MyDogInfo.GetSpecialAbility01() == EDogAbility.E_None)
                 {
                     Item.transform.Find("Dogs/Icon/01").gameObject.SetActive(false);
                 }
@@ -229,7 +229,7 @@ public class DogUpgrade_Item : UIScrollItem
                     }
                 }
 
-                if (MyDogInfo.GetSpecialAbility02() == SearchDogTable.DogAbility.none)
+                if (MyDogInfo.GetSpecialAbility02() == EDogAbility.E_None)
                 {
                     Item.transform.Find("Dogs/Icon/02").gameObject.SetActive(false);
                 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MyInfoData;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// One row of the equipment list, built on a single "Button" child. The equip index it shows is

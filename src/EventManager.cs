@@ -1,4 +1,3 @@
-using GooglePlayGames.BasicApi.Multiplayer;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -85,7 +84,7 @@ public class EventManager : BaseBehaviour
         ImageName += "_";
         ImageName += EventInfo.ImageFileName;
 
-        GameObject.Find("ImageManager").GetComponent<ImageManager>().Pre_GetProfileImage("MainEvent_" + EventInfo.MainEventIndex.ToString(), ImageName, null);
+        GameObject.Find("ImageManager").GetComponent<ImageManager>().Pre_GetProfileImage("MainEvent_" + EventInfo.MainEventIndex.ToString(), ImageName, null, true);
         StartCoroutine(DisplayEvent2(EventInfo, Index));
     }
 

@@ -193,7 +193,7 @@ public class Hunter : Zombie
 		
 			ObjectManagerScript.StageManagerScript.AddRescueFailZombie();
 			
-			ChangeAction( EZombieActionType.eActionType_Zombie_Die );
+			ChangeAction( ActionZombie.EZombieActionType.eActionType_Zombie_Die );
 			
 			if( m_UI_Survivor_Profile )
 			{

@@ -1,4 +1,6 @@
 public class ItemDataParsor : BaseObject {
+    // Reward item types; those above the PVP treasure map carry a detail type.
+    public enum ItemType { eItem_TreasureMapPVP_2 = CommonDefine.ItemTypeDef.PVP_TREASURE_TICKET }
     public struct ItemData {
         public int Type;
 

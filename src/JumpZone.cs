@@ -20,8 +20,8 @@ public class JumpZone : StageObject {
     private GameObject m_Arrow = null;
     private bool m_ArrowShow = false;
 
-    public CommonStruct.CameraSetting JumpModeCamera;		//카메라 무비 파라메터, Arrow형식
-    public CommonStruct.CameraSetting ShortJumpModeCamera;	//카메라 무비 파라메터, Small Arrow형식
+    public ConfigCamera.CameraSetting JumpModeCamera;		//카메라 무비 파라메터, Arrow형식
+    public ConfigCamera.CameraSetting ShortJumpModeCamera;	//카메라 무비 파라메터, Small Arrow형식
 
     public float m_Jump_MaxHeight = 3;
     public float m_Jump_MaxDistance = 10;

@@ -89,7 +89,7 @@ public class LevelInfo : MonoBehaviour {
 
         public float m_JumpModeCameraFOV;
 
-        public CommonStruct.CameraSetting m_CameraSetting;
+        public ConfigCamera.CameraSetting m_CameraSetting;
     }
 
 	// 광전사 모드 제한

@@ -8,6 +8,8 @@ using UnityEngine;
 
 public class LocalizationTable : BaseBehaviour
 {	
+    // Main keys of the text groups.
+    public enum TableType { GUN_ABILITY_NAME = 11001, WEAPON_MATERIAL = 19001, WEAPON_AWAKEM = 20001, COMMON_TEXT = 25018 }
     [Serializable]
     public class LocalizationInfo
     {     

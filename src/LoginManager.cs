@@ -10,6 +10,8 @@ using Facebook.MiniJSON;
 /// m_LoginSuccess_* flags record which login routes have succeeded.
 /// </summary>
 public class LoginManager : BaseBehaviour {
+	// Login popup display types (UIEHPopupLogin.SetDisplayType): 13 asks a nickname for an existing account.
+	public static class LoginType { public const int ENicknameChange = 13; }
 	#region Variables
 
 	private int FrinedPictureCount = 0;

@@ -19,7 +19,7 @@ public class MainCamera : BaseBehaviour
 	private Vector3 NextPos;
 	private Vector3 NextRot;
 
-	private CommonStruct.CameraSetting m_JumpModeCamera;
+	private ConfigCamera.CameraSetting m_JumpModeCamera;
 
 
     public float m_InitFov = 30.0f;
@@ -128,12 +128,12 @@ public class MainCamera : BaseBehaviour
         ObjectManagerScript.CameraMain.transform.localRotation = Quaternion.Euler(NextRot);
 	}
 
-	public void StartJump(CommonStruct.CameraSetting JumpCameraData)
+	public void StartJump(ConfigCamera.CameraSetting JumpCameraData)
 	{
 		m_JumpModeCamera = JumpCameraData;		
 	}
     
-    public void StartNitro(CommonStruct.CameraSetting JumpCameraData, float Fov)
+    public void StartNitro(ConfigCamera.CameraSetting JumpCameraData, float Fov)
     {
         m_CurrentFov = 30;
         m_NextFov = Fov;

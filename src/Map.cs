@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ConstDefine_Hard;
 using UnityEngine;
 
 public class Map : BaseBehaviour
@@ -10,7 +9,8 @@ public class Map : BaseBehaviour
 	{
 		MapType_Run,
 		MapType_Defence,
-		MapType_Escort
+		MapType_Escort,
+		eMAPTYPE_NORMAL = MapType_Run
 	}
 
 	public enum ECurveType

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using ECharacterType = AnimName.EPCCharacterType;
 
 /// <summary>
 /// Owned fighters keyed by character type, plus the current, mission and defence selections and a

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 public class MyEquipmentList : BaseObject
 {
+	// Equipment slots (m_EquipAttachList index).
+	public enum ESlotType { Slot_Weapon = 0, Slot_Armor = 1, Slot_Attachment = 2 }
 	/// <summary>
 	/// One owned item. Level and the three ability values are held as value plus a random checksum,
 	/// so read them through the getter methods.

@@ -29,6 +29,7 @@ public class MyMissionInfo : BaseObject
 		Play_Wait,
 		Complete,
 		Error,
+		Play_Disable,
 	}
 	
 	/// <summary>

@@ -1622,6 +1622,7 @@ public class MyQuestList : BaseObject
 		ESearchDog_Region03,
 		ESearchDog_Region04,
 		ESearchDog_Region05,
+		ESearchDog_One = ESearchDog_Region01,
 		
 		EZombieKill_Footballer = 64,	//풋볼러 좀비 죽이기!
 		EZombieKill_Charger,//차저 좀비 죽이기!

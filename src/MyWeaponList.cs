@@ -20,6 +20,7 @@ public class MyWeaponList : BaseObject
 
     public class MYWeaponInfo
     {
+        public enum ENUM_WEAPONGRADE { Common = 1, Rare = 2, Epic = 3 }
         public EWeaponName WeaponSN = new EWeaponName();
         public int WeaponIndex = 0;
         public int WeaponLv2 = 0;

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 
 public class ObjectManager
 {
+	// Drop item object ids (2003 + DropItem.eITEM_TYPE); NONE drops nothing.
+	public enum EItemType { NONE = 0, ITEM_RELOAD = 2006, ITEM_SMASH = 2007 }
 	//*공용
 	[HideInInspector] public GameObject DirectionalLight;	//빛
 	public Camera					CameraMain;				//실제 메인 카메라

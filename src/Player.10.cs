@@ -6,15 +6,6 @@ using System.Collections.Generic;
 
 public partial class Player : Character 
 {
-	public enum EMoveDirectionType
-	{
-		EMoveDirectionType_NONE = 0,
-		EMoveDirectionType_LEFT,
-		EMoveDirectionType_RIGHT,
-		EMoveDirectionType_MAX_LEFT,
-		EMoveDirectionType_MAX_RIGHT,
-	}
-
 	public enum EUnbeatType
 	{
 		eDamaged = 0,

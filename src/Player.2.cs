@@ -419,7 +419,7 @@ public partial class Player : Character
         }
 
         m_PrevMoveDirection = m_MoveDirection;
-        if (ObjectManagerScript.InputManagerScript.m_InputMoveDirectionType == InputManager.EInputMoveDirectionType.EInputMoveDirectionType_NONE)
+        if (ObjectManagerScript.InputManagerScript.m_InputMoveDirectionType == ManagerInput.EInputMoveDirectionType.EInputMoveDirectionType_NONE)
         {
             m_MoveDirection = 0;
         }

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-public class Player : Character
+public partial class Player : Character
 {
 	public void Move(Vector3 MoveDelta)
 	{
@@ -523,19 +523,19 @@ public class Player : Character
 				ObjectManagerScript.SoundManagerScript.PlayGameSound(SoundManager.EIngameSoundType.se_obj_jump_01);
 				// Weapon IDs are grouped in hundreds by gun type, and each group picks its reload
 				// sound. IDs of 400 and above use the pistol sound.
-				if (ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 100)
+				if ((int)ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 100)
 				{
 					ObjectManagerScript.SoundManagerScript.PlayGameSound(SoundManager.EIngameSoundType.Reload_SMG);
 				}
-				else if (ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 200)
+				else if ((int)ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 200)
 				{
 					ObjectManagerScript.SoundManagerScript.PlayGameSound(SoundManager.EIngameSoundType.Reload_AR);
 				}
-				else if (ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 300)
+				else if ((int)ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 300)
 				{
 					ObjectManagerScript.SoundManagerScript.PlayGameSound(SoundManager.EIngameSoundType.Reload_SG);
 				}
-				else if (ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 400)
+				else if ((int)ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_WeaponID < 400)
 				{
 					ObjectManagerScript.SoundManagerScript.PlayGameSound(SoundManager.EIngameSoundType.Reload_Rifle);
 				}

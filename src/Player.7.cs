@@ -1,13 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ValnoLio;
 
 public partial class Player : Character
 {	
-	private MyVar_float m_CurrentLife;
-	public bool m_IsShieldTest;
-	public float m_ShieldPercent;
 
 
 
@@ -770,7 +766,7 @@ public partial class Player : Character
 		ObjectManagerScript.ManagerEnemyScript.FinishBerserkerMode();
 		
 		ObjectManagerScript.StageManager_Normal.SetActive(true);
-		ObjectManagerScript.StageManagerScript_Normal.ResumeStageRun();
+		ObjectManagerScript.StageManagerScript_Normal.ResumeStageRun(0.0f);
 
 		// 이펙트 제거			
 		if(m_BerserkerModeTestEffect != null)
@@ -782,7 +778,7 @@ public partial class Player : Character
 		UI_Attack_Hit attackhit = m_attack_hit.GetComponent<UI_Attack_Hit>();
 		attackhit.Stop(); 
 		
-		ObjectManagerScript.CameraMain.GetComponent<MainCamera>().ChangeJumpModeCamera(false);
+		ObjectManagerScript.CameraMain.GetComponent<MainCamera>().ChangeJumpModeCamera(false, 1.0f);
 		
 		m_IsFixBikePos = false;
 		

@@ -46,6 +46,11 @@ public partial class Player : Character
 		m_Bike.SetActive(false);
 	}
 	
+	public void StartBerserkerMode()
+	{
+		StartBerserkerMode_Smash();
+	}
+	
 	public void FinishBerserkerMode()
 	{
 		FinishBerserkerMode_SmashMode();
@@ -293,7 +298,7 @@ public partial class Player : Character
 		}
 		
 		
-		CharacterData.CharacterInfo CurrentCharacterInfo = DataManager.Instance().m_MyCharacterList.GetCurrentCharacterInfo();
+		MyCharacterList.CharacterInfo CurrentCharacterInfo = DataManager.Instance().m_MyCharacterList.GetCurrentCharacterInfo();
 		int MyLV = CurrentCharacterInfo.Lv2.MyVar;
 		
 		

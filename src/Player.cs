@@ -282,7 +282,7 @@ public partial class Player : Character
     public PlayerLookAtCrossHair m_PlayerLookAtCrossHair;
     public WeLookAtTarget m_WeLookAtTarget;
 
-    public CommonStruct.CameraSetting m_BerserkerModeCamera;
+    public ConfigCamera.CameraSetting m_BerserkerModeCamera;
     public float m_BerserkerSideMovingSpeedPercent = 0f;
 
     //=========================================================
@@ -347,9 +347,9 @@ public partial class Player : Character
     //
     //=========================================================
     private bool m_MissionStarAct_Playing;
-    public CommonStruct.CameraSetting m_SmashModeCamera;
-    public CommonStruct.CameraSetting m_ObjectHitCamera;
-    public CommonStruct.CameraSetting m_KaliDodgeCamera;
+    public ConfigCamera.CameraSetting m_SmashModeCamera;
+    public ConfigCamera.CameraSetting m_ObjectHitCamera;
+    public ConfigCamera.CameraSetting m_KaliDodgeCamera;
     public bool m_AutoMoveCenter;
     public bool m_BerserkerStartActMode;
     private GameObject m_BatFireEffect;
@@ -420,7 +420,7 @@ public partial class Player : Character
                 m_CurrentMaxHP = m_CurrentLife.MyVar;
             }
 
-            UpdateMaxHP();
+            UpdateMaxHP(0.0f);
         }
     }
 

@@ -10,6 +10,12 @@ using System.Collections.Generic; // List<> 함수 사용
 /// active popup, and purchase or sale results are written into DataManager.
 /// </summary>
 public class PopupManager : BaseBehaviour {
+	// Wait-popup types (UIEHPopupWaitLoading.SetType): 2 waits for a server reply, 3 is the loading popup.
+	public static class EWaitLoadingType { public const int WAITLOADING_WEAPON = 2; public const int WAITLOADING_ETC = 3; }
+	public enum WaitLoadingType { Type_EventWaitLoading = 3 }
+	public static class ePopupUIWaitType { public const int NoticeGetData = 3; }
+	// Shop tabs that Open_Buys starts on (UIEHPopupBuys: 0 water, 1 gold, 2 hearts, 6 items).
+	public static class BUYS_TYPE { public const int WATER = 0; public const int POINT = 1; public const int HEART = 2; public const int TICKET = 6; }
 /*게임에 필요한 기본 Popup*/
 	public GameObject	Pop_BackGround;						// 어두운 뒷 배경
 	public GameObject	Pop_BackGround_Top;					// 어두운 뒷 배경
@@ -1926,7 +1932,7 @@ public class PopupManager : BaseBehaviour {
 	/// <summary>
 	/// 장비 정보창 팝업
 	/// </summary>
-	public void Open_PopEquipmenInfo(int Type, int LeftEquipIndex, int RightEquipIndex, int Parameter1 = -1, float Parameter2 = -1, float Parameter3 = -1, float Parameter4 = -1) {
+	public void Open_PopEquipmenInfo(int Type, int LeftEquipIndex = -1, int RightEquipIndex = -1, int Parameter1 = -1, float Parameter2 = -1, float Parameter3 = -1, float Parameter4 = -1) {
 		Open_BackGround(true, 0, true);
 		
 		if(Pop_EquipmenInfo == null){

@@ -80,8 +80,8 @@ public class StageManager_Infinity : StageManager
 	private int				m_CurrentMapSetUniqueNumForAllClear = 1;
 	
 	
-	public CommonStruct.CameraSetting	NitroModeCamera;
-	public CommonStruct.CameraSetting	InstantNitroModeCamera;
+	public ConfigCamera.CameraSetting	NitroModeCamera;
+	public ConfigCamera.CameraSetting	InstantNitroModeCamera;
 	
 	public bool				m_RealGameStart				= false;
 	private GameObject	m_StartMap					= null;

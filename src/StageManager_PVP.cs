@@ -187,8 +187,8 @@ public class StageManager_PVP : StageManager
     /// </summary>
     private bool[] m_GoalIn = new bool[2] { false, false };
 
-    public CommonStruct.CameraSetting NitroModeCamera;
-    public CommonStruct.CameraSetting InstantNitroModeCamera;
+    public ConfigCamera.CameraSetting NitroModeCamera;
+    public ConfigCamera.CameraSetting InstantNitroModeCamera;
     public float m_NitroCameraFov = 30.0f;
     public float m_NitroCameraChangeTime = 0.2f;
     public float m_InstantNitroCameraFov = 30.0f;
@@ -235,7 +235,8 @@ public class StageManager_PVP : StageManager
     {
         MyCharacter,
         LettRival,
-        RightRival
+        RightRival,
+        Player = MyCharacter
     }
 
     /// <summary>

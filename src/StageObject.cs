@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using _2DAStar;
-using SmartExceptions;
 
 public class StageObject : PoolObject
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -441,7 +441,7 @@ public class Survivor : Zombie
         
         // Turns to face the player so the thanks idle plays toward the rescuer.
         transform.LookAt(ObjectManagerScript.PlayerScript.GetPosition());
-        PlayAnimation((int)ActionZombie_Survivor.EZombieActionType_Survivor.eIdle, WrapMode.Loop, false);
+        PlayAnimation((int)ActionSurvivor.EZombieActionType_Survivor.eIdle, WrapMode.Loop, false);
 
         if (m_UI_Survivor_Profile != null && m_UI_Survivor_Profile.GetComponent<SurvivorUpperUI>() != null)
         {
@@ -522,7 +522,7 @@ public class Survivor : Zombie
     {
         if (IsGameClear == true)
         {
-            CrossFadePlayAnimation((int)ActionZombie_Survivor.EZombieActionType_Survivor.eIdle, WrapMode.Loop);
+            CrossFadePlayAnimation((int)ActionSurvivor.EZombieActionType_Survivor.eIdle, WrapMode.Loop);
         }
 
         // Stops the hit-recovery coroutine so no animation change happens after the game end.

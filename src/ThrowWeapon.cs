@@ -6,6 +6,8 @@ using System.Collections;
 /// m_BatHit is set, and returns to the pool through Destroy2.
 /// </summary>
 public class ThrowWeapon : PoolObject {
+    // Kinds of m_WeaponType: 10 the drunken zombie's bottle.
+    public enum WeaponType { eGhost_DrunkenBottle = 10 }
     //== UserWeapon -> ZombieWeapon.
     protected bool m_throw = false;
     /// <summary>
@@ -114,7 +116,7 @@ public class ThrowWeapon : PoolObject {
                 
                 if(m_InProximityPassState == CommonStruct.ProximityPassType.InProximityPassBound){
                     if(ObjectManagerScript.PlayerScript.IsPlayerNormalState() && m_ParentZombie){
-                        int Point = (int)System.Math.Round(m_ParentZombie.GetZombieType().m_KillScore, 0, System.MidpointRounding.AwayFromZero);
+                        int Point = (int)System.Math.Round((double)m_ParentZombie.GetZombieType().m_KillScore, 0, System.MidpointRounding.AwayFromZero);
                         ObjectManagerScript.PlayerScript.IncreaseProximityPass_Throwing(Point);
                     }
                 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using OptionData;
 
 /// <summary>
 /// Pooled list of buy-item rows under the first child's UIGrid; rows are reused across Init calls

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ClientCommon;
 
 /// <summary>
 /// Popup that lists several items obtained in one purchase in a scrollable weapon list.

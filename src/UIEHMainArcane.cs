@@ -53,7 +53,7 @@ public class UIEHMainArcane : UIEventHandler
 		// InitInfo.
 		if(!m_LoadUI)
 		{
-			m_PopupManger.Open_WaitLoading(PopupManager3.ePopupUIWaitType.NoticeGetData, false);
+			m_PopupManger.Open_WaitLoading(PopupManager.ePopupUIWaitType.NoticeGetData, false);
 			
 			yield return new WaitForSeconds(0.1f);
 			
@@ -435,7 +435,7 @@ public class UIEHMainArcane : UIEventHandler
 	}
 	void On_ClickWeaponBox()
 	{
-		m_PopupManger.Open_WeaponUpgrade(CommonDefine.EUpgradeMode.UI_ARCANE_GRANT);
+		m_PopupManger.Open_WeaponUpgrade(CommonDefine.EUpgradeMode.UI_ARCANE_GRANT, m_CurrentSelectWeaponIndex);
 	}
 	
 	public override void Process_Packet(RecvPacket packet)

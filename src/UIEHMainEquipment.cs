@@ -85,7 +85,7 @@ public class UIEHMainEquipment : UIEventHandler
 	{
 		m_CurrentCategory = -1;
 
-		m_DataManager.m_MyWeaponList.SortByDate();
+		m_DataManager.m_MyWeaponList.SortByDate(true);
 		
 		// Each open resets to sort type 0, and the indicator matches the first branch of
 		// On_SortEquip.
@@ -366,21 +366,21 @@ public class UIEHMainEquipment : UIEventHandler
 
 		if( m_SortType == 0 )
 		{
-			m_DataManager.m_MyEquipmentList.SortByDate();
+			m_DataManager.m_MyEquipmentList.SortByDate(true);
 			UI_Sort.transform.Find("Grade").gameObject.SetActive( true );
 			UI_Sort.transform.Find("Level").gameObject.SetActive( false );
 			UI_Sort.transform.Find("Early").gameObject.SetActive( false ); 
 		}
 		else if( m_SortType == 1 )
 		{
-			m_DataManager.m_MyEquipmentList.SortByQuality();
+			m_DataManager.m_MyEquipmentList.SortByQuality(true);
 			UI_Sort.transform.Find("Grade").gameObject.SetActive( false );
 			UI_Sort.transform.Find("Level").gameObject.SetActive( true );
 			UI_Sort.transform.Find("Early").gameObject.SetActive( false ); 
 		}
 		else if( m_SortType == 2 )
 		{
-			m_DataManager.m_MyEquipmentList.SortByLevel();
+			m_DataManager.m_MyEquipmentList.SortByLevel(true);
 			UI_Sort.transform.Find("Grade").gameObject.SetActive( false );
 			UI_Sort.transform.Find("Level").gameObject.SetActive( false );
 			UI_Sort.transform.Find("Early").gameObject.SetActive( true ); 

@@ -10,6 +10,7 @@ public class UIEHMainInnerMission : UIEventHandler
 	public enum E_GAMESTARTIMPOSSIBLETYPE
 	{
 		NON = 0,
+		NONE = NON,
 		NON_CHARACTER,
 		NON_WEAPON,
 		NON_ARMOR,
@@ -2169,7 +2170,7 @@ public class UIEHMainInnerMission : UIEventHandler
 			int _Count = ObjectManagerScript.CharacterTableScript.GetTotalCount();
 			int _MyCount = DataManager.Instance().m_MyCharacterList.GetCharacterCount();
 
-			UI_CharacterList.GetComponent<CharacterSelect_ItemList_Inner>().Init(_Count);
+			UI_CharacterList.GetComponent<CharacterSelect_ItemList_Inner>().Init(_Count, 0);
 
 			m_CharacterList.Clear();
 
@@ -2197,7 +2198,7 @@ public class UIEHMainInnerMission : UIEventHandler
 			int _Count = ObjectManagerScript.CharacterTableScript.GetTotalCount();
 			int _MyCount = DataManager.Instance().m_MyCharacterList.GetCharacterCount();
 
-			UI_CharacterList.GetComponent<CharacterSelect_ItemList_Inner>().Init(_MyCount);
+			UI_CharacterList.GetComponent<CharacterSelect_ItemList_Inner>().Init(_MyCount, 0);
 
 			for (int i = 0; i < _MyCount; i++)
 			{

@@ -98,7 +98,7 @@ public class UIEHMainItem : UIEventHandler
         List<ProductList.ProductInfo> list = DataManager.Instance().m_ProductList.GetProductInfoByItemType(CommonDefine.ItemTypeDef.INGAME_ITEM);
         int Count = list.Count;
 
-        UI_ShopItemList.GetComponent<Shop_ItemList>().Init(Count);
+        UI_ShopItemList.GetComponent<Shop_ItemList>().Init(Count, 0);
     }
     
     public void SetShopItemList()

@@ -51,7 +51,7 @@ public class UIEHMainWeaponSelect : UIEventHandler
 		// contents.
 		if(!m_LoadUI)
 		{
-			m_PopupManger.Open_WaitLoading(UIPopupManager.EWaitLoadingType.WAITLOADING_ETC, false, null);
+			m_PopupManger.Open_WaitLoading(PopupManager.EWaitLoadingType.WAITLOADING_ETC, false, null);
 			// Yields a frame so the loading popup can draw before the list initialises.
 			yield return new WaitForEndOfFrame();
 			
@@ -78,7 +78,7 @@ public class UIEHMainWeaponSelect : UIEventHandler
 		m_CurrentCategory=-1;
 		// Every init returns to date order with the matching sort button, keeping m_SortType and
 		// the list in step.
-		m_DataManager.m_MyWeaponList.SortByDate();
+		m_DataManager.m_MyWeaponList.SortByDate(true);
 		m_SortType = 0;
 		UI_WeaponSort.transform.FindChild("Grade").gameObject.SetActive(true);
 		UI_WeaponSort.transform.Find("Level").gameObject.SetActive(false);
@@ -294,21 +294,21 @@ public void On_SortWeapon()
 		// level order.
 		if( m_SortType == 0 )
 		{
-			m_DataManager.m_MyWeaponList.SortByDate();
+			m_DataManager.m_MyWeaponList.SortByDate(true);
 			UI_WeaponSort.transform.Find("Grade").gameObject.SetActive(true);
 			UI_WeaponSort.transform.Find("Level").gameObject.SetActive(false);
 			UI_WeaponSort.transform.Find("Early").gameObject.SetActive(false);
 		}
 		else if( m_SortType == 1 )
 		{
-			m_DataManager.m_MyWeaponList.SortByQuality();
+			m_DataManager.m_MyWeaponList.SortByQuality(true);
 			UI_WeaponSort.transform.Find("Grade").gameObject.SetActive(false);
 			UI_WeaponSort.transform.Find("Level").gameObject.SetActive(true);
 			UI_WeaponSort.transform.Find("Early").gameObject.SetActive(false);
 		}
 		else if( m_SortType == 2 )
 		{
-			m_DataManager.m_MyWeaponList.SortByLevel();
+			m_DataManager.m_MyWeaponList.SortByLevel(true);
 			UI_WeaponSort.transform.Find("Grade").gameObject.SetActive(false);
 			UI_WeaponSort.transform.Find("Level").gameObject.SetActive(false);
 			UI_WeaponSort.transform.Find("Early").gameObject.SetActive(true);
@@ -355,7 +355,7 @@ public void On_SortWeapon()
 
 		CSDataProcessor.Instance().RequestWeaponSelect(Info.CharacterType, Weapon_1, Weapon_2);
 		// A wait popup covers the screen while the selection request is pending.
-		m_PopupManger.Open_WaitLoading(UIPopupManager.EWaitLoadingType.WAITLOADING_WEAPON);
+		m_PopupManger.Open_WaitLoading(PopupManager.EWaitLoadingType.WAITLOADING_WEAPON);
 	}
 
 	
@@ -402,6 +402,6 @@ public void On_SortWeapon()
 	
 	private void On_Sell()
 	{	
-		ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_WeaponUpgrade(CommonDefine.EUpgradeMode.UI_UPGRADE_WEAPON_SELL);
+		ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_WeaponUpgrade(CommonDefine.EUpgradeMode.UI_UPGRADE_WEAPON_SELL, -1);
 	}
 }

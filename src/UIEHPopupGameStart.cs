@@ -799,7 +799,7 @@ public class UIEHPopupGameStart : UIEventHandler
 
 					m_CharacterInfoPart.transform.FindChild("Ca_Info/Weapon/MainWeapon0"+(i+1)+"/Button/Label_Level").GetComponent<UILabel>().text = "Lv " + mainWeaponInfo.GetWeaponLv().ToString();
 					
-					int Damage= (int)System.Math.Round(ObjectManagerScript.GunListScript.GetUIDamage(mainWeaponInfo.WeaponSN,mainWeaponInfo.GetWeaponLv(),mainWeaponInfo.Category,mainWeaponInfo.transcendLv,mainWeaponInfo.transcendValue),MidpointRounding.AwayFromZero);
+					Damage= (int)System.Math.Round(ObjectManagerScript.GunListScript.GetUIDamage(mainWeaponInfo.WeaponSN,mainWeaponInfo.GetWeaponLv(),mainWeaponInfo.Category,mainWeaponInfo.transcendLv,mainWeaponInfo.transcendValue),MidpointRounding.AwayFromZero);
 
 					// Gear above the account grade shows its value in the "down" label with a
 					// level lock.

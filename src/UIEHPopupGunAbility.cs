@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using System.Net.Sockets;
 
 /// <summary>
@@ -90,7 +89,7 @@ public class UIEHPopupGunAbility : UIEventHandler {
         m_Slot = Slot;
 
         // Slot is zero-based but shown one-based; slot 0 appears with the number 1.
-        Title.text = LocalizationTable.GetLocalizationText( (long)2125 ) + (Slot+1).ToString();
+        Title.text = LocalizationTable.GetLocalizationText( 2125 ) + (Slot+1).ToString();
 
         MyWeaponList.MYWeaponInfo MyWeaponInfo = GameScript.GetDataManager().m_MyWeaponList.GetMyWeaponInfoByWeaponIndex(WeaponIndex);
         // An empty slot (ability 0) or an unknown weapon leaves the panel exactly as it was left

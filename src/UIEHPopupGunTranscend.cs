@@ -276,22 +276,22 @@ public class UIEHPopupGunTranscend : UIEventHandler
                 if (weaponInfo.Category == 0)
                 {
                     transform.FindChild(findTransform + "/LabelQuality02").gameObject.SetActive(true);
-                    transform.FindChild(findTransform + "/LabelQuality02/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                    transform.FindChild(findTransform + "/LabelQuality02/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                 }
                 else if (weaponInfo.Category == 1)
                 {
                     transform.FindChild(findTransform + "/LabelQuality01").gameObject.SetActive(true);
-                    transform.FindChild(findTransform + "/LabelQuality01/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                    transform.FindChild(findTransform + "/LabelQuality01/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                 }
                 else if (weaponInfo.Category == 2)
                 {
                     transform.FindChild(findTransform + "/LabelQuality03").gameObject.SetActive(true);
-                    transform.FindChild(findTransform + "/LabelQuality03/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                    transform.FindChild(findTransform + "/LabelQuality03/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                 }
                 else if (weaponInfo.Category == 3)
                 {
                     transform.FindChild(findTransform + "/LabelQuality04").gameObject.SetActive(true);
-                    transform.FindChild(findTransform + "/LabelQuality04/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                    transform.FindChild(findTransform + "/LabelQuality04/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                 }
                 
                 transform.FindChild(findTransform + "/Label_Level").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25019, 0) + " " + MetarialWeaponInfo.GetWeaponLv();
@@ -449,22 +449,22 @@ public class UIEHPopupGunTranscend : UIEventHandler
                     if (weaponInfo.Category == 0)
                     {
                         transform.FindChild(findTransform + "/LabelQuality02").gameObject.SetActive(true);
-                        transform.FindChild(findTransform + "/LabelQuality02/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                        transform.FindChild(findTransform + "/LabelQuality02/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                     }
                     else if (weaponInfo.Category == 1)
                     {
                         transform.FindChild(findTransform + "/LabelQuality01").gameObject.SetActive(true);
-                        transform.FindChild(findTransform + "/LabelQuality01/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                        transform.FindChild(findTransform + "/LabelQuality01/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                     }
                     else if (weaponInfo.Category == 2)
                     {
                         transform.FindChild(findTransform + "/LabelQuality03").gameObject.SetActive(true);
-                        transform.FindChild(findTransform + "/LabelQuality03/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                        transform.FindChild(findTransform + "/LabelQuality03/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                     }
                     else if (weaponInfo.Category == 3)
                     {
                         transform.FindChild(findTransform + "/LabelQuality04").gameObject.SetActive(true);
-                        transform.FindChild(findTransform + "/LabelQuality04/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, weaponInfo.WeaponID);
+                        transform.FindChild(findTransform + "/LabelQuality04/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)weaponInfo.WeaponID);
                     }
 
 

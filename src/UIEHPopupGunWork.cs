@@ -79,7 +79,7 @@ public class UIEHPopupGunWork : UIEventHandler
 	public void On_Limit()
 	{
 		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick);
-		ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_PopGunTranscend();
+		ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_PopGunTranscend(-1);
 	}
 	
 	public void On_Upgrade()

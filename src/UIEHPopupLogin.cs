@@ -4,6 +4,8 @@ using System.Text.RegularExpressions;
 
 public class UIEHPopupLogin : UIEventHandler
 {
+    // Display states (SetDisplayType); 12 is the finished sign-up.
+    public enum UIPopupLoginState { E_LOGIN_STATE_END = 12 }
     //0 :초기화 상태주의
     //1 :FirstComment
     //2 :Login form1

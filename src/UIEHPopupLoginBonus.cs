@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Popup for the ten-day login bonus calendar. Slots 0 to 9 hold days 1 to 10, so day N is always

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Shows the items received from a lucky bag, after a white flash animation.

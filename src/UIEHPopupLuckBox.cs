@@ -1,5 +1,5 @@
 using UnityEngine;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Pick-a-box popup for the idle friend reward. Type 1 shows the three boxes and type 2 shows the

@@ -9,7 +9,7 @@ public class UIEHPopupPVPIngameResult : UIEventHandler
 {
     private void ClosePopup()
     {
-        UIPopupManager popupManger = this.m_PopupManger;
+        PopupManager popupManger = this.m_PopupManger;
         GameObject popup = base.gameObject;
         popupManger.ClosePopup(popup, true, false);
         base.gameObject.SetActive(false);
@@ -31,7 +31,7 @@ public class UIEHPopupPVPIngameResult : UIEventHandler
         // does not end the race.
         ObjectManagerScript.StageManagerScript_PVP.EndPVP_RaceOver();
         base.gameObject.SetActive(false);
-        UIPopupManager popupManger = this.m_PopupManger;
+        PopupManager popupManger = this.m_PopupManger;
         GameObject popup = base.gameObject;
         popupManger.ClosePopup(popup, true, false);
     }

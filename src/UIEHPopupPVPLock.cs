@@ -7,7 +7,7 @@ public class UIEHPopupPVPLock : UIEventHandler
 {
     private void ClosePopup()
     {
-        UIPopupManager popupManger = this.m_PopupManger;
+        PopupManager popupManger = this.m_PopupManger;
         GameObject popup = base.gameObject;
         popupManger.ClosePopup(popup, true, false);
         base.gameObject.SetActive(false);

@@ -12,7 +12,7 @@ public class UIEHPopupPVPLvUp : UIEventHandler
 
     private void ClosePopup()
     {
-        UIPopupManager popupManger = this.m_PopupManger;
+        PopupManager popupManger = this.m_PopupManger;
         GameObject popup = base.gameObject;
         popupManger.ClosePopup(popup, true, false);
         base.gameObject.SetActive(false);
@@ -143,7 +143,7 @@ public class UIEHPopupPVPLvUp : UIEventHandler
     public void On_Close()
     {
         ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick, false);
-        UIPopupManager popupManger = this.m_PopupManger;
+        PopupManager popupManger = this.m_PopupManger;
         GameObject popup = base.gameObject;
         // Both buttons close the same way. Unlike ClosePopup above, they pass true as the last
         // argument and do not deactivate the object here.
@@ -153,7 +153,7 @@ public class UIEHPopupPVPLvUp : UIEventHandler
     public void On_Yes()
     {
         ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick, false);
-        UIPopupManager popupManger = this.m_PopupManger;
+        PopupManager popupManger = this.m_PopupManger;
         GameObject popup = base.gameObject;
         popupManger.ClosePopup(popup, true, true);
     }

@@ -66,7 +66,7 @@ public class UIEHPopupShortcuts : UIEventHandler
 		if(m_LoadUI == false)
 		{
 			// 로딩 팝업을 띄운다
-			m_PopupManger.Open_WaitLoading((int)UIPopupManager.WaitLoadingType.Type_EventWaitLoading, false);
+			m_PopupManger.Open_WaitLoading((int)PopupManager.WaitLoadingType.Type_EventWaitLoading, false);
 			
 			// Waits one fixed step so the loading popup can appear before the blocking table load.
 			yield return new WaitForSeconds(Time.fixedDeltaTime);

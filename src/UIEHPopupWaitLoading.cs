@@ -7,6 +7,11 @@ using System.Collections;
 /// </summary>
 public class UIEHPopupWaitLoading : UIEventHandler
 {
+    // Types for SetType: 2 waits for a server reply.
+    public enum EHPopupWaitLoading { EHPopup_Shop = 2, EHPopup_InGameBat = 2 }
+    public static class ENUM_WaitType { public const int REDERECT_USER_DATA = 2; }
+    public enum EWaitLoadingCloseType { Searching = 2 }
+    public enum EWaitMode { WaitResponse = 2 }
     public delegate void delegatePopupClose(bool Success);
     public delegatePopupClose m_PopupClose;
 

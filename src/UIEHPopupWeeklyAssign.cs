@@ -1,4 +1,3 @@
-using Data_Structs;
 using UnityEngine;
 
 public class UIEHPopupWeeklyAssign : UIEventHandler

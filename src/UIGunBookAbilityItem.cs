@@ -1,5 +1,5 @@
 using UnityEngine;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Scroll row for one gun ability in the gun book. The row only stores the ability value it was

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// One gun tile in the collection book: name, icon, grade stars, and an owned, formerly owned or

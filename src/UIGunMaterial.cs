@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Scroll row that shows one of four item kinds, chosen by m_Type: 0 material, 1 ability material,

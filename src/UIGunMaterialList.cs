@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Scroll list of UIGunMaterial rows. Every row in one fill shares the same tab type.

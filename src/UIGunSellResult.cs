@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Sell result row. Type 0 shows a plain count, type 1 a material, type 2 an ability with stars.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Scroll list of sell results, kept as five parallel lists that share one index.

@@ -33,6 +33,11 @@ public partial class UIMiddleWeaponInfo : BaseBehaviour
 		}
 		this.SetEmptyWeaponInfo(SlotIndex);
 	}
+	// A slot that holds a gun opens the weapon popup, not the slot purchase.
+	public void SetWeaponInfo(MyWeaponList.MYWeaponInfo WeaponInfo)
+	{
+		this.m_IsBuySlot = false;
+	}
 	public void SetEmptyWeaponInfo(int SlotIndex)
 	{
 	}

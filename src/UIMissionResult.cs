@@ -1,4 +1,4 @@
-using CommonDefine;
+using static CommonDefine;
 
 /**
 * 미션 결과 팝업 이벤트 핸들러

@@ -105,7 +105,7 @@ public class UIResultWeapon : BaseBehaviour {
                 // Quality is computed but not used anywhere below.
                 int Quality = DataManager.Instance().m_ServiceInfo.GetQualityByAbility(MyWeapon.Ability[0], MyWeapon.Ability[1]);
 
-                transform.Find("Base/Weapon/Weapon_info/Label_Name").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, GunInfo.WeaponID);
+                transform.Find("Base/Weapon/Weapon_info/Label_Name").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(10001, (int)GunInfo.WeaponID);
                 transform.Find("Base/Weapon/Weapon_info/Label_Level").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(2014) + " " + MyWeapon.GetWeaponLv().ToString();
                 transform.Find("Base/Weapon/Weapon_info/Label_Damage").gameObject.GetComponent<UILabel>().text = Damage.ToString();
                 // LabelQuality was switched on a few lines up and is switched off again here, so a

@@ -226,7 +226,7 @@ public class UISearchDog : UIScrollItem
 					((UISprite)Item.transform.Find("Dogs 01/Dog Icon/Dog Icon").GetComponent<UISprite>()).spriteName = pDogInfo.spriteName;
 					((UISprite)Item.transform.Find("Dogs 01/Dog Icon/Dog Icon").GetComponent<UISprite>()).MakePixelPerfect();
 					
-					if(pMyDogInfo.GetSpecialAbility01() == SearchDogTable.SEARCHDOG_ABILITY_TYPE.NONE)
+					if(pMyDogInfo.GetSpecialAbility01() == EDogAbility.E_None)
 					{
 						((GameObject)Item.transform.Find("Dogs 01/Skill Icon01").gameObject).SetActive(false);
 					}
@@ -242,7 +242,7 @@ public class UISearchDog : UIScrollItem
 						}
 					}
 					
-					if(pMyDogInfo.GetSpecialAbility02() == SearchDogTable.SEARCHDOG_ABILITY_TYPE.NONE)
+					if(pMyDogInfo.GetSpecialAbility02() == EDogAbility.E_None)
 					{
 						((GameObject)Item.transform.Find("Dogs 01/Skill Icon02").gameObject).SetActive(false);
 					}

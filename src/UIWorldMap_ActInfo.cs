@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 
 
-using UnityEngine.UI;
 
 /// <summary>
 /// Act selector on the world map; m_ActNum is the act it opens, and acts 2 to 4 stay locked until

@@ -2,7 +2,6 @@ using UnityEngine;
 
 
 
-using UnityEngine.UI;
 
 /// <summary>
 /// World map button that switches the map to a defence world.

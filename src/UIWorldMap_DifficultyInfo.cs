@@ -2,7 +2,6 @@ using UnityEngine;
 
 
 
-using UnityEngine.UI;
 
 /// <summary>
 /// Difficulty button shared by mission, defence and dungeon modes.

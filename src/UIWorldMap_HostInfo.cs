@@ -2,7 +2,6 @@ using UnityEngine;
 
 
 
-using UnityEngine.UI;
 
 /// <summary>
 /// Dungeon host selector; m_HostNum is the host it opens.

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-using UnityEngine.UI;
 
 /// <summary>
 /// One mission stage marker on the map: it picks the stage, fires stage tutorials and stories, and

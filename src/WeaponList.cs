@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 public class WeaponList : BaseObject
 {
+    // Weapon categories (WeaponInfo.Category).
+    public static class ECategory { public const int E_SMG = 0; public const int E_AR = 1; public const int E_SG = 2; public const int E_SR = 3; }
     public class WeaponInfo
     {
         public EWeaponName WeaponID;

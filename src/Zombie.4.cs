@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using EZObjectPools;
 
-using Prime31;
 
 public partial class Zombie : Character
 {

@@ -60,7 +60,7 @@ public partial class Zombie : Character
 		// Stays null unless the current weapon is a gun, so the adrenaline check below is skipped
 		// for any other weapon type.
 		GunAbility[]	MyGunAblility = null;		
-		if( ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Weapon>().GetWeaponType() == Weapon.EWeaponType.eWeapon_Gun )
+		if( ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Weapon>().GetWeaponType() == EWeaponType.GUN )
 			MyGunAblility = ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().m_GunAbilityList;
 		
 		// Race10 에드레날린 검사

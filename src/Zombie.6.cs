@@ -416,7 +416,7 @@ public partial class Zombie : Character
 		if (this.m_Kind == Zombie.EZombieKind.eZombieKind_DoctorShooter)
 		{
 			// Makes the zombie face Vector3.zero.
-			base.LookAt(Vector3.zero, 0.1f);
+			this.LookAt(Vector3.zero, 0.1f);
 			this.m_ActionZombie.m_LastDoctorShooterMAttack = true;
 			if (base.gameObject.GetComponent<ZombieDoctorShooter>())
 			{
@@ -490,7 +490,7 @@ public partial class Zombie : Character
 			hasTargetSurvivor = true;
 		}
 		// Reports whether this zombie was chasing a survivor when it was killed.
-		base.KilledByPlayer(hasTargetSurvivor, false);
+		this.KilledByPlayer(hasTargetSurvivor, false);
 		if (!ObjectManagerScript.StageManagerScript.m_IsBerserkerStageManager && DataManager.Instance().m_MyGameInfo.m_GameMode != CommonDefine.EGameMode.GAME_MODE_INFINITY)
 		{
 			// A new empty GameObject is created before the mode checks. In defence mode no item
@@ -620,7 +620,7 @@ public partial class Zombie : Character
 			this.m_NextMovePos = ObjectManagerScript.StageManagerScript_Defence.GetTileRandPosition(this.m_DefenceActionSetList[0].ActionMove.SpawnNum);
 			base.transform.LookAt(this.m_NextMovePos);
 		}
-		base.SetNextDefenceAction(true);
+		this.SetNextDefenceAction(true);
 	}
 
 	/// <summary>
@@ -676,13 +676,13 @@ public partial class Zombie : Character
 							// Vertical speed is the height gap divided by the travel time.
 							// Example: a gap of 2 and a distance of 10 at speed 5 gives 2 / 2 = 1
 							// unit per second. Speed 0 gives infinity, so no finite value.
-							float moveTime = Vector3.Distance(base.transform.position, nextMovePos) / base.GetSpeed();
+							float moveTime = Vector3.Distance(base.transform.position, nextMovePos) / this.GetSpeed();
 							base.transform.Translate(0f, -(heightDiff / moveTime) * Time.deltaTime, 0f);
 						}
 					}
 					else if (this.m_IsUpMove && base.transform.position.y <= raisedPos.y)
 					{
-						float moveTime = Vector3.Distance(base.transform.position, nextMovePos) / base.GetSpeed();
+						float moveTime = Vector3.Distance(base.transform.position, nextMovePos) / this.GetSpeed();
 						base.transform.Translate(0f, heightDiff / moveTime * Time.deltaTime, 0f);
 					}
 				}
@@ -703,10 +703,10 @@ public partial class Zombie : Character
 				{
 					base.transform.LookAt(nextMovePos);
 				}
-				base.Move(nextMovePos, false, 0f);
-				if (base.CheckDefencePosArrived(nextMovePos, 1f))
+				this.Move(nextMovePos, false, 0f);
+				if (this.CheckDefencePosArrived(nextMovePos, 1f))
 				{
-					base.SetNextDefenceAction(false);
+					this.SetNextDefenceAction(false);
 				}
 			}
 			else if (this.m_DefenceActionSetList[0].DefenceType == StageManager_Defence.DefenceActionType.eDefenceActionSearch)
@@ -727,7 +727,7 @@ public partial class Zombie : Character
 						{
 							base.transform.LookAt(this.m_CurrentTrackingTargetSurvivor.transform.position);
 						}
-						base.Move(this.m_CurrentTrackingTargetSurvivor.transform.position, false, 0f);
+						this.Move(this.m_CurrentTrackingTargetSurvivor.transform.position, false, 0f);
 					}
 				}
 				else if (this.m_ReturnZombie && this.m_Return)
@@ -746,7 +746,7 @@ public partial class Zombie : Character
 					base.transform.LookAt(rattackWallTarget);
 					if (this.m_DefenceActionSetList[0].ActionRAttack.InfinityRAttack)
 					{
-						base.WeaponReady(rattackWallTarget);
+						this.WeaponReady(rattackWallTarget);
 						this.m_StopRattack = false;
 					}
 					if (!this.m_StopRattack)
@@ -779,25 +779,25 @@ public partial class Zombie : Character
 						// they do not keep descending.
 						if (base.transform.position.y >= wallPos.y + 1.8f)
 						{
-							float moveTime = Vector3.Distance(base.transform.position, targetWallPos) / base.GetSpeed();
+							float moveTime = Vector3.Distance(base.transform.position, targetWallPos) / this.GetSpeed();
 							base.transform.Translate(0f, -(heightDiff / moveTime) * Time.deltaTime, 0f);
 						}
 					}
 					else if (this.m_IsUpMove && base.transform.position.y <= wallPos.y + 1.8f)
 					{
-						float moveTime = Vector3.Distance(base.transform.position, targetWallPos) / base.GetSpeed();
+						float moveTime = Vector3.Distance(base.transform.position, targetWallPos) / this.GetSpeed();
 						base.transform.Translate(0f, heightDiff / moveTime * Time.deltaTime, 0f);
 					}
 				}
-				base.Move(targetWallPos, false, 0f);
-				if (base.CheckDefencePosArrived(targetWallPos, 1f))
+				this.Move(targetWallPos, false, 0f);
+				if (this.CheckDefencePosArrived(targetWallPos, 1f))
 				{
 					// Reaching the wall ends the whole path. The looping attack animation, index
 					// 22, starts only on the first arrival.
 					this.m_DefenceActionSetList.Clear();
 					if (this.m_Def_FirstMAttack)
 					{
-						base.CrossFadePlayAnimation(22, WrapMode.Loop);
+						this.CrossFadePlayAnimation(22, WrapMode.Loop);
 						this.m_Def_FirstMAttack = false;
 					}
 				}
@@ -826,7 +826,7 @@ public partial class Zombie : Character
 	/// </summary>
 	public void SearchingStart(float Range)
 	{
-		base.CrossFadePlayAnimation(0, WrapMode.Loop);
+		this.CrossFadePlayAnimation(0, WrapMode.Loop);
 		if (this.m_DefenceActionSetList[0].ActionSearch.SearchPattenType == 1)
 		{
 			this.m_SearchingRangeStandard = base.transform.position;

@@ -5,6 +5,10 @@ using System.Collections.Generic;
 
 public partial class Zombie : Character
 {
+	// Laser zombie animation keys (zombie animation ids).
+	public enum EZombieAniType { R_Attack = (int)AnimName.EZombieAniName.RAttack, R_AttackWalk = (int)AnimName.EZombieAniName.RAttack }
+	// Part slots of ZombiePartsInfo.GetZombieParts.
+	public enum EZombieParts { eZombiePart_Head = 0, eZombiePart_Body, eZombiePart_Leg }
 	private enum E_DEF_ATTACKTARGET
 	{
 		NONE,
@@ -192,7 +196,7 @@ public partial class Zombie : Character
 		if (this.m_DefenceActionSetList.Count != 0 && this.m_DefenceActionSetList[0].DefenceType == StageManager_Defence.DefenceActionType.eDefenceActionMove)
 		{
 			this.m_NextMovePos = ObjectManagerScript.StageManagerScript_Defence.GetTileRandPosition(this.m_DefenceActionSetList[0].ActionMove.SpawnNum);
-			base.LookAt(this.m_NextMovePos, 0.5f);
+			this.LookAt(this.m_NextMovePos, 0.5f);
             CrossFadePlayAnimation(1, WrapMode.Loop);
         }
         else if (this.m_DefenceActionSetList.Count != 0 && this.m_DefenceActionSetList[0].DefenceType == StageManager_Defence.DefenceActionType.eDefenceActionRAttack)
@@ -238,7 +242,7 @@ public partial class Zombie : Character
 		{
 			if (GetZombieKind() != Zombie.EZombieKind.eZombieKind_Survivor)
 			{
-				base.LookAt(Vector3.back, 0.5f);
+				this.LookAt(Vector3.back, 0.5f);
                 CrossFadePlayAnimation(22, WrapMode.Loop);
             }
             else if (GetZombieKind() == Zombie.EZombieKind.eZombieKind_Survivor)
@@ -298,7 +302,7 @@ public partial class Zombie : Character
 				// Cleared so the swing can start again against the new wall position.
 				this.m_Attacking = false;
 			}
-			base.LookAt(this.m_DefenceActionSetList[0].ActionMAttack.TargetWallPos, 0.5f);
+			this.LookAt(this.m_DefenceActionSetList[0].ActionMAttack.TargetWallPos, 0.5f);
 		}
 	}
 
@@ -525,7 +529,7 @@ public partial class Zombie : Character
 			{
 				this.m_DefFirstTargetDestroy = true;
 			}
-			float num = base.GetDamagePropery();
+			float num = this.GetDamagePropery();
 			// Wall damage uses the level's zombie damage percentage, e.g. 40 at 50 gives 20.
 			num *= ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().ZombieDamagePercent / 100f;
 			// The whole-number HP before the hit is kept so the HP bar can animate from old to

@@ -23,6 +23,9 @@ public class ZombiePropertyMAttack
 		eMove_Away,					//散開
 		eMove_AwayMove,				//散開して徐行
 		eMove_None,
+		eMove_Homing,
+		eMove_Force,
+		eMove_FreeFall,
 
     };
 

@@ -12,6 +12,8 @@ public class ZombiePropertyRAttack
         eRangeAttack_Range,
         eRangeAttack_PC,
         eRangeAttack_Direct,
+        eRangeAttack,
+        eRangeAttack_X_Range,
     };
 
     [NonSerialized]

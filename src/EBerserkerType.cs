@@ -1,0 +1,7 @@
+/// <summary>
+/// Weapon of the berserker stage (Player.m_BerserkerType).
+/// </summary>
+public enum EBerserkerType
+{
+	LASER_GUN = 2,
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Bridge to the phone's native side (toasts, exit dialog, market page, clipboard, vibration,
+/// analytics, store purchase), added to "Game" by Game2.Awake. On a platform without that native
+/// side (this machine's LinuxPlayer) a toast goes to the log, everything else does nothing, and
+/// an in-app purchase is never started, so nothing is paid.
+/// </summary>
+public class PluginTest : MonoBehaviour
+{
+	// Texts of the native exit dialog: message, confirm button, cancel button.
+	private string m_GameEndMsg = string.Empty;
+	private string m_GameEndOk = string.Empty;
+	private string m_GameEndCancel = string.Empty;
+
+	public void ShowToastMessage(string Msg)
+	{
+		Debug.Log("Toast: " + Msg);
+	}
+
+	public void SetGameEndStr(string Msg, string Ok, string Cancel)
+	{
+		m_GameEndMsg = Msg;
+		m_GameEndOk = Ok;
+		m_GameEndCancel = Cancel;
+	}
+
+	// No native dialog here: its text goes to the log and the game is not asked to quit.
+	public void OpenExitDialog()
+	{
+		Debug.Log("Exit dialog: " + m_GameEndMsg + " [" + m_GameEndOk + " / " + m_GameEndCancel + "]");
+	}
+
+	public void OpenMarketURL()
+	{
+	}
+
+	public void CopyTextToClipboard(string Text)
+	{
+	}
+
+	public void SendAnalyticsTracker(string ActionName, string EventName, string ID)
+	{
+	}
+
+	public void Vibrating(int Millisecond)
+	{
+	}
+
+	// No store here: the purchase is not started and no receipt ever comes back.
+	public void InAppBuyItem(string ProductID, string Payload)
+	{
+	}
+}

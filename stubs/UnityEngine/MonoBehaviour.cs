@@ -1,0 +1,97 @@
+// Part of the Unity engine stand-in: MonoBehaviour, the base of the game's scripts. The frame loop
+// calls its Awake/OnEnable/Start/Update/LateUpdate/FixedUpdate/OnDisable/OnDestroy by name.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool m_Awoken;
+		internal bool m_Started;
+		internal bool m_OnEnableCalled;
+
+		public bool useGUILayout { get; set; }
+
+		public static void print(object message)
+		{
+			Debug.Log(message);
+		}
+
+		// Coroutines
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return Coroutines.Start(this, routine, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			object result = Messages.Invoke(this, methodName, value, true);
+			IEnumerator routine = result as IEnumerator;
+			if (routine == null)
+			{
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			return Coroutines.Start(this, routine, methodName);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Coroutines.Stop(this, methodName);
+		}
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			Coroutines.Stop(this, routine);
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			Coroutines.Stop(routine);
+		}
+
+		public void StopAllCoroutines()
+		{
+			Coroutines.StopAll(this);
+		}
+
+		// Timed calls
+
+		public void Invoke(string methodName, float time)
+		{
+			FrameLoop.AddInvoke(this, methodName, time, -1.0f);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			FrameLoop.AddInvoke(this, methodName, time, repeatRate);
+		}
+
+		public void CancelInvoke()
+		{
+			FrameLoop.CancelInvoke(this, null);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			FrameLoop.CancelInvoke(this, methodName);
+		}
+
+		public bool IsInvoking()
+		{
+			return FrameLoop.IsInvoking(this, null);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return FrameLoop.IsInvoking(this, methodName);
+		}
+	}
+}
