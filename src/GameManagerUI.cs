@@ -51,6 +51,8 @@ public class GameManagerUI : GameManager
 
 	public override void Init()
 	{
+		Debug.Log("GameManagerUI.Init");
+
 		// Requests are dropped until the processor is initialized.
 		CSDataProcessor.Instance().Initialize();
 
@@ -72,10 +74,12 @@ public class GameManagerUI : GameManager
 		localization.InsertLocalizationList();
 
 		m_InitDataComplete = true;
+		Debug.Log("GameManagerUI: tables and managers ready");
 	}
 
 	public override IEnumerator StartLoading()
 	{
+		Debug.Log("GameManagerUI.StartLoading: waiting for tables and managers");
 		while(m_InitDataComplete == false)
 		{
 			yield return null;
@@ -89,6 +93,7 @@ public class GameManagerUI : GameManager
 		m_UserSNCheck = false;
 		m_GameLoginFail = false;
 
+		Debug.Log("GameManagerUI.StartLoading: login page");
 		UIManager uiManager = ObjectManagerScript.UIManagerScript;
 		uiManager.SetInitLogin();
 
@@ -102,6 +107,7 @@ public class GameManagerUI : GameManager
 		uiManager.LoadDragItem();
 
 		// 서버 상태 체크
+		Debug.Log("GameManagerUI.StartLoading: service check");
 		CSDataProcessor.Instance().RequestInitGameServiceCheck(GetComponent<GameConfig>().m_GameVer);
 		while(m_CheckGameServiceStatus == false)
 		{
@@ -150,6 +156,7 @@ public class GameManagerUI : GameManager
 			}
 		}
 
+		Debug.Log("GameManagerUI.StartLoading: login");
 		CSDataProcessor.Instance().RequestServiceCommonInfo();
 
 		// 유저 SN 요청 (저장된 SN이 없으면 0)
@@ -171,6 +178,7 @@ public class GameManagerUI : GameManager
 		// Guest: the server allows it and no account is logged in.
 		GameScript.GuestMode = DataManager.Instance().m_ServiceInfo.IsGuestModeEnable() && ObjectManagerScript.LoginManagerScript.IsLoginAnyOne() == false;
 
+		Debug.Log("GameManagerUI.StartLoading: user " + DataManager.Instance().m_MyUserInfo.GetUserSN() + ", my info");
 		CSDataProcessor.Instance().RequestMyInfo();
 
 		while(IsGameLoadingComplete() == false)
@@ -182,6 +190,7 @@ public class GameManagerUI : GameManager
 			yield return null;
 		}
 
+		Debug.Log("GameManagerUI.StartLoading: main page");
 		// On Android the first change only loads the plug-ins and returns.
 		uiManager.ChangePage(UIManager.UIPageType.eUI_Page_Main);
 		if(uiManager.GetIsInitPluginLoad() == false)

@@ -1001,6 +1001,7 @@ public partial class Player : Character
 
 		// Limits are symmetric around PosX. For example, PosX 2 and Dist 1.5 give a left limit of
 		// 0.5 and a right limit of 3.5.
+		m_DefenceStartPosX = PosX;
 		m_MoveLeftMax = PosX - Dist;
 		m_MoveRightMax = PosX + Dist;
 	}

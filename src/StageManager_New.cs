@@ -1083,11 +1083,11 @@ public class StageManager_New : BaseBehaviour
 #endregion
 
             ZombieScript.m_currentZone = new Zone();
-            ZombieScript.m_currentZone.m_center = ZombieScript.m_currentZone.m_center;
-            ZombieScript.m_currentZone.m_width = ZombieScript.m_currentZone.m_width;
-            ZombieScript.m_currentZone.m_height = ZombieScript.m_currentZone.m_height;
+            ZombieScript.m_currentZone.m_center = ZombieScript.m_spawnZone.m_center;
+            ZombieScript.m_currentZone.m_width = ZombieScript.m_spawnZone.m_width;
+            ZombieScript.m_currentZone.m_height = ZombieScript.m_spawnZone.m_height;
 
-            ZombieScript.m_currentZone.SetPosition(ZombieScript.m_currentZone.GetPosition());
+            ZombieScript.m_currentZone.SetPosition(ZombieScript.m_spawnZone.GetPosition());
 			
             Vector3 ZZZZZZZ = ZombieScript.m_currentZone.GetPosition();
             // The current zone is pushed forward by the same wait distance used above.

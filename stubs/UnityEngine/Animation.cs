@@ -19,7 +19,7 @@ namespace UnityEngine
 		public int layer;
 		public WrapMode wrapMode;
 		internal Animation m_Animation;
-		internal bool m_Enabled;
+		bool m_Enabled;
 		float m_Time;
 		float m_Speed = 1f;
 		float m_SetAt;
@@ -39,6 +39,7 @@ namespace UnityEngine
 			set
 			{
 				Settle();
+				m_Time = Running();
 				m_Enabled = value;
 				m_SetAt = Time.time;
 			}
@@ -100,17 +101,6 @@ namespace UnityEngine
 					m_Time = 0f;
 				}
 			}
-		}
-
-		internal void Start()
-		{
-			Settle();
-			if (!m_Enabled)
-			{
-				m_Time = 0f;
-			}
-			m_Enabled = true;
-			m_SetAt = Time.time;
 		}
 	}
 
@@ -244,7 +234,8 @@ namespace UnityEngine
 			return clip != null && Play(clip.name);
 		}
 
-		// Starts the state and stops the others on its layer; false when there is no such state.
+		// Stops the other states on its layer and plays this one on from its current time (a state
+		// that was stopped or ran out is already rewound); false when there is no such state.
 		public bool Play(string animation)
 		{
 			AnimationState state = this[animation];
@@ -257,10 +248,11 @@ namespace UnityEngine
 			{
 				if (!ReferenceEquals(m_States[i], state) && m_States[i].layer == state.layer)
 				{
-					m_States[i].m_Enabled = false;
+					m_States[i].enabled = false;
+					m_States[i].time = 0f;
 				}
 			}
-			state.Start();
+			state.enabled = true;
 			return true;
 		}
 

@@ -11,10 +11,10 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float depth;
-		public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0.02f);
+		public Color backgroundColor;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
-		// The enabled camera on the object tagged "MainCamera".
+		// The camera on the object tagged "MainCamera".
 		public static Camera main
 		{
 			get
@@ -30,7 +30,7 @@ namespace UnityEngine
 			set { fieldOfView = value; }
 		}
 
-		// Half the view's height and width at distance 1 (perspective) or in world units (orthographic).
+		// Half the view's width and height at the given distance (perspective), or everywhere (orthographic).
 		void HalfExtents(float distance, out float halfWidth, out float halfHeight)
 		{
 			if (orthographic)

@@ -1,6 +1,4 @@
 // Part of the Unity engine stand-in: a 4D vector (NGUI clip ranges, shader values).
-using System;
-
 namespace UnityEngine
 {
 	public struct Vector4

@@ -4,6 +4,8 @@
 // Usage: UnityPlayer [frames]   (default 600 frames of 1/60 s); GAME_SERVER_URL overrides the
 // server address (default http://127.0.0.1:8080).
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
@@ -41,12 +43,24 @@ public static class Program
 		game.AddComponent<Fps_Gui>();
 
 		// Awake runs here; GameConfig.Awake sets the server addresses.
+		UnityEngine.Debug.Log("UnityPlayer: scene root Game made, server " + serverURL);
 		game.SetActive(true);
 
 		// The service check has its own host; it goes to the same stand-in.
 		CSComsConfig.m_ServiceCheckHostAddress = serverURL;
 
-		FrameLoop.RunFrames(frames);
+		// Frames at the player's pace (1/60 s), so that replies from the server arrive as on a device.
+		Stopwatch clock = Stopwatch.StartNew();
+		for (int i = 0; i < frames && !FrameLoop.QuitRequested; i++)
+		{
+			FrameLoop.RunFrame();
+			int wait = (int)((i + 1) * 1000.0 / 60.0 - clock.ElapsedMilliseconds);
+			if (wait > 0)
+			{
+				Thread.Sleep(wait);
+			}
+		}
+		UnityEngine.Debug.Log("UnityPlayer: " + Time.frameCount + " frames run");
 
 		return 0;
 	}
