@@ -96,8 +96,16 @@ public class UIEHPopupSearching : UIEventHandler
 		this.ClosePopup();
 	}
 
+	// Lists every region of the table; UISearchRegion shows a region with no search record as locked.
 	private void SetSearchRegionList()
 	{
+		int totalRegionCount = ObjectManagerScript.SearchDogTableScript.GetTotalRegionCount();
+		this.RegionList.GetComponent<UISearchRegionList>().Init(totalRegionCount, 0);
+		for (int i = 0; i < totalRegionCount; i++)
+		{
+			this.RegionList.GetComponent<UISearchRegionList>().SetItem(ObjectManagerScript.SearchDogTableScript.GetRegionInfo(i).RegionNo);
+		}
+		this.RegionList.GetComponent<UISearchRegionList>().End();
 	}
 
 	/// <summary>

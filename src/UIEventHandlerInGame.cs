@@ -1385,6 +1385,9 @@ public class UIEventHandlerInGame : UIEventHandler
 	
 	public void SetExitZombieHit(int TextType)
 	{
+		StopCoroutine("SetExitZombieHit_Cont");
+		UI_ExitZombieHit.SetActive(true);
+		StartCoroutine("SetExitZombieHit_Cont");
 	}
 	
 		
@@ -1413,7 +1416,7 @@ public class UIEventHandlerInGame : UIEventHandler
 			}
 		}
 		
-		UI_Avoid.SetActive(false);
+		UI_ExitZombieHit.SetActive(false);
 	}
 	
 	/// <summary>
@@ -1443,7 +1446,7 @@ public class UIEventHandlerInGame : UIEventHandler
 			}
 		}
 		
-		UI_Avoid.SetActive(false);
+		UI_ItemAddScore.SetActive(false);
 	}
 	
 	public void SetWaterCount(int Count)
@@ -2305,6 +2308,7 @@ public class UIEventHandlerInGame : UIEventHandler
 	
 	public void SetPVP_Ready(bool IsShow)
 	{
+		UI_PVP_Ready.SetActive(IsShow);
 	}
 	
 	public void UsePVP_Item(int RemainItemSize)

@@ -2105,16 +2105,39 @@ public class UIGameResult : UIEventHandler
 
     IEnumerator Process_Packet2(RecvPacket packet)
     {
+        if (packet.GetPacketCommand() == EPacketNum.S2C_MISSION_GAMESTART_CHECK_RES)
+        {
+            Process_StartCheckMissionGame(packet);
+        }
+        else if (packet.GetPacketCommand() == EPacketNum.S2C_MISSION_GAMESTART_RES)
+        {
+            Process_StartMissionGame(packet);
+        }
         yield break;
     }
 
     private void Process_StartCheckMissionGame(RecvPacket packet)
     {
         int Result = int.Parse(packet.Read());
+        if (Result == 1)
+        {
+            Request_MissionGameStart();
+        }
+        else
+        {
+            m_PopupManger.Open_PopupError(Result);
+            GameReStartReq = false;
+        }
     }
 
+    // Sends the start request for the mission just played, as UIEHMainBottom.Request_MissionGameStart
+    // does from the lobby, with no items bought.
     public void Request_MissionGameStart()
     {
+        MyCharacterList.CharacterInfo CharacterInfo = m_DataManager.m_MyCharacterList.GetCurrentCharacterInfo();
+        int CharInfo = CharacterInfo.CharacterType * 1000 + CharacterInfo.Lv2.MyVar;
+        string UserID = GameScript.GuestMode ? m_DataManager.m_MyUserInfo.GetUserID() : "저승사자";
+        CSDataProcessor.Instance().RequestMissionGameStart(UserID, m_DataManager.m_MyGameInfo.m_MissionDetailIndex, CharInfo, m_DataManager.m_MyCharacterList.GetCurrentCharacterType(), new System.Collections.Generic.List<int>(), false, new System.Collections.Generic.List<int>());
     }
 
     /// <summary>

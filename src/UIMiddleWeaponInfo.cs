@@ -40,9 +40,13 @@ public partial class UIMiddleWeaponInfo : BaseBehaviour
 	}
 	public void SetEmptyWeaponInfo(int SlotIndex)
 	{
+		this.m_SlotIndex = SlotIndex;
+		this.m_IsBuySlot = false;
 	}
 	public void SetBuySlotWeaponInfo(int SlotIndex)
 	{
+		this.m_SlotIndex = SlotIndex;
+		this.m_IsBuySlot = true;
 	}
 	public void On_WeaponPopupOpen()
 	{
