@@ -81,6 +81,7 @@ public abstract class TestScene : IDisposable
 		ui.m_PopupUI = new GameObject("Popup");
 		PopupManager popups = ui.UIPopupManagerScript = ui.m_PopupUI.AddComponent<PopupManager>();
 		popups.Pop_BackGround = Child(ui.m_PopupUI, "BackGround");
+		popups.Pop_BackGround.AddComponent<UIPanel>();
 		popups.Pop_BackGround_Top = Child(ui.m_PopupUI, "BackGround_Top");
 		popups.Pop_WaitLoading = Child(ui.m_PopupUI, "WaitLoading");
 		popups.Pop_Login = Child(ui.m_PopupUI, "Login");
