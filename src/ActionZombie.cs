@@ -90,6 +90,7 @@ public class ActionZombie : ActionBase
 	public int m_ReturnRAttackCount = 0;
 
 	private Zone m_MoveTarget = new Zone();
+	private Vector3 m_RouteTargetPos;		// where the zombie was heading before it turned on the player
 	private ZombiePatternProcess m_PatternProcess = null;
 	private ZombieFindPath m_FindPath = null;
 	private MyData m_ActionData = null;
@@ -124,6 +125,7 @@ public class ActionZombie : ActionBase
 		m_MeleeHitDone = false;
 
 		m_MoveTarget.SetPosition(m_Zombie.transform.position);
+		m_RouteTargetPos = m_MoveTarget.GetPosition();
 
 		if (m_PatternProcess == null)
 		{
@@ -413,7 +415,8 @@ public class ActionZombie : ActionBase
 			break;
 
 		case EZombieActionType.eActionType_Zombie_AttackMelee:
-			// On past the player toward the current target.
+			// On past the player toward the target of its route.
+			SetMoveTarget(m_RouteTargetPos);
 			m_Zombie.SetCurrentSpeed(Zombie.SpeedType.eMAttack);
 			ChangeAction(EZombieActionType.eActionType_Zombie_MoveTarget, true);
 			break;
@@ -522,6 +525,7 @@ public class ActionZombie : ActionBase
 			float ThreatReach = m_Zombie.GetZombieType().m_SpeedThreat * m_Zombie.GetZombieType().m_MAttack_Enter_Threat_Time;
 			if (DeltaZ >= 0.0f && DeltaZ < ThreatReach)
 			{
+				m_RouteTargetPos = m_MoveTarget.GetPosition();
 				ChangeAction(EZombieActionType.eActionType_Zombie_Threat);
 			}
 		}
@@ -539,6 +543,7 @@ public class ActionZombie : ActionBase
 			else if (DeltaZ < 0.0f)
 			{
 				// The player got past: back on the route.
+				SetMoveTarget(m_RouteTargetPos);
 				m_Zombie.SetCurrentSpeed(Zombie.SpeedType.eMAttack);
 				ChangeAction(EZombieActionType.eActionType_Zombie_MoveTarget, true);
 			}
