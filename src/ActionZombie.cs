@@ -45,32 +45,6 @@ public class ActionZombie : ActionBase
 		eActionType_Zombie_SmashDie,
 	}
 
-	// Clip indices, as in AnimName.EZombieAniName.
-	private const int ANI_STAND = 0;
-	private const int ANI_MOVE = 1;
-	private const int ANI_MOVECLOSE = 2;
-	private const int ANI_MATTACK = 5;
-	private const int ANI_DIE = 6;
-	private const int ANI_DIEHEAD = 7;
-	private const int ANI_HIT = 8;
-	private const int ANI_RATTACK = 9;
-	private const int ANI_JUMP = 10;
-	private const int ANI_DIEBLOW_F = 11;
-	private const int ANI_DIEBLOW_L = 12;
-	private const int ANI_DIEBLOW_R = 13;
-	private const int ANI_DIEBLOW_B = 14;
-	private const int ANI_RATTACKREADY = 15;
-	private const int ANI_BITE = 18;
-	private const int ANI_KNOCKBACK = 21;
-	private const int ANI_ATTACKSURVIVOR = 22;
-	private const int ANI_RUN = 24;
-	private const int ANI_SMASHED_FLY = 25;
-	private const int ANI_HITHEAD = 30;
-	private const int ANI_SKYCOMBO = 32;
-	private const int ANI_JUMPSKYCOMBO = 35;
-	private const int ANI_STAND2 = 36;
-	private const int ANI_AWAY = 38;
-
 	protected Zombie m_Zombie;
 	protected EZombieActionType m_actionType = EZombieActionType.eActionType_None;
 	protected Vector3 m_AttackTargetVector3;
@@ -266,11 +240,11 @@ public class ActionZombie : ActionBase
 		{
 		case EZombieActionType.eActionType_Zombie_Stand:
 		case EZombieActionType.eActionType_Zombie_Idle:
-			m_Zombie.PlayAnimation(m_IsSpecialPoseZombie ? ANI_STAND2 : ANI_STAND, WrapMode.Loop);
+			m_Zombie.PlayAnimation(m_IsSpecialPoseZombie ? (int)AnimName.EZombieAniName.Stand2 : (int)AnimName.EZombieAniName.Stand, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_Away:
-			m_Zombie.PlayAnimation(ANI_AWAY, WrapMode.Loop);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Away, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_Walk:
@@ -281,17 +255,17 @@ public class ActionZombie : ActionBase
 		case EZombieActionType.eActionType_Zombie_ObstacleAvoid:
 		case EZombieActionType.eActionType_Zombie_MoveToDiePlayer:
 			m_Zombie.LookAt(m_MoveTarget.GetPosition());
-			m_Zombie.PlayAnimation(ANI_MOVE, WrapMode.Loop);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Move, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_Run:
 			m_Zombie.LookAt(m_MoveTarget.GetPosition());
-			m_Zombie.PlayAnimation(ANI_RUN, WrapMode.Loop);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Run, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zomble_HomingPC2:
 			SetHomingPC2Target();
-			m_Zombie.PlayAnimation(ANI_MOVE, WrapMode.Loop);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Move, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_Escape:
@@ -299,11 +273,11 @@ public class ActionZombie : ActionBase
 			m_Zombie.SetCurrentSpeed(Zombie.SpeedType.eEsc);
 			SetMoveTarget(m_Zombie.m_escapeZone, false);
 			m_Zombie.LookAt(m_MoveTarget.GetPosition());
-			m_Zombie.PlayAnimation(ANI_RUN, WrapMode.Loop);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Run, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_Pushed:
-			m_Zombie.PlayAnimation(ANI_KNOCKBACK, WrapMode.Once);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Knockback, WrapMode.Once);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_Threat:
@@ -311,19 +285,19 @@ public class ActionZombie : ActionBase
 			m_Zombie.SetCurrentSpeed(Zombie.SpeedType.eThreat);
 			SetMoveTarget(ObjectManagerScript.PlayerScript.GetPosition());
 			m_Zombie.LookAt(m_MoveTarget.GetPosition());
-			m_Zombie.PlayAnimation(ANI_MOVECLOSE, WrapMode.Loop);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.MoveClose, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_AttackMelee:
 			m_MeleeHitDone = false;
 			m_Zombie.LookAt(ObjectManagerScript.PlayerScript.GetPosition());
-			m_Zombie.PlayAnimation(ANI_MATTACK, m_Zombie.GetMeleeAttackAniSpeed(), WrapMode.Once);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.MAttack, m_Zombie.GetMeleeAttackAniSpeed(), WrapMode.Once);
 			break;
 
 		case EZombieActionType.eActionType_Zomble_BitePlayer:
 		case EZombieActionType.eActionType_Zomble_SupportingFire_BitePlayer:
 			m_PatternProcess.Stop();
-			m_Zombie.PlayAnimation(ANI_BITE, WrapMode.Loop);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.MAttackDie_Bite, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_MoveToSurvivor:
@@ -333,12 +307,12 @@ public class ActionZombie : ActionBase
 				FindTargetSurvivor();
 			}
 			m_Zombie.SetCurrentSpeed(Zombie.SpeedType.eHomingSurviver);
-			m_Zombie.PlayAnimation(m_actionType == EZombieActionType.eActionType_Zombie_MoveToSurvivor ? ANI_MOVE : ANI_MOVECLOSE, WrapMode.Loop);
+			m_Zombie.PlayAnimation(m_actionType == EZombieActionType.eActionType_Zombie_MoveToSurvivor ? (int)AnimName.EZombieAniName.Move : (int)AnimName.EZombieAniName.MoveClose, WrapMode.Loop);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_AttackToSurvivor:
 			m_Zombie.LookAt(m_Zombie.GetTargetSurvivorObj().transform.position);
-			m_Zombie.PlayAnimation(ANI_ATTACKSURVIVOR, WrapMode.Once);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.AttackSurvivor, WrapMode.Once);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_WaitStopAttackRange:
@@ -349,7 +323,7 @@ public class ActionZombie : ActionBase
 			}
 			else
 			{
-				m_Zombie.PlayAnimation(ANI_STAND, WrapMode.Loop);
+				m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Stand, WrapMode.Loop);
 			}
 			break;
 
@@ -367,17 +341,17 @@ public class ActionZombie : ActionBase
 		case EZombieActionType.eActionType_Zombie_JumpMode:
 			m_JumpDown = true;
 			m_JumpLanded = false;
-			m_Zombie.PlayAnimation(ANI_JUMP, WrapMode.Once);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Jump, WrapMode.Once);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_Die:
 			StartDie();
-			m_Zombie.PlayAnimation(ANI_DIE, WrapMode.Once);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Die, WrapMode.Once);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_HeadDie:
 			StartDie();
-			m_Zombie.PlayAnimation(ANI_DIEHEAD, WrapMode.Once);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.DieHead, WrapMode.Once);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_BombDie:
@@ -389,14 +363,14 @@ public class ActionZombie : ActionBase
 		case EZombieActionType.eActionType_Zombie_DieCombo:
 			StartDie();
 			m_JumpSkyCombo = m_JumpDown;
-			m_Zombie.PlayAnimation(m_JumpSkyCombo ? ANI_JUMPSKYCOMBO : ANI_SKYCOMBO, 1.0f, WrapMode.Once, false, 0.02f, true);
+			m_Zombie.PlayAnimation(m_JumpSkyCombo ? (int)AnimName.EZombieAniName.JumpSkyCombo : (int)AnimName.EZombieAniName.SkyCombo, 1.0f, WrapMode.Once, false, 0.02f, true);
 			break;
 
 		case EZombieActionType.eActionType_Zombie_SmashDie:
 			StartDie();
 			m_IsSmashed = true;
 			m_Zombie.SmashedStart();
-			m_Zombie.PlayAnimation(ANI_SMASHED_FLY, WrapMode.Once);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Smashed_Fly, WrapMode.Once);
 			break;
 		}
 	}
@@ -474,7 +448,7 @@ public class ActionZombie : ActionBase
 			break;
 
 		case EZombieActionType.eActionType_Zombie_HeadDie:
-			if (PlayAnimIndex == ANI_DIEHEAD)
+			if (PlayAnimIndex == (int)AnimName.EZombieAniName.DieHead)
 			{
 				m_Zombie.WaitDrop_HeadEnd();
 			}
@@ -494,7 +468,7 @@ public class ActionZombie : ActionBase
 
 		default:
 			// A runner's jump over an obstacle is done: back to its move clip.
-			if (PlayAnimIndex == ANI_JUMP && m_actionType != EZombieActionType.eActionType_Zombie_JumpMode)
+			if (PlayAnimIndex == (int)AnimName.EZombieAniName.Jump && m_actionType != EZombieActionType.eActionType_Zombie_JumpMode)
 			{
 				DoNextAction();
 			}
@@ -581,13 +555,13 @@ public class ActionZombie : ActionBase
 
 		m_Zombie.LookAt(m_AttackTargetVector3, 0.2f);
 
-		float time = m_Zombie.GetAnimDuration(ANI_RATTACKREADY);
+		float time = m_Zombie.GetAnimDuration((int)AnimName.EZombieAniName.RAttackReady);
 		float speed = 1.0f;
 		if (WaitTime > 0 && time > 0)
 		{
 			speed = time / WaitTime;
 		}
-		m_Zombie.PlayAnimation(ANI_RATTACKREADY, speed, WrapMode.Once);
+		m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.RAttackReady, speed, WrapMode.Once);
 	}
 
 	/// <summary>
@@ -596,7 +570,7 @@ public class ActionZombie : ActionBase
 	public virtual void ActionRangeAttack()
 	{
 		m_Zombie.LookAt(m_AttackTargetVector3, 0.2f);
-		m_Zombie.PlayAnimation(ANI_RATTACK, m_Zombie.GetRangeAttackAniSpeed(), WrapMode.Once);
+		m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.RAttack, m_Zombie.GetRangeAttackAniSpeed(), WrapMode.Once);
 	}
 
 	/// <summary>
@@ -604,7 +578,7 @@ public class ActionZombie : ActionBase
 	/// </summary>
 	public virtual void ActionRangeAttackMoving()
 	{
-		m_Zombie.PlayAnimation(ANI_RATTACK, m_Zombie.GetRangeAttackAniSpeed(), WrapMode.Once, true);
+		m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.RAttack, m_Zombie.GetRangeAttackAniSpeed(), WrapMode.Once, true);
 	}
 
 	/// <summary>
@@ -647,7 +621,7 @@ public class ActionZombie : ActionBase
 		}
 
 		// The flinch plays on the upper body, so the zombie keeps moving.
-		m_Zombie.PlayAnimation(HitType == Zombie.EHitType.eHitType_Head ? ANI_HITHEAD : ANI_HIT, 1.0f, WrapMode.Once, true);
+		m_Zombie.PlayAnimation(HitType == Zombie.EHitType.eHitType_Head ? (int)AnimName.EZombieAniName.HitHead : (int)AnimName.EZombieAniName.Hit, 1.0f, WrapMode.Once, true);
 	}
 
 	public void SetMoveTarget(Vector3 Target)
@@ -740,7 +714,7 @@ public class ActionZombie : ActionBase
 	{
 		if (m_actionType == EZombieActionType.eActionType_Zombie_AttackMelee)
 		{
-			m_Zombie.PlayAnimation(ANI_MATTACK, m_Zombie.GetMeleeAttackAniSpeed(), WrapMode.Once, false, 0.1f, StartTime);
+			m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.MAttack, m_Zombie.GetMeleeAttackAniSpeed(), WrapMode.Once, false, 0.1f, StartTime);
 		}
 	}
 
@@ -800,7 +774,7 @@ public class ActionZombie : ActionBase
 		{
 			return;
 		}
-		m_Zombie.PlayAnimation(ANI_JUMP, WrapMode.Once);
+		m_Zombie.PlayAnimation((int)AnimName.EZombieAniName.Jump, WrapMode.Once);
 	}
 
 	/// <summary>
@@ -972,17 +946,17 @@ public class ActionZombie : ActionBase
 	{
 		if (m_BlowDir == 0.0f)
 		{
-			return ANI_DIEBLOW_B;
+			return (int)AnimName.EZombieAniName.DieBlow_B;
 		}
 		else if (m_BlowDir == 1.0f)
 		{
-			return ANI_DIEBLOW_L;
+			return (int)AnimName.EZombieAniName.DieBlow_L;
 		}
 		else if (m_BlowDir == -1.0f)
 		{
-			return ANI_DIEBLOW_R;
+			return (int)AnimName.EZombieAniName.DieBlow_R;
 		}
-		return ANI_DIEBLOW_F;
+		return (int)AnimName.EZombieAniName.DieBlow_F;
 	}
 
 	private bool IsDieAction(EZombieActionType Action)

@@ -14,7 +14,6 @@ public class Friends_MyFriends_ItemList : UIScrollItemList
 
 	private float		m_TimerStartTime = 0.0f;	// SetSpeardPointTimer 시점
 	private float		m_PauseTime = 0.0f;			// 백그라운드에 있었던 시간
-	private int			m_MySpreadPoint = 0;
 
 	void Awake()
 	{
@@ -118,7 +117,6 @@ public class Friends_MyFriends_ItemList : UIScrollItemList
 
 	public void RePreshSpreadPoint(int SpreadPoint, int MySpreadPoint)
 	{
-		m_MySpreadPoint = MySpreadPoint;
 		End2();
 	}
 }

@@ -26,7 +26,6 @@ public class GameManagerUI : GameManager
 	bool m_CheckGameServiceStatus = false;	// 서버 상태 응답
 	bool m_UserSNCheck = false;				// 유저 SN 응답
 	bool m_GameLoginFail = false;			// 로그인 실패
-	bool m_KakaoLoginState = false;
 
 	public bool m_SelectLanguage = false;	// 첫 실행 언어 선택 완료
 
@@ -288,7 +287,6 @@ public class GameManagerUI : GameManager
 
 	public void SetKakaoLoginState(bool State)
 	{
-		m_KakaoLoginState = State;
 	}
 	#endregion
 

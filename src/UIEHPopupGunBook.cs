@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UIEHPopupGunBook : UIEventHandler
 {
-	private GameObject[]	m_SelectAbilityItem = new GameObject[3];
-	private int[]			m_SelectAbility = new int[3];
-
 	protected override void Awake()
 	{
 		base.Awake();
@@ -37,9 +34,6 @@ public class UIEHPopupGunBook : UIEventHandler
 
 	public void CurrentSelectAbility(GameObject Item, int Type, int Slot)
 	{
-		m_SelectAbilityItem[Slot - 1] = Item;
-		m_SelectAbility[Slot - 1] = Type;
-
 		transform.FindChild("Base/Ability" + Slot.ToString() + "/Label").GetComponent<UILabel>().text = ObjectManagerScript.UIManagerScript.GetUICommon().GetWeaponAbilityName((EWeaponAbility)Type);
 	}
 

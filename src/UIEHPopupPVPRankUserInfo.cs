@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class UIEHPopupPVPRankUserInfo : UIEventHandler
 {
-	private int m_StageNo;
-	private int m_RankIndex;
-
 	protected override void Awake()
 	{
 		base.Awake();
@@ -36,9 +33,6 @@ public class UIEHPopupPVPRankUserInfo : UIEventHandler
 
 	public void SetRankerIndex(int StageNo, int RankIndex)
 	{
-		m_StageNo = StageNo;
-		m_RankIndex = RankIndex;
-
 		MyPVPGameInfo.PVPRankerInfo Info = DataManager.Instance().m_MyPVPGameInfo.GetPVPRankerInfo(StageNo, RankIndex);
 		if (Info != null)
 		{

@@ -8,8 +8,7 @@ public class UIEventHandlerLoading : UIEventHandler
 {
 	public enum ELoadingStatus
 	{
-		eLoading_None = 0,
-		eLoading_Login,			// 로그인 중
+		eLoading_Login = 0,			// 로그인 중
 		eLoading_Login2,		// 탈퇴 후 새로 시작
 		eLoading_AccessTerms,	// 약관 동의
 	}
@@ -29,7 +28,6 @@ public class UIEventHandlerLoading : UIEventHandler
 	public bool				m_ShowStartPopup = false;
 	public bool				m_AfterIngameTutorial = false;
 
-	ELoadingStatus			m_LoadingStatus = ELoadingStatus.eLoading_None;
 	bool					m_Agree1 = false;
 	bool					m_Agree2 = false;
 	double					m_HostPushTime = 0;
@@ -72,15 +70,12 @@ public class UIEventHandlerLoading : UIEventHandler
 
 	public void Clean()
 	{
-		m_LoadingStatus = ELoadingStatus.eLoading_None;
 		m_LoadingGage.gameObject.SetActive(false);
 		m_AccessTerms.SetActive(false);
 	}
 
 	public void ChangeLoadingState(ELoadingStatus Status, int Value1, int Value2, int Value3, int Value4)
 	{
-		m_LoadingStatus = Status;
-
 		m_LoadingGage.gameObject.SetActive(false);
 		m_AccessTerms.SetActive(false);
 

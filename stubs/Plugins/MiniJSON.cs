@@ -10,6 +10,12 @@ public static class MiniJSON
 	// null when json is not valid JSON.
 	public static object jsonDecode(string json)
 	{
+		return Decode<Hashtable, ArrayList>(json);
+	}
+
+	// Also Facebook.MiniJSON's reader, which asks for its own object and array types.
+	internal static object Decode<TObject, TArray>(string json) where TObject : IDictionary, new() where TArray : IList, new()
+	{
 		if (json == null)
 		{
 			return null;
@@ -18,7 +24,7 @@ public static class MiniJSON
 		{
 			using (JsonDocument document = JsonDocument.Parse(json))
 			{
-				return ToObject(document.RootElement);
+				return ToObject<TObject, TArray>(document.RootElement);
 			}
 		}
 		catch (JsonException)
@@ -27,22 +33,22 @@ public static class MiniJSON
 		}
 	}
 
-	static object ToObject(JsonElement element)
+	static object ToObject<TObject, TArray>(JsonElement element) where TObject : IDictionary, new() where TArray : IList, new()
 	{
 		switch (element.ValueKind)
 		{
 			case JsonValueKind.Object:
-				Hashtable table = new Hashtable();
+				TObject table = new TObject();
 				foreach (JsonProperty property in element.EnumerateObject())
 				{
-					table[property.Name] = ToObject(property.Value);
+					table[property.Name] = ToObject<TObject, TArray>(property.Value);
 				}
 				return table;
 			case JsonValueKind.Array:
-				ArrayList list = new ArrayList();
+				TArray list = new TArray();
 				foreach (JsonElement item in element.EnumerateArray())
 				{
-					list.Add(ToObject(item));
+					list.Add(ToObject<TObject, TArray>(item));
 				}
 				return list;
 			case JsonValueKind.String:

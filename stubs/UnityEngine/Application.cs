@@ -34,11 +34,6 @@ namespace UnityEngine
 			get { return RuntimePlatform.LinuxPlayer; }
 		}
 
-		public static bool isPlaying
-		{
-			get { return true; }
-		}
-
 		// The game's data folder; Resources.Load reads its Resources/ subfolder.
 		public static string dataPath
 		{
@@ -55,24 +50,7 @@ namespace UnityEngine
 			get { return Folder("Cache"); }
 		}
 
-		public static string streamingAssetsPath
-		{
-			get { return Path.Combine(dataPath, "StreamingAssets"); }
-		}
-
 		public static int targetFrameRate { get; set; }
-
-		public static bool runInBackground { get; set; }
-
-		public static string version
-		{
-			get { return "1.0"; }
-		}
-
-		public static int loadedLevel
-		{
-			get { return 0; }
-		}
 
 		public static void Quit()
 		{

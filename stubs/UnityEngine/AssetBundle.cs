@@ -15,12 +15,6 @@ namespace UnityEngine
 			get { return null; }
 		}
 
-		public Object Load(string name)
-		{
-			Debug.LogWarning("AssetBundle.Load: no asset '" + name + "'");
-			return null;
-		}
-
 		public Object Load(string name, Type type)
 		{
 			Debug.LogWarning("AssetBundle.Load: no asset '" + name + "'");

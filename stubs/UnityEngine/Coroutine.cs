@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_Owner;
 		internal string m_MethodName;
-		internal IEnumerator m_Routine;
 		// Nested IEnumerators yielded directly run on this stack, innermost last.
 		internal List<IEnumerator> m_Stack = new List<IEnumerator>();
 		internal object m_Waiting;

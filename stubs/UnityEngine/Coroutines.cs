@@ -24,7 +24,6 @@ namespace UnityEngine
 			Coroutine c = new Coroutine();
 			c.m_Owner = owner;
 			c.m_MethodName = methodName;
-			c.m_Routine = routine;
 			c.m_Stack.Add(routine);
 			s_Running.Add(c);
 			Step(c);
@@ -126,21 +125,6 @@ namespace UnityEngine
 				if (c.m_Owner == owner && c.m_MethodName == methodName)
 					Finish(c);
 			}
-		}
-
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine c in s_Running)
-			{
-				if (c.m_Owner == owner && c.m_Routine == routine)
-					Finish(c);
-			}
-		}
-
-		internal static void Stop(Coroutine routine)
-		{
-			if (routine != null)
-				Finish(routine);
 		}
 
 		internal static void StopAll(MonoBehaviour owner)

@@ -1,15 +1,10 @@
-// Part of the Unity engine stand-in: Debug, writing the log to the console; drawing calls do nothing.
+// Part of the Unity engine stand-in: Debug, writing the log to the console.
 using System;
 
 namespace UnityEngine
 {
 	public sealed class Debug
 	{
-		public static bool isDebugBuild
-		{
-			get { return true; }
-		}
-
 		public static void Log(object message)
 		{
 			Console.WriteLine(message);
@@ -28,34 +23,6 @@ namespace UnityEngine
 		public static void LogException(Exception exception)
 		{
 			Console.Error.WriteLine("Exception: " + exception);
-		}
-
-		public static void Break()
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
-		{
 		}
 	}
 }

@@ -47,11 +47,6 @@ namespace UnityEngine
 		SolidColor
 	}
 
-	public enum SendMessageOptions
-	{
-		RequireReceiver
-	}
-
 	public enum KeyCode
 	{
 		Escape

@@ -1,6 +1,6 @@
 // Part of the Unity engine stand-in: the player's frame loop, which the host program and the tests call.
-// It keeps every live object and drives the script life cycle, coroutines, timed calls, timed
-// destruction and Time, one fixed step (1/60 s) per frame.
+// It keeps every live object and drives the script life cycle, coroutines, timed destruction
+// and Time, one fixed step (1/60 s) per frame.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,15 +11,6 @@ namespace UnityEngine
 	{
 		public const float FrameStep = 1.0f / 60.0f;
 
-		class InvokeEntry
-		{
-			public MonoBehaviour m_Target;
-			public string m_Method;
-			public float m_Time;
-			public float m_Repeat;
-			public bool m_Cancelled;
-		}
-
 		class DestroyEntry
 		{
 			public Object m_Target;
@@ -28,7 +19,6 @@ namespace UnityEngine
 
 		static List<GameObject> s_Objects = new List<GameObject>();
 		static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
-		static List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		static List<DestroyEntry> s_Destroys = new List<DestroyEntry>();
 		static Dictionary<string, Type> s_TypesByName = new Dictionary<string, Type>();
 
@@ -67,7 +57,6 @@ namespace UnityEngine
 					Messages.Call(b, "Update");
 			}
 
-			RunInvokes();
 			Coroutines.Resume(Coroutines.Phase.Update);
 
 			foreach (MonoBehaviour b in s_Behaviours.ToArray())
@@ -84,7 +73,6 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			Coroutines.Clear();
-			s_Invokes.Clear();
 			s_Destroys.Clear();
 			foreach (GameObject go in s_Objects)
 			{
@@ -237,12 +225,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void ActiveChangedSingle(GameObject go, bool wasActive)
-		{
-			if (go.activeInHierarchy != wasActive)
-				ApplyActive(go, !wasActive);
-		}
-
 		static void ApplyActive(GameObject go, bool active)
 		{
 			foreach (Component c in go.m_Components.ToArray())
@@ -269,58 +251,6 @@ namespace UnityEngine
 				Activate(b);
 			else
 				Deactivate(b);
-		}
-
-		// Timed calls
-
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
-		{
-			InvokeEntry e = new InvokeEntry();
-			e.m_Target = target;
-			e.m_Method = method;
-			e.m_Time = Time.time + time;
-			e.m_Repeat = repeat;
-			s_Invokes.Add(e);
-		}
-
-		internal static void CancelInvoke(MonoBehaviour target, string method)
-		{
-			foreach (InvokeEntry e in s_Invokes)
-			{
-				if (e.m_Target == (object)target && (method == null || e.m_Method == method))
-					e.m_Cancelled = true;
-			}
-			s_Invokes.RemoveAll(e => e.m_Cancelled);
-		}
-
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			foreach (InvokeEntry e in s_Invokes)
-			{
-				if (!e.m_Cancelled && e.m_Target == (object)target && (method == null || e.m_Method == method))
-					return true;
-			}
-			return false;
-		}
-
-		static void RunInvokes()
-		{
-			foreach (InvokeEntry e in s_Invokes.ToArray())
-			{
-				if (e.m_Cancelled || e.m_Target.m_Destroyed)
-				{
-					e.m_Cancelled = true;
-					continue;
-				}
-				if (e.m_Time > Time.time)
-					continue;
-				if (e.m_Repeat >= 0.0f)
-					e.m_Time += Math.Max(e.m_Repeat, Time.deltaTime);
-				else
-					e.m_Cancelled = true;
-				Messages.Invoke(e.m_Target, e.m_Method, null, false);
-			}
-			s_Invokes.RemoveAll(e => e.m_Cancelled);
 		}
 
 		// Destruction
@@ -412,7 +342,6 @@ namespace UnityEngine
 			if (b != null)
 			{
 				Coroutines.StopAll(b);
-				CancelInvoke(b, null);
 				s_Behaviours.Remove(b);
 			}
 		}

@@ -20,12 +20,6 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
-		}
-
 		internal GameObject(string name, bool register)
 		{
 			this.name = name;
@@ -87,20 +81,6 @@ namespace UnityEngine
 			bool wasActive = activeInHierarchy;
 			m_ActiveSelf = value;
 			FrameLoop.ActiveChanged(this, wasActive);
-		}
-
-		public void SetActiveRecursively(bool state)
-		{
-			bool wasActive = activeInHierarchy;
-			List<GameObject> all = new List<GameObject>();
-			m_Transform.CollectObjects(all);
-			List<bool> before = new List<bool>();
-			foreach (GameObject go in all)
-				before.Add(go.activeInHierarchy);
-			foreach (GameObject go in all)
-				go.m_ActiveSelf = state;
-			for (int i = 0; i < all.Count; i++)
-				FrameLoop.ActiveChangedSingle(all[i], before[i]);
 		}
 
 		public bool CompareTag(string tag)
@@ -175,11 +155,6 @@ namespace UnityEngine
 			return Convert<T>(GetComponents(typeof(T)));
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
-		}
-
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			Component[] found = GetComponentsInChildren(type, includeInactive);
@@ -189,16 +164,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>()
 		{
 			return (T)(object)GetComponentInChildren(typeof(T), false);
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
 		}
 
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
@@ -220,11 +185,6 @@ namespace UnityEngine
 			return Convert<T>(GetComponentsInChildren(typeof(T), false));
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			return Convert<T>(GetComponentsInChildren(typeof(T), includeInactive));
-		}
-
 		public Component GetComponentInParent(Type type)
 		{
 			for (Transform t = m_Transform; t != null; t = t.m_Parent)
@@ -243,33 +203,6 @@ namespace UnityEngine
 			return (T)(object)GetComponentInParent(typeof(T));
 		}
 
-		public Component[] GetComponentsInParent(Type type)
-		{
-			return GetComponentsInParent(type, false);
-		}
-
-		public Component[] GetComponentsInParent(Type type, bool includeInactive)
-		{
-			List<Component> found = new List<Component>();
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				if (!includeInactive && !t.m_GameObject.activeInHierarchy)
-					continue;
-				found.AddRange(t.m_GameObject.GetComponents(type));
-			}
-			return found.ToArray();
-		}
-
-		public T[] GetComponentsInParent<T>()
-		{
-			return Convert<T>(GetComponentsInParent(typeof(T), false));
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			return Convert<T>(GetComponentsInParent(typeof(T), includeInactive));
-		}
-
 		static T[] Convert<T>(Component[] found)
 		{
 			T[] result = new T[found.Length];
@@ -285,8 +218,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		// Animation is not played back: sampling a clip leaves the object as it is.
@@ -298,73 +229,24 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+			SendMessage(methodName, null);
 		}
 
 		public void SendMessage(string methodName, object value)
 		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
 			bool received = Messages.Send(this, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessageUpwards(string methodName)
-		{
-			SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			SendMessageUpwards(methodName, null, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-				received |= Messages.Send(t.m_GameObject, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
 		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			List<GameObject> all = new List<GameObject>();
 			m_Transform.CollectObjects(all);
 			bool received = false;
 			foreach (GameObject go in all)
 				received |= Messages.Send(go, methodName, parameter);
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 

@@ -3,10 +3,6 @@ namespace UnityEngine
 {
 	public sealed class Gizmos
 	{
-		public static void DrawIcon(Vector3 center, string name)
-		{
-		}
-
 		public static void DrawIcon(Vector3 center, string name, bool allowScaling)
 		{
 		}

@@ -1,5 +1,5 @@
 // Part of the Unity engine stand-in: calls a script's methods by name (public or private, declared
-// on the script's class or a base class), as Unity calls Update, SendMessage targets and Invoke targets.
+// on the script's class or a base class), as Unity calls Update and SendMessage targets.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -11,13 +11,6 @@ namespace UnityEngine
 		internal bool m_Started;
 		internal bool m_OnEnableCalled;
 
-		public bool useGUILayout { get; set; }
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
-
 		// Coroutines
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -47,51 +40,9 @@ namespace UnityEngine
 			Coroutines.Stop(this, methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Coroutines.Stop(this, routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Coroutines.Stop(routine);
-		}
-
 		public void StopAllCoroutines()
 		{
 			Coroutines.StopAll(this);
-		}
-
-		// Timed calls
-
-		public void Invoke(string methodName, float time)
-		{
-			FrameLoop.AddInvoke(this, methodName, time, -1.0f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			FrameLoop.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			FrameLoop.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			FrameLoop.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return FrameLoop.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return FrameLoop.IsInvoking(this, methodName);
 		}
 	}
 }

@@ -139,21 +139,6 @@ namespace UnityEngine
 			FrameLoop.DestroyNow(obj);
 		}
 
-		public static void DestroyObject(Object obj)
-		{
-			Destroy(obj, 0.0f);
-		}
-
-		public static void DestroyObject(Object obj, float t)
-		{
-			Destroy(obj, t);
-		}
-
-		public static void DontDestroyOnLoad(Object target)
-		{
-			// There is one scene and no level loading: every object lives on.
-		}
-
 		// Find
 
 		public static Object FindObjectOfType(Type type)

@@ -5,11 +5,6 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Collider collider;
-
-		public Transform transform
-		{
-			get { return collider != null ? collider.transform : null; }
-		}
 	}
 
 	public static class Physics

@@ -75,23 +75,6 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
-		// The shortest turn that takes direction from onto direction to.
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-		{
-			Vector3 a = from.normalized;
-			Vector3 b = to.normalized;
-			Vector3 axis = Vector3.Cross(a, b);
-			if (axis.sqrMagnitude < 1e-12f)
-			{
-				if (Vector3.Dot(a, b) > 0f)
-				{
-					return identity;
-				}
-				axis = Vector3.Cross(a, Math.Abs(a.x) < 0.9f ? Vector3.right : Vector3.up);
-			}
-			return AngleAxis(Vector3.Angle(a, b), axis);
-		}
-
 		public static Quaternion LookRotation(Vector3 forward)
 		{
 			return LookRotation(forward, Vector3.up);

@@ -3,18 +3,7 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static int m_Seed = System.Environment.TickCount;
-		static System.Random m_Generator = new System.Random(m_Seed);
-
-		public static int seed
-		{
-			get { return m_Seed; }
-			set
-			{
-				m_Seed = value;
-				m_Generator = new System.Random(value);
-			}
-		}
+		static System.Random m_Generator = new System.Random(System.Environment.TickCount);
 
 		// A float in [min, max]: both ends can come out.
 		public static float Range(float min, float max)

@@ -57,16 +57,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return (T)Load(path, typeof(T));
-		}
-
-		public static Object[] LoadAll(string path)
-		{
-			return LoadAll(path, typeof(Object));
-		}
-
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			List<Object> found = new List<Object>();

@@ -7,10 +7,6 @@ namespace UnityEngine
 	{
 		byte[] m_Bytes;
 
-		public TextAsset() : this(new byte[0])
-		{
-		}
-
 		internal TextAsset(byte[] bytes)
 		{
 			m_Bytes = bytes;
@@ -19,11 +15,6 @@ namespace UnityEngine
 		public string text
 		{
 			get { return Encoding.UTF8.GetString(m_Bytes); }
-		}
-
-		public byte[] bytes
-		{
-			get { return m_Bytes; }
 		}
 
 		public override string ToString()

@@ -6,7 +6,6 @@ namespace UnityEngine
 		static float s_Time;
 		static float s_DeltaTime;
 		static float s_UnscaledTime;
-		static float s_UnscaledDeltaTime;
 		static float s_FixedTime;
 		static float s_FixedDeltaTime = 0.02f;
 		static float s_TimeScale = 1.0f;
@@ -26,11 +25,6 @@ namespace UnityEngine
 		public static float unscaledTime
 		{
 			get { return s_UnscaledTime; }
-		}
-
-		public static float unscaledDeltaTime
-		{
-			get { return s_UnscaledDeltaTime; }
 		}
 
 		// The frame loop's own clock: unscaled time since the start.
@@ -69,7 +63,6 @@ namespace UnityEngine
 		internal static void BeginFrame(float step)
 		{
 			s_FrameCount++;
-			s_UnscaledDeltaTime = step;
 			s_UnscaledTime += step;
 			s_DeltaTime = step * s_TimeScale;
 			s_Time += s_DeltaTime;
@@ -91,7 +84,6 @@ namespace UnityEngine
 			s_Time = 0.0f;
 			s_DeltaTime = 0.0f;
 			s_UnscaledTime = 0.0f;
-			s_UnscaledDeltaTime = 0.0f;
 			s_FixedTime = 0.0f;
 			s_FixedDeltaTime = 0.02f;
 			s_TimeScale = 1.0f;

@@ -26,11 +26,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
-
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			if (parent == m_Parent)
@@ -119,22 +114,6 @@ namespace UnityEngine
 			return Find(name);
 		}
 
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-			{
-				if (t == parent)
-					return true;
-			}
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in new List<Transform>(m_Children))
-				child.parent = null;
-		}
-
 		// This object and every object under it, depth first.
 		internal void CollectObjects(List<GameObject> result)
 		{
@@ -200,18 +179,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-			set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-		}
-
 		// Conversions between local and world space
 
 		public Vector3 TransformPoint(Vector3 position)
@@ -252,11 +219,6 @@ namespace UnityEngine
 			Translate(new Vector3(x, y, z), Space.Self);
 		}
 
-		public void Translate(float x, float y, float z, Space relativeTo)
-		{
-			Translate(new Vector3(x, y, z), relativeTo);
-		}
-
 		public void Rotate(Vector3 eulerAngles)
 		{
 			Rotate(eulerAngles, Space.Self);
@@ -269,26 +231,6 @@ namespace UnityEngine
 				m_LocalRotation = m_LocalRotation * q;
 			else
 				rotation = q * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
-		}
-
-		public void LookAt(Transform target, Vector3 worldUp)
-		{
-			LookAt(target.position, worldUp);
 		}
 
 		public void LookAt(Vector3 worldPosition)

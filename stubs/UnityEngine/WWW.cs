@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		static HttpClient s_Client = new HttpClient();
 
-		string m_Url;
 		Task m_Task;
 		CancellationTokenSource m_Cancel = new CancellationTokenSource();
 		byte[] m_Bytes = new byte[0];
@@ -24,26 +23,12 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			m_Url = url;
 			Begin(url, null, null);
 		}
 
 		public WWW(string url, WWWForm form)
 		{
-			m_Url = url;
 			Begin(url, form.data, form.headers);
-		}
-
-		public WWW(string url, byte[] postData)
-		{
-			m_Url = url;
-			Begin(url, postData, null);
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-		{
-			m_Url = url;
-			Begin(url, postData, headers);
 		}
 
 		public static WWW LoadFromCacheOrDownload(string url, int version)
@@ -99,19 +84,9 @@ namespace UnityEngine
 			}
 		}
 
-		public string url
-		{
-			get { return m_Url; }
-		}
-
 		public bool isDone
 		{
 			get { return m_Done; }
-		}
-
-		public float progress
-		{
-			get { return m_Done ? 1.0f : 0.0f; }
 		}
 
 		public string error

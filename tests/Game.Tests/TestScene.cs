@@ -34,7 +34,6 @@ public abstract class TestScene : IDisposable
 		{
 			type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
-		PlayerPrefs.DeleteAll();
 		Console.SetOut(Log);
 		Console.SetError(Log);
 	}
