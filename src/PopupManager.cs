@@ -3583,7 +3583,7 @@ public class PopupManager : BaseBehaviour {
 			if(Pop_GunInfo != null && Pop_GunInfo.activeSelf)
 				Pop_GunInfo.GetComponent<UIEHPopupGunInfo>().SetRequest(true);
 			if(Pop_WeaponUpgrade != null && Pop_WeaponUpgrade.activeSelf)
-				Pop_WeaponUpgrade.GetComponent<UIEHPopupWeaponUpgrade>().SetRequest(true);
+				Pop_WeaponUpgrade.GetComponent<UIEHPopupWeaponUpgrade>().SetRequest(false);
 		}
 	}
 
@@ -3616,11 +3616,11 @@ public class PopupManager : BaseBehaviour {
 			ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_PopupError(Result);
 		}
 		
-		// The request flag is set back on the equipment popups whether the sale worked or not.
+		// The request guard is cleared on the equipment popups whether the sale worked or not.
 		if(Pop_EquipmenInfo != null && Pop_EquipmenInfo.activeSelf)
-			Pop_EquipmenInfo.GetComponent<UIEHPopupEquipInfo>().SetRequest(true);
+			Pop_EquipmenInfo.GetComponent<UIEHPopupEquipInfo>().SetRequest(false);
 		if(Pop_WeaponUpgrade != null && Pop_WeaponUpgrade.activeSelf)
-			Pop_WeaponUpgrade.GetComponent<UIEHPopupEquipUpgrade>().SetRequest(true);
+			Pop_WeaponUpgrade.GetComponent<UIEHPopupEquipUpgrade>().SetRequest(false);
 	}
 	
 	/// <summary>

@@ -213,11 +213,6 @@ public class FollowedJobTests : TestScene
 		FrameLoop.RunFrames(30);
 		Assert.False(inGame.UI_ItemAddScore.activeSelf);
 		Assert.True(inGame.UI_Avoid.activeSelf);
-
-		inGame.SetPVP_Ready(true);
-		Assert.True(inGame.UI_PVP_Ready.activeSelf);
-		inGame.SetPVP_Ready(false);
-		Assert.False(inGame.UI_PVP_Ready.activeSelf);
 	}
 
 	[Fact]

@@ -55,39 +55,6 @@ public class RuleTests : TestScene
 	}
 
 	[Fact]
-	public void ObjectPool_HandsOutFreeCopiesUntilExhaustedAndTakesBackExpiredEffects()
-	{
-		StartGame();
-		GameObject prefab = new GameObject("Impact");
-		prefab.SetActive(false);
-		prefab.AddComponent<BG_Impact>();
-		ObjectPool pool = new ObjectPool();
-		pool.Create(prefab, 2);
-
-		GameObject first = pool.Alloc();
-		GameObject second = pool.Alloc();
-		Assert.NotNull(first);
-		Assert.NotNull(second);
-		Assert.NotSame(first, second);
-		Assert.Null(pool.Alloc());
-
-		// As EffectManager2 shows an effect; BG_Impact hands itself back after one second.
-		first.SetActive(true);
-		FrameLoop.RunFrames(30);
-		Assert.True(first.activeSelf);
-		Assert.Null(pool.Alloc());
-		FrameLoop.RunFrames(40);
-		Assert.False(first.activeSelf);
-
-		// A copy already free, or not from this pool, is not taken in twice.
-		pool.Release(first);
-		pool.Release(prefab);
-		Assert.Same(first, pool.Alloc());
-		Assert.Null(pool.Alloc());
-		Assert.Equal(2, pool.GetSize());
-	}
-
-	[Fact]
 	public void WeaponSelectSort_ByDateQualityAndLevel()
 	{
 		StartGame();

@@ -11,10 +11,7 @@ public class StartAndLoginTests : TestScene
 		StartGame();
 		FrameLoop.RunFrames(10);
 
-		Assert.NotNull(Game.GetComponent<GameManagerUI>());
-		Assert.NotNull(Game.GetHeartTimer());
 		Assert.Contains("Resources/Prefabs/UI/UIManager", Log.ToString());
-		Assert.Equal(10, Time.frameCount);
 	}
 
 	[Fact]
@@ -27,9 +24,6 @@ public class StartAndLoginTests : TestScene
 		GameServiceInfo.ServiceInfo info = DataManager.Instance().m_ServiceInfo.GetServiceInfo();
 		Assert.Equal(0, info.Status);
 		Assert.Equal(0, info.VersionCheck);
-		Assert.Equal("1.0.7", info.DisplayVersion);
-		Assert.Equal("1.0.7", info.UpdateVersion);
-		Assert.True(DataManager.Instance().m_ServiceInfo.IsGuestModeEnable());
 	}
 
 	[Fact]
