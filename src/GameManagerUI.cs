@@ -46,6 +46,13 @@ public class GameManagerUI : GameManager
 	{
 		DataManager.Instance().Update();
 		DataManager.Instance().CheckDataRefresh();
+
+		// A logout whose caller does not start the loading again: it runs here, as a new guest.
+		if(GameScript.Logout)
+		{
+			DataManager.Instance().m_MyUserInfo.SetUserSN(0);
+			GameScript.StartGameLoading();
+		}
 	}
 
 	public override void Init()
@@ -78,11 +85,15 @@ public class GameManagerUI : GameManager
 
 	public override IEnumerator StartLoading()
 	{
+		// This run answers the logout before it; a later logout may run again.
+		GameScript.Logout = false;
+
 		Debug.Log("GameManagerUI.StartLoading: waiting for tables and managers");
 		while(m_InitDataComplete == false)
 		{
 			yield return null;
 		}
+		GetComponent<StoryManager>().LoadStoryData();
 
 		for(int i = 0; i < m_GameLoadingCheckInfo.Length; i++)
 		{
@@ -178,6 +189,7 @@ public class GameManagerUI : GameManager
 		GameScript.GuestMode = DataManager.Instance().m_ServiceInfo.IsGuestModeEnable() && ObjectManagerScript.LoginManagerScript.IsLoginAnyOne() == false;
 
 		Debug.Log("GameManagerUI.StartLoading: user " + DataManager.Instance().m_MyUserInfo.GetUserSN() + ", my info");
+		GetComponent<NewTutorialManager>().LoadTutorialData();
 		CSDataProcessor.Instance().RequestMyInfo();
 
 		while(IsGameLoadingComplete() == false)
@@ -204,8 +216,8 @@ public class GameManagerUI : GameManager
 
 		GameScript.MainBGM_On();
 
-		// A later logout may run again.
-		GameScript.Logout = false;
+		// 서버 이벤트 (상단 이벤트 버튼)
+		CSDataProcessor.Instance().RequestGetServerEventInfo();
 	}
 
 	bool IsGameLoadingComplete()
@@ -271,7 +283,7 @@ public class GameManagerUI : GameManager
 	}
 
 	/// <summary>
-	/// Back to the login state; the caller starts the loading again.
+	/// Back to the login state; the caller starts the loading again, or else Update does, as a new guest.
 	/// </summary>
 	public void Logout()
 	{

@@ -30,6 +30,7 @@ public class PopupManager : BaseBehaviour {
 	public GameObject	Pop_LevelUp;						// 레벨업 팝업
 	public GameObject	Pop_WeeklyRank;						// 이번주 랭킹 팝업
 	public GameObject	Pop_LoginBonus;						// 로그인 보상 팝업
+	public GameObject	Pop_Notice;							// 공지 팝업
 	public GameObject	Pop_WebExitButton;					// 플랫폼 화면의 상점 탈출 버튼
 	public GameObject	Pop_MailBox;						// 메일 박스 팝업
 	public GameObject	Pop_FriendBox;						// 선물 보내기 박스
@@ -1032,6 +1033,24 @@ public class PopupManager : BaseBehaviour {
 		Pop_LoginBonus.GetComponent<UIEventHandler>().Open();
 		
 		m_OpenPopupList.Add(Pop_LoginBonus);
+	}
+	
+	/// <summary>
+	/// 공지 팝업을 연다. (0: 게임 시작, 1: 로비)
+	/// </summary>
+	public void Open_Notice(int Type){
+		Open_BackGround(true, 0, true);
+		
+		if(Pop_Notice == null){
+			Pop_Notice = CreatePopup("Prefabs/UI/Popup/Pop_Notice", "Pop_Notice");
+		}
+		
+		Pop_Notice.SetActive(true);
+		SetPopupPosition(Pop_Notice, true);
+		Pop_Notice.GetComponent<UIEHPopupNotice>().SetType(Type);
+		// Listed before Open, which closes it at once when every notice is skipped today.
+		m_OpenPopupList.Add(Pop_Notice);
+		Pop_Notice.GetComponent<UIEventHandler>().Open();
 	}
 	
 	/// <summary>

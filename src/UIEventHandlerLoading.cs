@@ -129,13 +129,18 @@ public class UIEventHandlerLoading : UIEventHandler
 	#endregion
 
 	/// <summary>
-	/// Shown once per session from the lobby: the week reward or the login bonus.
+	/// Shown once per session from the lobby: the notices, whose close goes on to the rest; else the
+	/// week reward or the login bonus.
 	/// </summary>
 	public void ShowStartPopup()
 	{
 		m_ShowStartPopup = true;
 
-		if(DataManager.Instance().m_MySurvivalRecord.IsWeekReward())
+		if(DataManager.Instance().m_ServiceInfo.GetNoticeCount() > 0)
+		{
+			ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_Notice(0);
+		}
+		else if(DataManager.Instance().m_MySurvivalRecord.IsWeekReward())
 		{
 			CSDataProcessor.Instance().RequestGetWeekRankReward();
 		}
