@@ -760,6 +760,12 @@ public partial class CSDataProcessor : BaseObject		// 20130628 : Client -> S : R
 		}
 		else if( packet.GetPacketCommand() == EPacketNum.S2C_WEAPON_GUNBOOK_BONUS_RES )
 		{
+			Process_GunBookCompleteBonus( packet );
+			m_RequestLock = false;
+		}
+		else if( packet.GetPacketCommand() == EPacketNum.S2C_WEAPON_GUNBOOK_HAVE_LIST_RES )
+		{
+			Process_GunBookHaveList( packet );
 			m_RequestLock = false;
 		}
 		else if( packet.GetPacketCommand() == EPacketNum.S2C_WEAPON_GUNBOOK_NEW_BONUS_RES )

@@ -727,11 +727,11 @@ public class UIEHMainCharacter : UIEventHandler
 			
 			//--- 캐릭터형 정보 세팅 ---//
 			DataManager.Instance().m_MyCharacterList.AddCharacterInfo(charInfo.CharacterType,
-			                                   accountGradeIndex,
-			                                   generation,
+			                                   characterLv,
 			                                   0,
-			                                   charInfo,
 			                                   characterExp,
+			                                   charInfo,
+			                                   0,
 			                                   characterRate,
 			                                   weaponIndex,
 			                                   0,

@@ -182,7 +182,7 @@ public class UIEHPopupGunAbilityDelete : UIEventHandler
 			// AbilityMaterialDetailIndex == 0이면 탈착
 			if(AbilityMaterialDetailIndex == 0) {
 				// 탈착
-				DataManager.Instance().m_MyWeaponList.SetWeaponAbility(MyIndex, Slot, EWeaponAbility.E_None, 0, 0);
+				DataManager.Instance().m_MyWeaponList.SetWeaponAbility(Slot, MyIndex, EWeaponAbility.E_None, 0, 0);
 			}
 			
 			// Price is the new balance after the fee, not the amount spent, so it is set rather

@@ -253,7 +253,7 @@ public class UIEHPopupGunAbilityEquip : UIEventHandler
 			// 1*17 + 4 = 21.
 			m_DataManager.m_ServiceInfo.SetStashNew(1, false, (addOnAbilityStarCount-1) * 17 + ((int)addOnAbility-1));
 
-			DataManager.Instance().m_MyWeaponList.SetWeaponAbility(WeaponIndex, Slot, addOnAbility,
+			DataManager.Instance().m_MyWeaponList.SetWeaponAbility(Slot, WeaponIndex, addOnAbility,
 			                                                       addOnlvAbility, addOnAbilityStarCount);
 			// Records the material use with the packed material index from the reply.
 			DataManager.Instance().m_MyWeaponList.SetAbilityMaterialInfo(addOnAbility,
