@@ -482,8 +482,7 @@ public partial class CSDataProcessor : BaseObject
                 ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Close_WaitLoading(true);
 
             // Only one result popup is closed per reply, the new-rank popup before the new-record
-            // one, and then the game result popup moves on. Pop_GameResult is not null-checked on
-            // that last call.
+            // one, and then the game result popup moves on when it is up.
             if (ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_ResultNewRank != null && ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_ResultNewRank.activeSelf == true)
             {
                 ObjectManagerScript.UIManagerScript.UIPopupManagerScript.ClosePopup(ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_ResultNewRank, true, false);
@@ -492,7 +491,8 @@ public partial class CSDataProcessor : BaseObject
             {
                 ObjectManagerScript.UIManagerScript.UIPopupManagerScript.ClosePopup(ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_ResultNewRecord, true, false);
             }
-            ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_GameResult.GetComponent<UIGameResult>().CheckNext();
+            if (ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_GameResult && ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_GameResult.activeInHierarchy)
+                ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_GameResult.GetComponent<UIGameResult>().CheckNext();
         }
     }
 
@@ -860,7 +860,7 @@ public partial class CSDataProcessor : BaseObject
                 int nClearRate = int.Parse(packet.Read());
                 int nWeeklyScore = int.Parse(packet.Read());
 
-                DataManager.Instance().m_GameFriendList.AddRegisteredFriendList(nUserSN, strUserNick, nAccountLv, nHaveHeart, nWeeklyScore, Temp);
+                DataManager.Instance().m_GameFriendList.AddRegisteredFriendList(nUserSN, strUserNick, nWeeklyScore, nAccountLv, nHaveHeart, Temp);
             }
         }
     }

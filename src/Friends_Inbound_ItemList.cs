@@ -45,6 +45,7 @@ public class Friends_Inbound_ItemList : UIScrollItemList
 		if (Info != null)
 		{
 			obj.transform.FindChild("Nickname").GetComponent<UILabel>().text = Info.NickName;
+			obj.GetComponent<Friends_Inbound_Item>().SetUserSN(Info.UserSN);
 		}
 	}
 

@@ -14,6 +14,8 @@ public class Friends_MyFriends_ItemList : UIScrollItemList
 
 	private float		m_TimerStartTime = 0.0f;	// SetSpeardPointTimer 시점
 	private float		m_PauseTime = 0.0f;			// 백그라운드에 있었던 시간
+	private int			m_SpreadPoint = 0;			// last send-point reply: the friend's points
+	private int			m_MySpreadPoint = 0;		// and the player's own
 
 	void Awake()
 	{
@@ -46,9 +48,14 @@ public class Friends_MyFriends_ItemList : UIScrollItemList
 
 	protected override void SetItemInfo(GameObject obj, int index)
 	{
+		// The countdown refreshes every pooled row; only those that hold a friend are set.
+		if (index > m_ItemList.Count - 1)
+			return;
+
 		GameFriendList.GameRegisteredFriendInfo Info = DataManager.Instance().m_GameFriendList.GetGameRegisteredFriendByIndex(m_ItemList[index]);
 		if (Info != null)
 		{
+			obj.GetComponent<Friends_MyFriends_Item>().SetFriend(m_ItemList[index], Info.UserSN);
 			obj.transform.FindChild("Nickname").GetComponent<UILabel>().text = Info.NickName;
 			obj.transform.FindChild("Record").GetComponent<UILabel>().text = Info.WeekRecord.ToString();
 
@@ -117,6 +124,8 @@ public class Friends_MyFriends_ItemList : UIScrollItemList
 
 	public void RePreshSpreadPoint(int SpreadPoint, int MySpreadPoint)
 	{
+		m_SpreadPoint = SpreadPoint;
+		m_MySpreadPoint = MySpreadPoint;
 		End2();
 	}
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Bridge to the phone's native side (toasts, exit dialog, market page, clipboard, vibration,
 /// analytics, store purchase), added to "Game" by Game2.Awake. On a platform without that native
-/// side (this machine's LinuxPlayer) a toast goes to the log, everything else does nothing, and
-/// an in-app purchase is never started, so nothing is paid.
+/// side (this machine's LinuxPlayer) a toast goes to the log, an in-app purchase is answered as
+/// cancelled, so nothing is paid, and everything else does nothing.
 /// </summary>
 public class PluginTest : MonoBehaviour
 {
@@ -47,8 +47,10 @@ public class PluginTest : MonoBehaviour
 	{
 	}
 
-	// No store here: the purchase is not started and no receipt ever comes back.
+	// No store here: it answers as the store does when the user closes its window (-1005), so the
+	// purchase manager ends the purchase unpaid.
 	public void InAppBuyItem(string ProductID, string Payload)
 	{
+		SendMessage("GoogleInAppBuyItemResult", "-1005");
 	}
 }

@@ -17,6 +17,11 @@ public class UIEHPopupMailBox : UIEventHandler{
 	/// cleared by SetRequest or at the end of Process_RecvMailItem.
 	/// </summary>
 	bool m_Request;
+	/// <summary>
+	/// Set while the receive-all present request (type 1) is in flight; its reply goes on to
+	/// Result_RecvAllItem.
+	/// </summary>
+	bool m_RecvAllPresent;
 	float m_RequestKakaoMsgUpdateTime;
 
 	//-------------------------------------------------------
@@ -52,6 +57,7 @@ public class UIEHPopupMailBox : UIEventHandler{
 	////////////////////////////////////////////
 	public override void Open(){
 		m_Request = false;
+		m_RecvAllPresent = false;
 		// Tab is forced to 1 first because On_SelectPresent returns early when the tab is already
 		// 0, so this guarantees the present tab is rebuilt on every open.
 		m_CurrentSelectTab = 1;
@@ -246,6 +252,7 @@ public class UIEHPopupMailBox : UIEventHandler{
 				// m_Request.
 				ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_WaitLoading(2, true, SetRequest);
 				m_Request = true;
+				m_RecvAllPresent = true;
 			}
 		}
 		else
@@ -464,8 +471,17 @@ public class UIEHPopupMailBox : UIEventHandler{
 		{
 			ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_PopupError(RtnVal);
 		}
-		// Cleared on every result, so a failed or empty reply never leaves receive-all locked.
-		m_Request = false;
+		// The receive-all present reply goes on to the hearts whatever its result; any other reply
+		// clears the flag, so a failed or empty reply never leaves receive-all locked.
+		if(m_RecvAllPresent)
+		{
+			m_RecvAllPresent = false;
+			Result_RecvAllItem(RtnVal == 1);
+		}
+		else
+		{
+			m_Request = false;
+		}
 	}
 
 	public void EndGotWeapon()

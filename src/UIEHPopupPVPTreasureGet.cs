@@ -40,7 +40,19 @@ public class UIEHPopupPVPTreasureGet : UIEventHandler
 			{
 				Items += "\n";
 			}
-			Items += ItemList.GetItemInfo(i).Name;
+			// Gold, water and hearts carry no name: they are named by type from the mission table's
+			// display names, as the mission reward list names them, with the amount gained.
+			ItemDataParsor.ItemData Item = ItemList.GetItemInfo(i);
+			if (Item.Type == CommonDefine.ItemTypeDef.GOLD || Item.Type == CommonDefine.ItemTypeDef.WATER || Item.Type == CommonDefine.ItemTypeDef.HEART)
+			{
+				string NameKey1 = ObjectManagerScript.MissionTableScript.GetMissionDisplayItemLocalNumNameMainKey(Item.Type, -1);
+				string NameKey2 = ObjectManagerScript.MissionTableScript.GetMissionDisplayItemLocalNumNameSubKey(Item.Type, -1);
+				Items += LocalizationTable.GetLocalizationText(int.Parse(NameKey1), int.Parse(NameKey2)) + " x" + Item.Parameter01.ToString();
+			}
+			else
+			{
+				Items += Item.Name;
+			}
 		}
 		transform.FindChild("Base/Label_Item").GetComponent<UILabel>().text = Items;
 	}

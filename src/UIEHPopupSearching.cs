@@ -324,7 +324,7 @@ public class UIEHPopupSearching : UIEventHandler
 			{
 				DataManager.Instance().m_MyDogSearchInfo.SetCurrentDogInfo(rogueIdx, myDogInfoByIndex.GetDogLv(), myDogInfoByIndex.Exp);
 			}
-			DataManager.Instance().m_MyDogList.SetMyDogLvAndDefaultAbility(rogueIdx, defaultAttackValue, curLv, speed, damage, hp);
+			DataManager.Instance().m_MyDogList.SetMyDogLvAndDefaultAbility(rogueIdx, curLv, addExp, speed, damage, hp);
 			// The special ability triple is present in the reply only when this flag is 1.
 			int num5 = int.Parse(packet.Read());
 			if (num5 == 1)

@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Scroll list of friend IDs for the invite and boast popups; each row shows one ID.
+/// Scroll list of friend IDs for the invite and boast popups; each row shows one ID and reports
+/// its friend by the list's type (UIInviteFriend).
 /// </summary>
 public class UIInviteFriendList : UIScrollItemList
 {
@@ -32,6 +33,7 @@ public class UIInviteFriendList : UIScrollItemList
 	protected override void SetItemInfo(GameObject obj, int index)
 	{
 		obj.transform.FindChild("Label_ID").GetComponent<UILabel>().text = m_ItemList[index];
+		obj.GetComponent<UIInviteFriend>().SetItemInfo(m_Type, m_ItemList[index]);
 	}
 
 	/// <summary>
