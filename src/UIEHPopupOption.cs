@@ -750,8 +750,6 @@ public class UIEHPopupOption : UIEventHandler
 		{
 			this.m_DataManager.m_MyGameOption.m_GameOption.m_BGSoundValue = 0f;
 		}
-		// Overwritten by the effect toggle state a few lines later, so the stored m_BGMOnOff ends
-		// up following the effect sound.
 		this.m_DataManager.m_MyGameOption.m_GameOption.m_BGMOnOff = base.transform.Find("Base/Option_Panal/SoundSlider_BG/On_Icon").gameObject.activeSelf;
 		if (this.m_IsEffectSound)
 		{
@@ -761,7 +759,7 @@ public class UIEHPopupOption : UIEventHandler
 		{
 			this.m_DataManager.m_MyGameOption.m_GameOption.m_EffectSoundValue = 0f;
 		}
-		this.m_DataManager.m_MyGameOption.m_GameOption.m_BGMOnOff = base.transform.Find("Base/Option_Panal/SoundSlider_Effect/On_Icon").gameObject.activeSelf;
+		this.m_DataManager.m_MyGameOption.m_GameOption.m_EffectSoundOnOff = base.transform.Find("Base/Option_Panal/SoundSlider_Effect/On_Icon").gameObject.activeSelf;
 		this.m_DataManager.m_MyGameOption.m_GameOption.m_IsLowQuality = base.transform.Find("Base/Option_Panal/Graphic/On_Icon").gameObject.activeSelf;
 		// Stored inverted: an active On icon means notifications are not disabled.
 		this.m_DataManager.m_MyGameOption.m_GameOption.m_Alarm_Notification_Disable = !base.transform.Find("Base/Option_Panal/Host_Onoff/On_Icon").gameObject.activeSelf;
