@@ -1,0 +1,394 @@
+// Play, from the lobby to the result: the mission start from the world map, each mode's end and
+// the mission-end reply applied. Where the server stand-in answers with a failure, a scripted
+// server keeps the requests and gives the replies a real server would.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Web;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests : TestScene, IDisposable
+{
+	HttpListener m_Server;
+	List<KeyValuePair<string, NameValueCollection>> m_Requests = new List<KeyValuePair<string, NameValueCollection>>();
+	Dictionary<string, string> m_Replies = new Dictionary<string, string>();
+
+	[Fact]
+	public void MissionStart_ChecksTheSelectedMissionThenPlaysItFromTheStartReply()
+	{
+		UIEHMainBottom bottom = MainPage();
+		MissionRow(1002032, 1);
+		// World 1, act 2, mission 3 on normal, as selecting it on the map leaves the world map.
+		Map().SetInfo(1, 2, 3, 2);
+		Reply("RequestMissionGameStartCheck", "S2C_MISSION_GAMESTART_CHECK_RES", 1);
+		// The mission, one consumed bat left at 4, no materials, 7 hearts left, level, cash, game log.
+		Reply("RequestMissionGameStart", "S2C_MISSION_GAMESTART_RES", 1, 1002032, 1, 1033, 4, 0, 7, 3, 0, 88);
+
+		bottom.On_MissionStart();
+		Assert.True(RunUntil(() => Game.InGameStart));
+
+		Assert.Equal("1002032", Request("RequestMissionGameStartCheck")["a1"]);
+		NameValueCollection start = Request("RequestMissionGameStart");
+		Assert.Equal(new string[] { "1002032", "2007", "2" }, new string[] { start["a2"], start["a3"], start["a4"] });
+		MyGameInfo game = DataManager.Instance().m_MyGameInfo;
+		Assert.Equal(CommonDefine.EGameMode.GAME_MODE_MISSION, game.m_GameMode);
+		Assert.Equal(1002032, game.m_MissionDetailIndex);
+		Assert.Equal(7, game.m_MyGamePlayCount);
+		Assert.Equal(88, game.m_GameLogIndex);
+		Assert.Equal(new List<int> { 1033 }, game.m_UseInGameItemList);
+		Assert.Equal(4, DataManager.Instance().m_MyItemInentory.GetItemInfoItemCode(1033).Amount);
+	}
+
+	[Fact]
+	public void DungeonEnd_SendsTheRunAndTakesTheClearAndLevelFromTheReply()
+	{
+		RoundManager rounds = InGame(CommonDefine.EGameMode.GAME_MODE_DUNGEON);
+		MyGameInfo game = DataManager.Instance().m_MyGameInfo;
+		game.m_DungeonDetailIndex = 1101013;
+		game.m_RecordIndex = 55;		// from the dungeon start reply
+		game.m_MyGamePlayCount = 6;
+		Game.GetObjectManager().ScoreManagerScript.Kill(1, 1500);
+		// Cleared on the fourth try; 9 hearts, no drops, bats unchanged; the hunter from level 7 to
+		// 8 with 250 exp; no weapons or equipment.
+		Reply("RequestUpdateDungeonResult", "S2C_DUNGEON_GAMEEND_RES", 1, 1, 1, 4, 9, 0, -1, 7, 8, 100, 250, 0, 0);
+
+		rounds.ProcessRoundEnd(true);
+		MyGameResult result = DataManager.Instance().m_MyGameResultManager;
+		Assert.True(RunUntil(() => result.IsResultRecv()));
+
+		NameValueCollection end = Request("RequestUpdateDungeonResult");
+		Assert.Equal(new string[] { "1101013", "55", "1500", "1" }, new string[] { end["a1"], end["a2"], end["a3"], end["a4"] });
+		Assert.Equal("6", end["a8"]);
+		Assert.True(result.GetMissionSuccess());
+		Assert.True(result.IsCharacterLvUp());
+		Assert.Equal(8, DataManager.Instance().m_MyCharacterList.GetCurrentCharacterInfo().Lv2.MyVar);
+		Assert.Equal(9, DataManager.Instance().m_MyUserInfo.GetHeartBoxCount());
+		Assert.Equal(4, game.m_DungeonTryCount);
+	}
+
+	[Fact]
+	public void SurvivalEnd_SendsTheRoundScoresAndDistanceAndKeepsTheRecordsOfTheReply()
+	{
+		RoundManager rounds = InGame(CommonDefine.EGameMode.GAME_MODE_SURVIVAL, 5000);
+		ObjectManager objects = Game.GetObjectManager();
+		DataManager.Instance().m_MyGameInfo.m_StartLevel = 3;
+		objects.ProductTableScript = GameObject.Find("BRARIVELDataTable").AddComponent<ProductTable>();
+		objects.ProductTableScript.m_SurvivalRoundInfoList = new ProductTable.SurvivalRoundInfo[0];
+		// Two rounds played, as the stage saves each one; the player 420 m on.
+		objects.ScoreManagerScript.Kill(2, 1000);
+		rounds.SaveRoundScore();
+		objects.ScoreManagerScript.Add_AvoidScore(400);
+		rounds.SaveRoundScore();
+		objects.PlayerScript.SetPosition(new Vector3(0f, 0f, 420f));
+		// Record 6400 from round 3 with two round records; clear code, survivors, deaths, distance,
+		// gold 8800, extra; no items, continues and bats unchanged, hearts; round 5 unlocked.
+		Reply("RequestUpdateGameResult", "S2C_SURVIVAL_GAMEEND_RES", 1, 6400, 3, 2, 900, 700, 1, 2, 0, 420, 8800, 0, 0, -1, -1, 5, 5);
+
+		rounds.ProcessRoundEnd(true);
+		MyGameResult result = DataManager.Instance().m_MyGameResultManager;
+		Assert.True(RunUntil(() => result.IsResultRecv()));
+
+		NameValueCollection end = Request("RequestUpdateGameResult");
+		Assert.Equal(new string[] { "6400", "3", "420", "1000,400" }, new string[] { end["a1"], end["a2"], end["a3"], end["a4"] });
+		MySurvivalRecord records = DataManager.Instance().m_MySurvivalRecord;
+		Assert.Equal(900, records.GetRoundRecord(3).Score);
+		Assert.Equal(700, records.GetRoundRecord(4).Score);
+		Assert.Equal(6400, records.GetMaxScore());
+		Assert.Equal(420, records.GetMaxDistance());
+		Assert.Equal(5, records.GetMaxUnLockRound());
+		Assert.Equal(8800, DataManager.Instance().m_MyUserInfo.GetGamePoint());
+	}
+
+	[Fact]
+	public void PVPEnd_SendsTheRaceRecordAndKeepsTheStageRecordOfTheReply()
+	{
+		RoundManager rounds = InGame(CommonDefine.EGameMode.GAME_MODE_PVP);
+		DataManager.Instance().m_MyGameInfo.m_PVPSelectStageNo = 1;
+		// The stages as the PVP common info reply lists them.
+		for (int i = 0; i < 3; i++)
+		{
+			DataManager.Instance().m_MyPVPGameInfo.AddMyPVPRecord(new MyPVPGameInfo.PVPStageInfo());
+		}
+		// The race as the PVP stage records it: 62.5 s, second place, the first split at 6.5 s.
+		ScoreManager score = Game.GetObjectManager().ScoreManagerScript;
+		score.SetPVPRecord(62.5f);
+		score.SetPVPRank(2);
+		score.SetPVPIntervalRecord(0, 6.5f);
+		// Stage 1, act 1, record, 30 win points, 200 gold, no items, stage 2 now open.
+		Reply("RequestPVPGameEnd", "S2C_PVP_GAME_END_RES", 1, 1, 1, 6250, 30, 200, 0, 2);
+
+		rounds.ProcessRoundEnd(true);		// the race over, as the PVP stage reports it
+		MyGameResult result = DataManager.Instance().m_MyGameResultManager;
+		Assert.True(RunUntil(() => result.IsResultRecv()));
+
+		NameValueCollection end = Request("RequestPVPGameEnd");
+		Assert.Equal(new string[] { "1", "6250", "2", "650,0,0,0,0,0,0,0,0,0", "2" }, new string[] { end["a1"], end["a2"], end["a3"], end["a4"], end["a5"] });
+		MyPVPGameInfo pvp = DataManager.Instance().m_MyPVPGameInfo;
+		Assert.Equal(6250, pvp.GetMyPVPRecord(1).BestRecord);
+		Assert.Equal(30, pvp.GetMyPVPRecord(1).WinPoint);
+		Assert.Equal(2, pvp.GetMaxStageNo());
+		Assert.True(pvp.GetNoticeUnlock());
+		Assert.Equal(6250, result.GetPVPRecord());
+		Assert.Equal(30, result.GetPVPWinPoint());
+	}
+
+	[Fact]
+	public void Tutorial_PlaysFromTheIntroAndEndsBackInTheLobbyWithNoResult()
+	{
+		RoundManager rounds = InGame(CommonDefine.EGameMode.GAME_MODE_MISSION);
+		Game.SendMessage("BeginInGameTutorial");		// as the intro sends it on the first run
+		Assert.Equal(CommonDefine.EGameMode.GAME_MODE_TUTORIAL, DataManager.Instance().m_MyGameInfo.m_GameMode);
+		Assert.True(Game.InGameStart);
+
+		rounds.ProcessRoundEnd(true);		// as the tutorial manager does after its last lesson
+		Assert.True(RunUntil(() => !Game.InGameStart));
+		Assert.True(Game.GetObjectManager().UIManagerScript.m_BGUI.activeSelf);
+		Assert.DoesNotContain(RequestNames(), name => name.EndsWith("Result") || name == "RequestPVPGameEnd");
+	}
+
+	[Fact]
+	public void MissionEnd_ReplyGivesTheResultItsScoreAndRewardsAndUpdatesThePlayer()
+	{
+		RoundManager rounds = InGame(CommonDefine.EGameMode.GAME_MODE_MISSION);
+		ObjectManager objects = Game.GetObjectManager();
+		DataManager.Instance().m_MyGameInfo.m_MissionDetailIndex = 1002032;
+		objects.ScoreManagerScript.Kill(1, 2400);
+		objects.AccountTableScript = GameObject.Find("BRARIVELDataTable").AddComponent<AccountTable>();
+		AccountTable.AccountExpInfo level = new AccountTable.AccountExpInfo();
+		level.Lv = 1;
+		level.MaxExp = 1000;
+		objects.AccountTableScript.AccountExpList = new AccountTable.AccountExpInfo[] { level };
+		int item = CommonDefine.ItemTypeDef.INGAME_ITEM;
+		Reply("RequestUpdateMissionResult", "S2C_MISSION_GAMEEND_RES", 1, 1002032, 1,
+			2400, 3, 1, 1, 300, 50, 0, 0, 12300, 20, 4,	// score, stars, tries, repeat clears, points (bonus,
+														// event, VIP parts), gold, friend points, hearts
+			1, item, 1033, 6, 0, -1, 0,					// one reward, 6 bats; bat count unchanged; clear code
+			1, item, 1034, 2, 0,						// one clear reward, 2 continues
+			120, 8, 0, 40,								// the hunter at level 8 with 40 exp
+			0, 0, 0, 1, 10);							// no gold, weapons or equipment; account exp
+
+		rounds.ProcessRoundEnd(true);
+		MyGameResult result = DataManager.Instance().m_MyGameResultManager;
+		Assert.True(RunUntil(() => result.IsResultRecv()));
+
+		NameValueCollection end = Request("RequestUpdateMissionResult");
+		Assert.Equal(new string[] { "1002032", "2400", "1" }, new string[] { end["a1"], end["a2"], end["a3"] });
+		Assert.True(result.GetMissionSuccess());
+		Assert.Equal(2400, result.GetGameScore());
+		Assert.Equal(3, result.GetMissionResultStar());
+		Assert.Equal(1033, result.GetGameReward().GetItemInfo(0).Parameter01);
+		Assert.Equal(1034, result.GetMissionClearReward().GetItemInfo(0).Parameter01);
+		Assert.Equal(6, DataManager.Instance().m_MyItemInentory.GetItemInfoItemCode(1033).Amount);
+		Assert.Equal(2, DataManager.Instance().m_MyItemInentory.GetItemInfoItemCode(1034).Amount);
+		Assert.Equal(12300, DataManager.Instance().m_MyUserInfo.GetGamePoint());
+		Assert.Equal(4, DataManager.Instance().m_MyUserInfo.GetHeartBoxCount());
+		Assert.Equal(8, DataManager.Instance().m_MyCharacterList.GetCurrentCharacterInfo().Lv2.MyVar);
+		Assert.Equal(1002032, DataManager.Instance().m_MyLocalData.m_Data.LastPlayMissionIndex);
+	}
+
+	void IDisposable.Dispose()
+	{
+		if (m_Server != null)
+		{
+			m_Server.Close();
+		}
+		Dispose();
+	}
+
+	// StartLobby with the main page up, out of the sleeping UI manager: the bottom and the world map
+	// (its camera, world, act and mission containers) awake, the other panels hidden; the wait and
+	// start popups, the sound manager, the mission table, a hunter (type 2) at level 7, room in the
+	// inventories and hearts. Requests go to the scripted server.
+	UIEHMainBottom MainPage()
+	{
+		StartLobby();
+		ObjectManager objects = Game.GetObjectManager();
+		UIManager ui = objects.UIManagerScript;
+		UIEventHandlerMain main = ui.EventHandlerMainScript;
+		objects.SoundManagerScript = new GameObject("SoundManager").AddComponent<SoundManager>();
+		ui.m_MainPageUI = main.Panel_Main_Map.transform.parent.gameObject;
+		ui.m_MainPageUI.transform.parent = null;
+		main.Panel_Main_Middle = Hidden(ui.m_MainPageUI, "Middle");
+		main.Panel_Main_Item = Hidden(ui.m_MainPageUI, "Item");
+		main.Panel_Main_Arcane = Hidden(ui.m_MainPageUI, "Arcane");
+		main.Panel_Main_Character_Select = Hidden(ui.m_MainPageUI, "Character");
+		main.Panel_Main_Adventure = Hidden(ui.m_MainPageUI, "Adventure");
+		main.Panel_Main_PVP = Hidden(ui.m_MainPageUI, "PVP");
+		UIEHMainBottom bottom = main.Panel_Main_Bottom.GetComponent<UIEHMainBottom>();
+		bottom.Initialize();
+		UIEHMainWorldMap map = Map();
+		typeof(UIEventHandler).GetField("m_PopupManger", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(map, ui.UIPopupManagerScript);
+		Child(main.Panel_Main_Map, "Map").AddComponent<Camera>();
+		map.m_MissionDetailObject = Child(main.Panel_Main_Map, "Detail");
+		UIEHMainWorldMap.WorldInfo world = map.m_WorldMapInfoList[0];
+		world.m_WorldObj = Child(main.Panel_Main_Map, "World1");
+		world.m_WholeActContainObj = Child(world.m_WorldObj, "Acts");
+		foreach (UIEHMainWorldMap.ActInfo act in world.m_ActInfoList)
+		{
+			act.m_MissionInfoList = new GameObject[0];
+			act.m_WholeMissionContainObj = Child(act.m_ActObj, "Missions");
+			Child(act.m_WholeMissionContainObj, "title_Line/title/StarCount/Label_number").AddComponent<UILabel>();
+		}
+
+		PopupManager popups = ui.UIPopupManagerScript;
+		popups.Pop_WaitLoading.AddComponent<UIPanel>();
+		foreach (string part in new string[] { "Buy_Complete", "Buy_Failed", "Buy_Loading", "Label_Complete", "Label_Failed", "Label_Coms", "Loading2" })
+		{
+			Child(popups.Pop_WaitLoading, "Base/" + part);
+		}
+		popups.Pop_WaitLoading.AddComponent<UIEHPopupWaitLoading>().Initialize();
+		popups.Pop_WaitLoading.SetActive(false);
+		popups.Pop_GameStart = Hidden(ui.m_PopupUI, "GameStart");
+		popups.Pop_GameStart.AddComponent<UIEHPopupGameStart>();
+
+		objects.MissionTableScript = GameObject.Find("BRARIVELDataTable").AddComponent<MissionTable>();
+		objects.MissionTableScript.m_MissionList = new MissionTable.MissionStageInfo[0];
+		MyCharacterList.CharacterInfo hunter = new MyCharacterList.CharacterInfo();
+		hunter.CharacterType = 2;
+		CharacterTable.CharacterInfo row = new CharacterTable.CharacterInfo();
+		row.CharaterSN = 2;
+		row.HP2 = new int[CommonDefine.MAX_CHARACTER_Lv];
+		objects.CharacterTableScript.m_CharacterInfoList = new CharacterTable.CharacterInfo[] { row };
+		DataManager.Instance().m_MyCharacterList.AddCharacterInfo(2, 7, 0, 0, hunter, 5, 0, 0, 0, 0, 0, 0);
+		DataManager.Instance().m_MyCharacterList.SetCurrentCharacterType(2);
+		DataManager.Instance().m_MyWeaponList.SetMaxWeaponInvenCount(40);
+		DataManager.Instance().m_MyEquipmentList.SetMaxEquipInvenCount(40);
+		DataManager.Instance().m_MyUserInfo.SetHeartBoxCount(3);
+		StartScriptedServer();
+		return bottom;
+	}
+
+	// MainPage, then the in-game parts that a round's end reaches, as the game-play prefabs hold
+	// them: the score config and the HUD's score label, the round and score managers awake, the
+	// input, stage and survivor managers and the player asleep (the player given the object manager
+	// its Awake would take), the UI background (hidden), the loading page's push handler and the
+	// result popup (hidden). The round is played in Mode, with StartScore carried in.
+	RoundManager InGame(CommonDefine.EGameMode Mode, int StartScore = 0)
+	{
+		MainPage();
+		DataManager.Instance().m_MyGameInfo.m_GameMode = Mode;
+		DataManager.Instance().m_MyGameInfo.SetStartScore(StartScore);
+		ObjectManager objects = Game.GetObjectManager();
+		UIManager ui = objects.UIManagerScript;
+		new GameObject("_GD_ConfigManager").AddComponent<ConfigScore>();
+		GameObject hud = Hidden(ui.gameObject, "InGame");
+		ui.EventHandlerInGameScript = hud.AddComponent<UIEventHandlerInGame>();
+		ui.EventHandlerInGameScript.UI_Game_Score = Child(hud, "Score");
+		ui.EventHandlerInGameScript.UI_Game_Score.AddComponent<UILabel>();
+
+		GameObject asleep = Hidden(ui.gameObject, "Managers");
+		objects.InputManagerScript = asleep.AddComponent<ManagerInput>();
+		objects.StageManagerScript = objects.StageManagerScript_Normal = asleep.AddComponent<StageManager>();
+		objects.SurvivorManagerScript = asleep.AddComponent<SurvivorManager>();
+		objects.Player = Child(asleep, "Player");
+		objects.PlayerScript = objects.Player.AddComponent<Player>();
+		typeof(BaseBehaviour).GetField("ObjectManagerScript", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(objects.PlayerScript, objects);
+		objects.ScoreManagerScript = new GameObject("ScoreManager").AddComponent<ScoreManager>();
+		objects.RoundManagerScript = new GameObject("RoundManager").AddComponent<RoundManager>();
+		ui.m_BGUI = Hidden(ui.gameObject, "BG");
+		ui.EventHandlerLoadingScript = new GameObject("Loading").AddComponent<UIEventHandlerLoading>();
+		ui.UIPopupManagerScript.Pop_GameResult = Hidden(ui.m_PopupUI, "GameResult");
+		FrameLoop.RunFrame();
+		return objects.RoundManagerScript;
+	}
+
+	UIEHMainWorldMap Map()
+	{
+		return Game.GetObjectManager().UIManagerScript.EventHandlerMainScript.Panel_Main_Map.GetComponent<UIEHMainWorldMap>();
+	}
+
+	void MissionRow(int MissionDetailIndex, int MissionType)
+	{
+		MissionTable.MissionStageInfo row = new MissionTable.MissionStageInfo();
+		row.MissionDetailIndex = MissionDetailIndex;
+		row.MissionType = MissionType;
+		MissionTable table = Game.GetObjectManager().MissionTableScript;
+		table.m_MissionList = new List<MissionTable.MissionStageInfo>(table.m_MissionList) { row }.ToArray();
+	}
+
+	static GameObject Hidden(GameObject Root, string Path)
+	{
+		GameObject obj = Child(Root, Path);
+		obj.SetActive(false);
+		return obj;
+	}
+
+	// The reply line the scripted server gives to each Request.
+	void Reply(string Request, string Command, params object[] Tokens)
+	{
+		List<string> parts = new List<string> { Command };
+		foreach (object token in Tokens)
+		{
+			parts.Add(Uri.EscapeDataString(Convert.ToString(token, System.Globalization.CultureInfo.InvariantCulture)));
+		}
+		lock (m_Replies)
+		{
+			m_Replies[Request] = string.Join("\t", parts);
+		}
+	}
+
+	// The fields of the last request of that name.
+	NameValueCollection Request(string Name)
+	{
+		lock (m_Requests)
+		{
+			return m_Requests.FindLast(r => r.Key == Name).Value;
+		}
+	}
+
+	string[] RequestNames()
+	{
+		lock (m_Requests)
+		{
+			return m_Requests.ConvertAll(r => r.Key).ToArray();
+		}
+	}
+
+	// A game server on a free local port: it keeps each request's name and fields, and answers
+	// with the reply the test gave for that request, or with nothing.
+	void StartScriptedServer()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		m_Server = new HttpListener();
+		m_Server.Prefixes.Add(url + "/");
+		m_Server.Start();
+		CSComsConfig.m_HostAddress = url;
+		new Thread(() =>
+		{
+			while (m_Server.IsListening)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = m_Server.GetContext();
+				}
+				catch (Exception)
+				{
+					return;		// closed
+				}
+				string name = context.Request.Url.Segments[context.Request.Url.Segments.Length - 1];
+				string reply;
+				lock (m_Replies)
+				{
+					m_Replies.TryGetValue(name, out reply);
+				}
+				lock (m_Requests)
+				{
+					m_Requests.Add(new KeyValuePair<string, NameValueCollection>(name, HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())));
+				}
+				byte[] body = System.Text.Encoding.UTF8.GetBytes(reply ?? string.Empty);
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+		}) { IsBackground = true }.Start();
+	}
+}
