@@ -364,30 +364,29 @@ public class PlayTests : TestScene, IDisposable
 		CSComsConfig.m_HostAddress = url;
 		new Thread(() =>
 		{
-			while (m_Server.IsListening)
+			try
 			{
-				HttpListenerContext context;
-				try
+				while (true)
 				{
-					context = m_Server.GetContext();
+					HttpListenerContext context = m_Server.GetContext();
+					string name = context.Request.Url.Segments[context.Request.Url.Segments.Length - 1];
+					string reply;
+					lock (m_Replies)
+					{
+						m_Replies.TryGetValue(name, out reply);
+					}
+					lock (m_Requests)
+					{
+						m_Requests.Add(new KeyValuePair<string, NameValueCollection>(name, HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())));
+					}
+					byte[] body = System.Text.Encoding.UTF8.GetBytes(reply ?? string.Empty);
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
 				}
-				catch (Exception)
-				{
-					return;		// closed
-				}
-				string name = context.Request.Url.Segments[context.Request.Url.Segments.Length - 1];
-				string reply;
-				lock (m_Replies)
-				{
-					m_Replies.TryGetValue(name, out reply);
-				}
-				lock (m_Requests)
-				{
-					m_Requests.Add(new KeyValuePair<string, NameValueCollection>(name, HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())));
-				}
-				byte[] body = System.Text.Encoding.UTF8.GetBytes(reply ?? string.Empty);
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
+			}
+			catch (Exception)
+			{
+				// closed, also in the middle of a request
 			}
 		}) { IsBackground = true }.Start();
 	}
