@@ -18,13 +18,12 @@ public class MyCharacterList : BaseObject
     }
     /// <summary>
     /// Only the owned list and the trial fighter's Lv2 and HP2 are released here; the trial
-    /// fighter's Exp is never created. A fighter added without its table row has none to release.
+    /// fighter's Exp is never created.
     /// </summary>
     ~MyCharacterList()
     {
         foreach (KeyValuePair<int, CharacterInfo> info in m_CharacterList)
         {
-            if (info.Value.Exp == null) continue;
             info.Value.Lv2.RemoveValue();	info.Value.Lv2 = null;
             info.Value.HP2.RemoveValue();	info.Value.HP2 = null;
             info.Value.Exp.RemoveValue();	info.Value.Exp = null;

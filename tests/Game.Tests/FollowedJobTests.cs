@@ -27,10 +27,9 @@ public class FollowedJobTests : TestScene
 		objects.UIManagerScript.UIPopupManagerScript.Pop_GameResult = resultPopup;
 		resultPopup.SetActive(true);
 
+		CharacterRows(2);
 		MyCharacterList.CharacterInfo hunter = new MyCharacterList.CharacterInfo();
 		hunter.CharacterType = 2;
-		hunter.Lv2 = new MyVar_int();
-		hunter.Lv2.MyVar = 7;
 		DataManager.Instance().m_MyCharacterList.AddCharacterInfo(2, 7, 0, 0, hunter, 5, 0, 0, 0, 0, 0, 0);
 		DataManager.Instance().m_MyCharacterList.SetCurrentCharacterType(2);
 		DataManager.Instance().m_MyGameInfo.m_GameMode = CommonDefine.EGameMode.GAME_MODE_MISSION;
@@ -272,8 +271,15 @@ public class FollowedJobTests : TestScene
 					reply = "S2C_MISSION_GAMESTART_RES\t-1";
 				}
 				byte[] body = System.Text.Encoding.UTF8.GetBytes(reply);
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
+				try
+				{
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
+				}
+				catch (System.Exception)
+				{
+					return;		// closed mid-request
+				}
 			}
 		}) { IsBackground = true }.Start();
 		return listener;

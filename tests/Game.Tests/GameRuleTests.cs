@@ -12,14 +12,7 @@ public class GameRuleTests : TestScene
 	public void GameInfoReply_FillsCharactersAndWeaponsAndSkipsUnknownBlocks()
 	{
 		StartLobby();
-		CharacterTable.CharacterInfo row = new CharacterTable.CharacterInfo();
-		row.CharaterSN = 2;
-		row.HP2 = new int[CommonDefine.MAX_CHARACTER_Lv];
-		for (int i = 0; i < row.HP2.Length; i++)
-		{
-			row.HP2[i] = 100 + 10 * i;
-		}
-		Game.GetObjectManager().CharacterTableScript.m_CharacterInfoList = new CharacterTable.CharacterInfo[] { row };
+		CharacterRows(1, 2);
 		AddShopWeapon(EWeaponName.E_Gun_Czech61, 3);
 		AddShopWeapon(EWeaponName.E_Gun_MiniPistol, 2);
 

@@ -251,10 +251,7 @@ public class PlayTests : TestScene, IDisposable
 		objects.MissionTableScript.m_MissionList = new MissionTable.MissionStageInfo[0];
 		MyCharacterList.CharacterInfo hunter = new MyCharacterList.CharacterInfo();
 		hunter.CharacterType = 2;
-		CharacterTable.CharacterInfo row = new CharacterTable.CharacterInfo();
-		row.CharaterSN = 2;
-		row.HP2 = new int[CommonDefine.MAX_CHARACTER_Lv];
-		objects.CharacterTableScript.m_CharacterInfoList = new CharacterTable.CharacterInfo[] { row };
+		CharacterRows(2);
 		DataManager.Instance().m_MyCharacterList.AddCharacterInfo(2, 7, 0, 0, hunter, 5, 0, 0, 0, 0, 0, 0);
 		DataManager.Instance().m_MyCharacterList.SetCurrentCharacterType(2);
 		DataManager.Instance().m_MyWeaponList.SetMaxWeaponInvenCount(40);

@@ -113,10 +113,6 @@ public class StartFlowTests : TestScene
 		loading.m_LoadingGage = Child(ui.m_LoadingUI, "Camera/Loading/Gage").AddComponent<UISlider>();
 		loading.m_AccessTerms = Child(ui.m_LoadingUI, "Camera/Loading/AccessTerms");
 		SetManagerState("m_LoadInitUI", true);
-		// The row of the character the server gives a new user: the champion list reads its level.
-		CharacterTable.CharacterInfo row = new CharacterTable.CharacterInfo();
-		row.HP2 = new int[CommonDefine.MAX_CHARACTER_Lv];
-		Game.GetObjectManager().CharacterTableScript.m_CharacterInfoList = new CharacterTable.CharacterInfo[] { row };
 		DataManager.Instance().m_MyGameOption.m_GameOption.m_AgreeTerms = true;
 		DataManager.Instance().m_MyLocalData.m_Data.SelectLanguage = 1;
 	}

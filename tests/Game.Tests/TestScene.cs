@@ -64,7 +64,7 @@ public abstract class TestScene : IDisposable
 	// StartGame, plus the parts of the missing prefabs that the reply handlers touch: the login
 	// manager; the UI manager (asleep) with the popup layer up and the main page's bottom, top and
 	// world map (four act buttons); the image manager, the ad object and the data tables with no
-	// rows. Last, the game clock that Game2.Awake adds after the first missing prefab stopped it.
+	// rows but the character that the server gives a new user. Last, the game clock that Game2.Awake adds after the first missing prefab stopped it.
 	protected void StartLobby()
 	{
 		StartGame();
@@ -109,13 +109,31 @@ public abstract class TestScene : IDisposable
 		// The tables the replies read, as the data-table prefab holds them, with no rows.
 		GameObject tables = new GameObject("BRARIVELDataTable");
 		objects.CharacterTableScript = tables.AddComponent<CharacterTable>();
-		objects.CharacterTableScript.m_CharacterInfoList = new CharacterTable.CharacterInfo[0];
+		CharacterRows(0);
 		objects.QuestTableScript = tables.AddComponent<QuestTable>();
 		objects.QuestTableScript.m_QuestDayInfoList = new QuestTable.QuestInfo[0];
 		objects.QuestTableScript.m_QuestTotalInfoList = new QuestTable.QuestInfo[0];
 		objects.QuestTableScript.m_QuestEventInfoList = new QuestTable.QuestInfo[0];
 
 		Game.gameObject.AddComponent<GameTimeManager>();
+	}
+
+	// The character table with a row for each of Types: HP 100 at level 1, 10 more a level. A
+	// character is only whole (level, HP and exp) where its row is there.
+	protected void CharacterRows(params int[] Types)
+	{
+		CharacterTable.CharacterInfo[] rows = new CharacterTable.CharacterInfo[Types.Length];
+		for (int i = 0; i < Types.Length; i++)
+		{
+			rows[i] = new CharacterTable.CharacterInfo();
+			rows[i].CharaterSN = Types[i];
+			rows[i].HP2 = new int[CommonDefine.MAX_CHARACTER_Lv];
+			for (int lv = 0; lv < rows[i].HP2.Length; lv++)
+			{
+				rows[i].HP2[lv] = 100 + 10 * lv;
+			}
+		}
+		Game.GetObjectManager().CharacterTableScript.m_CharacterInfoList = rows;
 	}
 
 	// The object at Path under Root, made (active) where it is missing.

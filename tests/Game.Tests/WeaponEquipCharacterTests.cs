@@ -102,10 +102,7 @@ public class WeaponEquipCharacterTests : TestScene
 	{
 		Lobby();
 		ObjectManager objects = Game.GetObjectManager();
-		CharacterTable.CharacterInfo row = new CharacterTable.CharacterInfo();
-		row.CharaterSN = 2;
-		row.HP2 = new int[] { 100, 110, 120, 130, 140 };
-		objects.CharacterTableScript.m_CharacterInfoList = new CharacterTable.CharacterInfo[] { row };
+		CharacterRows(2);
 		objects.EquipmentTableScript = GameObject.Find("BRARIVELDataTable").AddComponent<EquipmentTable>();
 		objects.EquipmentTableScript.m_EquipmentInfoList = new EquipmentTable.EquipmentInfo[0];
 		UIEHMainCharacter page = CharacterPage();
