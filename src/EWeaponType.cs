@@ -1,11 +1,12 @@
 /// <summary>
-/// Kind of a weapon component. The special kinds are the gun-slot indices that
-/// Player.ChangeIndexGun takes: -1 the M60 (rambo), -2 the empty hand, -3 the berserker bat.
+/// Kind of a weapon component. A gun is GUN, which Player.Fire and ReLoad test as RAMBO: the two
+/// are one kind. As gun-slot indices for Player.ChangeIndexGun, RAMBO is slot 0 and NONE (-2) the
+/// empty hand, which ChangeIndexGun also turns into slot 0; BAT is the berserker bat.
 /// </summary>
 public enum EWeaponType
 {
 	BAT = -3,
 	NONE = -2,
-	RAMBO = -1,
 	GUN = 0,
+	RAMBO = GUN,
 }

@@ -6,7 +6,6 @@ using UnityEngine;
 public class InGameReward : BaseBehaviour
 {
 	private GameObject m_Player;
-	public GameObject m_PaperBoxItem;		// paper box prefab dropped by ItemDrop
 	
 	public override void Initialize()
 	{
@@ -46,7 +45,7 @@ public class InGameReward : BaseBehaviour
 			Table.m_ItemDropRatio_Gold3, Table.m_ItemDropRatio_Gold4, Table.m_ItemDropRatio_Box };
 		int[] ItemID = { 0, (int)DropItemScript.DropItemType.eDropItem_WaterBottle_12, (int)DropItemScript.DropItemType.eDropItem_WaterBottle_12,
 			(int)DropItemScript.DropItemType.eDropItem_WaterBottle_34, (int)DropItemScript.DropItemType.eDropItem_WaterBottle_58,
-			m_PaperBoxItem.GetComponent<DropItem>().m_ObjectID };
+			(int)DropItemScript.DropItemType.eDropItem_PaperBox };
 
 		float TotalRatio = 0.0f;
 		for (int i = 0; i < Ratio.Length; i++)

@@ -778,7 +778,7 @@ public partial class Player : Character
 		UI_Attack_Hit attackhit = m_attack_hit.GetComponent<UI_Attack_Hit>();
 		attackhit.Stop(); 
 		
-		ObjectManagerScript.CameraMain.GetComponent<MainCamera>().ChangeJumpModeCamera(false, 1.0f);
+		ObjectManagerScript.CameraMain.GetComponent<MainCamera>().ChangeJumpModeCamera(false, 0.1f);
 		
 		m_IsFixBikePos = false;
 		

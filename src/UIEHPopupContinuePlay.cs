@@ -174,7 +174,10 @@ public class UIEHPopupContinuePlay : UIEventHandler
             float remainTime = m_PopupManger.Close_WaitLoading(true);
             yield return new WaitForSeconds(remainTime);
 
-            Process_SetCash(packet);
+            if (Process_SetCash(packet) == false)
+            {
+                yield break;
+            }
 
             // Restores the character's HP2 value for the resumed run and marks the continue choice
             // as made. The revival count grows by one, which raises the next price.
@@ -189,16 +192,21 @@ public class UIEHPopupContinuePlay : UIEventHandler
     //---------------------------------------
     //--캐시 설정
     //---------------------------------------
-    void Process_SetCash(RecvPacket packet)
+    bool Process_SetCash(RecvPacket packet)
     {
-        // Cash is updated only when the result is 1, yet the revival steps after this call run
-        // whatever the result.
+        // Cash is updated only when the result is 1; any other result shows the error, and the
+        // caller then revives no one.
         int Result = int.Parse(packet.Read());
         if (Result == 1)
         {
             int Cash = int.Parse(packet.Read());
             DataManager.Instance().m_MyUserInfo.SetGameCash(Cash);
         }
+        else
+        {
+            ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_PopupError(Result);
+        }
+        return Result == 1;
     }
 
     //---------------------------------------
