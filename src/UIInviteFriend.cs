@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A friend row of UIInviteFriendList. Its button reports the friend to the friend list popup it
-/// sits in: an invite for the list's type 0 (box), a boast for the others.
+/// A friend row of UIInviteFriendList. Its button reports the friend to the popup it sits in: the
+/// invite popup counts an invite; the friend list popup takes an invite for the list's type 0
+/// (box), a boast for the others.
 /// </summary>
 public class UIInviteFriend : UIScrollItem
 {
@@ -17,6 +18,12 @@ public class UIInviteFriend : UIScrollItem
 
 	public void On_Invite()
 	{
+		UIEHPopupInvite Invite = GetComponentInParent<UIEHPopupInvite>();
+		if (Invite != null)
+		{
+			Invite.onInviteComplete();
+			return;
+		}
 		UIEHPopupFriendListMini Popup = GetComponentInParent<UIEHPopupFriendListMini>();
 		if (m_Type == 0)
 		{
