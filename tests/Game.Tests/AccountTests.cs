@@ -1,8 +1,6 @@
 // The account jobs through the login and option popups: sign-in with the platform services, the
 // options, a language change and the withdrawal.
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -192,11 +190,9 @@ public abstract class PopupScene : TestScene
 	{
 		StartLobby();
 		Game.GetObjectManager().SoundManagerScript = new GameObject("SoundManager").AddComponent<SoundManager>();
-		Popups.Pop_WaitLoading = null;
-		Popup<UIEHPopupWaitLoading>("Pop_WaitLoading", "Base/Buy_Complete", "Base/Buy_Failed", "Base/Buy_Loading", "Base/Label_Complete",
-			"Base/Label_Failed", "Base/Label_Coms", "Base/Loading2/Loading");
-		Popup<UIEHPopupBasic01>("Pop_Basic01", "Base/Label", "Base/Label_Content", "Base/Icon_Close");
-		Popup<UIEHPopupBasic02>("Pop_Basic02", "Base/Label", "Base/Label_Content", "Base/Icon_Close", "Button01/Font", "Button02/Font");
+		WaitPopup();
+		MessagePopup();
+		ConfirmPopup();
 	}
 
 	// The loading page of UI_Root with its gauge and terms, and the background camera.
@@ -215,86 +211,5 @@ public abstract class PopupScene : TestScene
 	protected UIEHPopupBasic02 Confirm()
 	{
 		return Popups.Pop_Basic02.GetComponent<UIEHPopupBasic02>();
-	}
-
-	// A popup under the popup layer, where the popup manager finds it by name: a panel, the
-	// children at Paths (each with a label), then the handler T; awake and hidden.
-	protected GameObject Popup<T>(string Name, params string[] Paths) where T : Component
-	{
-		GameObject popup = Child(Game.GetObjectManager().UIManagerScript.m_PopupUI, Name);
-		popup.AddComponent<UIPanel>();
-		foreach (string path in Paths)
-		{
-			Child(popup, path).AddComponent<UILabel>();
-		}
-		popup.AddComponent<T>();
-		popup.SetActive(false);
-		return popup;
-	}
-
-	// A scroll list: a grid under it, a panel and a scroll view on it.
-	protected static GameObject ScrollList<T>(GameObject Parent, string Name) where T : Component
-	{
-		GameObject list = Child(Parent, Name);
-		Child(list, "Grid").AddComponent<UIGrid>();
-		list.AddComponent<UIPanel>();
-		list.AddComponent<UIScrollView>();
-		list.AddComponent<T>();
-		return list;
-	}
-
-	// A list item as its prefab holds it: the children at Paths (each with a label), then T, awake.
-	protected static GameObject ListItem<T>(string Name, params string[] Paths) where T : Component
-	{
-		GameObject item = Inactive(Name);
-		foreach (string path in Paths)
-		{
-			Child(item, path).AddComponent<UILabel>();
-		}
-		item.AddComponent<UIDragScrollView>();
-		item.AddComponent<T>();
-		item.SetActive(true);
-		return item;
-	}
-
-	// The active items of a scroll list, in grid order.
-	protected static List<GameObject> Rows(GameObject List)
-	{
-		List<GameObject> rows = new List<GameObject>();
-		foreach (Transform row in List.transform.GetChild(0))
-		{
-			if (row.gameObject.activeSelf)
-			{
-				rows.Add(row.gameObject);
-			}
-		}
-		return rows;
-	}
-
-	protected static GameObject Inactive(string Name)
-	{
-		GameObject obj = new GameObject(Name);
-		obj.SetActive(false);
-		return obj;
-	}
-
-	// A reply as the server writes it, handed to the game as CSComs hands it on.
-	protected static void Process(string Command, params object[] Tokens)
-	{
-		List<string> parts = new List<string> { Command };
-		foreach (object token in Tokens)
-		{
-			parts.Add(System.Uri.EscapeDataString(System.Convert.ToString(token, System.Globalization.CultureInfo.InvariantCulture)));
-		}
-		CSDataProcessor.Instance().Process_Packet(new RecvPacket(string.Join("\t", parts)));
-	}
-
-	// Runs frames until every request sent so far has had its reply handled.
-	protected static void RunUntilAnswered()
-	{
-		CSComs coms = CSComs.Instance();
-		FieldInfo current = typeof(CSComs).GetField("m_WWW", BindingFlags.NonPublic | BindingFlags.Instance);
-		FieldInfo queue = typeof(CSComs).GetField("m_SendQueue", BindingFlags.NonPublic | BindingFlags.Instance);
-		Assert.True(RunUntil(() => current.GetValue(coms) == null && ((ICollection)queue.GetValue(coms)).Count == 0));
 	}
 }

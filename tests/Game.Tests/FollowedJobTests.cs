@@ -2,12 +2,7 @@
 // dog-search region list, the in-game banners and the defence start point.
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
-using System.Web;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +15,7 @@ public class FollowedJobTests : TestScene
 		int sn = GuestLogin();
 		ObjectManager objects = Game.GetObjectManager();
 		objects.SoundManagerScript = Inactive("SoundManager").AddComponent<SoundManager>();
-		GameObject error = Popup<UIEHPopupBasic01>("Pop_Basic01", "Base/Label", "Base/Label_Content");
+		GameObject error = MessagePopup();
 		GameObject resultPopup = Popup<UIGameResult>("Pop_GameResult");
 		UIGameResult result = resultPopup.GetComponent<UIGameResult>();
 		((UIEventHandler)result).Initialize();
@@ -44,23 +39,16 @@ public class FollowedJobTests : TestScene
 		Assert.False(RetryPending(result));
 
 		// A server that allows it: the check's success sends the start request for the same mission.
-		List<NameValueCollection> starts = new List<NameValueCollection>();
-		HttpListener server = StartCheckServer(starts);
-		try
-		{
-			result.On_Retry();
-			Assert.True(RunUntil(() => starts.Count == 1 && !RetryPending(result)));
-		}
-		finally
-		{
-			server.Close();
-		}
-		Assert.Equal(sn.ToString(), starts[0]["a0"]);
-		Assert.Equal("ann@example.com", starts[0]["a1"]);
-		Assert.Equal("1203", starts[0]["a2"]);
-		Assert.Equal("2007", starts[0]["a3"]);
-		Assert.Equal("2", starts[0]["a4"]);
-		Assert.Equal("0", starts[0]["a6"]);
+		StartScriptedServer("RequestMissionGameStartCheck", "S2C_MISSION_GAMESTART_CHECK_RES\t1", "RequestMissionGameStart", "S2C_MISSION_GAMESTART_RES\t-1");
+		result.On_Retry();
+		Assert.True(RunUntil(() => Request("RequestMissionGameStart") != null && !RetryPending(result)));
+		NameValueCollection start = Request("RequestMissionGameStart");
+		Assert.Equal(sn.ToString(), start["a0"]);
+		Assert.Equal("ann@example.com", start["a1"]);
+		Assert.Equal("1203", start["a2"]);
+		Assert.Equal("2007", start["a3"]);
+		Assert.Equal("2", start["a4"]);
+		Assert.Equal("0", start["a6"]);
 	}
 
 	[Fact]
@@ -68,7 +56,7 @@ public class FollowedJobTests : TestScene
 	{
 		StartLobby();
 		UIEventHandlerMain main = Game.GetObjectManager().UIManagerScript.EventHandlerMainScript;
-		GameObject confirm = Popup<UIEHPopupBasic02>("Pop_Basic02", "Base/Label", "Base/Label_Content", "Button01/Font", "Button02/Font");
+		GameObject confirm = ConfirmPopup();
 		ProductTable products = GameObject.Find("BRARIVELDataTable").AddComponent<ProductTable>();
 		Game.GetObjectManager().ProductTableScript = products;
 		ProductTable.ProductInfo row = new ProductTable.ProductInfo();
@@ -238,108 +226,6 @@ public class FollowedJobTests : TestScene
 	static bool RetryPending(UIGameResult Result)
 	{
 		return (bool)typeof(UIGameResult).GetField("GameReStartReq", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Result);
-	}
-
-	// A game server that allows the mission start check and keeps the fields of each start request.
-	static HttpListener StartCheckServer(List<NameValueCollection> Starts)
-	{
-		HttpListener listener = new HttpListener();
-		string url = FreeLocalUrl();
-		listener.Prefixes.Add(url + "/");
-		listener.Start();
-		CSComsConfig.m_HostAddress = url;
-		new Thread(() =>
-		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = listener.GetContext();
-				}
-				catch (System.Exception)
-				{
-					return;		// closed
-				}
-				string reply = "S2C_MISSION_GAMESTART_CHECK_RES\t1";
-				if (context.Request.Url.AbsolutePath.EndsWith("/RequestMissionGameStart"))
-				{
-					lock (Starts)
-					{
-						Starts.Add(HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd()));
-					}
-					reply = "S2C_MISSION_GAMESTART_RES\t-1";
-				}
-				byte[] body = System.Text.Encoding.UTF8.GetBytes(reply);
-				try
-				{
-					context.Response.OutputStream.Write(body, 0, body.Length);
-					context.Response.Close();
-				}
-				catch (System.Exception)
-				{
-					return;		// closed mid-request
-				}
-			}
-		}) { IsBackground = true }.Start();
-		return listener;
-	}
-
-	static string FreeLocalUrl()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		return "http://127.0.0.1:" + port;
-	}
-
-	static GameObject Inactive(string Name)
-	{
-		GameObject obj = new GameObject(Name);
-		obj.SetActive(false);
-		return obj;
-	}
-
-	// A popup as its prefab holds it, under the popup layer where the popup manager finds it: the
-	// handler T and a panel on it, a label at each of LabelPaths, the close icon; awake and hidden.
-	GameObject Popup<T>(string Name, params string[] LabelPaths) where T : Component
-	{
-		GameObject popup = Child(Game.GetObjectManager().UIManagerScript.m_PopupUI, Name);
-		popup.AddComponent<UIPanel>();
-		foreach (string path in LabelPaths)
-		{
-			Child(popup, path).AddComponent<UILabel>();
-		}
-		Child(popup, "Base/Icon_Close");
-		popup.AddComponent<T>();
-		popup.SetActive(false);
-		return popup;
-	}
-
-	// A scroll list as the search popup holds it: a grid under it, a panel and a scroll view on it.
-	static GameObject ScrollList<T>(GameObject Popup, string Name) where T : Component
-	{
-		GameObject list = Child(Popup, Name);
-		Child(list, "Grid").AddComponent<UIGrid>();
-		list.AddComponent<UIPanel>();
-		list.AddComponent<UIScrollView>();
-		list.AddComponent<T>();
-		return list;
-	}
-
-	// A list item as its prefab holds it: the children at Paths, then T, awake.
-	static GameObject ListItem<T>(string Name, params string[] Paths) where T : Component
-	{
-		GameObject item = Inactive(Name);
-		foreach (string path in Paths)
-		{
-			Child(item, path);
-		}
-		item.AddComponent<UIDragScrollView>();
-		item.AddComponent<T>();
-		item.SetActive(true);
-		return item;
 	}
 
 	// The search popup's lists, loading their item prefabs (engine assets) as the prefabs hold them.

@@ -1,26 +1,18 @@
 // Friends, mail, dogs, invites, rewards and the store, each from its button or reply as a player
 // reaches it, with the parts of the prefabs that the code looks up built by hand. Where the server
 // stand-in refuses a request, a test server answers with replies written here.
-using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
-using System.Web;
 using UnityEngine;
 using Xunit;
 
-public class FriendsMailDogsTests : TestScene, IDisposable
+public class FriendsMailDogsTests : TestScene
 {
 	[Fact]
 	public void FriendRequest_AcceptedByItsRowLeavesTheOtherRequest()
 	{
 		StartLobby();
-		ServeReplies("RequestRecvedFriendConfirm:0,42", "S2C_RECVED_FRIEND_CONFIRM_RES\t1\t42\tbob");
-		Reply("S2C_RECV_FRIEND_LIST_RES\t1\t2\t41\tann\t42\tbob");
+		StartScriptedServer("RequestRecvedFriendConfirm:0,42", "S2C_RECVED_FRIEND_CONFIRM_RES\t1\t42\tbob");
+		Process("S2C_RECV_FRIEND_LIST_RES\t1\t2\t41\tann\t42\tbob");
 		UIEHPopupFriends friends = FriendsPopup();
 		friends.On_Inbound();
 
@@ -38,10 +30,10 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	public void MyFriends_ShowTheWeeklyScoreAndCountDownWithFewerFriendsThanRows()
 	{
 		StartLobby();
-		ServeReplies();
+		StartScriptedServer();
 		// Per friend: SN, nickname, account level, heart wait (s), character, weapon SN and level,
 		// three abilities, login time, clear rate, weekly score.
-		Reply("S2C_FRIEND_LIST_RES\t1\t2\t41\tann\t7\t120\t2007\t1\t1\t0\t0\t0\t0\t0\t5300\t42\tbob\t9\t0\t2007\t1\t1\t0\t0\t0\t0\t0\t800");
+		Process("S2C_FRIEND_LIST_RES\t1\t2\t41\tann\t7\t120\t2007\t1\t1\t0\t0\t0\t0\t0\t5300\t42\tbob\t9\t0\t2007\t1\t1\t0\t0\t0\t0\t0\t800");
 		UIEHPopupFriends friends = FriendsPopup();
 		friends.On_MyFriends();
 		GameObject ann = RowOf(friends.m_MyFriends_ItemList, "ann");
@@ -65,7 +57,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	{
 		StartLobby();
 		WaitPopup();
-		Reply("S2C_UPDATE_FRIEND_POINT_RES\t1\t10\t110");
+		Process("S2C_UPDATE_FRIEND_POINT_RES\t1\t10\t110");
 		Assert.Equal(110, DataManager.Instance().m_MyUserInfo.GetFriendPoint());
 	}
 
@@ -73,7 +65,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	public void InviteList_RowOfTheBoxInviteCompletesTheInvite()
 	{
 		StartLobby();
-		ServeReplies();
+		StartScriptedServer();
 		UIEHPopupFriendListMini mini = Popup<UIEHPopupFriendListMini>("Pop_FriendListMini", "Base/Label", "Base/Label_NotConntect", "Base/Label_NoFriend").GetComponent<UIEHPopupFriendListMini>();
 		mini.InviteList = ScrollList<InviteList>(mini.gameObject, "InviteList");
 		Game.GetObjectManager().UIManagerScript.UIPopupManagerScript.Open_InviteSmall();
@@ -94,7 +86,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 		MainTop();
 		Game.GetObjectManager().SoundManagerScript = Inactive("SoundManager").AddComponent<SoundManager>();
 		// Each reply removes the mail it took: present 7, then heart 8; no items to show.
-		ServeReplies("RequestRecvMailItem:,0,1,0", "S2C_RECV_MAIL_ITEM_RES\t1\t1\t7\t0\t0",
+		StartScriptedServer("RequestRecvMailItem:,0,1,0", "S2C_RECV_MAIL_ITEM_RES\t1\t1\t7\t0\t0",
 			"RequestRecvMailItem:,0,2,0", "S2C_RECV_MAIL_ITEM_RES\t1\t1\t8\t0\t0");
 		UIEHPopupMailBox mailBox = Popup<UIEHPopupMailBox>("Pop_MailBox", "Base/Tab Button/Button01/Label", "Base/Tab Button/Button02/Label",
 			"Base/Label_Nothing01", "Base/Label_Nothing02", "Base/Tab Button/Button01/New", "Base/Tab Button/Button02/New",
@@ -138,7 +130,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 
 		// Region 101's search with dog 5 ends: the dog at level 4 with 30 exp (attack 77),
 		// abilities 11, 12, 13; no currency, special ability or reward item.
-		Reply("S2C_DOGSEARCH_UPDATE_COMPLETE_RES\t1\t0\t0\t0\t101\t5\t0\t0\t0\t4\t30\t77\t11\t12\t13\t0\t0\t0\t0\t\t0\t0\t0\t");
+		Process("S2C_DOGSEARCH_UPDATE_COMPLETE_RES\t1\t0\t0\t0\t101\t5\t0\t0\t0\t4\t30\t77\t11\t12\t13\t0\t0\t0\t0\t\t0\t0\t0\t");
 		Assert.True(RunUntil(() => Label(ActiveRows(searching.DogList)[0], "Slot01/Dogs 01/Lv") == "4"));
 		MyDogList.MYDogInfo stored = DataManager.Instance().m_MyDogList.GetMyDogInfoByIndex(5);
 		Assert.Equal(30, stored.Exp);
@@ -189,8 +181,8 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 		WaitPopup();
 		PopupManager popups = Game.GetObjectManager().UIManagerScript.UIPopupManagerScript;
 		popups.Pop_BackGround_Top.AddComponent<UIPanel>();
-		GameObject failed = Popup<UIEHPopupBasic01>("Pop_Basic01", "Base/Label", "Base/Label_Content");
-		ServeReplies("RequestBuyWaterPayLoad:0,14003", "S2C_BUY_WATER_PAYLOAD_RES\t1\tpayload-14003");
+		GameObject failed = MessagePopup();
+		StartScriptedServer("RequestBuyWaterPayLoad:0,14003", "S2C_BUY_WATER_PAYLOAD_RES\t1\tpayload-14003");
 		PurchaseManager purchase = Game.GetComponent<PurchaseManager>();
 
 		// The store's start-up answer, then the purchase as PurchaseItem starts it on Android.
@@ -204,80 +196,6 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 
 		purchase.PurchaseItem(14003);
 		Assert.True(popups.Pop_WaitLoading.activeSelf);
-	}
-
-	// A test server in place of the stand-in: it keeps each request as "Name:a0,a1,..." and answers
-	// the ones named in NamesAndReplies (request, reply line, ...) with their reply, others with none.
-	List<string> m_Requests = new List<string>();
-	HttpListener m_Listener;
-
-	void IDisposable.Dispose()
-	{
-		if (m_Listener != null)
-		{
-			m_Listener.Close();
-		}
-		Dispose();
-	}
-
-	void ServeReplies(params string[] NamesAndReplies)
-	{
-		Dictionary<string, string> replies = new Dictionary<string, string>();
-		for (int i = 0; i < NamesAndReplies.Length; i += 2)
-		{
-			replies[NamesAndReplies[i]] = NamesAndReplies[i + 1];
-		}
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		HttpListener listener = m_Listener = new HttpListener();
-		listener.Prefixes.Add(url + "/");
-		listener.Start();
-		CSComsConfig.m_HostAddress = url;
-		new Thread(() =>
-		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = listener.GetContext();
-				}
-				catch (Exception)
-				{
-					return;		// closed
-				}
-				NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
-				List<string> args = new List<string>();
-				for (int i = 0; form["a" + i] != null; i++)
-				{
-					args.Add(form["a" + i]);
-				}
-				string request = context.Request.Url.AbsolutePath.Substring(1) + ":" + string.Join(",", args);
-				lock (m_Requests)
-				{
-					m_Requests.Add(request);
-				}
-				string reply;
-				byte[] body = Encoding.UTF8.GetBytes(replies.TryGetValue(request, out reply) ? reply : string.Empty);
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
-			}
-		}) { IsBackground = true }.Start();
-	}
-
-	List<string> Requests()
-	{
-		lock (m_Requests)
-		{
-			return new List<string>(m_Requests);
-		}
-	}
-
-	static void Reply(string Line)
-	{
-		CSDataProcessor.Instance().Process_Packet(new RecvPacket(Line));
 	}
 
 	static void Mail(int Index, int ItemType, int Count)
@@ -314,18 +232,6 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 		return friends;
 	}
 
-	// The wait popup as its prefab holds it.
-	void WaitPopup()
-	{
-		GameObject wait = Game.GetObjectManager().UIManagerScript.UIPopupManagerScript.Pop_WaitLoading;
-		wait.AddComponent<UIPanel>();
-		foreach (string part in new string[] { "Buy_Complete", "Buy_Failed", "Buy_Loading", "Label_Complete", "Label_Failed", "Label_Coms", "Loading2" })
-		{
-			Child(wait, "Base/" + part);
-		}
-		wait.AddComponent<UIEHPopupWaitLoading>();
-	}
-
 	// The main page's top, asleep, with the menu and goods that the mail and heart replies update.
 	void MainTop()
 	{
@@ -334,68 +240,6 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 		top.UI_Menu.AddComponent<UIEHMainMenu>();
 		top.UI_Goods = Inactive("Goods");
 		top.UI_Goods.AddComponent<UIEHMainGoods>();
-	}
-
-	static GameObject Inactive(string Name)
-	{
-		GameObject obj = new GameObject(Name);
-		obj.SetActive(false);
-		return obj;
-	}
-
-	// A popup as its prefab holds it, under the popup layer where the popup manager finds it: the
-	// handler T and a panel on it, a label at each of LabelPaths, the close icon; awake and hidden.
-	GameObject Popup<T>(string Name, params string[] LabelPaths) where T : Component
-	{
-		GameObject popup = Child(Game.GetObjectManager().UIManagerScript.m_PopupUI, Name);
-		popup.AddComponent<UIPanel>();
-		foreach (string path in LabelPaths)
-		{
-			Child(popup, path).AddComponent<UILabel>();
-		}
-		Child(popup, "Base/Icon_Close");
-		popup.AddComponent<T>();
-		popup.SetActive(false);
-		return popup;
-	}
-
-	// A scroll list as the popups hold it: a grid under it, a panel and a scroll view on it.
-	static GameObject ScrollList<T>(GameObject Parent, string Name) where T : Component
-	{
-		GameObject list = Child(Parent, Name);
-		Child(list, "Grid").AddComponent<UIGrid>();
-		list.AddComponent<UIPanel>();
-		list.AddComponent<UIScrollView>();
-		list.AddComponent<T>();
-		return list;
-	}
-
-	// A list row as its prefab holds it: a label at each of LabelPaths, then T, awake.
-	static GameObject Row<T>(params string[] LabelPaths) where T : Component
-	{
-		GameObject row = Inactive(typeof(T).Name);
-		foreach (string path in LabelPaths)
-		{
-			Child(row, path).AddComponent<UILabel>();
-		}
-		row.AddComponent<UIDragScrollView>();
-		row.AddComponent<T>();
-		row.SetActive(true);
-		return row;
-	}
-
-	static List<GameObject> ActiveRows(GameObject List)
-	{
-		List<GameObject> rows = new List<GameObject>();
-		Transform grid = List.transform.GetChild(0);
-		for (int i = 0; i < grid.childCount; i++)
-		{
-			if (grid.GetChild(i).gameObject.activeSelf)
-			{
-				rows.Add(grid.GetChild(i).gameObject);
-			}
-		}
-		return rows;
 	}
 
 	static List<string> Nicknames(GameObject List)
@@ -418,7 +262,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	{
 		protected override GameObject LoadItemPrefab()
 		{
-			return Row<Friends_Inbound_Item>("Nickname");
+			return ListItem<Friends_Inbound_Item>("Friends_Inbound_Item", "Nickname");
 		}
 	}
 
@@ -426,7 +270,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	{
 		protected override GameObject LoadItemPrefab()
 		{
-			return Row<Friends_MyFriends_Item>("Nickname", "Record", "Label_Time");
+			return ListItem<Friends_MyFriends_Item>("Friends_MyFriends_Item", "Nickname", "Record", "Label_Time");
 		}
 	}
 
@@ -434,7 +278,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	{
 		protected override GameObject LoadItemPrefab()
 		{
-			return Row<UIInviteFriend>("Label_ID");
+			return ListItem<UIInviteFriend>("UIInviteFriend", "Label_ID");
 		}
 	}
 
@@ -442,7 +286,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	{
 		protected override GameObject LoadItemPrefab()
 		{
-			return Row<UIMessage>();
+			return ListItem<UIMessage>("UIMessage");
 		}
 	}
 
@@ -450,7 +294,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 	{
 		protected override GameObject LoadItemPrefab()
 		{
-			return Row<UISearchRegion>();
+			return ListItem<UISearchRegion>("UISearchRegion");
 		}
 	}
 
@@ -465,7 +309,7 @@ public class FriendsMailDogsTests : TestScene, IDisposable
 				paths.AddRange(new string[] { slot + "/Add Slot", slot + "/Empty", slot + "/Dogs 01/Lv", slot + "/Dogs 01/State 01/Loading Ring",
 					slot + "/Dogs 01/Skill Icon01", slot + "/Dogs 01/Skill Icon02" });
 			}
-			GameObject row = Row<UISearchDog>(paths.ToArray());
+			GameObject row = ListItem<UISearchDog>("UISearchDog", paths.ToArray());
 			foreach (string slot in new string[] { "Slot01", "Slot02", "Slot03" })
 			{
 				Child(row, slot + "/Dogs 01/Dog Icon/Dog Icon").AddComponent<UISprite>();

@@ -1,6 +1,5 @@
 // In-game rules and the data the replies fill: the game-info reply's blocks, the round score,
 // and the gun's damage over distance.
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -35,7 +34,7 @@ public class GameRuleTests : TestScene
 			t.Add(99);									// a block type the game does not know
 		}
 		t.AddRange(new object[] { 0, 0L, 0L, 0L, 0, 0, 0L, 0L, 0L, 0 });
-		CSDataProcessor.Instance().Process_Packet(new RecvPacket(Line("S2C_GAME_INFO_RES", t)));
+		Process("S2C_GAME_INFO_RES", t.ToArray());
 
 		// An unknown block reads nothing: the tokens after the 27 blocks are read in place.
 		Assert.True(LoadingChecked(GameManagerUI.GameLoadingCheckInfo.eGameInfo));
@@ -142,17 +141,6 @@ public class GameRuleTests : TestScene
 		info.WeaponID = ID;
 		info.Grade = Grade;
 		DataManager.Instance().m_WeaponList.AddWeaponInfo(info);
-	}
-
-	// One reply line as the wire carries it.
-	static string Line(string Command, List<object> Tokens)
-	{
-		List<string> parts = new List<string> { Command };
-		foreach (object token in Tokens)
-		{
-			parts.Add(Uri.EscapeDataString(Convert.ToString(token, System.Globalization.CultureInfo.InvariantCulture)));
-		}
-		return string.Join("\t", parts);
 	}
 
 	// A fresh score manager as the stage makes it in Mode: the score config (10 a second) and the

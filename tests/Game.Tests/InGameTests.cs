@@ -65,12 +65,12 @@ public class InGameTests : TestScene
 	public void RefusedRevival_LeavesThePlayerDeadAndTheCashAsItWas()
 	{
 		// The parts the revival popup touches: sound, the price and product tables (no price rows),
-		// the wait popup's handler, the dead player (asleep) and the current character with its
+		// the wait popup, the dead player (asleep) and the current character with its
 		// table row.
 		StartLobby();
 		GuestLogin();
 		ObjectManager objects = Game.GetObjectManager();
-		objects.UIManagerScript.UIPopupManagerScript.Pop_WaitLoading.AddComponent<UIEHPopupWaitLoading>();
+		WaitPopup();
 		objects.SoundManagerScript = new GameObject("SoundManager").AddComponent<SoundManager>();
 		GameObject tables = GameObject.Find("BRARIVELDataTable");
 		objects.MissionTableScript = tables.AddComponent<MissionTable>();
@@ -91,7 +91,7 @@ public class InGameTests : TestScene
 
 		// The revival popup is up over the dead player; its continue button asks the server, which
 		// refuses (unpaid): the error shows, and no revival is made or counted.
-		GameObject error = Popup<UIEHPopupBasic01>("Pop_Basic01", "Base/Label", "Base/Label_Content");
+		GameObject error = MessagePopup();
 		GameObject revival = Popup<UIEHPopupContinuePlay>("Pop_InGameRevival");
 		((UIEventHandler)revival.GetComponent<UIEHPopupContinuePlay>()).Initialize();
 		objects.UIManagerScript.UIPopupManagerScript.Pop_ContinuePlay = revival;
@@ -290,22 +290,6 @@ public class InGameTests : TestScene
 		table.m_ItemDropRatio_Gold1 = Bottle;
 		table.m_ItemDropRatio_Gold2 = table.m_ItemDropRatio_Gold3 = table.m_ItemDropRatio_Gold4 = table.m_ItemDropRatio_Box = 0f;
 		return table;
-	}
-
-	// A popup as its prefab holds it, under the popup layer where the popup manager finds it: the
-	// handler T and a panel on it, a label at each of LabelPaths, the close icon; hidden.
-	GameObject Popup<T>(string Name, params string[] LabelPaths) where T : Component
-	{
-		GameObject popup = Child(Game.GetObjectManager().UIManagerScript.m_PopupUI, Name);
-		popup.AddComponent<UIPanel>();
-		foreach (string path in LabelPaths)
-		{
-			Child(popup, path).AddComponent<UILabel>();
-		}
-		Child(popup, "Base/Icon_Close");
-		popup.AddComponent<T>();
-		popup.SetActive(false);
-		return popup;
 	}
 
 	// T on the sleeping managers' object, with what BaseBehaviour.Awake would have found.

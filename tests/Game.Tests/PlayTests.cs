@@ -1,24 +1,14 @@
 // Play, from the lobby to the result: the mission start from the world map, each mode's end and
 // the mission-end reply applied. Where the server stand-in answers with a failure, a scripted
 // server keeps the requests and gives the replies a real server would.
-using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
-using System.Web;
 using UnityEngine;
 using Xunit;
 
-public class PlayTests : TestScene, IDisposable
+public class PlayTests : TestScene
 {
-	HttpListener m_Server;
-	List<KeyValuePair<string, NameValueCollection>> m_Requests = new List<KeyValuePair<string, NameValueCollection>>();
-	Dictionary<string, string> m_Replies = new Dictionary<string, string>();
-
 	[Fact]
 	public void MissionStart_ChecksTheSelectedMissionThenPlaysItFromTheStartReply()
 	{
@@ -192,15 +182,6 @@ public class PlayTests : TestScene, IDisposable
 		Assert.Equal(1002032, DataManager.Instance().m_MyLocalData.m_Data.LastPlayMissionIndex);
 	}
 
-	void IDisposable.Dispose()
-	{
-		if (m_Server != null)
-		{
-			m_Server.Close();
-		}
-		Dispose();
-	}
-
 	// StartLobby with the main page up, out of the sleeping UI manager: the bottom and the world map
 	// (its camera, world, act and mission containers) awake, the other panels hidden; the wait and
 	// start popups, the sound manager, the mission table, a hunter (type 2) at level 7, room in the
@@ -237,13 +218,7 @@ public class PlayTests : TestScene, IDisposable
 		}
 
 		PopupManager popups = ui.UIPopupManagerScript;
-		popups.Pop_WaitLoading.AddComponent<UIPanel>();
-		foreach (string part in new string[] { "Buy_Complete", "Buy_Failed", "Buy_Loading", "Label_Complete", "Label_Failed", "Label_Coms", "Loading2" })
-		{
-			Child(popups.Pop_WaitLoading, "Base/" + part);
-		}
-		popups.Pop_WaitLoading.AddComponent<UIEHPopupWaitLoading>().Initialize();
-		popups.Pop_WaitLoading.SetActive(false);
+		WaitPopup();
 		popups.Pop_GameStart = Hidden(ui.m_PopupUI, "GameStart");
 		popups.Pop_GameStart.AddComponent<UIEHPopupGameStart>();
 
@@ -316,75 +291,8 @@ public class PlayTests : TestScene, IDisposable
 		return obj;
 	}
 
-	// The reply line the scripted server gives to each Request.
-	void Reply(string Request, string Command, params object[] Tokens)
-	{
-		List<string> parts = new List<string> { Command };
-		foreach (object token in Tokens)
-		{
-			parts.Add(Uri.EscapeDataString(Convert.ToString(token, System.Globalization.CultureInfo.InvariantCulture)));
-		}
-		lock (m_Replies)
-		{
-			m_Replies[Request] = string.Join("\t", parts);
-		}
-	}
-
-	// The fields of the last request of that name.
-	NameValueCollection Request(string Name)
-	{
-		lock (m_Requests)
-		{
-			return m_Requests.FindLast(r => r.Key == Name).Value;
-		}
-	}
-
 	string[] RequestNames()
 	{
-		lock (m_Requests)
-		{
-			return m_Requests.ConvertAll(r => r.Key).ToArray();
-		}
-	}
-
-	// A game server on a free local port: it keeps each request's name and fields, and answers
-	// with the reply the test gave for that request, or with nothing.
-	void StartScriptedServer()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		m_Server = new HttpListener();
-		m_Server.Prefixes.Add(url + "/");
-		m_Server.Start();
-		CSComsConfig.m_HostAddress = url;
-		new Thread(() =>
-		{
-			try
-			{
-				while (true)
-				{
-					HttpListenerContext context = m_Server.GetContext();
-					string name = context.Request.Url.Segments[context.Request.Url.Segments.Length - 1];
-					string reply;
-					lock (m_Replies)
-					{
-						m_Replies.TryGetValue(name, out reply);
-					}
-					lock (m_Requests)
-					{
-						m_Requests.Add(new KeyValuePair<string, NameValueCollection>(name, HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())));
-					}
-					byte[] body = System.Text.Encoding.UTF8.GetBytes(reply ?? string.Empty);
-					context.Response.OutputStream.Write(body, 0, body.Length);
-					context.Response.Close();
-				}
-			}
-			catch (Exception)
-			{
-				// closed, also in the middle of a request
-			}
-		}) { IsBackground = true }.Start();
+		return Requests().ConvertAll(r => r.Remove(r.IndexOf(':'))).ToArray();
 	}
 }

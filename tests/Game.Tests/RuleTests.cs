@@ -1,8 +1,6 @@
 // Rules the jobs rest on: the request queue, the game clock kept to the server's time, object
 // pools, and the weapon-select page's sort orders.
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -14,10 +12,7 @@ public class RuleTests : TestScene
 	public void Requests_LeaveOnlyFromUpdateAndAFailedOneMakesWayForTheNext()
 	{
 		StartLobby();
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		string deadHost = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
+		string deadHost = FreeLocalUrl();
 		CSComsConfig.m_ServiceCheckHostAddress = deadHost;
 
 		CSDataProcessor.Instance().RequestInitGameServiceCheck("1.0.7");

@@ -60,7 +60,7 @@ public class StartFlowTests : TestScene
 		int first = DataManager.Instance().m_MyUserInfo.GetUserSN();
 
 		// The deleted-user error logs out when it is confirmed.
-		GameObject error = Popup<UIEHPopupBasic01>("Pop_Basic01", "Base/Label", "Base/Label_Content", "Base/Icon_Close");
+		GameObject error = MessagePopup();
 		Game.GetObjectManager().UIManagerScript.UIPopupManagerScript.Open_PopupError((int)CommonDefine.EErrorCode.ErrorCode_GAME_DELETE_USER);
 		error.GetComponent<UIEHPopupBasic01>().On_Yes();
 		Assert.False(LoadingChecked(GameManagerUI.GameLoadingCheckInfo.eGameRecord));
@@ -81,8 +81,7 @@ public class StartFlowTests : TestScene
 	{
 		StartLobby();
 		GuestLogin();
-		GameObject wait = Popup<UIEHPopupWaitLoading>("Pop_WaitLoading", "Base/Buy_Complete", "Base/Buy_Failed", "Base/Buy_Loading", "Base/Label_Complete", "Base/Label_Failed", "Base/Label_Coms", "Base/Loading2");
-		Game.GetObjectManager().UIManagerScript.UIPopupManagerScript.Pop_WaitLoading = wait;
+		WaitPopup();
 		// The lesson overlay as its prefab holds it, already built.
 		NewTutorialManager lessons = Game.GetComponent<NewTutorialManager>();
 		lessons.m_NewTutorialObject = new GameObject("NewTutorial");
@@ -120,20 +119,5 @@ public class StartFlowTests : TestScene
 	void SetManagerState(string Field, object Value)
 	{
 		typeof(GameManagerUI).GetField(Field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Game.GetGameManagerUI(), Value);
-	}
-
-	// A popup as its prefab holds it, under the popup layer where the popup manager finds it: the
-	// handler T and a panel on it, a label at each of Paths; hidden.
-	GameObject Popup<T>(string Name, params string[] Paths) where T : Component
-	{
-		GameObject popup = Child(Game.GetObjectManager().UIManagerScript.m_PopupUI, Name);
-		popup.AddComponent<UIPanel>();
-		foreach (string path in Paths)
-		{
-			Child(popup, path).AddComponent<UILabel>();
-		}
-		popup.AddComponent<T>();
-		popup.SetActive(false);
-		return popup;
 	}
 }

@@ -1,10 +1,16 @@
 // The scene every test starts from: a fresh data folder, a fresh frame loop and game singletons,
 // the game-server stand-in on a free port, and "Game" built by the host example (UnityPlayer).
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Web;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +25,10 @@ public abstract class TestScene : IDisposable
 	protected StringWriter Log = new StringWriter();
 	TextWriter m_Out = Console.Out;
 	TextWriter m_Error = Console.Error;
+	// The scripted server, the requests it has had and the replies it gives (StartScriptedServer).
+	HttpListener m_ScriptedServer;
+	List<KeyValuePair<string, NameValueCollection>> m_Requests = new List<KeyValuePair<string, NameValueCollection>>();
+	Dictionary<string, string> m_Replies = new Dictionary<string, string>();
 
 	static TestScene()
 	{
@@ -46,6 +56,10 @@ public abstract class TestScene : IDisposable
 		if (Server.Url != null)
 		{
 			Server.Stop();
+		}
+		if (m_ScriptedServer != null)
+		{
+			m_ScriptedServer.Close();
 		}
 		if (Directory.Exists(s_DataPath))
 		{
@@ -187,5 +201,205 @@ public abstract class TestScene : IDisposable
 		CSDataProcessor.Instance().RequestGetUserSN(0, 1, 0);
 		Assert.True(RunUntil(() => GameManagerState<bool>("m_UserSNCheck")));
 		return DataManager.Instance().m_MyUserInfo.GetUserSN();
+	}
+
+	// A new object, inactive: what is added to it sleeps until it is shown.
+	protected static GameObject Inactive(string Name)
+	{
+		GameObject obj = new GameObject(Name);
+		obj.SetActive(false);
+		return obj;
+	}
+
+	// A popup as its prefab holds it, under the popup layer where the popup manager finds it: the
+	// handler T and a panel on it, a label at each of LabelPaths, the close icon; awake and hidden.
+	protected GameObject Popup<T>(string Name, params string[] LabelPaths) where T : Component
+	{
+		GameObject popup = Child(Game.GetObjectManager().UIManagerScript.m_PopupUI, Name);
+		popup.AddComponent<UIPanel>();
+		foreach (string path in LabelPaths)
+		{
+			Child(popup, path).AddComponent<UILabel>();
+		}
+		Child(popup, "Base/Icon_Close");
+		popup.AddComponent<T>();
+		popup.SetActive(false);
+		return popup;
+	}
+
+	// The wait popup as its prefab holds it, built on the one StartLobby makes; initialized and hidden.
+	protected GameObject WaitPopup()
+	{
+		GameObject wait = Popup<UIEHPopupWaitLoading>("WaitLoading", "Base/Buy_Complete", "Base/Buy_Failed", "Base/Buy_Loading", "Base/Label_Complete",
+			"Base/Label_Failed", "Base/Label_Coms", "Base/Loading2/Loading");
+		wait.GetComponent<UIEHPopupWaitLoading>().Initialize();
+		return wait;
+	}
+
+	// The one-button message popup, as errors use it.
+	protected GameObject MessagePopup()
+	{
+		return Popup<UIEHPopupBasic01>("Pop_Basic01", "Base/Label", "Base/Label_Content");
+	}
+
+	// The two-button confirm popup.
+	protected GameObject ConfirmPopup()
+	{
+		return Popup<UIEHPopupBasic02>("Pop_Basic02", "Base/Label", "Base/Label_Content", "Button01/Font", "Button02/Font");
+	}
+
+	// A scroll list as the popups hold it: a grid under it, a panel and a scroll view on it.
+	protected static GameObject ScrollList<T>(GameObject Parent, string Name) where T : Component
+	{
+		GameObject list = Child(Parent, Name);
+		Child(list, "Grid").AddComponent<UIGrid>();
+		list.AddComponent<UIPanel>();
+		list.AddComponent<UIScrollView>();
+		list.AddComponent<T>();
+		return list;
+	}
+
+	// A list item as its prefab holds it: the children at Paths (each with a label), then T, awake.
+	protected static GameObject ListItem<T>(string Name, params string[] Paths) where T : Component
+	{
+		GameObject item = Inactive(Name);
+		foreach (string path in Paths)
+		{
+			Child(item, path).AddComponent<UILabel>();
+		}
+		item.AddComponent<UIDragScrollView>();
+		item.AddComponent<T>();
+		item.SetActive(true);
+		return item;
+	}
+
+	// The active items of a scroll list, in grid order.
+	protected static List<GameObject> ActiveRows(GameObject List)
+	{
+		List<GameObject> rows = new List<GameObject>();
+		foreach (Transform row in List.transform.GetChild(0))
+		{
+			if (row.gameObject.activeSelf)
+			{
+				rows.Add(row.gameObject);
+			}
+		}
+		return rows;
+	}
+
+	// One reply line as the wire carries it.
+	protected static string Line(string Command, params object[] Tokens)
+	{
+		List<string> parts = new List<string> { Command };
+		foreach (object token in Tokens)
+		{
+			parts.Add(Uri.EscapeDataString(Convert.ToString(token, System.Globalization.CultureInfo.InvariantCulture)));
+		}
+		return string.Join("\t", parts);
+	}
+
+	// A reply as the server writes it, handed to the game as CSComs hands it on.
+	protected static void Process(string Command, params object[] Tokens)
+	{
+		CSDataProcessor.Instance().Process_Packet(new RecvPacket(Line(Command, Tokens)));
+	}
+
+	// Runs frames until every request sent so far has had its reply handled.
+	protected static void RunUntilAnswered()
+	{
+		CSComs coms = CSComs.Instance();
+		FieldInfo current = typeof(CSComs).GetField("m_WWW", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo queue = typeof(CSComs).GetField("m_SendQueue", BindingFlags.NonPublic | BindingFlags.Instance);
+		Assert.True(RunUntil(() => current.GetValue(coms) == null && ((ICollection)queue.GetValue(coms)).Count == 0));
+	}
+
+	// The URL of a free port on this machine.
+	protected static string FreeLocalUrl()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return "http://127.0.0.1:" + port;
+	}
+
+	// A game server in place of the stand-in, on a free local port until Dispose: it keeps each
+	// request as "Name:a0,a1,..." with its fields, and answers it with the reply the test gave for
+	// "Name:a0,a1,..." or for "Name", or with nothing. RequestsAndReplies: request, reply line, ...
+	protected void StartScriptedServer(params string[] RequestsAndReplies)
+	{
+		for (int i = 0; i < RequestsAndReplies.Length; i += 2)
+		{
+			m_Replies[RequestsAndReplies[i]] = RequestsAndReplies[i + 1];
+		}
+		string url = FreeLocalUrl();
+		HttpListener listener = m_ScriptedServer = new HttpListener();
+		listener.Prefixes.Add(url + "/");
+		listener.Start();
+		CSComsConfig.m_HostAddress = url;
+		new Thread(() =>
+		{
+			try
+			{
+				while (true)
+				{
+					HttpListenerContext context = listener.GetContext();
+					NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
+					List<string> args = new List<string>();
+					for (int i = 0; form["a" + i] != null; i++)
+					{
+						args.Add(form["a" + i]);
+					}
+					string name = context.Request.Url.AbsolutePath.Substring(1);
+					string request = name + ":" + string.Join(",", args);
+					string reply;
+					lock (m_Replies)
+					{
+						if (!m_Replies.TryGetValue(request, out reply))
+						{
+							m_Replies.TryGetValue(name, out reply);
+						}
+					}
+					lock (m_Requests)
+					{
+						m_Requests.Add(new KeyValuePair<string, NameValueCollection>(request, form));
+					}
+					byte[] body = System.Text.Encoding.UTF8.GetBytes(reply ?? string.Empty);
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
+				}
+			}
+			catch (Exception)
+			{
+				// closed, also in the middle of a request
+			}
+		}) { IsBackground = true }.Start();
+	}
+
+	// The reply line the scripted server gives to each Request.
+	protected void Reply(string Request, string Command, params object[] Tokens)
+	{
+		lock (m_Replies)
+		{
+			m_Replies[Request] = Line(Command, Tokens);
+		}
+	}
+
+	// The requests the scripted server has had, each as "Name:a0,a1,...".
+	protected List<string> Requests()
+	{
+		lock (m_Requests)
+		{
+			return m_Requests.ConvertAll(r => r.Key);
+		}
+	}
+
+	// The fields of the last request of that name.
+	protected NameValueCollection Request(string Name)
+	{
+		lock (m_Requests)
+		{
+			return m_Requests.FindLast(r => r.Key.StartsWith(Name + ":")).Value;
+		}
 	}
 }

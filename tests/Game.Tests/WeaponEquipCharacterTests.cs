@@ -22,7 +22,7 @@ public class WeaponEquipCharacterTests : TestScene
 		popups.Pop_GunAbilityEquip = Shown<UIEHPopupGunAbilityEquip>("Pop_GunAbility_Equip", "Base/Label", "Base/Item_Single/ItemList/Empty_Labels",
 			"Base/ToolTip/TitleText2", "Base/Item_Single/Tab Button/Button01/Selected", "Base/Item_Single/Tab Button/Button02/Selected",
 			"Base/Item_Single/Tab Button/Button03/Selected");
-		Reply("S2C_WEAPON_ABILITY_ATTACH_RES", 1, 7, 501, 0, MyWeaponList.MYWeaponInfo.MakeAbilityMaterialDetailIndex(2, 0, (int)EWeaponAbility.E_HeadShot, 3));
+		Process("S2C_WEAPON_ABILITY_ATTACH_RES", 1, 7, 501, 0, MyWeaponList.MYWeaponInfo.MakeAbilityMaterialDetailIndex(2, 0, (int)EWeaponAbility.E_HeadShot, 3));
 		Assert.True(RunUntil(() => !popups.Pop_GunAbilityEquip.activeSelf));
 		Assert.Equal(EWeaponAbility.E_HeadShot, gun.Ability[0]);
 		Assert.Equal(2, gun.GetAbilityStarCount(0));
@@ -30,7 +30,7 @@ public class WeaponEquipCharacterTests : TestScene
 
 		// Detach: the fee paid in gold leaves 900, gun 501, slot 0 emptied.
 		popups.Pop_GunAbilityDelete = Shown<UIEHPopupGunAbilityDelete>("Pop_GunAbility_Delete");
-		Reply("S2C_WEAPON_ABILITY_DETACH_RES", 1, CommonDefine.ItemPriceTypeDef.GOLD, 900, 501, 0, 0);
+		Process("S2C_WEAPON_ABILITY_DETACH_RES", 1, CommonDefine.ItemPriceTypeDef.GOLD, 900, 501, 0, 0);
 		Assert.True(RunUntil(() => !popups.Pop_GunAbilityDelete.activeSelf));
 		Assert.Equal(EWeaponAbility.E_None, gun.Ability[0]);
 		Assert.Equal(EWeaponAbility.E_Lock, gun.Ability[1]);
@@ -45,13 +45,13 @@ public class WeaponEquipCharacterTests : TestScene
 		GameObject book = Popup<UIEHPopupGunBook>("Pop_GunBook", "Base/Category0/Bonus", "Base/Category1/Bonus", "Base/Category2/Bonus", "Base/Category3/Bonus");
 
 		// A have-list reply: the bonuses of categories 0 (SMG) and 2 (shotgun) are there.
-		Reply("S2C_WEAPON_GUNBOOK_HAVE_LIST_RES", 2, 0, 2);
+		Process("S2C_WEAPON_GUNBOOK_HAVE_LIST_RES", 2, 0, 2);
 		// Opened, the book asks again; the stand-in refuses and the book shows what is stored.
 		popups.Open_GunBook();
 		Assert.True(RunUntil(() => Bonuses(book) == "1010"));
 
 		// The reply to taking category 2's bonus (a heart box) takes it off the book.
-		Reply("S2C_WEAPON_GUNBOOK_BONUS_RES", 1, 2, CommonDefine.ItemTypeDef.RANDOM_BOX_HEART, 0);
+		Process("S2C_WEAPON_GUNBOOK_BONUS_RES", 1, 2, CommonDefine.ItemTypeDef.RANDOM_BOX_HEART, 0);
 		Assert.Equal("1000", Bonuses(book));
 		Assert.DoesNotContain("Exception", Log.ToString());
 	}
@@ -60,8 +60,8 @@ public class WeaponEquipCharacterTests : TestScene
 	public void EquipInfo_ARefusedSaleLeavesItUsableAndALockedItemIsNotSold()
 	{
 		PopupManager popups = Lobby();
-		GameObject error = Popup<UIEHPopupBasic01>("Pop_Basic01", "Base/Label", "Base/Label_Content");
-		GameObject confirm = Popup<UIEHPopupBasic02>("Pop_Basic02", "Base/Label", "Base/Label_Content", "Button01/Font", "Button02/Font");
+		GameObject error = MessagePopup();
+		GameObject confirm = ConfirmPopup();
 		LocalizationTable.LocalizationInfo text = new LocalizationTable.LocalizationInfo();
 		text.Key = "25247_0";
 		text.English = "Unlock it first.";
@@ -86,7 +86,7 @@ public class WeaponEquipCharacterTests : TestScene
 		confirm.GetComponent<UIEHPopupBasic02>().On_No();
 
 		// The lock reply shows the lock, and a locked item is not offered for sale.
-		Reply("S2C_EQUIP_LOCK_RES", 1, 55, 1);
+		Process("S2C_EQUIP_LOCK_RES", 1, 55, 1);
 		Assert.True(RunUntil(() => armour.IsLock));
 		Assert.True(info.m_Right.transform.Find("Lock Icon").gameObject.activeSelf);
 		Assert.False(info.m_Right.transform.Find("Button/Lock on").gameObject.activeSelf);
@@ -110,7 +110,7 @@ public class WeaponEquipCharacterTests : TestScene
 		// The reply, handed to the page as the main handler hands it on: gold left 700; character 2
 		// of account grade 3, generation 1, no ability, at level 4 with 250 exp; 9 hearts left in
 		// the box; its gun 601 and armour 71.
-		page.Process_Packet(Packet("S2C_BUY_CHARACTER_RES", 1, CommonDefine.ItemPriceTypeDef.GOLD, 700, 2, 3, 1, 0, 4, 250, 0.0, 9, 601, 3, 100, 71, 111));
+		page.Process_Packet(new RecvPacket(Line("S2C_BUY_CHARACTER_RES", 1, CommonDefine.ItemPriceTypeDef.GOLD, 700, 2, 3, 1, 0, 4, 250, 0.0, 9, 601, 3, 100, 71, 111)));
 		MyCharacterList characters = DataManager.Instance().m_MyCharacterList;
 		Assert.True(RunUntil(() => characters.GetCharacterInfoByCharacterType(2) != null));
 		MyCharacterList.CharacterInfo hunter = characters.GetCharacterInfoByCharacterType(2);
@@ -122,7 +122,7 @@ public class WeaponEquipCharacterTests : TestScene
 		Assert.Equal(71, hunter.EquipIndex1);
 		Assert.Equal(9, DataManager.Instance().m_MyUserInfo.GetHeartBoxCount());
 		// The new character's heart timer asks for heart info: its reply is let in before the end.
-		Assert.True(RunUntil(RequestsDone));
+		RunUntilAnswered();
 		Assert.DoesNotContain("Exception", Log.ToString());
 	}
 
@@ -136,11 +136,7 @@ public class WeaponEquipCharacterTests : TestScene
 		ObjectManager objects = Game.GetObjectManager();
 		objects.SoundManagerScript = new GameObject("SoundManager").AddComponent<SoundManager>();
 		PopupManager popups = objects.UIManagerScript.UIPopupManagerScript;
-		Parts(popups.Pop_WaitLoading, "Base/Buy_Complete", "Base/Buy_Failed", "Base/Buy_Loading", "Base/Label_Complete", "Base/Label_Failed",
-			"Base/Label_Coms", "Base/Loading2/Loading");
-		popups.Pop_WaitLoading.AddComponent<UIPanel>();
-		popups.Pop_WaitLoading.AddComponent<UIEHPopupWaitLoading>().Initialize();
-		popups.Pop_WaitLoading.SetActive(false);
+		WaitPopup();
 
 		UIEventHandlerMain main = objects.UIManagerScript.EventHandlerMainScript;
 		main.Panel_Main_Middle = new GameObject("Middle");
@@ -254,20 +250,7 @@ public class WeaponEquipCharacterTests : TestScene
 		return page;
 	}
 
-	// A popup as its prefab holds it, under the popup layer where the manager finds it: a panel,
-	// the parts at Paths, the close icon and the handler T; awake and hidden.
-	GameObject Popup<T>(string Name, params string[] Paths) where T : Component
-	{
-		GameObject popup = Child(Game.GetObjectManager().UIManagerScript.m_PopupUI, Name);
-		popup.AddComponent<UIPanel>();
-		Parts(popup, Paths);
-		Child(popup, "Base/Icon_Close");
-		popup.AddComponent<T>();
-		popup.SetActive(false);
-		return popup;
-	}
-
-	// The same, initialized and shown as its manager's Open leaves it.
+	// A popup, initialized and shown as its manager's Open leaves it.
 	GameObject Shown<T>(string Name, params string[] Paths) where T : UIEventHandler
 	{
 		GameObject popup = Popup<T>(Name, Paths);
@@ -299,29 +282,5 @@ public class WeaponEquipCharacterTests : TestScene
 			shown += Book.transform.Find("Base/Category" + i + "/Bonus").gameObject.activeSelf ? "1" : "0";
 		}
 		return shown;
-	}
-
-	// Whether no request is queued or in flight.
-	static bool RequestsDone()
-	{
-		object coms = CSComs.Instance();
-		BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
-		return ((System.Collections.ICollection)typeof(CSComs).GetField("m_SendQueue", own).GetValue(coms)).Count == 0 && typeof(CSComs).GetField("m_WWW", own).GetValue(coms) == null;
-	}
-
-	// One reply as the wire carries it, handed to the game as CSComs hands it on.
-	static void Reply(string Command, params object[] Tokens)
-	{
-		CSDataProcessor.Instance().Process_Packet(Packet(Command, Tokens));
-	}
-
-	static RecvPacket Packet(string Command, params object[] Tokens)
-	{
-		List<string> parts = new List<string> { Command };
-		foreach (object token in Tokens)
-		{
-			parts.Add(Uri.EscapeDataString(Convert.ToString(token, System.Globalization.CultureInfo.InvariantCulture)));
-		}
-		return new RecvPacket(string.Join("\t", parts));
 	}
 }
