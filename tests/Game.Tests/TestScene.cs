@@ -39,11 +39,7 @@ public abstract class TestScene : IDisposable
 	protected TestScene()
 	{
 		FrameLoop.Reset();
-		// The game offers no reset for its singletons: drop them so each test builds its own.
-		foreach (Type type in new Type[] { typeof(CSDataProcessor), typeof(CSComs), typeof(DataManager) })
-		{
-			type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		}
+		DropSingletons();
 		Console.SetOut(Log);
 		Console.SetError(Log);
 	}
@@ -61,9 +57,22 @@ public abstract class TestScene : IDisposable
 		{
 			m_ScriptedServer.Close();
 		}
+		// The game's finalizers run now, in the test that made their objects, not by chance later.
+		DropSingletons();
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
 		if (Directory.Exists(s_DataPath))
 		{
 			Directory.Delete(s_DataPath, true);
+		}
+	}
+
+	// The game offers no reset for its singletons: drop them so each test builds its own.
+	static void DropSingletons()
+	{
+		foreach (Type type in new Type[] { typeof(CSDataProcessor), typeof(CSComs), typeof(DataManager) })
+		{
+			type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 	}
 
