@@ -107,6 +107,7 @@ public class CP_UI_Alpha : MonoBehaviour
 		{
 			UIWidgetList[i].alpha = v;
 			// Keeps the target-alpha watch from writing the old value over this one straight away.
+			m_TargetAlpha = v;
 			m_PrevTargetAlpha = v;
 		}
 	}
