@@ -82,6 +82,11 @@ public class BombObject : StageObject
 		{
 			return;
 		}
+		if( m_CurrentHP <= 0 )
+		{
+			return ;
+		}
+		m_CurrentHP = 0;
 
 		//수류탄에 의한 폭발이라면 화물차 폭발사운드 추가
 		ObjectManagerScript.SoundManagerScript.PlayGameSound(SoundManager.EIngameSoundType.se_obj_oildrum);
@@ -159,10 +164,14 @@ public class BombObject : StageObject
 			}
 
 			ObjectManagerScript.Vibrating(100);
-			// Unlike the grenade path, an empty target list leaves m_BombComplete false.
+			// As in the grenade path, an empty target list marks the blast complete at once.
 			if( m_ZombieList.Count > 0 || m_StageObjectList.Count > 0 )
 			{
 				StartCoroutine(StartBomb());
+			}
+			else
+			{
+				m_BombComplete = true;
 			}
 			
 			CheckRewardItem();
@@ -202,6 +211,10 @@ public class BombObject : StageObject
 		{
 			StartCoroutine(StartBomb());
 		}
+		else
+		{
+			m_BombComplete = true;
+		}
 		
 		CheckRewardItem();
 		Destroy2();
@@ -239,6 +252,10 @@ public class BombObject : StageObject
 			if( m_ZombieList.Count > 0 || m_StageObjectList.Count > 0 )
 			{
 			StartCoroutine(StartBomb());
+			}
+			else
+			{
+				m_BombComplete = true;
 			}
 			CheckRewardItem();
 			Destroy2();
@@ -441,6 +458,12 @@ public class BombObject : StageObject
 		
 		float Final_Damage_side = m_Damage_side * ( ( ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum,m_MapsetIndex).BombDamagePercent +
 		                                           ObjectManagerScript.StageManagerScript_Normal.GetLoopBombDamagePercent()) /100.0f );
+		if( DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_DEFENCE )
+		{
+			Final_Damage_core = m_Damage_core * ( ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().BombDamagePercent/100.0f );
+			Final_Damage_mid  = m_Damage_mid * ( ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().BombDamagePercent/100.0f );
+			Final_Damage_side = m_Damage_side * ( ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().BombDamagePercent/100.0f );
+		}
 		float CheckTime = 0f;
 		for(;;)
 		{
