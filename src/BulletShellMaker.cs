@@ -81,6 +81,10 @@ public class BulletShellMaker : MonoBehaviour {
 		//| 產生發射特效
 		//| <Summary>
 		//|-----
+		if(m_FireInstance == null)
+		{
+			m_FireInstance							= (GameObject)Instantiate(m_Fire);
+		}
 		m_FireInstance.transform.parent				= Muzzle;
 		// The flash is parented to the muzzle before Wake so that it follows the gun while it
 		// plays.
