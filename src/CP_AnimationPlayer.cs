@@ -153,9 +153,11 @@ public class CP_AnimationPlayer : MonoBehaviour {
 				// AnimEnd reads the current name and index, so it must run before they are cleared
 				// below.
 				AnimEnd( eAnimBodyLayer.Upper_Body_Layer );
-				m_UpperAnimTime = 0;
-				m_UpperAnimName = string.Empty;
-				m_UpperAnimIndex = 0;
+				if( m_UpperAnimTime <= 0 ) {
+					m_UpperAnimTime = 0;
+					m_UpperAnimName = string.Empty;
+					m_UpperAnimIndex = 0;
+				}
 				
 			}
 		}
@@ -167,10 +169,12 @@ public class CP_AnimationPlayer : MonoBehaviour {
 				
 				// Kept so ResetAnimation still has a clip to rewind after the whole-body animation
 				// has ended.
-				m_WholeAnimName_Prev = m_WholeAnimName;
-				m_WholeAnimTime = 0;
-				m_WholeAnimName = string.Empty;
-				m_WholeAnimIndex = 0;
+				if( m_WholeAnimTime <= 0 ) {
+					m_WholeAnimName_Prev = m_WholeAnimName;
+					m_WholeAnimTime = 0;
+					m_WholeAnimName = string.Empty;
+					m_WholeAnimIndex = 0;
+				}
 			}
 		}
 	}
@@ -394,10 +398,16 @@ public class CP_AnimationPlayer : MonoBehaviour {
 			
 			// 상체 애니메이션 강제 종료
 			if( _ChangeType == eAnimLayerChangeType.Whole_Change ) {
-				// A whole change drops the upper countdown without an end report; m_UpperAnimIndex
-				// stays as it was.
+				// A whole change stops the upper clip and drops its countdown without an end report.
+				if( m_UpperAnimName != string.Empty && m_UpperAnimName != _AnimName ) {
+					m_Animator.animation.Stop( m_UpperAnimName );
+					for( int i=0; i<m_ExtraAnimatorList.Count; i++ ) {
+						m_ExtraAnimatorList[i].m_Animator.animation.Stop( m_UpperAnimName );
+					}
+				}
 				m_UpperAnimTime = 0;
 				m_UpperAnimName = string.Empty;
+				m_UpperAnimIndex = 0;
 			} else if( _ChangeType == eAnimLayerChangeType.Lower_Change ) {
 				// 상체 애니메이션 다시 실행
 				if( m_UpperAnimTime > 0 && m_UpperAnimName != string.Empty ) {
@@ -409,7 +419,7 @@ public class CP_AnimationPlayer : MonoBehaviour {
 					// Layer 1 is the upper-body layer's value.
 					m_Animator.animation[m_UpperAnimName].layer = 1;
 					m_Animator.animation[m_UpperAnimName].speed = m_UpperAnimSpeed;
-					m_Animator.animation[m_UpperAnimName].time = EnableUpperAnimSTime - m_UpperAnimTime;
+					m_Animator.animation[m_UpperAnimName].time = ( EnableUpperAnimSTime - m_UpperAnimTime ) * m_UpperAnimSpeed;
 					
 					m_Animator.animation[m_UpperAnimName].AddMixingTransform( m_AnimMixing.transform );
 					m_Animator.animation[m_UpperAnimName].enabled = true;
@@ -421,7 +431,7 @@ public class CP_AnimationPlayer : MonoBehaviour {
 						m_ExtraAnimatorList[i].m_Animator.animation[m_UpperAnimName].wrapMode = m_UpperAnimLoopMode;
 						m_ExtraAnimatorList[i].m_Animator.animation[m_UpperAnimName].layer = 1;
 						m_ExtraAnimatorList[i].m_Animator.animation[m_UpperAnimName].speed = m_UpperAnimSpeed;
-						m_ExtraAnimatorList[i].m_Animator.animation[m_UpperAnimName].time = EnableUpperAnimSTime - m_UpperAnimTime;
+						m_ExtraAnimatorList[i].m_Animator.animation[m_UpperAnimName].time = ( EnableUpperAnimSTime - m_UpperAnimTime ) * m_UpperAnimSpeed;
 						
 						m_ExtraAnimatorList[i].m_Animator.animation[m_UpperAnimName].AddMixingTransform( m_ExtraAnimatorList[i].m_AnimMixing.transform );
 						m_ExtraAnimatorList[i].m_Animator.animation[m_UpperAnimName].enabled = true;
@@ -527,7 +537,7 @@ public class CP_AnimationPlayer : MonoBehaviour {
 		if( IsStop )
 		{
 			// Only the whole-body clip is frozen or resumed; the upper clip keeps playing, and
-			// resuming always sets speed 1, whatever speed it was started with.
+			// resuming restores the speed it was started with.
 			if( m_Animator.animation[m_WholeAnimName] )
 			{
 				m_Animator.animation[m_WholeAnimName].speed = 0;
@@ -537,7 +547,7 @@ public class CP_AnimationPlayer : MonoBehaviour {
 		{
 			if( m_Animator.animation[m_WholeAnimName] )
 			{
-				m_Animator.animation[m_WholeAnimName].speed = 1;
+				m_Animator.animation[m_WholeAnimName].speed = m_WholeAnimSpeed;
 			}
 		}
 	}
