@@ -46,6 +46,7 @@ public class CP_VisibleFlicker : MonoBehaviour {
 				}
 			}
 			else{
+				transform.localPosition = new Vector3(10000f, 10000f, 10000f);
 				if(m_ElapsedTime >= m_InvisibleTime){
 					m_Flag 					= true;
 					m_ElapsedTime 			= 0f;
