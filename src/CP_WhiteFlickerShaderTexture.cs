@@ -75,5 +75,8 @@ public class CP_WhiteFlickerShaderTexture : MonoBehaviour {
 				}
 			}
 		}
+		else if(m_Renderer != null && m_Renderer.sharedMaterial == m_ChangeMaterial){
+			m_Renderer.sharedMaterial 		= m_OriginMaterial;
+		}
 	}
 }
