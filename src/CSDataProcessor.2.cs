@@ -933,9 +933,13 @@ public partial class CSDataProcessor : BaseObject		// 20130628 : Client -> S : R
 		else if (packet.GetPacketCommand() == EPacketNum.S2C_AD_END_RES)
 		{
 			// Ad-end replies go straight to the UIEventHandler on the object named "ADSPrefab".
-			// GameObject.Find returns null when no active object has that name, and then this line
-			// throws before the UI manager below is reached.
-			GameObject.Find("ADSPrefab").GetComponent<UIEventHandler>().Process_Packet(packet);
+			// GameObject.Find returns null when no active object has that name, and then the reply
+			// only reaches the UI manager below.
+			GameObject adsObject = GameObject.Find("ADSPrefab");
+			if (adsObject != null)
+			{
+				adsObject.GetComponent<UIEventHandler>().Process_Packet(packet);
+			}
 		}
         else if (packet.GetPacketCommand() == EPacketNum.S2C_FACEBOOK_INVITE_REQ)
         {
