@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public partial class CSDataProcessor : BaseObject
@@ -374,7 +375,7 @@ public partial class CSDataProcessor : BaseObject
 			int nCouponCount = int.Parse(packet.Read());
 			DataManager.Instance().m_ServiceInfo.SetCouponUse(nCouponCount);
 
-			float fRatio = float.Parse(packet.Read());
+			float fRatio = float.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			DataManager.Instance().m_ServiceInfo.SetWeaponLvUpRatio(fRatio);
 
 			for(int i = 0; i < 4; ++i)
