@@ -123,7 +123,7 @@ public class Character : PoolObject
 				// Unlike the full-body path, the upper name is cleared after the callbacks, so
 				// handlers still see m_UpperAnimName set.
 				Evletra_AnimEnd(m_UpperAnimOrderIndex);
-				AnimEnd(1, m_AnimIndex);
+				AnimEnd(1, m_UpperAnimIndex);
 				
 				m_UpperAnimTime = 0.0f;
 				m_UpperAnimName = string.Empty;
@@ -430,8 +430,11 @@ public class Character : PoolObject
 			}
 		}
 		
-		m_AnimName = ani;
-		m_AnimSpeed = animSpeed;
+		if(upperbody == false)
+		{
+			m_AnimName = ani;
+			m_AnimSpeed = animSpeed;
+		}
 		
 		float duratio = m_Animator.animation[ani].length;
 
@@ -755,7 +758,7 @@ public class Character : PoolObject
 
 	public void PlayAnimation(int aniName, float animSpeed, WrapMode mode, bool upperbody, float CrossFadeTime, float StartTime)
 	{
-		PlayAnimation(aniName, 1.0f, mode, upperbody, CrossFadeTime, false, StartTime, 0.0f);		
+		PlayAnimation(aniName, animSpeed, mode, upperbody, CrossFadeTime, false, StartTime, 0.0f);		
 	}
 	
 	public void PlayAnimation(int aniName, WrapMode mode, bool upperbody)
@@ -775,17 +778,17 @@ public class Character : PoolObject
 
 	public void PlayAnimation(int aniName, float animSpeed, WrapMode mode, bool upperbody, float CrossFadeTime, bool Restart)
 	{
-		PlayAnimation(aniName, animSpeed, WrapMode.Once, upperbody, CrossFadeTime, Restart, 0.0f, 0.0f);
+		PlayAnimation(aniName, animSpeed, mode, upperbody, CrossFadeTime, Restart, 0.0f, 0.0f);
 	}
 
 	public void PlayAnimation(int aniName, float animSpeed, WrapMode mode, bool upperbody, float CrossFadeTime, bool Restart, float  StartTime)
 	{
-		PlayAnimation(aniName, animSpeed, WrapMode.Once, upperbody, CrossFadeTime, Restart, StartTime, 0.0f);
+		PlayAnimation(aniName, animSpeed, mode, upperbody, CrossFadeTime, Restart, StartTime, 0.0f);
 	}
 	
 	public void PlayAnimation(int aniName, float animSpeed, WrapMode mode, bool upperbody, float CrossFadeTime, float  StartTime, float StopTime)
 	{
-		PlayAnimation(aniName, animSpeed, WrapMode.Once, upperbody, CrossFadeTime, false, StartTime, StopTime);
+		PlayAnimation(aniName, animSpeed, mode, upperbody, CrossFadeTime, false, StartTime, StopTime);
 	}
 	
 	/// <summary>
@@ -805,7 +808,10 @@ public class Character : PoolObject
 		if(m_UpperAnimPlay == true)
 		{
 			var state = m_Animator.animation[m_UpperAnimName];
-			state.enabled = false;
+			if(state != null)
+			{
+				state.enabled = false;
+			}
 			m_UpperAnim = false;
 			m_UpperAnimPlay = false;
 		}
