@@ -107,6 +107,7 @@ public class CharacterSelect_Item_Inner : UIScrollItem
 
                 transform.FindChild("Button/level/Label_Selectlevel").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25019) + " " + myCharacterLv.ToString();
                 transform.FindChild("Button/level/Label_Unselectlevel").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25019) + " " + myCharacterLv.ToString();    //Lv.
+                transform.FindChild("Button/level/Label_Unselectlevel").gameObject.SetActive(true);
 
                 string tempStr = DataManager.Instance().m_MyCharacterList.GetCurrentCharacterGrade(DataManager.Instance().m_MyUserInfo.GetAccountLV());
 
