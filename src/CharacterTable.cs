@@ -72,6 +72,7 @@ public class CharacterTable : BaseBehaviour
 		
 		m_CharacterInfoList = new CharacterInfo[RealCount];
 
+		int InfoIndex = 0;
 		for(int i =0; i<dtResult.Rows.Count; i++){
 			
 			int temp = 0;
@@ -93,9 +94,8 @@ public class CharacterTable : BaseBehaviour
 				Info.spriteName = dtResult.Rows[i][9].ToString();
 				Info.SortOrder= int.Parse (dtResult.Rows[i][10].ToString());
 
-				// Indexed by sheet row, not by valid-row count, so a non-numeric row before a
-				// valid one shifts the index past RealCount and throws.
-				m_CharacterInfoList[i] = Info;
+				// Indexed by valid-row count, so non-numeric rows are skipped.
+				m_CharacterInfoList[InfoIndex++] = Info;
 			}
 
 		}
@@ -144,14 +144,14 @@ public class CharacterTable : BaseBehaviour
 				int CheckSum = Random.Range(0, 10000);
 				m_CharacterInfoList[i].HPCheckSum = CheckSum;
 
+				int HPIndex = 0;
 				for(int j =0; j<dtResult.Rows.Count; j++){
 					
 					int temp = 0;
 					
 					if(int.TryParse(dtResult.Rows[j][0].ToString() , out temp )){
-						// Indexed by sheet row j, so valid rows must come first and be contiguous
-						// or the array of RealCount entries overflows.
-						m_CharacterInfoList[i].HP2[j] = int.Parse(dtResult.Rows[j][i+1].ToString()) + CheckSum;
+						// Indexed by valid-row count, so non-numeric rows are skipped.
+						m_CharacterInfoList[i].HP2[HPIndex++] = int.Parse(dtResult.Rows[j][i+1].ToString()) + CheckSum;
 					}
 				}
 			}
@@ -190,19 +190,26 @@ public class CharacterTable : BaseBehaviour
 		}
 
 		int ColumnCount = 0;
-		// Counts columns by testing the first cell of row i for each column index, so it needs at
-		// least as many rows as columns.
-		for(int i =0; i<dtResult.Columns.Count; i++){
-			
+		// Counts the leading numeric columns of the first data row.
+		int FirstRow = -1;
+		for(int i =0; i<dtResult.Rows.Count && FirstRow < 0; i++){
 			int temp = 0;
-			
 			if(int.TryParse(dtResult.Rows[i][0].ToString() , out temp )){
-				ColumnCount ++;
+				FirstRow = i;
 			}
+		}
+		for(int i =0; FirstRow >= 0 && i<dtResult.Columns.Count; i++){
+			
+			float temp = 0;
+			
+			if(!float.TryParse(dtResult.Rows[FirstRow][i].ToString() , out temp )){
+				break;
+			}
+			ColumnCount ++;
 		}
 		
 		// One entry per ability column, the first column holding the level key.
-		m_CharacterAbilityList = new CharacterAbility[ColumnCount - 1];
+		m_CharacterAbilityList = new CharacterAbility[Mathf.Max(ColumnCount - 1, 0)];
 
 		for(int i = 0; i<ColumnCount - 1; i++)
 		{
@@ -210,6 +217,7 @@ public class CharacterTable : BaseBehaviour
 			m_CharacterAbilityList[i].AbilityValue = new CharacterLvAbility[RealCount];
 		}
 		
+		int DataIndex = 0;
 		for(int i = 0; i < dtResult.Rows.Count; i++)
 		{
 			int temp = 0;
@@ -218,13 +226,14 @@ public class CharacterTable : BaseBehaviour
 
 				for(int j =0; j<ColumnCount - 1; j++){
 
-					m_CharacterAbilityList[j].AbilityValue[i] = new CharacterLvAbility();
-					// Level is taken from the row position, so the first data row must be level 1.
-					m_CharacterAbilityList[j].AbilityValue[i].Lv = i+1;
+					m_CharacterAbilityList[j].AbilityValue[DataIndex] = new CharacterLvAbility();
+					// Level is taken from the data row order, so the first data row is level 1.
+					m_CharacterAbilityList[j].AbilityValue[DataIndex].Lv = DataIndex+1;
 					// Stored with 58744 added; GetAbilityValue removes it, e.g. 1.5 is kept as
 					// 58745.5.
-					m_CharacterAbilityList[j].AbilityValue[i].AbilityValue2 = float.Parse( dtResult.Rows[i][j+1].ToString()) + 58744;
+					m_CharacterAbilityList[j].AbilityValue[DataIndex].AbilityValue2 = float.Parse( dtResult.Rows[i][j+1].ToString()) + 58744;
 				}
+				DataIndex ++;
 			}
 		}
 		
