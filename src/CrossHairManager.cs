@@ -728,6 +728,7 @@ public class CrossHairManager : BaseBehaviour
             // The coroutine is started and stopped by its string name, so StopCoroutine by name
             // can find it. Stopping first prevents two blink loops from running at once.
             StopCoroutine("SetReloadAlarm_Cont");
+            m_CurrentReloadAlarmState = true;
             StartCoroutine("SetReloadAlarm_Cont");
         }
         else
@@ -1121,10 +1122,10 @@ public class CrossHairManager : BaseBehaviour
             {
                 if (m_CrossHairList[i].name.Contains("CZ61") || m_CrossHairList[i].name.Contains("SV99"))
                 {
-                    Vector3 temp = CrossHair.transform.localPosition;
+                    Vector3 temp = m_CrossHairList[i].transform.localPosition;
                     // Cos(6.2831855) is cos(2π), which is about 1, so each part is pushed out by
-                    // GetCrossHair_MaxDist() × 100 whatever the current spread. The Up and Down
-                    // parts of each weapon start from different base positions.
+                    // GetCrossHair_MaxDist() × 100 whatever the current spread. All four parts
+                    // of each weapon start from the reticle's own local position.
                     temp.y += Mathf.Cos(6.2831855f) * ObjectManagerScript.PlayerScript.GetCrossHair_MaxDist() * 100.0f;
                     m_CrossHairList[i].transform.FindChild("Normal_Up").transform.localPosition = temp;
                     m_CrossHairList[i].transform.FindChild("Reload_Up").transform.localPosition = temp;
@@ -1148,7 +1149,7 @@ public class CrossHairManager : BaseBehaviour
                 {
                     // M870 spreads only its left and right parts, matching the axes used in its
                     // decay.
-                    Vector3 temp = CrossHair.transform.localPosition;
+                    Vector3 temp = m_CrossHairList[i].transform.localPosition;
                     temp.x -= Mathf.Cos(6.2831855f) * ObjectManagerScript.PlayerScript.GetCrossHair_MaxDist() * 100.0f;
                     m_CrossHairList[i].transform.FindChild("Normal_Left").transform.localPosition = temp;
                     m_CrossHairList[i].transform.FindChild("Reload_Left").transform.localPosition = temp;
@@ -1160,7 +1161,7 @@ public class CrossHairManager : BaseBehaviour
                 }
                 else if (m_CrossHairList[i].name.Contains("N4A1"))
                 {
-                    Vector3 temp = CrossHair.transform.localPosition;
+                    Vector3 temp = m_CrossHairList[i].transform.localPosition;
                     temp.y += Mathf.Cos(6.2831855f) * ObjectManagerScript.PlayerScript.GetCrossHair_MaxDist() * 100.0f;
                     m_CrossHairList[i].transform.FindChild("Normal_Up").transform.localPosition = temp;
                     m_CrossHairList[i].transform.FindChild("Reload_Up").transform.localPosition = temp;
