@@ -54,6 +54,7 @@ public class DayBonusTable : BaseBehaviour
 		}
 		
 		m_FirstDayBonusInfoList = new DayBonusInfo[RealCount];
+		int Index = 0;
 		
 		for(int i =0; i<dtResult.Rows.Count; i++){
 			
@@ -68,9 +69,8 @@ public class DayBonusTable : BaseBehaviour
 				Info.ItemType = int.Parse (dtResult.Rows[i][2].ToString());
 				Info.ItemDetailType = int.Parse (dtResult.Rows[i][3].ToString());
 				Info.Amount = int.Parse (dtResult.Rows[i][4].ToString());
-				// Stored at the sheet row index, so all valid rows must precede any header or
-				// blank row or the array of RealCount entries overflows.
-				m_FirstDayBonusInfoList[i] = Info;
+				// Stored at the next free slot, so header or blank rows may appear anywhere.
+				m_FirstDayBonusInfoList[Index++] = Info;
 			}
 			
 		}
@@ -105,6 +105,7 @@ public class DayBonusTable : BaseBehaviour
 		}
 		
 		m_DayBonusInfoList = new DayBonusInfo[RealCount];
+		int Index = 0;
 		
 		for(int i =0; i<dtResult.Rows.Count; i++){
 			
@@ -118,9 +119,8 @@ public class DayBonusTable : BaseBehaviour
 				Info.ItemType = int.Parse (dtResult.Rows[i][2].ToString());
 				Info.ItemDetailType = int.Parse (dtResult.Rows[i][3].ToString());
 				Info.Amount = int.Parse (dtResult.Rows[i][4].ToString());
-				// Same row-index placement as the first-day list: non-numeric rows must come after
-				// the data.
-				m_DayBonusInfoList[i] = Info;
+				// Same next-slot placement as the first-day list: non-numeric rows may appear anywhere.
+				m_DayBonusInfoList[Index++] = Info;
 			}
 			
 		}
