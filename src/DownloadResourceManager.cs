@@ -70,7 +70,7 @@ public class DownloadResourceManager : BaseBehaviour
             if (m_AssetBundleList[BundleType] != null)
             {
                 m_AssetBundleList[BundleType].assetBundle.Unload(IsAllUnload);
-                m_AssetBundleList[BundleType] = null;
+                m_AssetBundleList.Remove(BundleType);
             }
             
         }
