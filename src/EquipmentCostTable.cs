@@ -62,6 +62,7 @@ public class EquipmentCostTable : BaseBehaviour
 		}
 		
 		m_UpgradeCostList = new UpgradeCost[RealCount];
+		int Index = 0;
 
 		for(int i =0; i<dtResult.Rows.Count; i++){
 			
@@ -72,9 +73,8 @@ public class EquipmentCostTable : BaseBehaviour
 				UpgradeCost Info = new UpgradeCost();
 				Info.Grade = int.Parse (dtResult.Rows[i][0].ToString());
 				Info.Cost = int.Parse (dtResult.Rows[i][1].ToString());
-				// Placed at the sheet row index, so data rows must start at the top with no
-				// non-numeric row in between.
-				m_UpgradeCostList[i] = Info;
+				// Placed in order of numeric data rows; non-numeric rows are skipped.
+				m_UpgradeCostList[Index++] = Info;
 			}
 			
 		}
@@ -121,6 +121,7 @@ public class EquipmentCostTable : BaseBehaviour
 		}
 		
 		m_ComposeCostList = new ComposeCost[RealCount];
+		int Index = 0;
 		
 		for(int i =0; i<dtResult.Rows.Count; i++){
 			
@@ -131,8 +132,8 @@ public class EquipmentCostTable : BaseBehaviour
 				ComposeCost Info = new ComposeCost();
 				Info.Grade = int.Parse (dtResult.Rows[i][0].ToString());
 				Info.Cost = int.Parse (dtResult.Rows[i][1].ToString());
-				// Placed by row position, so GetEquipComposeCost assumes row k holds grade k+1.
-				m_ComposeCostList[i] = Info;
+				// Placed by data row position, so GetEquipComposeCost assumes data row k holds grade k+1.
+				m_ComposeCostList[Index++] = Info;
 			}
 			
 		}
