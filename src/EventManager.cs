@@ -31,6 +31,7 @@ public class EventManager : BaseBehaviour
 
     public WebViewObject webViewObject;
     MainEventInfo m_CurrentDisplayEventInfo;
+    List<IEnumerator> m_DisplayEventRoutines = new List<IEnumerator>();
 
     void Start()
     {
@@ -85,7 +86,9 @@ public class EventManager : BaseBehaviour
         ImageName += EventInfo.ImageFileName;
 
         GameObject.Find("ImageManager").GetComponent<ImageManager>().Pre_GetProfileImage("MainEvent_" + EventInfo.MainEventIndex.ToString(), ImageName, null, true);
-        StartCoroutine(DisplayEvent2(EventInfo, Index));
+        IEnumerator Routine = DisplayEvent2(EventInfo, Index);
+        m_DisplayEventRoutines.Add(Routine);
+        StartCoroutine(Routine);
     }
 
     private IEnumerator DisplayEvent2(MainEventInfo EventInfo, int Index)
@@ -230,7 +233,9 @@ public class EventManager : BaseBehaviour
 
     public void SetInvisibleEvent()
     {
-        StopCoroutine("DisplayEvent2");
+        for (int i = 0; i < m_DisplayEventRoutines.Count; ++i)
+            StopCoroutine(m_DisplayEventRoutines[i]);
+        m_DisplayEventRoutines.Clear();
 
         ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Top_Script.UI_ServerEvent.SetActive(false);
         ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Top_Script.UI_ServerEvent2.SetActive(false);

@@ -127,6 +127,15 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
+		{
+			foreach (Coroutine c in s_Running)
+			{
+				if (c.m_Owner == owner && c.m_Stack.Count > 0 && c.m_Stack[0] == routine)
+					Finish(c);
+			}
+		}
+
 		internal static void StopAll(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in s_Running)

@@ -40,6 +40,11 @@ namespace UnityEngine
 			Coroutines.Stop(this, methodName);
 		}
 
+		public void StopCoroutine(IEnumerator routine)
+		{
+			Coroutines.Stop(this, routine);
+		}
+
 		public void StopAllCoroutines()
 		{
 			Coroutines.StopAll(this);
