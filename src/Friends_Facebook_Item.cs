@@ -12,6 +12,7 @@ public class Friends_Facebook_Item : UIScrollItem
 
     private  Friends_Facebook_ItemList m_ItemList;
     private int             m_Index;
+    private int             m_FriendIndex = -1;
 	
 	public override void Initialize()
 	{
@@ -41,6 +42,7 @@ public class Friends_Facebook_Item : UIScrollItem
         GameFriendList.FacebookFriendInfo Info = DataManager.Instance().m_GameFriendList.GetFacebookFriend(Index);
         if (Info != null)
         {
+            m_FriendIndex = Index;
 			transform.FindChild("FB/facebook_icon/facebook_photo").GetComponent<UITexture>().mainTexture = Info.ProfilePicture;
 			transform.FindChild("FB/facebook_icon/facebook_photo").GetComponent<UITexture>().depth = 50;
 			transform.FindChild("FB/facebook_icon/facebook_photo").GetComponent<UITexture>().width = 51;
@@ -56,7 +58,7 @@ public class Friends_Facebook_Item : UIScrollItem
 	/// </summary>
 	public void On_Request()
 	{
-        GameFriendList.FacebookFriendInfo Info = DataManager.Instance().m_GameFriendList.GetFacebookFriend(m_Index);
+        GameFriendList.FacebookFriendInfo Info = DataManager.Instance().m_GameFriendList.GetFacebookFriend(m_FriendIndex);
         if (Info != null)
         {
             CSDataProcessor.Instance().RequestFacebookFriendToMyFriend(Info.ID);
