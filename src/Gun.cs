@@ -42,6 +42,7 @@ public class Gun : Weapon
     // 최대 탄창 사이즈
     public int							m_MaxMagazine;
     protected int						m_UsingMaxMagazine;
+    private int							m_AbilityMagazineBonus = 0;
 
     // Debug용 현재 남아있는 총알
     public int							m_DebugAmmo;
@@ -254,6 +255,8 @@ public class Gun : Weapon
         m_IsRegenerateMagazine = 0;
         m_IsGunAbility_Penetration = false;
         m_PenetrationPercent = 0;
+        m_MaxMagazine -= m_AbilityMagazineBonus;
+        m_AbilityMagazineBonus = 0;
 
         // All per-ability state is reset at the top and rebuilt here. It is safe to call again
         // after each ability is added.
@@ -264,6 +267,7 @@ public class Gun : Weapon
                 // Both sizes grow. SetDefaultMagazine below then refills the magazine to the new
                 // size.
                 m_MaxMagazine += ((GunAbility_AdvancedBulletShell)m_GunAbilityList[i]).m_IncreaseBulletSize.MyVar;
+                m_AbilityMagazineBonus += ((GunAbility_AdvancedBulletShell)m_GunAbilityList[i]).m_IncreaseBulletSize.MyVar;
                 m_UsingMaxMagazine += ((GunAbility_AdvancedBulletShell)m_GunAbilityList[i]).m_IncreaseBulletSize.MyVar;
 
                 ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetCurrentBullet(m_CurrentMagazine.MyVar, m_UsingMaxMagazine);
@@ -1706,6 +1710,7 @@ public class Gun : Weapon
         m_FireRate.MyVar = FindGunLevelInfo.GetFireRate();
         m_Reload.MyVar = FindGunLevelInfo.GetReload();
         m_MaxMagazine = FindGunLevelInfo.GetMagazine();
+        m_AbilityMagazineBonus = 0;
         m_Ammo.MyVar = FindGunLevelInfo.GetAmmo();
         m_MaxAmmo = FindGunLevelInfo.GetAmmo();
         
@@ -1751,6 +1756,7 @@ public class Gun : Weapon
         m_Reload.MyVar = Reload;
         m_Ammo.MyVar = Ammo;
         m_MaxMagazine = Magazine;
+        m_AbilityMagazineBonus = 0;
         m_MaxAmmo = Ammo;
         m_Penetration = Penetration;
         SetDefaultMagazine();
