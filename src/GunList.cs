@@ -139,6 +139,7 @@ public class GunList : BaseBehaviour
 					}
 				}
 			}
+			System.Array.Resize( ref m_GunPrefabList, Cnt );
 			Resources.UnloadUnusedAssets();
 		}
 		
