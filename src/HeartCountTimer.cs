@@ -223,7 +223,8 @@ public class HeartCountTimer : BaseBehaviour
 		{
 			if(Info.HeartCount >= MAX_HEART_COUNT)
 			{
-				ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Middle.GetComponent<UIEHMainMiddle>().UI_Info.GetComponent<UIEHMainMiddleInfo>().UI_MyCharacterInfo.GetComponent<UIMiddleCharacterInfo>().SetCharacterHeart(Info.HeartCount, 0);
+				if(Info.CharacterType == DataManager.Instance().m_MyCharacterList.GetCurrentCharacterType())
+					ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Middle.GetComponent<UIEHMainMiddle>().UI_Info.GetComponent<UIEHMainMiddleInfo>().UI_MyCharacterInfo.GetComponent<UIMiddleCharacterInfo>().SetCharacterHeart(Info.HeartCount, 0);
 
 				m_CurrentTimerChecking[Info.CharacterType] = false;
 				yield break;
@@ -281,7 +282,11 @@ public class HeartCountTimer : BaseBehaviour
 			{
 				kvp.Value.RemainHeartTime -= ElpaseTime;
 
-				if(kvp.Value.RemainHeartTime < 0)	kvp.Value.RemainHeartTime = 0.0;
+				if(kvp.Value.RemainHeartTime <= 0)
+				{
+					kvp.Value.RemainHeartTime = 0.0;
+					RequestNewCharacterTimer();
+				}
 			}
 		}
 
