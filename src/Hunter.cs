@@ -257,8 +257,9 @@ public class Hunter : Zombie
 		// 26 is the clip group played after rescue.
 		PlayAnimation(26, WrapMode.Loop);
 		
-		// Reads the profile unguarded, so a rescue with no profile object throws here.
-		GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyGameResultManager.AddSaveSurvivor( m_UI_Survivor_Profile.GetComponent<SurvivorUpperUI>().GetUserID() );
+		// The profile's user ID is recorded only when a profile object is present.
+		if( m_UI_Survivor_Profile )
+			GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyGameResultManager.AddSaveSurvivor( m_UI_Survivor_Profile.GetComponent<SurvivorUpperUI>().GetUserID() );
 		GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyGameResultManager.SuccessSaveHunter();
 		
 		// Unlinked last, after the profile's user ID has been recorded.
