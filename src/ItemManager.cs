@@ -388,7 +388,7 @@ public class ItemManager : BaseBehaviour {
 	public void DestroyListItem(GameObject Obj) {
 
 		for(int i = 0 ; i < m_EnableItemList.Count ; i++) {
-			if (m_EnableItemList[i].GetType() == Obj.GetType()) {
+			if (m_EnableItemList[i] == Obj) {
 				m_EnableItemList.RemoveAt(i);
 				break;
 			}
