@@ -298,7 +298,8 @@ public class LoginManager : BaseBehaviour {
 		// Assigns the token directly to the editor SDK object; FindObjectOfType returns null when
 		// that object is not in the scene.
 		Facebook.EditorFacebook Player = FindObjectOfType<Facebook.EditorFacebook> ();
-		Player.AccessToken = m_FacebookAccessToken;
+		if(Player != null)
+			Player.AccessToken = m_FacebookAccessToken;
 		
 		Dictionary<string,string> formData = new Dictionary<string,string>();
 		formData["batch"]= "[{\"method\":\"GET\", \"relative_url\":\"me?fields=id\"},{\"method\":\"GET\", \"relative_url\":\"app?fields=id\"}]";
@@ -411,6 +412,12 @@ public class LoginManager : BaseBehaviour {
 		// the order of the batch request.
 		var meDict = Json.Deserialize(bodyList[0]) as Dictionary<string,object>;
 		var appDict = Json.Deserialize(bodyList[1]) as Dictionary<string,object>;
+		
+		if(meDict == null || appDict == null || !meDict.ContainsKey("id") || !appDict.ContainsKey("id"))
+		{
+			m_FacebookLoginByID_State = 2;
+			return;
+		}
 		
 		if(FB.AppId != (string)appDict["id"])
 		{
