@@ -201,6 +201,7 @@ public class MainCamera : BaseBehaviour
 
                 CurrentPos = gameObject.transform.localPosition;
                 CurrentRot = gameObject.transform.localRotation.eulerAngles;
+                CurrentCameraIndex = 0;
                 ObjectManagerScript.CrossHairManagerScript.ChangeMaxValue(ObjectManagerScript.ConfigCameraScript.CameraList[CurrentCameraIndex].MoveUpMax, ObjectManagerScript.ConfigCameraScript.CameraList[CurrentCameraIndex].MoveDownMax);
             }
         }
