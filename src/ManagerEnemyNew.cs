@@ -99,13 +99,13 @@ public class ManagerEnemyNew : BaseBehaviour
         {
             GameObject obj = ((GameObject)entry);
             // Only objects whose type index is in [3000, 5000) reset themselves in place; types
-            // under 100 go back to their pool; any other type index is only dropped from the
-            // lists, not released.
+            // under 100 that carry a pool key go back to their pool; anything else is only dropped
+            // from the lists, not released.
             if (obj.GetComponent<Zombie>().GetTypeIndex() >= 3000 && obj.GetComponent<Zombie>().GetTypeIndex() < 5000)
             {
                 obj.GetComponent<Zombie>().Reset();
             }
-            else if(obj.GetComponent<Zombie>().GetTypeIndex() < 100)
+            else if(obj.GetComponent<Zombie>().GetTypeIndex() < 100 && obj.GetComponent<Zombie>().GetTypeString() != string.Empty)
             {
                 obj.transform.position = m_Far;
                 obj.GetComponent<Zombie>().SetActive(false);
@@ -751,10 +751,11 @@ public class ManagerEnemyNew : BaseBehaviour
                     if (IsDeadHunter)
                     {
                         // When the dead one was a hunter, the pooled walker goes back to its pool
-                        // and a hunter zombie takes its place; compName still holds the walker's
-                        // key.
+                        // and a hunter zombie takes its place; the walker's key is then cleared,
+                        // as the hunter zombie does not belong to that pool.
                         m_ZombiePool[compName].Release(Newzombie);
                         Newzombie = ObjectManagerScript.GetHunterZombie(0);
+                        compName = string.Empty;
                     }
                     // This reads ZombieWalker, so it assumes that component exists on the object,
                     // including a hunter zombie or one that only has ZombieWheelChair.
@@ -974,8 +975,8 @@ public class ManagerEnemyNew : BaseBehaviour
 
     /// <summary>
     /// Returns 1 when both ranges match after rounding to 0.1, 2 when they do not overlap (touching
-    /// counts), and 0 otherwise or for mismatched move types and bad indexes. The first Max is read
-    /// from Property2 with Dir1.
+    /// counts), and 0 otherwise or for mismatched move types and bad indexes. The first range is
+    /// read from Property1 with Dir1.
     /// </summary>
     public int CheckSameMAttackFomation(int Property1, int Dir1, int Property2, int Dir2)
     {
@@ -997,7 +998,7 @@ public class ManagerEnemyNew : BaseBehaviour
         }
 
         float Min = GetMAttackMinPos(Property1, Dir1);
-        float Max = GetMAttackMaxPos(Property2, Dir1);
+        float Max = GetMAttackMaxPos(Property1, Dir1);
         // Rounds to one decimal so that float noise does not break equality. For example, 1.26
         // becomes 13 and then 1.3.
         Min = (int)(Mathf.Round(Min * 10)) / 10.0f;
@@ -1038,7 +1039,7 @@ public class ManagerEnemyNew : BaseBehaviour
         }
 
         float Min = GetRAttackMinPos(Property1, Dir1);
-        float Max = GetRAttackMaxPos(Property2, Dir1);
+        float Max = GetRAttackMaxPos(Property1, Dir1);
         Min = (int)(Mathf.Round(Min * 10)) / 10.0f;
         Max = (int)(Mathf.Round(Max * 10)) / 10.0f;
 
