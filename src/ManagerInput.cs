@@ -219,7 +219,7 @@ public class ManagerInput : BaseBehaviour
             //이동 터치가 유효한지는 UI 처리를 끝내고 하도록 한다.
             if (CheckUIInput(touchPosition))
             {
-                return;
+                continue;
             }
 
             //화면의 왼쪽 반은 조작 처리, 오른쪽 반은 공격 처리로 동작
