@@ -96,7 +96,7 @@ public class ManagerWeapon : BaseBehaviour
 			}
 		}
 		GameObject pistol = ObjectManagerScript.CharacterManagerScript.GetPistol(ObjectManagerScript.PlayerScript.m_PlayerCharacterType);
-		if (this.m_Pistol.m_MainGun)
+		if (pistol)
 		{
 			this.m_Pistol.m_MainGun = (UnityEngine.Object.Instantiate(pistol, this.InitPos, Quaternion.identity) as GameObject);
 		}
@@ -803,7 +803,7 @@ public class ManagerWeapon : BaseBehaviour
 			hitInfo.hitType = Zombie.EHitType.eHitType_Weapon;
 			hitInfo.hitCollier = collider;
 			hitInfo.damage = Damage;
-			collider.gameObject.SendMessage("Hit");
+			collider.gameObject.SendMessage("Hit", hitInfo);
 			return;
 		}
 		// Only bombs and obstacles take damage on this path, and no background impact effect is
@@ -816,7 +816,14 @@ public class ManagerWeapon : BaseBehaviour
 			}
 			else if (collider.CompareTag("Obstacle"))
 			{
-				collider.gameObject.GetComponent<Obstacle>().Hit(Damage);
+				if (collider.gameObject.GetComponent<Obstacle>())
+				{
+					collider.gameObject.GetComponent<Obstacle>().Hit(Damage);
+				}
+				else if (collider.gameObject.transform.parent && collider.gameObject.transform.parent.gameObject.GetComponent<Obstacle>())
+				{
+					collider.gameObject.transform.parent.gameObject.GetComponent<Obstacle>().Hit(Damage);
+				}
 			}
 		}
 	}
