@@ -184,7 +184,7 @@ public class Map : BaseBehaviour
 
 	public void InitSpawnZone()
 	{
-		GameObject gameObject = base.transform.Find("SZone/SZone_01").gameObject;
+		GameObject gameObject = (base.transform.Find("SZone/SZone_01") ? base.transform.Find("SZone/SZone_01").gameObject : null);
 		if (gameObject != null)
 		{
 			// Each spawn strip is split into five equal lanes. The lane centre is left edge +
@@ -201,7 +201,7 @@ public class Map : BaseBehaviour
 				m_SpawnZoneN[i].m_Object = base.gameObject;
 			}
 		}
-		gameObject = base.transform.Find("SZone/SZone_02").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_02") ? base.transform.Find("SZone/SZone_02").gameObject : null);
 		if (gameObject != null)
 		{
 			float num2 = gameObject.transform.localScale.x / 10f;
@@ -215,7 +215,7 @@ public class Map : BaseBehaviour
 				m_SpawnZoneN[j + 5].m_Object = base.gameObject;
 			}
 		}
-		gameObject = base.transform.Find("SZone/SZone_03").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_03") ? base.transform.Find("SZone/SZone_03").gameObject : null);
 		if (gameObject != null)
 		{
 			float num3 = gameObject.transform.localScale.x / 10f;
@@ -231,7 +231,7 @@ public class Map : BaseBehaviour
 		}
 		// In the side zone arrays, even slots hold the left zones and odd slots the right ones.
 		// The getters rely on this by reading index*2 for dir -1 and index*2+1 otherwise.
-		gameObject = base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_01").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_01") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_BottomFarSpawnZoneN[0] = new Zone();
@@ -240,7 +240,7 @@ public class Map : BaseBehaviour
 			m_BottomFarSpawnZoneN[0].m_height = gameObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_02").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_02") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_BottomFarSpawnZoneN[2] = new Zone();
@@ -249,7 +249,7 @@ public class Map : BaseBehaviour
 			m_BottomFarSpawnZoneN[2].m_height = gameObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_03").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_03") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_BottomFarSpawnZoneN[4] = new Zone();
@@ -258,7 +258,7 @@ public class Map : BaseBehaviour
 			m_BottomFarSpawnZoneN[4].m_height = gameObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_01").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_01") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_BottomFarSpawnZoneN[1] = new Zone();
@@ -267,7 +267,7 @@ public class Map : BaseBehaviour
 			m_BottomFarSpawnZoneN[1].m_height = gameObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_02").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_02") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_BottomFarSpawnZoneN[3] = new Zone();
@@ -276,7 +276,7 @@ public class Map : BaseBehaviour
 			m_BottomFarSpawnZoneN[3].m_height = gameObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_03").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_03") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_BottomFarSpawnZoneN[5] = new Zone();
@@ -285,7 +285,7 @@ public class Map : BaseBehaviour
 			m_BottomFarSpawnZoneN[5].m_height = gameObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[5].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_01").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_01") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopNearSpawnZoneN[0] = new Zone();
@@ -294,7 +294,7 @@ public class Map : BaseBehaviour
 			m_TopNearSpawnZoneN[0].m_height = gameObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_02").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_02") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopNearSpawnZoneN[2] = new Zone();
@@ -303,7 +303,7 @@ public class Map : BaseBehaviour
 			m_TopNearSpawnZoneN[2].m_height = gameObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_03").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_03") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopNearSpawnZoneN[4] = new Zone();
@@ -312,7 +312,7 @@ public class Map : BaseBehaviour
 			m_TopNearSpawnZoneN[4].m_height = gameObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_01").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_01") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopNearSpawnZoneN[1] = new Zone();
@@ -321,7 +321,7 @@ public class Map : BaseBehaviour
 			m_TopNearSpawnZoneN[1].m_height = gameObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_02").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_02") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopNearSpawnZoneN[3] = new Zone();
@@ -330,7 +330,7 @@ public class Map : BaseBehaviour
 			m_TopNearSpawnZoneN[3].m_height = gameObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_03").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_03") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopNearSpawnZoneN[5] = new Zone();
@@ -339,7 +339,7 @@ public class Map : BaseBehaviour
 			m_TopNearSpawnZoneN[5].m_height = gameObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[5].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_01").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_01") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopFarSpawnZoneN[0] = new Zone();
@@ -348,7 +348,7 @@ public class Map : BaseBehaviour
 			m_TopFarSpawnZoneN[0].m_height = gameObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_02").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_02") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopFarSpawnZoneN[2] = new Zone();
@@ -357,7 +357,7 @@ public class Map : BaseBehaviour
 			m_TopFarSpawnZoneN[2].m_height = gameObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_03").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_03") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopFarSpawnZoneN[4] = new Zone();
@@ -366,7 +366,7 @@ public class Map : BaseBehaviour
 			m_TopFarSpawnZoneN[4].m_height = gameObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_01").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_01") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopFarSpawnZoneN[1] = new Zone();
@@ -375,7 +375,7 @@ public class Map : BaseBehaviour
 			m_TopFarSpawnZoneN[1].m_height = gameObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_02").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_02") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopFarSpawnZoneN[3] = new Zone();
@@ -384,7 +384,7 @@ public class Map : BaseBehaviour
 			m_TopFarSpawnZoneN[3].m_height = gameObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_03").gameObject;
+		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_03") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_TopFarSpawnZoneN[5] = new Zone();
@@ -395,7 +395,7 @@ public class Map : BaseBehaviour
 		}
 		// Escape slots 0 to 5 alternate left and right per row. GetEscapeZone reads them with
 		// index*2 for dir 7 and index*2+1 for dir 8.
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_N_L_01").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_01") ? base.transform.Find("SZone/EZone/EZone_B_N_L_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[0] = new Zone();
@@ -404,7 +404,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[0].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_N_R_01").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_01") ? base.transform.Find("SZone/EZone/EZone_B_N_R_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[1] = new Zone();
@@ -413,7 +413,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[1].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_N_L_02").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_02") ? base.transform.Find("SZone/EZone/EZone_B_N_L_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[2] = new Zone();
@@ -422,7 +422,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[2].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_N_R_02").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_02") ? base.transform.Find("SZone/EZone/EZone_B_N_R_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[3] = new Zone();
@@ -431,7 +431,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[3].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_N_L_03").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_03") ? base.transform.Find("SZone/EZone/EZone_B_N_L_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[4] = new Zone();
@@ -440,7 +440,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[4].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_N_R_03").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_03") ? base.transform.Find("SZone/EZone/EZone_B_N_R_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[5] = new Zone();
@@ -449,7 +449,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[5].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[5].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_U_01").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_U_01") ? base.transform.Find("SZone/EZone/EZone_B_U_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[6] = new Zone();
@@ -458,7 +458,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[6].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[6].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_U_02").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_U_02") ? base.transform.Find("SZone/EZone/EZone_B_U_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[7] = new Zone();
@@ -467,7 +467,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[7].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[7].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_U_03").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_U_03") ? base.transform.Find("SZone/EZone/EZone_B_U_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[8] = new Zone();
@@ -476,7 +476,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[8].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[8].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_D_01").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_D_01") ? base.transform.Find("SZone/EZone/EZone_B_D_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[9] = new Zone();
@@ -485,7 +485,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[9].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[9].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_D_02").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_D_02") ? base.transform.Find("SZone/EZone/EZone_B_D_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[10] = new Zone();
@@ -494,7 +494,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[10].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[10].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/EZone/EZone_B_D_03").gameObject;
+		gameObject = (base.transform.Find("SZone/EZone/EZone_B_D_03") ? base.transform.Find("SZone/EZone/EZone_B_D_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_EscapeZoneN[11] = new Zone();
@@ -503,7 +503,7 @@ public class Map : BaseBehaviour
 			m_EscapeZoneN[11].m_height = gameObject.transform.localScale.z;
 			m_EscapeZoneN[11].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/AZone/AZone_L_01").gameObject;
+		gameObject = (base.transform.Find("SZone/AZone/AZone_L_01") ? base.transform.Find("SZone/AZone/AZone_L_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_AlleySpawnZone[0] = new Zone();
@@ -512,7 +512,7 @@ public class Map : BaseBehaviour
 			m_AlleySpawnZone[0].m_height = gameObject.transform.localScale.z;
 			m_AlleySpawnZone[0].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/AZone/AZone_R_01").gameObject;
+		gameObject = (base.transform.Find("SZone/AZone/AZone_R_01") ? base.transform.Find("SZone/AZone/AZone_R_01").gameObject : null);
 		if (gameObject != null)
 		{
 			m_AlleySpawnZone[1] = new Zone();
@@ -521,7 +521,7 @@ public class Map : BaseBehaviour
 			m_AlleySpawnZone[1].m_height = gameObject.transform.localScale.z;
 			m_AlleySpawnZone[1].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/AZone/AZone_L_02").gameObject;
+		gameObject = (base.transform.Find("SZone/AZone/AZone_L_02") ? base.transform.Find("SZone/AZone/AZone_L_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_AlleySpawnZone[2] = new Zone();
@@ -530,7 +530,7 @@ public class Map : BaseBehaviour
 			m_AlleySpawnZone[2].m_height = gameObject.transform.localScale.z;
 			m_AlleySpawnZone[2].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/AZone/AZone_R_02").gameObject;
+		gameObject = (base.transform.Find("SZone/AZone/AZone_R_02") ? base.transform.Find("SZone/AZone/AZone_R_02").gameObject : null);
 		if (gameObject != null)
 		{
 			m_AlleySpawnZone[3] = new Zone();
@@ -539,7 +539,7 @@ public class Map : BaseBehaviour
 			m_AlleySpawnZone[3].m_height = gameObject.transform.localScale.z;
 			m_AlleySpawnZone[3].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/AZone/AZone_L_03").gameObject;
+		gameObject = (base.transform.Find("SZone/AZone/AZone_L_03") ? base.transform.Find("SZone/AZone/AZone_L_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_AlleySpawnZone[4] = new Zone();
@@ -548,7 +548,7 @@ public class Map : BaseBehaviour
 			m_AlleySpawnZone[4].m_height = gameObject.transform.localScale.z;
 			m_AlleySpawnZone[4].m_Object = base.gameObject;
 		}
-		gameObject = base.transform.Find("SZone/AZone/AZone_R_03").gameObject;
+		gameObject = (base.transform.Find("SZone/AZone/AZone_R_03") ? base.transform.Find("SZone/AZone/AZone_R_03").gameObject : null);
 		if (gameObject != null)
 		{
 			m_AlleySpawnZone[5] = new Zone();
