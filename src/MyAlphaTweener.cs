@@ -105,6 +105,7 @@ public class MyAlphaTweener : MonoBehaviour {
 			m_AlphaAdd = m_DisableEndAlpha - m_DisableBeginAlpha;
 			m_DisableBegin = true;
 			m_EnableBegin = false;
+			StopAllCoroutines();
 		}
 	}
 }
