@@ -221,6 +221,7 @@ public class MyDogList : BaseObject
 		else
 		{
 			if(a.GetDate > b.GetDate)		return 1;		
+			if(a.GetDate == b.GetDate) 		return 0;
 			return -1;
 		}
 	}
@@ -254,6 +255,7 @@ public class MyDogList : BaseObject
 				else if(a.Quality == b.Quality)
 				{
 					if (a.GetDate < b.GetDate)		return 1;
+					else if (a.GetDate == b.GetDate) return 0;
 					return -1;
 				}
 				return -1;
@@ -299,6 +301,7 @@ public class MyDogList : BaseObject
 					else if(a.Quality == b.Quality)
 					{
 						if (a.GetDate < b.GetDate)		return 1;
+						else if (a.GetDate == b.GetDate) return 0;
 						return -1;
 					}
 					return -1;
@@ -385,6 +388,7 @@ public class MyDogList : BaseObject
 			SpecialAbilityValue03 		= info.SpecialAbilityValue03;
 			SpecialAbilityValue03CheckSum = info.SpecialAbilityValue03CheckSum;
 			GetDate 					= info.GetDate;	//	GET_DOG_DATE DOUBLE
+			Quality						= info.Quality;
 			Category 					= info.Category;	//	강아지 기호
 			Grade						= info.Grade;	//	강아지 등급
 			IsNew						= info.IsNew;
