@@ -974,8 +974,8 @@ public class MyEquipmentList : BaseObject
 	}
 	
 	/// <summary>
-	/// In ascending mode equal dates return -1 rather than 0, so the comparison is not symmetric
-	/// for ties, and List.Sort may order such items unpredictably.
+	/// Equal dates return 0 in both directions. List.Sort does not keep the original order of
+	/// such items.
 	/// </summary>
 	public int SortWeaponByDate(MYEquipmentInfo a, MYEquipmentInfo b)
 	{
@@ -992,6 +992,7 @@ public class MyEquipmentList : BaseObject
 	        {
 	            return 1;
 	        }
+			else if(a.GetDate == b.GetDate) return 0;
 			else return -1;
 		}
 	}
@@ -1031,6 +1032,8 @@ public class MyEquipmentList : BaseObject
 				} else if(a.Quality == b.Quality) {
 					if (a.GetDate < b.GetDate) {
 						return 1;
+					} else if (a.GetDate == b.GetDate) {
+						return 0;
 					} else {
 						return -1;
 					}
@@ -1087,6 +1090,8 @@ public class MyEquipmentList : BaseObject
 					} else if(a.Quality == b.Quality) {
 						if (a.GetDate < b.GetDate) {
 							return 1;
+						} else if (a.GetDate == b.GetDate) {
+							return 0;
 						} else {
 							return -1;
 						}
