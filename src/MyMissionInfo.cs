@@ -328,6 +328,14 @@ public class MyMissionInfo : BaseObject
 				NewStaleScoreInfo.Star = StarAndTryCount / 100000;
 				NewStaleScoreInfo.TryCount = StarAndTryCount % 100000;
 	
+				NewStaleScoreInfo.Complete = Complete;
+				if ( Complete == true )
+				{
+					NewMissionDetailInfo.CompleteState |= ( 1 << ( 3 * ( NewStaleScoreInfo.MissionNum - 1 ) + ( NewStaleScoreInfo.DifficultyNum - 1 ) ) );
+				}
+
+				m_TotalStarCount += NewStaleScoreInfo.Star;
+
 				NewMissionDetailInfo.MissionDetailScoreInfoList.Add( NewStaleScoreInfo );
 			}
 		}
@@ -338,6 +346,12 @@ public class MyMissionInfo : BaseObject
 			NewMissionDetailInfo.ActIndex = ObjectManagerScript.GetMissionDetailIndexToActIndex( MissionDetailIndex );
 	
 			m_MissionDetailScoreInfoList.Add( NewMissionDetailInfo.ActIndex , NewMissionDetailInfo );
+			m_VIEW_MissionDetailScoreInfoList.Add( NewMissionDetailInfo );
+
+			if ( NewMissionDetailInfo.ActIndex > m_LastActIndex )
+			{
+				m_LastActIndex = NewMissionDetailInfo.ActIndex;
+			}
 	
 			StageScoreInfo NewStaleScoreInfo = new StageScoreInfo();
 	
@@ -350,6 +364,12 @@ public class MyMissionInfo : BaseObject
 	
 			NewMissionDetailInfo.MissionDetailScoreInfoList.Add( NewStaleScoreInfo );
 	
+			NewStaleScoreInfo.Complete = Complete;
+			if ( Complete == true )
+			{
+				NewMissionDetailInfo.CompleteState |= ( 1 << ( 3 * ( NewStaleScoreInfo.MissionNum - 1 ) + ( NewStaleScoreInfo.DifficultyNum - 1 ) ) );
+			}
+
 			m_TotalStarCount += NewStaleScoreInfo.Star;
 		}
 	}

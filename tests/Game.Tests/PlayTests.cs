@@ -154,6 +154,9 @@ public class PlayTests : TestScene
 		level.Lv = 1;
 		level.MaxExp = 1000;
 		objects.AccountTableScript.AccountExpList = new AccountTable.AccountExpInfo[] { level };
+		// Mission 1 of the same act was cleared before with 2 stars.
+		MyMissionInfo missions = DataManager.Instance().m_MyMissionInfo;
+		missions.AddMissionDetailScore(1002, 1, 1, 1000, 200001);
 		int item = CommonDefine.ItemTypeDef.INGAME_ITEM;
 		Reply("RequestUpdateMissionResult", "S2C_MISSION_GAMEEND_RES", 1, 1002032, 1,
 			2400, 3, 1, 1, 300, 50, 0, 0, 12300, 20, 4,	// score, stars, tries, repeat clears, points (bonus,
@@ -180,6 +183,9 @@ public class PlayTests : TestScene
 		Assert.Equal(4, DataManager.Instance().m_MyUserInfo.GetHeartBoxCount());
 		Assert.Equal(8, DataManager.Instance().m_MyCharacterList.GetCurrentCharacterInfo().Lv2.MyVar);
 		Assert.Equal(1002032, DataManager.Instance().m_MyLocalData.m_Data.LastPlayMissionIndex);
+		// The newly cleared stage of that act is complete and its 3 stars count in the total.
+		Assert.True(missions.GetStageScoreInfo(1002032).Complete);
+		Assert.Equal(5, missions.GetTotalStarCount());
 	}
 
 	// StartLobby with the main page up, out of the sleeping UI manager: the bottom and the world map
