@@ -114,6 +114,7 @@ public class MyQuestList : BaseObject
 	public void InitQuestTotalRecord()
 	{
 		m_QuestTotalRecordList.Clear();
+		m_TempQuestTotalRecordList.Clear();
 	}
 	public void InitQuestNewEvnetRecord()
 	{
@@ -397,10 +398,10 @@ public class MyQuestList : BaseObject
 		m_QuestTotal3 = QuestTotal3;
 		m_QuestEvent = QuestEvent;
 		
-		// Only the day and total lists are rebuilt here. The event list is filled by Add below and
-		// is not cleared at this point.
+		// The day, total and event lists are rebuilt here.
 		m_DayQuestList.Clear();
 		m_TotalQuestList.Clear();
+		m_EventQuestList.Clear();
 
 		int nCount = ObjectManagerScript.QuestTableScript.GetDayQuestCount();
 		//table에 있는 퀘스트를 상태와 같이 넣어준다.
@@ -500,8 +501,7 @@ public class MyQuestList : BaseObject
 			if(pQuestInfo != null)
 			{
 				// Event quests follow the same offset scheme, with the offset taken from 200. This
-				// loop populates m_EventQuestList and never clears it first, so AddEventQuestItem
-				// throws on a duplicate key if SetQuestStatus runs again without InitQuestList.
+				// loop populates m_EventQuestList, which was cleared above.
 				int nQuestNo = pQuestInfo.QuestNo - 200;
 				if((m_UseQuestEvent & 1<<(nQuestNo)) > 0)//쿼스트를 사용한다
 				{
