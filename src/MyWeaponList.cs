@@ -773,8 +773,8 @@ public class MyWeaponList : BaseObject
     // 날짜순 정렬
     public int SortWeaponByDate(MYWeaponInfo a, MYWeaponInfo b)
     {
-        // In descending order, equal dates compare as 0. In ascending order, equal dates return -1
-        // for both argument orders, which gives List.Sort an inconsistent comparer.
+        // In descending order, equal dates compare as 0. In ascending order, equal dates compare
+        // as 0 as well.
         if (MyWeaponSortDateDesc)
         {
             if (a.GetDate < b.GetDate)
@@ -795,6 +795,10 @@ public class MyWeaponList : BaseObject
         if (a.GetDate > b.GetDate)
         {
             return 1;
+        }
+        else if (a.GetDate == b.GetDate)
+        {
+            return 0;
         }
         return -1;
     }
@@ -1325,14 +1329,17 @@ public class MyWeaponList : BaseObject
                         AbilityMaterialDetailIndex3 = MyWeaponList.MYWeaponInfo.MakeAbilityMaterialDetailIndex(StarCount, AbilityQuality, (int)AbilityType, 1);
                     }
 
-                    // The working copy's counts are never decremented, so an entry is dropped only
-                    // when its original count is 1. A material with a count of 2 or more can be
-                    // picked in all three rounds.
+                    // Each pick decrements the working copy's count, and an entry is dropped once
+                    // its last unit is picked.
                     if (Mat.Value == 1) // 다 쓰면 버린다.
                     {
                         // Removing during foreach is allowed here only because of the immediate
                         // break below; continuing the enumeration would throw.
                         MaterialInfoForAbilityQuality.Remove(Mat.Key);
+                    }
+                    else
+                    {
+                        MaterialInfoForAbilityQuality[Mat.Key] = Mat.Value - 1;
                     }
 
                     break;
