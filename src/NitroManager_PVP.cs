@@ -198,7 +198,10 @@ public class NitroManager_PVP : BaseBehaviour
                     {
                         UseBoosterCount++;
                         //nitro¸¦ ˝áĽ­ şÎ˝şĹÍ¸¦ Áľ·áÇßłŞ ť©łŞ°Ą Ŕ§ÇŐ ¶§ ĽÓµµ Ăł¸®)
-                        MostHighLvNitroType = tempType;
+                        if (UseBoosterCount == 1 || m_NitroDictionary[MostHighLvNitroType].BoostPower <= m_NitroDictionary[tempType].BoostPower)
+                        {
+                            MostHighLvNitroType = tempType;
+                        }
                     }
                 }
 
@@ -268,7 +271,10 @@ public class NitroManager_PVP : BaseBehaviour
                     {
                         UseBoosterCount++;
                         //nitro¸¦ ˝áĽ­ şÎ˝şĹÍ¸¦ Áľ·áÇßłŞ ť©łŞ°Ą Ŕ§ÇŐ ¶§ ĽÓµµ Ăł¸®)
-                        MostHighLvNitroType = tempType;
+                        if (UseBoosterCount == 1 || m_NitroDictionary[MostHighLvNitroType].BoostPower <= m_NitroDictionary[tempType].BoostPower)
+                        {
+                            MostHighLvNitroType = tempType;
+                        }
                     }
                 }
 
