@@ -836,7 +836,7 @@ public class ObjectManager
 			//스매시무기 생성
 			WeaponManagerScript.CreateSmashWeapon();
 		}
-		else if(GameObject.Find("Game").GetComponent<Game2>().m_UIMode)
+		else if(GameObject.Find("Game").GetComponent<Game2>().m_UIMode == false)
 		{
 			WeaponManagerScript.CreateGun();
 			WeaponManagerScript.CreateSmashWeapon();
@@ -867,13 +867,13 @@ public class ObjectManager
 
 		/*점수 매니져*/
 		ScoreManager = GameObject.Find("ScoreManager");
-		// ScoreManagerScript is set only when a new ScoreManager is instantiated; a ScoreManager
-		// found in the scene leaves it as it was.
+		// ScoreManagerScript is taken from the ScoreManager, whether it was found in the scene
+		// or newly instantiated.
 		if(ScoreManager == null)
 		{
 			ScoreManager = Object.Instantiate(Resources.Load("Prefabs/Manager/ScoreManager",typeof(GameObject))) as GameObject;
-			ScoreManagerScript = ScoreManager.GetComponent<ScoreManager>();
 		}
+		ScoreManagerScript = ScoreManager.GetComponent<ScoreManager>();
 		ScoreManager.SetActive(false);
 		GamePlayObjectList.Add(ScoreManager);
 
