@@ -110,9 +110,11 @@ public class Obstacle : StageObject
 
     public override void OnTriggerEnter(Collider other)
     {
-		// This assumes the other collider has a parent with a Zombie component; anything else
-		// throws here.
-		if(other.gameObject.transform.parent.gameObject.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Footballer)
+		// A collider whose parent has a footballer Zombie component blows this up; anything else
+		// goes to the base handling.
+		Transform parent = other.gameObject.transform.parent;
+		Zombie zombie = parent != null ? parent.gameObject.GetComponent<Zombie>() : null;
+		if(zombie != null && zombie.GetZombieKind() == Zombie.EZombieKind.eZombieKind_Footballer)
         {
             if (m_Created)
             {
