@@ -136,6 +136,8 @@ public class PVPTicketTimer : BaseBehaviour
         m_PVPTicketCount.m_LastRefreshTime = DataManager.Instance().m_MyPVPGameInfo.GetTicketChargeTime();
 		
 		
+        m_PVPTicketCount.m_RefreshReq = false;
+        m_PVPTicketCount.m_StartCheckTime = Time.realtimeSinceStartup;
 		if(m_PVPTicketCount.IsFull() == false)
 		{
             m_PVPTicketCount.m_RefreshRemainTime = m_PVPTicketCount.m_RefeshTime - (GameScript.GetGameTimeManager().GetTime(GameTimeManager.TimeType.eTime_Game) - m_PVPTicketCount.m_LastRefreshTime);
