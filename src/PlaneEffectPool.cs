@@ -51,6 +51,7 @@ public class PlaneEffectPool : PoolObject
 					{
 						Destroy();
 						m_IsPlaying					= false;
+						return;
 					}
 				}
 					
