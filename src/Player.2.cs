@@ -484,20 +484,22 @@ public partial class Player : Character
                     m_HP_Timer += Time.deltaTime;
                     if(m_HP_Timer >= 1.0f)
                     {
-                        // Defence and 1945 modes leave Update here without resetting the timer, so
-                        // the rest of Update, including Move, is skipped every frame after the
-                        // first second.
+                        // Defence and 1945 modes take no drain here; the timer is only reset and
+                        // the rest of Update, including Move, still runs.
                         if(DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_DEFENCE
                             || DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_1945_METALZOMBIE)
                         {
-                            return;
+                            m_HP_Timer = 0.0f;
                         }
-                        DecreaseLife(m_DecreaseLifePerSecond, false);
-                        m_HP_Timer = 0.0f;
-
-                        if (m_CurrentLife.MyVar <= 0.0f)
+                        else
                         {
-                            TimeOverDamage(false);
+                            DecreaseLife(m_DecreaseLifePerSecond, false);
+                            m_HP_Timer = 0.0f;
+
+                            if (m_CurrentLife.MyVar <= 0.0f)
+                            {
+                                TimeOverDamage(false);
+                            }
                         }
                     }
                 }
