@@ -729,8 +729,10 @@ public partial class Player : Character
 		if (m_M60)
 			m_M60.GetComponent<Weapon>().Init();
 
-		m_SmashWeapon.SetActive(false);
-		m_BerserkerSmashWeapon.SetActive(false);
+		if (m_SmashWeapon)
+			m_SmashWeapon.SetActive(false);
+		if (m_BerserkerSmashWeapon)
+			m_BerserkerSmashWeapon.SetActive(false);
 
 		// Gun
 		m_CurrentGun = m_GunList[m_UsingGunCount - 1].m_MainGun;
