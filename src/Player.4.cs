@@ -45,7 +45,7 @@ public partial class Player : Character
 			int OpenGunCount = 0;
 			for (int i = 0; i < GunCount; i++)
 			{
-				if (m_GunList[i].m_MainGun != null)
+				if (m_GunList[i] != null && m_GunList[i].m_MainGun != null)
 				{
 					// OpenGunCount is the number of consecutive filled slots from slot 0; the
 					// count stops at the first slot with no main gun, so a gun after a gap is not
