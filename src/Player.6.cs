@@ -166,8 +166,8 @@ public partial class Player : Character
         if( m_ActionPlayer.m_CurrentPlayerState == ActionPlayer.EPlayerState.eState_DIE )
         {
             Vector3 DifferencePosition = m_CharacterModelTransform.FindChild( "Bip001" ).transform.position - m_CharacterAnimStartPosition;
-            DifferencePosition.x = m_Animator.transform.position.x;
-            DifferencePosition.y = m_Animator.transform.position.y;
+            DifferencePosition.x = 0.0f;
+            DifferencePosition.y = 0.0f;
             
             Vector3 AnimStopPosition = m_Animator.transform.position;
             AnimStopPosition += DifferencePosition;
@@ -351,7 +351,6 @@ public partial class Player : Character
     public void SetUnlimitedAmmo(bool v)
     {
         m_IsUnlimitedAmmo = v;
-        m_IsUnlimitedAmmo = true;
         UICheckBulletType();
     }
 

@@ -18,6 +18,9 @@ public class InGameTests : TestScene
 		StartPlay();
 		Assert.Same(m_Guns[0].gameObject, m_Player.GetCurrentGun());
 		int magazine = m_Guns[0].GetCurrentMagazineSize();
+		// A gun in hand counts its rounds: the magazine size shows, the unlimited-ammo sign does not.
+		Assert.True(m_InGame.UI_Reload_Bullet_Count_Max.activeSelf);
+		Assert.False(m_InGame.UI_Reload_Unlimited_Ammo.activeSelf);
 
 		// A shot takes a round from the magazine; the reload button starts a reload.
 		m_Player.Fire();
@@ -182,6 +185,8 @@ public class InGameTests : TestScene
 			weapons.m_GunList[i].m_MainGun = new GameObject("Gun" + i);
 			m_Guns[i] = weapons.m_GunList[i].m_MainGun.AddComponent<Gun>();
 			m_Guns[i].m_GunAbilityList = new GunAbility[0];
+			// The ammo that the gun's prefab holds (m_DebugAmmo, read in Awake).
+			typeof(Gun).GetField("m_MaxAmmo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(m_Guns[i], 60);
 			GunEffect effect = weapons.m_GunList[i].m_MainGun.AddComponent<GunEffect>();
 			effect.m_MuzzleFlash = effect.m_BulletTrace = effect.m_BulletTrace_PowerShot = effect.m_BulletShell = Widget("Effect");
 			effect.m_CrossHair = Widget("CrossHair" + i);
