@@ -410,6 +410,9 @@ public partial class Player : Character
 	{
 		for(int i = 0; i < m_GunList.Length; i++)
 		{
+			if(m_GunList[i] == null)
+				continue;
+			
 			if(m_GunList[i].m_MainGun != null)
 				StartCoroutine(m_GunList[i].m_MainGun.GetComponent<Gun>().ChangeTexture(Time));
 			
