@@ -500,7 +500,7 @@ public partial class Player : Character
 			}
 			else if(Type == 4)	//Melee_ATtack
 			{
-				if((AttackZombie != null) && (( AttackZombie.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Gargoyle ) ||
+				if((AttackZombie == null) || (( AttackZombie.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Gargoyle ) ||
 							( AttackZombie.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_DoctorShooter)))
 				{
 					m_ActionPlayer.ChangePlayerState(ActionPlayer.EPlayerState.eState_DIE);
@@ -595,7 +595,7 @@ public partial class Player : Character
 		{
 			if(!PlayedAnimation)
 			{	
-				if((AttackZombie != null) && (( AttackZombie.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Gargoyle ) || ( AttackZombie.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_DoctorShooter)))
+				if((AttackZombie == null) || (( AttackZombie.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Gargoyle ) || ( AttackZombie.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_DoctorShooter)))
 				{
 					m_ActionPlayer.ChangePlayerState(ActionPlayer.EPlayerState.eState_DIE);
 					m_ActionPlayer.ChangePlayerAction(ActionPlayer.EPlayerAction.eAction_R_ATTACK_DIE);
