@@ -669,10 +669,14 @@ public partial class Player : Character
                         // so type 0 maps to enum value 1.
                         AnimName.EPCCharacterType setCharacterType = (AnimName.EPCCharacterType)(CharaterInfo.CharacterType + 1);
                         // On a reset with the same hero, the method returns here, after HP and max
-                        // HP are refreshed. The existing model is left as it is and is not
-                        // rebuilt.
+                        // HP are refreshed. The old model is taken back from the throwaway object
+                        // and is not rebuilt.
                         if (Reset == true && setCharacterType == m_PlayerCharacterType)
                         {
+                            m_CharacterModelTransform.parent = transform;
+                            m_CharacterModelTransform.name = "PlayerCharacter";
+                            m_CharacterModelTransform.localPosition = Vector3.zero;
+                            m_CharacterModelTransform.gameObject.SetActive(true);
                             return;
                         }
                         m_PlayerCharacterType = setCharacterType;
