@@ -163,6 +163,7 @@ public class ProductTable : BaseBehaviour
 		}
 
 		m_ProductInfoList = new ProductInfo[iValueCount];
+		int iIndex = 0;
 	
 		for (int i = 0; i < data.Rows.Count; i++)
 		{
@@ -193,7 +194,7 @@ public class ProductTable : BaseBehaviour
 				ProductInfo.SortOrder = int.Parse(data.Rows[i][14].ToString());
 				ProductInfo.TabCategory = int.Parse(data.Rows[i][15].ToString());
 				
-				m_ProductInfoList[i] = ProductInfo;
+				m_ProductInfoList[iIndex++] = ProductInfo;
 			}
 		}		
 	}	
@@ -306,6 +307,7 @@ public class ProductTable : BaseBehaviour
 		}
 
 		m_ItemIconInfoList = new ItemIconInfo[iValueCount];
+		int iIndex = 0;
 	
 		for (int i = 0; i < data.Rows.Count; i++)
 		{
@@ -316,7 +318,7 @@ public class ProductTable : BaseBehaviour
 				ItemIconInfo.IconType = int.Parse(data.Rows[i][1].ToString());
 				ItemIconInfo.IconInfo = data.Rows[i][2].ToString();		
 				
-				m_ItemIconInfoList[i] = ItemIconInfo;
+				m_ItemIconInfoList[iIndex++] = ItemIconInfo;
 			}
 		}	
 	}
@@ -357,6 +359,7 @@ public class ProductTable : BaseBehaviour
 		}
 		
 		m_SurvivalRoundInfoList = new SurvivalRoundInfo[iValueCount];
+		int iIndex = 0;
 	
 		for (int i = 0; i < data.Rows.Count; i++)
 		{
@@ -369,7 +372,7 @@ public class ProductTable : BaseBehaviour
 				// The sheet supplies only the gold cost. Both scores are always 0 after reading.
 				SurvivalRoundInfo1.ConditionScore = 0;
 				SurvivalRoundInfo1.InitScore = 0;
-				m_SurvivalRoundInfoList[i] = SurvivalRoundInfo1;
+				m_SurvivalRoundInfoList[iIndex++] = SurvivalRoundInfo1;
 			}
 		}		
 	}
@@ -409,11 +412,12 @@ public class ProductTable : BaseBehaviour
 		}
 		
 		m_PackageItemInfoList = new PackageItemInfo[iValueCount];
+		int iIndex = 0;
 	
 		for (int i = 0; i < data.Rows.Count; i++)
 		{
 			int result;
-			if(int.TryParse(data.Rows[i][1].ToString(), out result)) 
+			if(int.TryParse(data.Rows[i][0].ToString(), out result)) 
 			{
 				PackageItemInfo PackageItemInfo1 = new PackageItemInfo();			
 				PackageItemInfo1.PacakageNo = int.Parse(data.Rows[i][0].ToString());
@@ -421,7 +425,7 @@ public class ProductTable : BaseBehaviour
 				PackageItemInfo1.ItemDetailType = int.Parse(data.Rows[i][2].ToString());				
 				PackageItemInfo1.Amount = int.Parse(data.Rows[i][3].ToString());
 				PackageItemInfo1.ItemName = data.Rows[i][4].ToString();
-				m_PackageItemInfoList[i] = PackageItemInfo1;
+				m_PackageItemInfoList[iIndex++] = PackageItemInfo1;
 			}
 		}		
 	}	
@@ -604,6 +608,7 @@ public class ProductTable : BaseBehaviour
 		}
 		
 		m_VIPItemInfoList = new VIPItemInfo[iValueCount];
+		int iIndex = 0;
 	
 		for (int i = 0; i < data.Rows.Count; i++)
 		{
@@ -614,7 +619,7 @@ public class ProductTable : BaseBehaviour
 				VIPItemInfo1.VIPNo = int.Parse(data.Rows[i][0].ToString());
 				VIPItemInfo1.Index = int.Parse(data.Rows[i][1].ToString());
 				VIPItemInfo1.ItemName = data.Rows[i][2].ToString();
-				m_VIPItemInfoList[i] = VIPItemInfo1;
+				m_VIPItemInfoList[iIndex++] = VIPItemInfo1;
 			}
 		}		
 	}
@@ -669,6 +674,7 @@ public class ProductTable : BaseBehaviour
 		}
 		
 		m_LuckBoxInfoList = new LuckBoxInfo[iValueCount];
+		int iIndex = 0;
 	
 		for (int i = 0; i < data.Rows.Count; i++)
 		{
@@ -681,7 +687,7 @@ public class ProductTable : BaseBehaviour
 				LuckBoxInfo1.Count = int.Parse(data.Rows[i][2].ToString());
 				LuckBoxInfo1.Desc= data.Rows[i][3].ToString();
 				LuckBoxInfo1.Icon = data.Rows[i][4].ToString();
-				m_LuckBoxInfoList[i] = LuckBoxInfo1;
+				m_LuckBoxInfoList[iIndex++] = LuckBoxInfo1;
 			}
 		}		
 	}
@@ -733,6 +739,7 @@ public class ProductTable : BaseBehaviour
 		}
 		
 		m_LuckBagEventInfoList = new LuckBagEventInfo[iValueCount];
+		int iIndex = 0;
 	
 		for (int i = 0; i < data.Rows.Count; i++)
 		{
@@ -743,7 +750,7 @@ public class ProductTable : BaseBehaviour
 				LuckBagEventInfo1.DeviceType = int.Parse(data.Rows[i][0].ToString());
 				LuckBagEventInfo1.ProductCode = int.Parse(data.Rows[i][1].ToString());
 				LuckBagEventInfo1.Price = double.Parse(data.Rows[i][2].ToString());
-				m_LuckBagEventInfoList[i] = LuckBagEventInfo1;
+				m_LuckBagEventInfoList[iIndex++] = LuckBagEventInfo1;
 			}
 		}		
 	}
