@@ -81,6 +81,7 @@ public class QuestTable : BaseBehaviour
 		}
 		
 		QuestInfo[] QuestQuestInfoList = null;
+		int iSlot = 0;
 		// Type selects the target array: 0 Day, 1 Total, 2 Event. It must match the sheet's column
 		// layout below.
 		if(Type == 0)
@@ -129,7 +130,7 @@ public class QuestTable : BaseBehaviour
 				}
 				
 								
-				QuestQuestInfoList[i] = QuestQuestInfo1;
+				QuestQuestInfoList[iSlot++] = QuestQuestInfo1;
 			}
 		}
 	}
