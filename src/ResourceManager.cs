@@ -63,9 +63,8 @@ public class ResourceManager : BaseBehaviour
 		ManagerEnemy = GameObject.Find("_GD_ManagerEnemy");
 		
 		if ( ManagerEnemy == null) {
-			// Falls back to the prefab asset itself, not an instance, so GetComponent reads the
-			// asset's component.
-			ManagerEnemy = (GameObject)Resources.Load("Prefabs/Manager/ManagerEnemy", typeof(GameObject));
+			// When no scene object is found, an instance of the prefab is made.
+			ManagerEnemy = (GameObject)Instantiate(Resources.Load("Prefabs/Manager/ManagerEnemy", typeof(GameObject))) as GameObject;
 		}
 		
 		ManagerEnemyScript = ManagerEnemy.GetComponent<ManagerEnemyNew>();
@@ -73,8 +72,8 @@ public class ResourceManager : BaseBehaviour
 		StageManagerObj = GameObject.Find("_GD_StageManager");
 		
 		if(StageManagerObj == null) {
-			// As above, StartStage then runs on the prefab asset when no scene object is found.
-			StageManagerObj = (GameObject)Resources.Load("GD/Stage/StageManager", typeof(GameObject));
+			// When no scene object is found, an instance of the prefab is made and StartStage runs on it.
+			StageManagerObj = (GameObject)Instantiate(Resources.Load("GD/Stage/StageManager", typeof(GameObject))) as GameObject;
 		}
 		
 		StageManagerScript = StageManagerObj.GetComponent<StageManager>();
