@@ -461,7 +461,7 @@ public class StageManager : BaseBehaviour
 					m_LoopCount		+= LoopCount;	
 					
 					StartLevelIndex						=	m_LoopLevel;
-					m_CurrentCreateLevelIndex			=	m_StartLevel - LevelSize;
+					m_CurrentCreateLevelIndex			=	(m_StartLevel - LevelSize) % LoopRange;
 				}
 				else
 				{
@@ -547,19 +547,20 @@ public class StageManager : BaseBehaviour
 			
 			if( GameObject.Find("Game").GetComponent<Game2>().m_UseDLC == false )
 			{
-				m_SelectedMissionLevel				=	Instantiate( Resources.Load( "GD/Stage/missionpack/" + SelectedMissionString, typeof(GameObject ) ) ) as GameObject;
+				m_SelectedMissionLevel				=	Resources.Load( "GD/Stage/missionpack/" + SelectedMissionString, typeof(GameObject ) ) as GameObject;
 			}
 			else
 			{
 				WWW Asset										=	GameObject.Find("Game").GetComponent<DownloadResourceManager>().GetAssetBundle( DownloadResourceManager.AssetBundleType.missionpack );
-				m_SelectedMissionLevel							=	Instantiate( Asset.assetBundle.Load( SelectedMissionString, typeof( GameObject ) ) as GameObject) as GameObject;
+				m_SelectedMissionLevel							=	Asset.assetBundle.Load( SelectedMissionString, typeof( GameObject ) ) as GameObject;
 			}
 			
 			// Falls back to the built-in resource when the asset bundle gave nothing.
 			if( m_SelectedMissionLevel == null )
 			{
-				m_SelectedMissionLevel				=	Instantiate( Resources.Load( "GD/Stage/missionpack/" + SelectedMissionString, typeof(GameObject ) ) ) as GameObject;
+				m_SelectedMissionLevel				=	Resources.Load( "GD/Stage/missionpack/" + SelectedMissionString, typeof(GameObject ) ) as GameObject;
 			}
+			m_SelectedMissionLevel					=	Instantiate( m_SelectedMissionLevel ) as GameObject;
 			
 			m_SelectedMissionLevel.GetComponent<LevelInfo>().LoadWaveTable( ObjectManagerScript );
 			// -1 lets LevelInfo pick its own map set; missions do not go through the survivor
@@ -2192,7 +2193,7 @@ public class StageManager : BaseBehaviour
 				// m_IsSimulateCoroutineEnabled keeps one Simulate instance at a time.
 				if(ObjectManagerScript.Player.transform.position.z >= 0)
 				{
-					StartCoroutine(Simulate());
+					StartCoroutine("Simulate");
 				}
 			}
 		}					
@@ -2500,6 +2501,8 @@ public class StageManager : BaseBehaviour
 			m_CurrentSimulMapIndex	=	0;
 		}
 		
+		int SimulStartIndex			=	m_CurrentSimulMapIndex;
+		
 		for(int i = m_CurrentSimulMapIndex; i < MapCount - 1; ++i)
 		{
 			// Entering a new map set restarts wave numbering and drops leftover time from the
@@ -2579,7 +2582,7 @@ public class StageManager : BaseBehaviour
 			}
 		}
 
-		m_CurrentSimulMapIndex						=	MapCount -1;
+		m_CurrentSimulMapIndex						=	MapCount -1 + (m_CurrentSimulMapIndex - SimulStartIndex);
 		
 		m_IsSimulateCoroutineEnabled		=	true;
 	}
@@ -4476,6 +4479,7 @@ public class StageManager : BaseBehaviour
 				}
 			}
 			StopCoroutine("Simulate");
+			m_IsSimulateCoroutineEnabled	=	true;
 		}
 
 		ObjectManagerScript.CameraMain.camera.fieldOfView		=	m_PrevFOV;
