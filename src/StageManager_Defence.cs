@@ -619,19 +619,20 @@ public class StageManager_Defence : StageManager
 
 					if( !GameObject.Find( "Game" ).GetComponent< Game2 >().m_UseDLC )
 					{
-						m_SelectedMissionLevel = Instantiate( Resources.Load( "GD/Stage/missionpack/" + str , typeof( GameObject ) ) ) as GameObject;
+						m_SelectedMissionLevel = Resources.Load( "GD/Stage/missionpack/" + str , typeof( GameObject ) ) as GameObject;
 					}
 					else
 					{
 						WWW Asset = GameObject.Find( "Game" ).GetComponent< DownloadResourceManager >().GetAssetBundle( DownloadResourceManager.AssetBundleType.missionpack );
-						m_SelectedMissionLevel = Instantiate( Asset.assetBundle.Load( str , typeof( GameObject ) ) as GameObject ) as GameObject;
+						m_SelectedMissionLevel = Asset.assetBundle.Load( str , typeof( GameObject ) ) as GameObject;
 					}
 
 					// A missing mission map set falls back to a fixed default one.
 					if( m_SelectedMissionLevel == null )
 					{
-						m_SelectedMissionLevel = Instantiate( Resources.Load( "GD/Stage/missionpack/MapSet_Defence_1_1_3_1" , typeof( GameObject ) ) ) as GameObject;
+						m_SelectedMissionLevel = Resources.Load( "GD/Stage/missionpack/MapSet_Defence_1_1_3_1" , typeof( GameObject ) ) as GameObject;
 					}
+					m_SelectedMissionLevel = Instantiate( m_SelectedMissionLevel ) as GameObject;
 
 					m_MapSetRunList.Add( m_SelectedMissionLevel );
 					m_MapSetList[0] = m_SelectedMissionLevel;
@@ -1095,12 +1096,11 @@ public class StageManager_Defence : StageManager
         // overriding the tile centre used at spawn.
         obj.transform.position = GetTileRandPosition( WaveInfo.SpawnNum );
 
-		if( WaveInfo.WaveNum != 0 )
+		if( WaveInfo.WaveNum != 0 && !RegenZombie )
 		{
 			m_CurrentWaveNum_Cont = WaveInfo.WaveNum;
 
-            // The count is clamped at zero so regenerated spawns of a finished wave do not push it
-            // negative.
+            // The count is clamped at zero.
             if (m_Counts_Per_Wave[WaveInfo.WaveNum] > 0)
             {
                 m_Counts_Per_Wave[WaveInfo.WaveNum]--;
@@ -1113,7 +1113,7 @@ public class StageManager_Defence : StageManager
 					// The wave is held open only while survivors of it remain or the last spawn
 					// was a survivor; the elapsed timer restarts either way so the next wave's
 					// spawn times count from here.
-					if( (m_Survivors_Per_Wave[m_CurrentWaveNum_Cont] > 0) || (Script.GetZombieKind() == Zombie.EZombieKind.eZombieKind_Survivor) )
+					if( (m_Survivors_Per_Wave.ContainsKey( m_CurrentWaveNum_Cont ) && m_Survivors_Per_Wave[m_CurrentWaveNum_Cont] > 0) || (Script.GetZombieKind() == Zombie.EZombieKind.eZombieKind_Survivor) )
 					{
 						m_IsCurrentWaveEnd = true;
 					}
