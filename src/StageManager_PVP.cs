@@ -2286,7 +2286,7 @@ public class StageManager_PVP : StageManager
     {
         ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetPVP_StartGoalInCounting();
 
-        StartCoroutine("StartGoalInCounting_Cont", 10);       
+        StartCoroutine("StartGoalInCounting_Cont", 10f);       
     }
 
     /// <summary>
