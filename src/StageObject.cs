@@ -160,6 +160,16 @@ public class StageObject : PoolObject
                     m_TriggerComplete = true;
                 }
 
+                // A time trigger counts down from when it was set and completes when it runs out.
+                if (!m_TriggerComplete && (m_Trigger.StartsWith("t") || m_Trigger.StartsWith("T")))
+                {
+                    m_Trigger_Time -= Time.deltaTime;
+                    if (m_Trigger_Time <= 0.0f)
+                    {
+                        m_TriggerComplete = true;
+                    }
+                }
+
                 if (m_TriggerComplete)
                 {
                     if (ObjectManagerScript.PlayerScript.GetPosition().z > (AnimWorldPos.z - m_DropSpawnDistance))//다가오는 오브젝트
