@@ -47,21 +47,21 @@ public class SupportFireList : BaseObject
             // DateTime.Parse throws if LastSupportTime, or a stored time, cannot be parsed.
             DateTime CandiDate = DateTime.Parse(LastSupportTime);
             int i = m_SupportFireList.Count - 1;
-            // Scans from the end for the last entry later than the candidate and inserts at that
-            // position. If no stored entry is later, i ends at -1.
+            // Scans from the end for the last entry not later than the candidate and inserts after
+            // it. If every stored entry is later, i ends at -1.
             for (; i >= 0; --i)
             {
                 DateTime TagetDate = DateTime.Parse(m_SupportFireList[i].LastSupportTime);
-                if (CandiDate < TagetDate)
+                if (CandiDate >= TagetDate)
                 {
-                    m_SupportFireList.Insert(i, info);
+                    m_SupportFireList.Insert(i + 1, info);
                     break;
                 }
             }
 
             if (i == -1)
             {
-                m_SupportFireList.Add(info);
+                m_SupportFireList.Insert(0, info);
             }
         }
     }
