@@ -64,8 +64,7 @@ public class TakeGun_ItemList : BaseBehaviour
 	}	
 
 	/// <summary>
-	/// After release the pool list is not cleared, so a second Init adds ten more rows and the list
-	/// grows past 10.
+	/// After release the pool list is cleared, so a second Init fills it with ten fresh rows.
 	/// </summary>
 	public void OnReleaseItem()
 	{
@@ -74,6 +73,7 @@ public class TakeGun_ItemList : BaseBehaviour
 			m_ItemList[i].SetActive(false);
 			ObjectManagerScript.UIManagerScript.ReleaseDragItem(m_ItemList[i]);
 		}
+		m_ItemList.Clear();
 		m_Instantiate = false;
 	}
 	
