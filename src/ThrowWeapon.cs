@@ -388,6 +388,7 @@ public class ThrowWeapon : PoolObject {
         m_throw = false;
         m_Enable = true;
 		m_BatHit = false;
+        gameObject.collider.enabled = true;
         transform.parent = null;
         SetParentZombie(null);
     }
