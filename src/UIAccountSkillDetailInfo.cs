@@ -33,6 +33,7 @@ public class UIAccountSkillDetailInfo : BaseBehaviour
 	}
 	
 	void	On_Rollover() {
+		time = 0f;
 		IsPress = true;
 	}
 	
