@@ -76,7 +76,7 @@ public class UIBuyItemList : MonoBehaviour {
 			m_Instantiate = true;
 		}
 		
-		for(int i=0;i<12;i++)
+		for(int i=0;i<m_ItemList.Count;i++)
 		{
 			m_ItemList[i].SetActive(false);
 		}
