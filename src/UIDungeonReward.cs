@@ -72,12 +72,10 @@ public class UIDungeonReward : UIScrollItem {
 		}
 		else if(ItemType == 4)
 		{
-			// Type 4 looks up the player's owned equipment by ItemIndex and then reads its sprite
-			// from the equipment table.
-			MyEquipmentList.MYEquipmentInfo CurrEquipInfo = (DataManager.Instance().m_MyEquipmentList as MyEquipmentList).GetMyEquipmentInfoByIndex(ItemIndex);
+			// Type 4 reads its sprite from the equipment table using ItemIndex as the equipment ID.
 			this.transform.FindChild("Button/Equip_icon").gameObject.SetActive(true);
 			
-			this.transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = (ObjectManagerScript.EquipmentTableScript as EquipmentTable).GetEquipmentInfoByID(CurrEquipInfo.EquipnSN).spriteName;
+			this.transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = (ObjectManagerScript.EquipmentTableScript as EquipmentTable).GetEquipmentInfoByID(ItemIndex).spriteName;
 			this.transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().MakePixelPerfect();
 			
 		}
