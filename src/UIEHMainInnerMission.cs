@@ -531,7 +531,7 @@ public class UIEHMainInnerMission : UIEventHandler
 		if (_GameFriendCount == 0)
 		{
 			m_CommonLeftSide.transform.FindChild("Side_Surv/Rank_labels/GradeRank/Label01").GetComponent<UILabel>().text = "NoLeague";
-			m_CommonLeftSide.transform.FindChild("Side_Surv/Rank_labels/GradeRank//Label_Number").GetComponent<UILabel>().text = "";
+			m_CommonLeftSide.transform.FindChild("Side_Surv/Rank_labels/GradeRank/Label_Number").GetComponent<UILabel>().text = "";
 		}
 		else
 		{
