@@ -301,11 +301,16 @@ public class UIEHMainItem : UIEventHandler
     }
 
     /// <summary>
-    /// Never returns 0, even for equal SortOrder, so the order of equal items is not fixed.
+    /// Returns 0 for equal SortOrder; the sort is not stable, so the order of equal items is not fixed.
     /// </summary>
     private int Sort(ProductList.ProductInfo a, ProductList.ProductInfo b)
     {
-        if (a.SortOrder <= b.SortOrder)
+        if (a.SortOrder == b.SortOrder)
+        {
+            return 0;
+        }
+
+        if (a.SortOrder < b.SortOrder)
         {
             return 1;
         }
