@@ -112,6 +112,7 @@ public class UIEHMainPVP : UIEventHandler
         transform.Find("SelectStage").gameObject.SetActive(true);
         transform.Find("MainStage").gameObject.SetActive(false);
         m_EventHandlerMain.Panel_Main_Bottom.GetComponent<UIEHMainBottom>().SetCloseButtonLabel(4);
+        m_MaxStageNo = DataManager.Instance().m_MyPVPGameInfo.GetMaxStageNo();
         SetStageChooseInfo(); 
     }
 
@@ -611,6 +612,7 @@ public class UIEHMainPVP : UIEventHandler
 
         if(RankerCount > 0)
         {
+            m_CurrentShowRankIndex = Index01;
             transform.Find("MainStage/RankerInfo/RankerList/List/01/Label_Rank").gameObject.GetComponent<UILabel>().text = DataManager.Instance().m_MyPVPGameInfo.GetPVPRankerInfo(m_SelectStageNo - 1, Index01).Rank.ToString();
             transform.Find("MainStage/RankerInfo/RankerList/List/01/Label_NickName").gameObject.GetComponent<UILabel>().text = DataManager.Instance().m_MyPVPGameInfo.GetPVPRankerInfo(m_SelectStageNo - 1, Index01).UserNick;
             transform.Find("MainStage/RankerInfo/RankerList/List/01/Label_Record").gameObject.GetComponent<UILabel>().text =LocalizationTable.GetLocalizationText(25061, 0, new string[]{DataManager.Instance().m_MyPVPGameInfo.GetPVPRankerInfo(m_SelectStageNo - 1, Index01).Win.ToString()}) + LocalizationTable.GetLocalizationText(25062, 0, new string[]{DataManager.Instance().m_MyPVPGameInfo.GetPVPRankerInfo(m_SelectStageNo - 1, Index01).WinPoint.ToString()});
@@ -626,8 +628,8 @@ public class UIEHMainPVP : UIEventHandler
         transform.Find("MainStage/RankerInfo/RankerList/List").localPosition = Vector3.zero;
 
         // The scrolling loop runs only with two or more rankers. With exactly one, row 01 is
-        // filled once, the coroutine ends, and m_CurrentShowRankIndex keeps whatever value it held
-        // before.
+        // filled once, the coroutine ends, and m_CurrentShowRankIndex stays at that ranker's
+        // index.
         if(RankerCount > 1)
         {
             m_CurrentShowRankIndex = 0;
