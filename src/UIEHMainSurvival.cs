@@ -128,6 +128,7 @@ public class UIEHMainSurvival : UIEventHandler
 			UI_RankList.transform.FindChild("tab/ChampButton/Rank/Unselected").gameObject.SetActive(true);
 			UI_RankList.transform.FindChild("tab/FriendsButton/Friend_Rank/Unselected").gameObject.SetActive(false);
 			UI_RankList.transform.FindChild("tab/FriendsButton/Friend_Rank/selected").gameObject.SetActive(true);
+			SetMyFriendRankInfo();
 		}
 
 		SetSurvivalState();
@@ -453,8 +454,18 @@ public class UIEHMainSurvival : UIEventHandler
 			}
 			
 			transform.FindChild("Rank_info/Cham_rank/number").GetComponent<UILabel>().text = Rank.ToString();
-			// The friend rank label always shows 1 here.
+			// The friend rank label shows the player's position in the registered friend list, or 1
+			// when the player is not in it.
 			int Count = 1;
+			int FriendSize = DataManager.Instance().m_GameFriendList.GetGameRegisteredFriendListCount();
+			for ( int i = 0; i < FriendSize; i++ )
+			{
+				if ( DataManager.Instance().m_GameFriendList.GetGameRegisteredFriendByIndex(i).UserSN == DataManager.Instance().m_MyUserInfo.GetUserSN() )
+				{
+					Count = i+1;
+					break;
+				}
+			}
 			transform.FindChild("Rank_info/friend_rank/number").GetComponent<UILabel>().text = Count.ToString();
 		}
 	}
