@@ -556,7 +556,7 @@ public class UIEHMainWorldMap : UIEventHandler
 		// The countdown is stopped by name before restart so only one runner decrements the
 		// remaining time.
 		StopCoroutine("CurrentHostRemainTime");
-		StartCoroutine(CurrentHostRemainTime(m_HostRemainTime));
+		StartCoroutine("CurrentHostRemainTime", m_HostRemainTime);
 	}
 
 	public void UpdateHostReaminTime()
@@ -575,7 +575,7 @@ public class UIEHMainWorldMap : UIEventHandler
 
 
 		StopCoroutine("CurrentHostRemainTime");
-		StartCoroutine(CurrentHostRemainTime(m_HostRemainTime));
+		StartCoroutine("CurrentHostRemainTime", m_HostRemainTime);
 	}
 
 	public double GetHostRemainTime()
@@ -591,6 +591,7 @@ public class UIEHMainWorldMap : UIEventHandler
 		{
 			yield return new WaitForSeconds(1.0f);
 			m_HostRemainTime = m_HostRemainTime - 1.0f;
+			m_HostRemainTimeCheckTime = GameScript.GetGameTimeManager().GetTime(GameTimeManager.TimeType.eTime_Game);
 		}
 		m_HostRemainTime = 0;
 	}
@@ -2064,9 +2065,8 @@ public class UIEHMainWorldMap : UIEventHandler
 
 			DataManager.Instance().m_GameFriendList.SortFriendRank();
 
-			// This loop runs over FriendCount, which was read before the player was added. If the
-			// player sorts last, they are not found and the rank shows 0.
-			for( int i = 0; i < FriendCount; ++i )
+			// This loop runs over FriendCount plus the player, who was added after it was read.
+			for( int i = 0; i < FriendCount + 1; ++i )
 			{
 				GameFriendList.GameRegisteredFriendInfo Temp = DataManager.Instance().m_GameFriendList.GetGameRegisteredFriendByIndex( i );
 
