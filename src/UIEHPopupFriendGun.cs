@@ -161,7 +161,7 @@ public class UIEHPopupFriendGun : UIEventHandler
 	{
 		// Entries with at least 43200 seconds remaining are ordered by rounded UI damage, with
 		// weaker guns sorting later; otherwise the shorter remaining time sorts later. Equal
-		// values never return 0, so the ordering is not symmetric.
+		// values return 0.
 		if (a.remaintime >= 43200d && b.remaintime >= 43200d)
 		{
 			WeaponList.WeaponInfo AWeaponInfo = GameScript.GetDataManager().m_WeaponList.GetWeaponInfoByID(a.WeaponSN);
@@ -170,18 +170,12 @@ public class UIEHPopupFriendGun : UIEventHandler
 			{
 				int APower = (int)System.Math.Round((double)ObjectManagerScript.GunListScript.GetUIDamage(a.WeaponSN, a.WeaponLevel, AWeaponInfo.Category, a.TranscendLv, a.TranscendValue), System.MidpointRounding.AwayFromZero);
 				int BPower = (int)System.Math.Round((double)ObjectManagerScript.GunListScript.GetUIDamage(b.WeaponSN, b.WeaponLevel, BWeaponInfo.Category, b.TranscendLv, b.TranscendValue), System.MidpointRounding.AwayFromZero);
-				if (APower <= BPower)
-					return 1;
-				else
-					return -1;
+				return BPower.CompareTo(APower);
 			}
 		}
 		else
 		{
-			if (a.remaintime <= b.remaintime)
-				return 1;
-			else
-				return -1;
+			return b.remaintime.CompareTo(a.remaintime);
 		}
 		// Reached when either weapon info is missing.
 		return -1;
