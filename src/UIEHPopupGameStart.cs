@@ -996,6 +996,7 @@ public class UIEHPopupGameStart : UIEventHandler
 	public void On_ClickCharacterPage()
 	{
 		ObjectManagerScript.SoundManagerScript.PlayUISound (SoundManager.EUISoundType.se_ui_buttonClick);
+		RevertInGameItem();
 		ClosePopup();
 		m_EventHandlerMain.Open_CharacterSelectOpenFromGameStartPopUp( m_Index );
 		
@@ -1606,9 +1607,7 @@ public class UIEHPopupGameStart : UIEventHandler
 			m_IsPress = true;
 			m_CurrentSelectIngameItem = 3;
 			m_ItemObjectList.transform.FindChild("items_04/Check/Check_v").gameObject.SetActive(true);
-			// In the tutorial the Bless price is still added to the cash buffer even though no
-			// cash is deducted here, so a later revert adds that amount to the balance.
-			m_BufferWater += m_ItemPrice_Bless;
+			// In the tutorial no cash is deducted here, so nothing is added to the cash buffer.
 			m_ItemObjectList.transform.FindChild("items_04/price").gameObject.SetActive(false);
 			m_ItemObjectList.transform.FindChild("items_04/have").gameObject.SetActive(true);
 			m_IsCheck_Bless = true;
