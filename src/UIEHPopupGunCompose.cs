@@ -344,19 +344,19 @@ public class UIEHPopupGunCompose : UIEventHandler
                 if( (int)info.Ability[j] > 0 )
                 {             
                     GunAbilityTable.AbilityDesc abilityInfo = ObjectManagerScript.GunAbilityTableScript.GetAbilityDesc((int)info.Ability[j]);
-                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_01/skill").gameObject.SetActive(true);
-                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_01/skill").GetComponent<UISprite>().spriteName = abilityInfo.spriteName;
-                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_01/SkillLock").gameObject.SetActive(false);
+                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/skill").gameObject.SetActive(true);
+                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/skill").GetComponent<UISprite>().spriteName = abilityInfo.spriteName;
+                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/SkillLock").gameObject.SetActive(false);
                 }
                 else if(info.Ability[j] == EWeaponAbility.E_Lock)
                 {
-                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_01/skill").gameObject.SetActive(false);
-                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_01/SkillLock").gameObject.SetActive(true);  
+                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/skill").gameObject.SetActive(false);
+                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/SkillLock").gameObject.SetActive(true);  
                 }
                 else if( (int)info.Ability[j] == 0 )
                 {
-                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_01/skill").gameObject.SetActive(false);
-                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_01/SkillLock").gameObject.SetActive(false);  
+                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/skill").gameObject.SetActive(false);
+                    Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/SkillLock").gameObject.SetActive(false);  
                 }
             }
             // This is set last, and only when weaponInfo was found. On_Start and SetResultInfo
