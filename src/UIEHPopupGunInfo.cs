@@ -1050,10 +1050,9 @@ public class UIEHPopupGunInfo : UIEventHandler
 		// Czech, BearG로 선택한뒤 Relive 시에 적용
 		MyWeaponList.MYWeaponInfo MyWeaponInfo = DataManager.Instance().m_MyWeaponList.GetMyWeaponInfo(mainIndex);
 		MyWeaponList.MYWeaponInfo MyWeaponInfo2 = DataManager.Instance().m_MyWeaponList.GetMyWeaponInfo(subIndex);
-		// With both slots empty, the mission panel is told there is no start restriction. This
-		// reads Panel_Main_Weapon_Select without the null check used above.
+		// With both slots empty, the mission panel is told there is no start restriction.
 		if(MyWeaponInfo == null && MyWeaponInfo2 == null){
-			ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Weapon_Select.GetComponent<UIEHMainInnerMission>().SetStartConditionType(UIEHMainInnerMission.E_GAMESTARTIMPOSSIBLETYPE.NON);
+			ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Map.GetComponent<UIEHMainWorldMap>().m_MissionDetailObject.GetComponent<UIEHMainInnerMission>().SetStartConditionType(UIEHMainInnerMission.E_GAMESTARTIMPOSSIBLETYPE.NON);
 		}
 		
 		transform.Find("Base/Button/Equip").transform.gameObject.SetActive(true);
