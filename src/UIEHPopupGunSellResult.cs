@@ -127,7 +127,8 @@ public class UIEHPopupGunSellResult : UIEventHandler {
 																				 1);
 				}
 				//강화재 
-				else if (i >= (int)CommonDefine.EGunSellResultItem.Item_Gold && i <= (int)CommonDefine.EGunSellResultItem.Item_SpGun4) {
+				else if (i >= (int)CommonDefine.EGunSellResultItem.Item_Gold && i <= (int)CommonDefine.EGunSellResultItem.Item_SpGun4 &&
+						 i != (int)CommonDefine.EGunSellResultItem.Item_SpGun1 && i != (int)CommonDefine.EGunSellResultItem.Item_SpGun2) {
 					// The material slot index is the offset from Item_Gold, so Item_Gold maps to
 					// slot 0.
 					GunSellResultList.GetComponent<UIGunSellResultList>().SetItem(m_GunSellResultList[ItemCount++], GetResult[i],
@@ -137,8 +138,8 @@ public class UIEHPopupGunSellResult : UIEventHandler {
 				}
 				else if (i >= (int)CommonDefine.EGunSellResultItem.Item_Gun1) {
 					// SpGun1 and SpGun2 sit at or above Item_Gun1 and are offset by one less than
-					// the other guns. Because the material range up to Item_SpGun4 is tested
-					// first, entries in both ranges are treated as materials.
+					// the other guns. The material range up to Item_SpGun4 leaves them out, so
+					// they are handled here as guns.
 					if (i == (int)CommonDefine.EGunSellResultItem.Item_SpGun1 ||
 						i == (int)CommonDefine.EGunSellResultItem.Item_SpGun2) {
 						GunSellResultList.GetComponent<UIGunSellResultList>().SetItem(m_GunSellResultList[ItemCount++], GetResult[i],
