@@ -748,6 +748,11 @@ public class UIEHPopupGunTranscend : UIEventHandler
                         SetMaterialDetailInfo(transform.FindChild("Base/Strong/Materials/Material0" + num.ToString()).gameObject, num, 2, need2_Gun);
                         num++;
                     }
+
+                    for (; num <= 3; num++)
+                    {
+                        transform.FindChild("Base/Strong/Materials/Material0" + num.ToString()).gameObject.SetActive(false);
+                    }
                 }
 
                 transform.FindChild("Base/Strong/Str_Conten/Str_Content01").gameObject.SetActive(false);
