@@ -375,9 +375,7 @@ public class UIEHPopupInviteBoxOpen : UIEventHandler
 		if(m_Type == 0)
 		{
 			// Step past the item just shown, then look ahead for the next item of the same kind.
-			// The info popup below uses m_CurrentIndex - 1, which only points at the shown item
-			// when no match was found; when a match is found, m_CurrentIndex has moved to that
-			// match.
+			// The info popup below uses ItemData, which was read before m_CurrentIndex moved.
 			m_CurrentIndex++;
 			
 			int Count = m_ItemInfo.GetTotalCount();
@@ -401,7 +399,7 @@ public class UIEHPopupInviteBoxOpen : UIEventHandler
 				m_PopupManger.ClosePopup(gameObject, true, true);
 			}
 		
-			m_PopupManger.Open_GunInfo(m_ItemInfo.GetItemInfo(m_CurrentIndex - 1).Parameter01, 0, 0);
+			m_PopupManger.Open_GunInfo(ItemData.Parameter01, 0, 0);
 			
 			if(mIsNext == true)
 			{
@@ -453,7 +451,7 @@ public class UIEHPopupInviteBoxOpen : UIEventHandler
 				m_PopupManger.ClosePopup(gameObject, true, true);
 			}
 			
-			m_PopupManger.Open_PopEquipmenInfo(0, -1, m_ItemInfo.GetItemInfo(m_CurrentIndex - 1).Parameter01, -1, -1.0f, -1.0f, -1.0f);
+			m_PopupManger.Open_PopEquipmenInfo(0, -1, ItemData.Parameter01, -1, -1.0f, -1.0f, -1.0f);
 			
 			if(mIsNext == true)
 			{
@@ -513,7 +511,7 @@ public class UIEHPopupInviteBoxOpen : UIEventHandler
 			}
 			
 			CommonDefine.EDogInfoMode Mode = CommonDefine.EDogInfoMode.UI_INFO;		
-			m_PopupManger.Open_PopSearchingDogInfo(Mode, m_ItemInfo.GetItemInfo(m_CurrentIndex - 1).Parameter01);
+			m_PopupManger.Open_PopSearchingDogInfo(Mode, ItemData.Parameter01);
 			
 			if(mIsNext == true)
 			{
