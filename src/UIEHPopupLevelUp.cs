@@ -119,6 +119,8 @@ public class UIEHPopupLevelUp : UIEventHandler
 					}
 					else
 					{
+						m_IconChange = false;
+						
 						transform.Find("Base/MainField/icons/AccountIcon/icon").GetComponent<UISprite>().spriteName = DataManager.Instance().m_MyUserInfo.GetAccountGradeSprite();
 					}
 					
