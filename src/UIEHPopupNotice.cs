@@ -104,6 +104,8 @@ public class UIEHPopupNotice : UIEventHandler
 	//	특정 페이지 출력
 	public void SetNotice(int Page)
 	{
+		StopAllCoroutines();
+
 		GameServiceInfo.NoticeInfo noticeData = DataManager.Instance().m_ServiceInfo.GetNoticeByIndex(Page);
 
 		if(noticeData != null)
