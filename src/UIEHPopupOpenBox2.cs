@@ -57,6 +57,8 @@ public class UIEHPopupOpenBox2 : UIEventHandler
 		// Hidden by default, because only type 3 turns it back on; otherwise it would stay visible
 		// from an earlier opening.
 		transform.FindChild("Base/Label_Content2").gameObject.SetActive(false);
+		// Shown by default, because type 4 may hide it for a single transcend material.
+		transform.FindChild("Base/Label_Content").gameObject.SetActive(true);
 		
 		// Types outside 0 to 4 leave the title label unchanged.
 		if(m_Type == 0)
@@ -273,10 +275,11 @@ public class UIEHPopupOpenBox2 : UIEventHandler
 		{
 			
 			
-			// Item_Lim and Label_Content_Mail are not touched in the two-item case, so they keep
-			// their earlier state.
+			// Item_Lim and Label_Content_Mail are hidden in the two-item case, as in the single case.
 			transform.FindChild("Base/Item_Single").gameObject.SetActive(false);
 			transform.FindChild("Base/Item_Double").gameObject.SetActive(true);
+			transform.FindChild("Base/Item_Lim").gameObject.SetActive(false);
+			transform.FindChild("Base/Label_Content_Mail").gameObject.SetActive(false);
 			
 			ItemDataParsor.ItemData ItemData = m_ItemList.GetItemInfo(0);
 			
