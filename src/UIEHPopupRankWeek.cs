@@ -515,10 +515,10 @@ public class UIEHPopupRankWeek : UIEventHandler
 		// Slot 5 follows the same per-type handling as the earlier slots.
 		if (bonusInfo.ChampRewardType5 == CommonDefine.ItemTypeDef.GOLD) {
 			if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null)
-				ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetPoint(bonusInfo.TotalAmount2);
+				ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetPoint(bonusInfo.TotalAmount5);
 		} else if (bonusInfo.ChampRewardType5 == CommonDefine.ItemTypeDef.WATER) {
 			if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null)
-				ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetWater(bonusInfo.TotalAmount2);
+				ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetWater(bonusInfo.TotalAmount5);
 		} else if (bonusInfo.ChampRewardType5 == CommonDefine.ItemTypeDef.FRIEND_POINT) {
 			if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null) {
 				if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Bottom.activeSelf)
