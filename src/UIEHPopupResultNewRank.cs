@@ -71,10 +71,10 @@ public class UIEHPopupResultNewRank : UIEventHandler
 				// empty texture.
 				if(DataManager.Instance().m_MyUserInfo.GetFaceBookPicture() != null)
 				{
-					transform.FindChild("Base/Picture/Picture/Me/Picture").GetComponent<UITexture>().mainTexture = DataManager.Instance().m_MyUserInfo.GetFaceBookPicture();
-					transform.FindChild("Base/Picture/Picture/Me/Picture").GetComponent<UITexture>().depth = 50;
-					transform.FindChild("Base/Picture/Picture/Me/Picture").GetComponent<UITexture>().width = 51;
-					transform.FindChild("Base/Picture/Picture/Me/Picture").GetComponent<UITexture>().height = 51;
+					transform.FindChild("Base/Picture/Me/Picture").GetComponent<UITexture>().mainTexture = DataManager.Instance().m_MyUserInfo.GetFaceBookPicture();
+					transform.FindChild("Base/Picture/Me/Picture").GetComponent<UITexture>().depth = 50;
+					transform.FindChild("Base/Picture/Me/Picture").GetComponent<UITexture>().width = 51;
+					transform.FindChild("Base/Picture/Me/Picture").GetComponent<UITexture>().height = 51;
 				}
 				else
 				{
@@ -104,6 +104,8 @@ public class UIEHPopupResultNewRank : UIEventHandler
 			{
 				transform.FindChild("Base/Picture/Friends/0"+(i+1).ToString()).gameObject.SetActive(true);
 				transform.FindChild("Base/Picture/Friends/0"+(i+1).ToString()).gameObject.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
+				transform.FindChild("Base/Picture/Friends/0"+(i+1).ToString() + "/Kakao").GetComponent<UISprite>().depth = DepthNum ++;
+				ObjectManagerScript.ImageManagerScript.GetRandomProfileImage(transform.FindChild("Base/Picture/Friends/0"+(i+1).ToString() + "/Picture").gameObject, ref TempUID, ref TempURL, DepthNum ++, 51, 51);
 			}
 			// Depth advances by 2 per slot here: one for the frame and one for the picture.
 			for(int i = FriendCount; i < 5; i++)
