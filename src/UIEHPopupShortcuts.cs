@@ -174,12 +174,11 @@ public class UIEHPopupShortcuts : UIEventHandler
 		
 	void SortItemLinkList()
 	{
-		// The copy is filled before the null check, so a null list would fail on the copy loop
-		// first.
+		// The copy is filled before the null check and stays empty when the table has no list.
 		List<int> List = ObjectManagerScript.MissionTableScript.GetShortcutsRewardList(m_Type,m_DetailType);
 
 		List<int> list = new List<int>();
-		for(int i = 0; i < List.Count; i++ )
+		for(int i = 0; List != null && i < List.Count; i++ )
 		{
 			list.Add(List[i]);
 		}
