@@ -210,8 +210,8 @@ public class UIEHPopupSurvivarParachute : UIEventHandler
 			{
 				base.transform.FindChild("inner/Survival_score/highest").gameObject.SetActive(true);
 				base.transform.FindChild("inner/Survival_score/highest/Number").GetComponent<UILabel>().text = num1.ToString();
-				base.transform.FindChild("inner/Survival_score/offer").gameObject.SetActive(true);
-				base.transform.FindChild("inner/Survival_score/offer/Number").GetComponent<UILabel>().text = roundRecord.ToString();
+				base.transform.FindChild("inner/Survival_score/Offer").gameObject.SetActive(true);
+				base.transform.FindChild("inner/Survival_score/Offer/Number").GetComponent<UILabel>().text = roundRecord.Score.ToString();
 			}
 			else
 			{
