@@ -969,6 +969,7 @@ public class UIEHPopupWeaponUpgrade : UIEventHandler
                 bReq = true;
             }
             GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyWeaponList.UpgradeWeaponLv(WeaponIndex, WeaponLevel, WeaponExp);
+            m_CurrentLevel = WeaponLevel;
             // update point
             if (PriceType == CommonDefine.ItemPriceTypeDef.GOLD)
             {
@@ -1040,8 +1041,8 @@ public class UIEHPopupWeaponUpgrade : UIEventHandler
                 return false;
             }
         }
-        // This check is not in an else branch, so sell also reaches the one-pick limit below.
-        // After the count check of 10, sell is still limited to one weapon at a time.
+        // Sell is left out of the one-pick limit below, so only the count check of 10 applies
+        // to it.
         if (m_Type == CommonDefine.EUpgradeMode.UI_UPGRADE_WEAPON_TRANSCEND)
         {
             if (m_CurrentSelectItem != null)
@@ -1051,7 +1052,7 @@ public class UIEHPopupWeaponUpgrade : UIEventHandler
             m_CurrentSelectItem = Obj;
             m_SelectWeaponList.Clear();
         }
-        else  if (m_SelectWeaponList.Count >= 1)
+        else  if (m_Type != CommonDefine.EUpgradeMode.UI_UPGRADE_WEAPON_SELL && m_SelectWeaponList.Count >= 1)
         {
             m_PopupManger.Open_PopupBasic01(LocalizationTable.GetLocalizationText(1002, 0), LocalizationTable.GetLocalizationText(25244, 0)); //일부 무기는 선택하실 수 없습니다.
             return false;
