@@ -122,6 +122,7 @@ public class UIEHPopupWeaponUpgradeGlobal : UIEventHandler
         m_Request = false;
         m_ShowEffect = false;
         m_RequestUpgrade = false;
+        m_EffectPlaying = false;
         
         // AddShow is false here, so opening shows the balances with no "+n" change text.
         SetWater(m_DataManager.m_MyUserInfo.GetGameCash(), false);
@@ -1570,6 +1571,7 @@ public class UIEHPopupWeaponUpgradeGlobal : UIEventHandler
         // The compose clip is sampled at frame 0 first so that its pose does not stay on screen
         // while an upgrade clip plays.
         InitComposeAnimations();
+        m_EffectPlaying = true;
         
         m_ShowEffect = true;    
         UI_SlotGun.gameObject.SetActive(false);
