@@ -1153,7 +1153,7 @@ public class UIEventHandlerMain : UIEventHandler
             else
             {
                 // Returns to the page JoinGunArcanePage recorded: 1 for the map, 2 for the
-                // character page, 3 for survival.
+                // character page, 3 for survival, 4 for PVP.
                 if(m_ArcaneSelectOpenType == 1)
                 {
                     Panel_Main_Arcane.GetComponent<UIEventHandler>().Close();
@@ -1185,6 +1185,15 @@ public class UIEventHandlerMain : UIEventHandler
 
                     Panel_Main_Survival.SetActive(true);
                     Panel_Main_Survival.GetComponent<UIEventHandler>().Open();
+                }
+                else if(m_ArcaneSelectOpenType == 4)
+                {
+                    Panel_Main_Arcane.GetComponent<UIEventHandler>().Close();
+                    Panel_Main_Arcane.SetActive(false);
+
+                    Panel_Main_PVP.SetActive(true);
+                    Panel_Main_PVP.GetComponent<UIEventHandler>().Open();
+                    return;
                 }
             }
         }
