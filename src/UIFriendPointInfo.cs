@@ -53,7 +53,7 @@ public class UIFriendPointInfo : BaseBehaviour
         UISprite progressbar_Foreground = transform.FindChild("HelpPointPanel/Progress Bar/Foreground").gameObject.GetComponent<UISprite>() ;        
 
         int PrevFriendPoint = 10;
-        int FriendPoint = 250;
+        int FriendPoint = DataManager.Instance().m_MyUserInfo.GetFriendPoint();
 
         float showTime = 0.5f;
         // Show FriendPoint  
@@ -73,7 +73,7 @@ public class UIFriendPointInfo : BaseBehaviour
 
             StartNum += AddNum;
             showNum = StartNum;
-            if (showNum > 100) { showNum -= 100; }
+            while (showNum > 100) { showNum -= 100; }
 
             progressbar_Foreground.fillAmount = showNum / 100;
             
