@@ -192,7 +192,8 @@ public class UIGameResult : UIEventHandler
 
             m_ResultMission.transform.FindChild("Best_Score").gameObject.SetActive(false);
         }
-        else if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_SURVIVAL)
+        else if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_SURVIVAL ||
+                 DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_NEW_SURVIVAL)
         {
             m_ResultSurvival.gameObject.SetActive(true);
             transform.FindChild("Base/Bottoms").gameObject.SetActive(true);
@@ -324,7 +325,8 @@ public class UIGameResult : UIEventHandler
             SetRewardItemInfo();
             StartCoroutine(ShowMissionResult());
         }
-        else if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_SURVIVAL)
+        else if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_SURVIVAL ||
+                 DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_NEW_SURVIVAL)
         {
             m_ResultSurvival.transform.FindChild("Label_Title Clear").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(2050);   
             m_ResultSurvival.transform.FindChild("Score/Label_01").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(2153);      //"탈출성공";
