@@ -791,6 +791,7 @@ public class UIGotWeaponList : BaseBehaviour
 		// The clip x is moved by the opposite amount, so the visible area stays fixed on screen.
 		// Example: a start x of 0 with one item gives a position of 275 and a clip x of -275.
 		m_ClipRange.x = m_InitPos.x - Position.x ;
+		gameObject.GetComponent<UIPanel>().clipRange = m_ClipRange;
 	}
 	
 
