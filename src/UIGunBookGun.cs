@@ -94,6 +94,8 @@ public class UIGunBookGun : BaseBehaviour
 		{
 			m_Have = true;
 			transform.FindChild("Guns_Have").gameObject.SetActive(true);
+			transform.FindChild("Guns_Have/Base_Got").gameObject.SetActive(true);
+			transform.FindChild("Guns_Have/Label_Got").gameObject.SetActive(true);
 			if (DataManager.Instance().m_MyWeaponList.NewCheckBySN(_info.WeaponID))
 			{
 				transform.FindChild("New_Icon").gameObject.SetActive(true);
@@ -107,8 +109,7 @@ public class UIGunBookGun : BaseBehaviour
 		{
 			m_Have = false;
 			// A formerly owned gun shows Guns_Have with its Base_Got and Label_Got children
-			// hidden. Those children are never turned back on in this class, so a reused tile that
-			// later shows an owned gun still has them hidden.
+			// hidden. The owned branch turns those children back on.
 			if (DataManager.Instance().m_MyWeaponList.IsMyHadWeaponList(_info.WeaponID ) )
 			{
 				transform.FindChild("Guns_Have").gameObject.SetActive(true);
@@ -136,6 +137,8 @@ public class UIGunBookGun : BaseBehaviour
 		{
 			m_Have = true;
 			transform.FindChild("Guns_Have").gameObject.SetActive(true);
+			transform.FindChild("Guns_Have/Base_Got").gameObject.SetActive(true);
+			transform.FindChild("Guns_Have/Label_Got").gameObject.SetActive(true);
 			if (DataManager.Instance().m_MyWeaponList.NewCheckBySN(_info.WeaponID))
 			{
 				transform.FindChild("New_Icon").gameObject.SetActive(true);
