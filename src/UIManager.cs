@@ -84,6 +84,20 @@ public class UIManager : BaseBehaviour
 	public GameObject m_EventUIAtlas;
 
 	bool m_IsInitPlugin = false;
+
+	Vector3 m_LoadingUIBaseScale;
+	bool m_IsLoadingUIBaseScaleSet = false;
+
+	Vector3 GetLoadingUIBaseScale()
+	{
+		if(!m_IsLoadingUIBaseScaleSet)
+		{
+			m_LoadingUIBaseScale = m_LoadingUI.transform.localScale;
+			m_IsLoadingUIBaseScaleSet = true;
+		}
+		return m_LoadingUIBaseScale;
+	}
+
 	private void Awake()
 	{
 		base.Awake();
@@ -515,13 +529,14 @@ public class UIManager : BaseBehaviour
 						// list. An empty list makes the index lookup throw.
 						int randIndex = UnityEngine.Random.Range(0, curMSInfo.GameLoadingType.Count);
 						// 게임로딩
-						m_LoadedLoadingPageObject = Instantiate(Resources.Load("Prefabs/UI/Loading/GameLoading_" + curMSInfo.GameLoadingType[randIndex], typeof(GameObject))) as GameObject;
+						m_LoadedLoadingPageObject = Resources.Load("Prefabs/UI/Loading/GameLoading_" + curMSInfo.GameLoadingType[randIndex], typeof(GameObject)) as GameObject;
 						// If the prefab named after the chosen type is missing, this falls back to
 						// GameLoading_1000.
 						if(m_LoadedLoadingPageObject == null)
 						{
-							m_LoadedLoadingPageObject = Instantiate(Resources.Load("Prefabs/UI/Loading/GameLoading_1000", typeof(GameObject))) as GameObject;
+							m_LoadedLoadingPageObject = Resources.Load("Prefabs/UI/Loading/GameLoading_1000", typeof(GameObject)) as GameObject;
 						}
+						m_LoadedLoadingPageObject = Instantiate(m_LoadedLoadingPageObject) as GameObject;
 					}
 					else
 					{
@@ -544,7 +559,7 @@ public class UIManager : BaseBehaviour
 				m_LoadedLoadingPageObject.transform.localScale = newScale;
 			}
 			
-			Vector3 newscale = m_LoadingUI.transform.localScale;
+			Vector3 newscale = GetLoadingUIBaseScale();
 			newscale.x *= 480f / m_UIRoot.GetComponent<UIRoot>().manualHeight;
 			newscale.y *= 480f / m_UIRoot.GetComponent<UIRoot>().manualHeight;
 			newscale.z *= 480f / m_UIRoot.GetComponent<UIRoot>().manualHeight;
@@ -669,11 +684,12 @@ public class UIManager : BaseBehaviour
 					{
 						int randIndex = UnityEngine.Random.Range(0, curMSInfo.GameLoadingType.Count);
 						// 게임로딩
-						m_LoadedLoadingPageObject = Instantiate(Resources.Load("Prefabs/UI/Loading/GameLoading_" + curMSInfo.GameLoadingType[randIndex], typeof(GameObject))) as GameObject;
+						m_LoadedLoadingPageObject = Resources.Load("Prefabs/UI/Loading/GameLoading_" + curMSInfo.GameLoadingType[randIndex], typeof(GameObject)) as GameObject;
 						if(m_LoadedLoadingPageObject == null)
 						{
-							m_LoadedLoadingPageObject = Instantiate(Resources.Load("Prefabs/UI/Loading/GameLoading_1000", typeof(GameObject))) as GameObject;
+							m_LoadedLoadingPageObject = Resources.Load("Prefabs/UI/Loading/GameLoading_1000", typeof(GameObject)) as GameObject;
 						}
+						m_LoadedLoadingPageObject = Instantiate(m_LoadedLoadingPageObject) as GameObject;
 					}
 					else
 					{
@@ -694,7 +710,7 @@ public class UIManager : BaseBehaviour
 				m_LoadedLoadingPageObject.transform.localScale = newScale;
 			}
 			
-			Vector3 newscale = m_LoadingUI.transform.localScale;
+			Vector3 newscale = GetLoadingUIBaseScale();
 			newscale.x *= 480f / m_UIRoot.GetComponent<UIRoot>().manualHeight;
 			newscale.y *= 480f / m_UIRoot.GetComponent<UIRoot>().manualHeight;
 			newscale.z *= 480f / m_UIRoot.GetComponent<UIRoot>().manualHeight;
