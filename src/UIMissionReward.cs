@@ -86,11 +86,9 @@ public class UIMissionReward : UIScrollItem
 		}
 		else if(TempItemType == 4)
 		{
-			// Type 4 treats the item index as an index into the player's own equipment list, not
-			// the equipment table.
-			MyEquipmentList.MYEquipmentInfo EquipInfo = DataManager.Instance().m_MyEquipmentList.GetMyEquipmentInfoByIndex(TempItemIndex);
+			// Type 4 treats the item index as an equipment ID in the equipment table.
 			transform.FindChild("Button/Equip_icon").gameObject.SetActive(true);
-			transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.EquipmentTableScript.GetEquipmentInfoByID(EquipInfo.EquipnSN).spriteName;
+			transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.EquipmentTableScript.GetEquipmentInfoByID(TempItemIndex).spriteName;
 
 			transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().MakePixelPerfect();
 		}
