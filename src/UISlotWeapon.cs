@@ -52,6 +52,7 @@ public class UISlotWeapon : UIScrollItem {
 			m_WeaponIndex = gun_info.WeaponIndex;
 
 			transform.FindChild("Label_Empty").gameObject.SetActive(false);
+			transform.FindChild("Weapon01_skill").gameObject.SetActive(true);
 			transform.FindChild("Gun").gameObject.SetActive(true);
 
 			WeaponList.WeaponInfo info = GameScript.GetDataManager().m_WeaponList.GetWeaponInfoByID(gun_info.WeaponSN);
@@ -159,8 +160,7 @@ public class UISlotWeapon : UIScrollItem {
 			}
 		}
 		else {
-			// "Weapon01_skill" is hidden here but not re-enabled in the filled branch above, so a
-			// slot that goes from empty back to filled keeps its abilities hidden.
+			// "Weapon01_skill" is hidden here and re-enabled in the filled branch above.
 			m_Empty = true;
 			m_WeaponIndex = 0;
 			transform.FindChild("Weapon01_skill").gameObject.SetActive(false);
