@@ -57,10 +57,9 @@ public class UISurvivalReward : UIScrollItem {
 			transform.FindChild("Button/gun_icon/icon").GetComponent<UISprite>().MakePixelPerfect();
 		}
 		else if(item_type == (int)EMassionRewardItemType.eMI_Equipment) {
-			// The equipment is looked up among the player's own equipment by item_index.
-			MyEquipmentList.MYEquipmentInfo temp_EquipInfo = DataManager.Instance().m_MyEquipmentList.GetMyEquipmentInfoByIndex(item_index);
+			// The equipment's sprite is looked up in the equipment table by item_index.
 			transform.FindChild("Button/Equip_icon").gameObject.SetActive(true);
-			transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.EquipmentTableScript.GetEquipmentInfoByID(temp_EquipInfo.EquipnSN).spriteName;
+			transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.EquipmentTableScript.GetEquipmentInfoByID(item_index).spriteName;
 			transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().MakePixelPerfect();
 		}
 		else {
