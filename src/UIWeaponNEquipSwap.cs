@@ -96,7 +96,7 @@ public class UIWeaponNEquipSwap : BaseBehaviour
         EquipList.GetComponent<EquipSelect_ItemList>().Initialize();
 
         //상세정보 
-        ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Weapon_Select.GetComponent<UIEHMainEquipment>().SetEquipInfo(-1);
+        ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Equipment_Select.GetComponent<UIEHMainEquipment>().SetEquipInfo(-1);
 
         //New무기 클리어
         DataManager.Instance().m_MyWeaponList.ClearNew();
