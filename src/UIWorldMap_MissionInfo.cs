@@ -499,10 +499,15 @@ public class UIWorldMap_MissionInfo : BaseBehaviour {
 	public void ShowCollectGoldUI( int TakeGold )
 	{
 		transform.FindChild("gold/GoldGetBox/GoldGetLabel").GetComponent<UILabel>().text = "+ " + TakeGold;
-		// Restarts the alpha tween with its inspector duration, then hides the gold bar until the
-		// next countdown.
+		// Restarts the alpha tween with its inspector duration, then hides the gold bar once the
+		// tween has run, until the next countdown.
 		UITweener.Begin<TweenAlpha>( transform.FindChild("gold/GoldGetBox/GoldGetLabel").gameObject, transform.FindChild("gold/GoldGetBox/GoldGetLabel").gameObject.GetComponent<TweenAlpha>().duration );
 		
+		Invoke( "HideCollectGold", transform.FindChild("gold/GoldGetBox/GoldGetLabel").gameObject.GetComponent<TweenAlpha>().duration );
+	}
+	
+	private void HideCollectGold()
+	{
 		transform.FindChild("gold").gameObject.SetActive( false );
 	}
 	

@@ -49,5 +49,17 @@ namespace UnityEngine
 		{
 			Coroutines.StopAll(this);
 		}
+
+		// Calls the method by name once the given seconds have passed.
+		public void Invoke(string methodName, float time)
+		{
+			StartCoroutine(InvokeAfter(methodName, time));
+		}
+
+		IEnumerator InvokeAfter(string methodName, float time)
+		{
+			yield return new WaitForSeconds(time);
+			Messages.Invoke(this, methodName, null, false);
+		}
 	}
 }
