@@ -129,7 +129,7 @@ public class UI_CleanTime : MonoBehaviour {
         m_ComboCount = 0;
         m_ComboScore = 0;
 
-        m_CleanTimeText.SetActive(false);
+        m_CleanTimeText.SetActive(true);
         m_PreCombo.SetActive(false);
         m_AfterCombo.SetActive(false);
 
