@@ -455,7 +455,7 @@ public class WaveLoader
                         // A type code in the 2000s marks an object wave; its first spawn-zone
                         // split value is moved into ItemHeight and then cleared so it is not also
                         // used as a zone split.
-                        if (newWaveInfo.waveDetailList[i].zombieType[0] / 1000 == 2)
+                        if (newWaveInfo.waveDetailList[i].zombieType != null && newWaveInfo.waveDetailList[i].zombieType[0] / 1000 == 2)
                         {
                             newWaveInfo.waveDetailList[i].ItemHeight = newWaveInfo.waveDetailList[i].TripleDivideSpawnZoneIndex[0];
                             newWaveInfo.waveDetailList[i].TripleDivideSpawnZoneIndex[0] = 0.0f;
@@ -562,7 +562,7 @@ public class WaveLoader
                                 }
                                 // A spawn time is written as "start/end"; a field that is not
                                 // numeric leaves -1 in its time.
-                                if (float.TryParse(timeData[1].ToString(), out tempFloat) == true)
+                                if (timeData.Length > 1 && float.TryParse(timeData[1].ToString(), out tempFloat) == true)
                                 {
                                     newWaveInfo.waveDetailList[i].SpawnEndTime = tempFloat;
                                 }
