@@ -98,10 +98,22 @@ public class WeaponSelect_Item : UIScrollItem
 
 		transform.Find("New").gameObject.SetActive(false);
 
-		// A blank row changes no children, so it keeps whatever the previous contents left
-		// visible.
+		// A blank row hides the same children as the locked row.
 		if(WeaponIndex == -1)//블랭크
 		{
+			transform.FindChild("Button/Icon").gameObject.SetActive(false);
+			transform.FindChild("Button/Label_Limit").gameObject.SetActive(false);
+			for(int i = 0 ; i < 4 ; ++i)
+			{
+				transform.FindChild("Button/LabelQuality0"+(i+1)).gameObject.SetActive(false);
+			}
+			transform.FindChild("Button/Label_Damage").gameObject.SetActive(false);
+			transform.FindChild("Button/Label_Level").gameObject.SetActive(false);
+			transform.FindChild("Button/Star").gameObject.SetActive(false);
+			transform.FindChild("Button/Weapon01_skill").gameObject.SetActive(false);
+			transform.FindChild("Button/Slot").gameObject.SetActive(false);
+			transform.FindChild("Button/Label_Damage_down").gameObject.SetActive(false);
+			transform.FindChild("Button/LvLock").gameObject.SetActive(false);
 		}
 		else if(WeaponIndex == -2)//잠금
 		{
@@ -326,6 +338,7 @@ public class WeaponSelect_Item : UIScrollItem
 				// means not equipped.
 				int WeaponSlot = GameScript.GetDataManager().m_MyWeaponList.GetWeaponSlotByWeaponIndex(WeaponIndex);
 				m_WeaponSlotNo = WeaponSlot;
+				m_State = (WeaponSlot <= -1) ? EState.Selectable : EState.Selected;
 
 				if(MyWeaponInfo.IsNew == true)
 				{
