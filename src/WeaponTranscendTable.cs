@@ -159,18 +159,19 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_ShortcutsItemInfoList =new ShortcutsItemInfo[iCount];
-		// Entries are written at the row's sheet position k, not at a running counter. The numeric
-		// rows therefore need to sit at the top of the sheet so that k stays below the counted
-		// size.
+		int n =0;
+		// Entries are written at a running counter n, not at the row's sheet position k, so
+		// non-numeric rows may sit anywhere in the sheet.
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_ShortcutsItemInfoList[k] =new ShortcutsItemInfo();
-				m_ShortcutsItemInfoList[k].Index = f;
+				m_ShortcutsItemInfoList[n] =new ShortcutsItemInfo();
+				m_ShortcutsItemInfoList[n].Index = f;
 				
-				m_ShortcutsItemInfoList[k].LocallizeNum = PlayerData.Rows[k][2].ToString();
+				m_ShortcutsItemInfoList[n].LocallizeNum = PlayerData.Rows[k][2].ToString();
+				n++;
 			}
 		}	
 
@@ -267,15 +268,17 @@ public class WeaponTranscendTable : BaseBehaviour
 			// first three slots are filled from columns 1 to 3.
 			m_GunComposeMaterialsList[i].CostList = new int[CommonDefine.MAX_GUNCOMPOSE_MATERIAL_COUNT];
 		}
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_GunComposeMaterialsList[k].Grade = f;
-				m_GunComposeMaterialsList[k].CostList[0] = int.Parse(PlayerData.Rows[k][1].ToString());
-				m_GunComposeMaterialsList[k].CostList[1] = int.Parse(PlayerData.Rows[k][2].ToString());
-				m_GunComposeMaterialsList[k].CostList[2] = int.Parse(PlayerData.Rows[k][3].ToString());
+				m_GunComposeMaterialsList[n].Grade = f;
+				m_GunComposeMaterialsList[n].CostList[0] = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_GunComposeMaterialsList[n].CostList[1] = int.Parse(PlayerData.Rows[k][2].ToString());
+				m_GunComposeMaterialsList[n].CostList[2] = int.Parse(PlayerData.Rows[k][3].ToString());
+				n++;
 			}
 		}	
 
@@ -338,15 +341,17 @@ public class WeaponTranscendTable : BaseBehaviour
 		{
 			m_UpgradeAbiltyDefault[i].Ability = new int[iCount];
 		}
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_UpgradeAbiltyDefault[0].Ability[k] = int.Parse(PlayerData.Rows[k][1].ToString());
-				m_UpgradeAbiltyDefault[1].Ability[k] = int.Parse(PlayerData.Rows[k][2].ToString());
-				m_UpgradeAbiltyDefault[2].Ability[k] = int.Parse(PlayerData.Rows[k][3].ToString());
-				m_UpgradeAbiltyDefault[3].Ability[k] = int.Parse(PlayerData.Rows[k][4].ToString());
+				m_UpgradeAbiltyDefault[0].Ability[n] = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_UpgradeAbiltyDefault[1].Ability[n] = int.Parse(PlayerData.Rows[k][2].ToString());
+				m_UpgradeAbiltyDefault[2].Ability[n] = int.Parse(PlayerData.Rows[k][3].ToString());
+				m_UpgradeAbiltyDefault[3].Ability[n] = int.Parse(PlayerData.Rows[k][4].ToString());
+				n++;
 			}
 		}
 	}
@@ -399,6 +404,7 @@ public class WeaponTranscendTable : BaseBehaviour
 		{
 		m_UpgradeAbiltyVar[i].Ability = new int[iCount];
 		}
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
@@ -406,10 +412,11 @@ public class WeaponTranscendTable : BaseBehaviour
 			{
 				// In this sheet category 0 is taken from column 0, which is the same column used
 				// as the row key. Categories 1 to 3 come from columns 1 to 3.
-				m_UpgradeAbiltyVar[0].Ability[k] = int.Parse(PlayerData.Rows[k][0].ToString());
-				m_UpgradeAbiltyVar[1].Ability[k] = int.Parse(PlayerData.Rows[k][1].ToString());
-				m_UpgradeAbiltyVar[2].Ability[k] = int.Parse(PlayerData.Rows[k][2].ToString());
-				m_UpgradeAbiltyVar[3].Ability[k] = int.Parse(PlayerData.Rows[k][3].ToString());
+				m_UpgradeAbiltyVar[0].Ability[n] = int.Parse(PlayerData.Rows[k][0].ToString());
+				m_UpgradeAbiltyVar[1].Ability[n] = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_UpgradeAbiltyVar[2].Ability[n] = int.Parse(PlayerData.Rows[k][2].ToString());
+				m_UpgradeAbiltyVar[3].Ability[n] = int.Parse(PlayerData.Rows[k][3].ToString());
+				n++;
 			}
 		}	
 
@@ -461,13 +468,15 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_UpgradePriceDefault =new PriceInfo[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_UpgradePriceDefault[k] =new PriceInfo();
-				m_UpgradePriceDefault[k].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_UpgradePriceDefault[n] =new PriceInfo();
+				m_UpgradePriceDefault[n].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				n++;
 			}
 		}	
 
@@ -508,13 +517,15 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_UpgradePriceVar =new PriceInfo[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_UpgradePriceVar[k] =new PriceInfo();
-				m_UpgradePriceVar[k].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_UpgradePriceVar[n] =new PriceInfo();
+				m_UpgradePriceVar[n].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				n++;
 			}
 		}	
 
@@ -565,13 +576,15 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_SellPrice =new PriceInfo[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_SellPrice[k] =new PriceInfo();
-				m_SellPrice[k].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_SellPrice[n] =new PriceInfo();
+				m_SellPrice[n].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				n++;
 			}
 		}	
 
@@ -615,15 +628,17 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_MaterialNeedInfo =new MaterialNeedInfo[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_MaterialNeedInfo[k] =new MaterialNeedInfo();
-				m_MaterialNeedInfo[k].Low = int.Parse(PlayerData.Rows[k][1].ToString());
-				m_MaterialNeedInfo[k].Mid = int.Parse(PlayerData.Rows[k][2].ToString());
-				m_MaterialNeedInfo[k].High = int.Parse(PlayerData.Rows[k][3].ToString());
+				m_MaterialNeedInfo[n] =new MaterialNeedInfo();
+				m_MaterialNeedInfo[n].Low = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_MaterialNeedInfo[n].Mid = int.Parse(PlayerData.Rows[k][2].ToString());
+				m_MaterialNeedInfo[n].High = int.Parse(PlayerData.Rows[k][3].ToString());
+				n++;
 			}
 		}	
 
@@ -671,13 +686,15 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_MaterialPrice =new PriceInfo[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_MaterialPrice[k] =new PriceInfo();
-				m_MaterialPrice[k].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_MaterialPrice[n] =new PriceInfo();
+				m_MaterialPrice[n].Price = int.Parse(PlayerData.Rows[k][1].ToString());
+				n++;
 			}
 		}	
 
@@ -717,16 +734,18 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_MaterialInfo=new MaterialInfo[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_MaterialInfo[k]=new MaterialInfo();
-				m_MaterialInfo[k].Name = PlayerData.Rows[k][1].ToString();
-				m_MaterialInfo[k].GetPlace= PlayerData.Rows[k][2].ToString();
-				m_MaterialInfo[k].spriteName = PlayerData.Rows[k][3].ToString();
-				m_MaterialInfo[k].spriteName2 = PlayerData.Rows[k][4].ToString();
+				m_MaterialInfo[n]=new MaterialInfo();
+				m_MaterialInfo[n].Name = PlayerData.Rows[k][1].ToString();
+				m_MaterialInfo[n].GetPlace= PlayerData.Rows[k][2].ToString();
+				m_MaterialInfo[n].spriteName = PlayerData.Rows[k][3].ToString();
+				m_MaterialInfo[n].spriteName2 = PlayerData.Rows[k][4].ToString();
+				n++;
 			}
 		}	
 
@@ -769,19 +788,21 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_AwakenPrice=new AwakenPrice[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_AwakenPrice[k] =new AwakenPrice();
+				m_AwakenPrice[n] =new AwakenPrice();
 				// Column 0 serves both as the numeric row key and as the category value.
-				m_AwakenPrice[k].category= int.Parse(PlayerData.Rows[k][0].ToString());
-				m_AwakenPrice[k].Grade = int.Parse(PlayerData.Rows[k][1].ToString());
-				m_AwakenPrice[k].Level = int.Parse(PlayerData.Rows[k][2].ToString());
-				m_AwakenPrice[k].Gold = int.Parse(PlayerData.Rows[k][3].ToString());
-				m_AwakenPrice[k].Material = int.Parse(PlayerData.Rows[k][4].ToString());
+				m_AwakenPrice[n].category= int.Parse(PlayerData.Rows[k][0].ToString());
+				m_AwakenPrice[n].Grade = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_AwakenPrice[n].Level = int.Parse(PlayerData.Rows[k][2].ToString());
+				m_AwakenPrice[n].Gold = int.Parse(PlayerData.Rows[k][3].ToString());
+				m_AwakenPrice[n].Material = int.Parse(PlayerData.Rows[k][4].ToString());
 				
+				n++;
 			}
 		}	
 
@@ -888,17 +909,19 @@ public class WeaponTranscendTable : BaseBehaviour
 			}
 		}
 		m_AwakenMaterialInfo=new AwakenMaterialInfo[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_AwakenMaterialInfo[k]=new AwakenMaterialInfo();
-				m_AwakenMaterialInfo[k].Name = PlayerData.Rows[k][1].ToString();
-				m_AwakenMaterialInfo[k].Desc= PlayerData.Rows[k][2].ToString();
-				m_AwakenMaterialInfo[k].spriteName = PlayerData.Rows[k][3].ToString();
-				m_AwakenMaterialInfo[k].spriteName2 = PlayerData.Rows[k][4].ToString();
+				m_AwakenMaterialInfo[n]=new AwakenMaterialInfo();
+				m_AwakenMaterialInfo[n].Name = PlayerData.Rows[k][1].ToString();
+				m_AwakenMaterialInfo[n].Desc= PlayerData.Rows[k][2].ToString();
+				m_AwakenMaterialInfo[n].spriteName = PlayerData.Rows[k][3].ToString();
+				m_AwakenMaterialInfo[n].spriteName2 = PlayerData.Rows[k][4].ToString();
 
+				n++;
 			}
 		}	
 
@@ -943,20 +966,22 @@ public class WeaponTranscendTable : BaseBehaviour
 		// Each entry's Percent array is preallocated with six slots, matching the six chance
 		// columns 1 to 6 of the sheet.
 		m_AwakenPercent=new AwakenPercent[iCount];
+		int n =0;
 		for(int k=0; k < PlayerData.Rows.Count; k++)
 		{
 			int f;
 			if(int.TryParse(PlayerData.Rows[k][0].ToString(), out f))	//index 가 되는 놈은 스태틱 하므로 여기에 다 작성한다.
 			{
-				m_AwakenPercent[k]=new AwakenPercent();
-				m_AwakenPercent[k].Percent[0] = int.Parse(PlayerData.Rows[k][1].ToString());
-				m_AwakenPercent[k].Percent[1]= int.Parse(PlayerData.Rows[k][2].ToString());
-				m_AwakenPercent[k].Percent[2] = int.Parse(PlayerData.Rows[k][3].ToString());
-				m_AwakenPercent[k].Percent[3] = int.Parse(PlayerData.Rows[k][4].ToString());
-				m_AwakenPercent[k].Percent[4] = int.Parse(PlayerData.Rows[k][5].ToString());
-				m_AwakenPercent[k].Percent[5] = int.Parse(PlayerData.Rows[k][6].ToString());
+				m_AwakenPercent[n]=new AwakenPercent();
+				m_AwakenPercent[n].Percent[0] = int.Parse(PlayerData.Rows[k][1].ToString());
+				m_AwakenPercent[n].Percent[1]= int.Parse(PlayerData.Rows[k][2].ToString());
+				m_AwakenPercent[n].Percent[2] = int.Parse(PlayerData.Rows[k][3].ToString());
+				m_AwakenPercent[n].Percent[3] = int.Parse(PlayerData.Rows[k][4].ToString());
+				m_AwakenPercent[n].Percent[4] = int.Parse(PlayerData.Rows[k][5].ToString());
+				m_AwakenPercent[n].Percent[5] = int.Parse(PlayerData.Rows[k][6].ToString());
 
 
+				n++;
 			}
 		}	
 
