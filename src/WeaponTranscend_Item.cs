@@ -66,8 +66,8 @@ public class WeaponTranscend_Item : UIScrollItem
 
 
     /// <summary>
-    /// CenterLine is read once in Start, so the split point does not follow the row when the list
-    /// scrolls or is moved later.
+    /// CenterLine is read in Start and again on each release, so the split point follows the row
+    /// when the list scrolls or is moved later.
     /// </summary>
     void Start()
     {
@@ -130,6 +130,7 @@ public class WeaponTranscend_Item : UIScrollItem
                     // a scroll drag, not a tap.
                     if ((m_MousePos - Input.mousePosition).magnitude < 10)
                     {
+                        m_CenterCheckPos = ObjectManagerScript.CameraUIPopup.WorldToScreenPoint(transform.Find("CenterLine").transform.position);
                         if (Input.mousePosition.y > m_CenterCheckPos.y)
                         {
                             On_ClickSelect01();
