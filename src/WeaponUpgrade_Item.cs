@@ -71,9 +71,9 @@ public class WeaponUpgrade_Item : UIScrollItem
 	}
 	void Start()
 	{
-		// The centre line is converted to screen coordinates once, at Start. A tap above it goes
-		// to Item01 and a tap below it goes to Item02. If the row moves after Start, the split
-		// stays where it was.
+		// The centre line is converted to screen coordinates at Start. A tap above it goes
+		// to Item01 and a tap below it goes to Item02. The split is taken again on each tap,
+		// so it follows the row when it moves.
 		m_CenterCheckPos = transform.Find("CenterLine").transform.position;
 		m_CenterCheckPos = ObjectManagerScript.CameraUIPopup.WorldToScreenPoint(m_CenterCheckPos);
 	}
@@ -132,6 +132,7 @@ public class WeaponUpgrade_Item : UIScrollItem
 						// has moved 6 pixels, so it counts as a tap.
 						if (distance < 10.0f)	// 스크롤이 아닌 클릭일 때만..
 						{
+							m_CenterCheckPos = cam.WorldToScreenPoint(transform.Find("CenterLine").transform.position);
 							if (Input.mousePosition.y > m_CenterCheckPos.y)	//	터치한 아이템이 센터선 위 쪽이면..
 							{						
 								On_ClickSelect01();
