@@ -488,9 +488,11 @@ public partial class Zombie : Character
 					PlayAnimation(8,WrapMode.Once,true);
 				}
 			}
-			// GetComponent<Survivor>() is dereferenced here whether a Survivor or a Hunter was
-			// found above.
-			gameObject.GetComponent<Survivor>().m_Shotted = true;
+			// Whichever of Survivor or Hunter was found above is marked as shot.
+			if( gameObject.GetComponent<Survivor>() )
+				gameObject.GetComponent<Survivor>().m_Shotted = true;
+			else if( gameObject.GetComponent<Hunter>() )
+				gameObject.GetComponent<Hunter>().m_Shotted = true;
 			return;
 		}
 
