@@ -103,9 +103,10 @@ public partial class Zombie : Character
 	            val.z = MovePcDelta * Time.deltaTime;
 				if( m_rigidbodyMove )
 				{
-					// v3Position is not written back to m_CurrentPosition here, so in rigidbody
-					// mode this drift only reaches the local copy.
+					// v3Position is written back to m_CurrentPosition here, so in rigidbody
+					// mode this drift is applied with the rest of the movement.
 					v3Position += val;
+					m_CurrentPosition = v3Position;
 				}
 				else
 				{
@@ -423,8 +424,9 @@ public partial class Zombie : Character
             
             for (int i = 0; i < DefenceWalls.Length; i++)
             {
-                if ( MAXDistance >= Vector3.Distance(DefenceWalls[0].transform.position, transform.position) )
+                if ( MAXDistance >= Vector3.Distance(DefenceWalls[i].transform.position, transform.position) )
                 {
+                    MAXDistance = Vector3.Distance(DefenceWalls[i].transform.position, transform.position);
                     trWallObject = DefenceWalls[i];
                 }
             }
@@ -458,8 +460,9 @@ public partial class Zombie : Character
 
             for (int i = 0; i < DefenceWalls.Length; i++)
             {
-                if (MAXDistance >= Vector3.Distance(DefenceWalls[0].transform.position, transform.position))
+                if (MAXDistance >= Vector3.Distance(DefenceWalls[i].transform.position, transform.position))
                 {
+                    MAXDistance = Vector3.Distance(DefenceWalls[i].transform.position, transform.position);
                     trWallObject = DefenceWalls[i];
                 }
             }
