@@ -36,10 +36,9 @@ public partial class Zombie : Character
 		if (ObjectManagerScript.ZombieAnimManagerScirpt != null)
 		{
 			ZombieAnimManager.AnimationClipInfo[] zombieCommonAnimation = ObjectManagerScript.ZombieAnimManagerScirpt.ZombieCommonAnimation;
-			// Stays null for any kind other than Walker, Shield, Footballer or Drunken. The loops
-			// below read kindAnimation.Length without a check, so such a kind throws there
-			// whenever the common table is not empty.
-			ZombieAnimManager.AnimationMainClipInfo[] kindAnimation = null;
+			// Stays empty for any kind other than Walker, Shield, Footballer or Drunken, so such a
+			// kind gets only the common clips.
+			ZombieAnimManager.AnimationMainClipInfo[] kindAnimation = new ZombieAnimManager.AnimationMainClipInfo[0];
 			if (this.m_Kind == Zombie.EZombieKind.eZombieKind_Walker)
 			{
 				kindAnimation = ObjectManagerScript.ZombieAnimManagerScirpt.New_ZombieWalkerAnimation;
@@ -845,7 +844,7 @@ public partial class Zombie : Character
 		}
 		// Stops any earlier search coroutine by name so that two searches never run at once.
 		base.StopCoroutine("SearchingStart_Cont");
-		base.StartCoroutine(this.SearchingStart_Cont(Range));
+		base.StartCoroutine("SearchingStart_Cont", Range);
 	}
 
 	public void SearchingStop()
