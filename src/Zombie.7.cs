@@ -412,9 +412,9 @@ public partial class Zombie : Character
 					ObjectManagerScript.StageManagerScript_Defence.SetGameOver();
 					return new Vector3(0f, 0f, 0f);
 				}
+				return base.transform.position;
 			}
-			// When the wall list is empty but the game is not yet over, array[0] is still read
-			// here, so this path needs at least one tagged wall.
+			// An empty wall list has returned above, so array[0] here always exists.
 			float num = Vector3.Distance(array[0].transform.position, base.transform.position);
 			for (int j = 0; j < array.Length; j++)
 			{
