@@ -861,8 +861,8 @@ public partial class Zombie : Character{
 					AvoidObj2 = TargetDefenceObj.GetComponent<Def_Building>().AvoidPointTr[i].gameObject;
 				}
 				
-				if(LastDis >= Vector3.Distance(LastTargetPos , AvoidObj2.transform.position) + Vector3.Distance(AvoidObj2.transform.position , this.transform.position)) {
-					LastDis = Vector3.Distance(LastTargetPos , AvoidObj2.transform.position) + Vector3.Distance(AvoidObj2.transform.position , this.transform.position);
+				if(LastDis >= Vector3.Distance(LastTargetPos , TargetDefenceObj.GetComponent<Def_Building>().AvoidPointTr[i].transform.position) + Vector3.Distance(TargetDefenceObj.GetComponent<Def_Building>().AvoidPointTr[i].transform.position , this.transform.position)) {
+					LastDis = Vector3.Distance(LastTargetPos , TargetDefenceObj.GetComponent<Def_Building>().AvoidPointTr[i].transform.position) + Vector3.Distance(TargetDefenceObj.GetComponent<Def_Building>().AvoidPointTr[i].transform.position , this.transform.position);
 					AvoidObj2 = TargetDefenceObj.GetComponent<Def_Building>().AvoidPointTr[i].gameObject;
 				
 				}
