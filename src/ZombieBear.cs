@@ -64,9 +64,9 @@ public class ZombieBear : Zombie
 		if(m_TireObject != null)
 			m_TireOriginPos = m_TireObject.transform.position;
 
-		// The null check above covers only the position capture; this call still runs when
-		// m_TireObject is unassigned and would throw.
-		m_TireObject.SetActive(true);
+		// The tire prop is shown again only when m_TireObject is assigned.
+		if(m_TireObject != null)
+			m_TireObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -404,7 +404,8 @@ public class ZombieBear : Zombie
 	public override bool KilledByPlayer(bool IsAttackSurvivorZombie, bool IsBomb)
 	{
 		// The tire prop is hidden before base handling, and Initialize shows it again on reuse.
-		m_TireObject.SetActive(false);
+		if(m_TireObject != null)
+			m_TireObject.SetActive(false);
 		return base.KilledByPlayer(IsAttackSurvivorZombie, IsBomb);
 	}
 	
