@@ -662,7 +662,7 @@ public class ZombieFomation : BaseObject
 		m_RattackEndCount++;
 		// Once every member has reported, attackers are drawn again for the next round and the
 		// ready count resets.
-		if (m_RattackEndCount == m_ZombieList.Count) {
+		if (m_RattackEndCount >= m_ZombieList.Count) {
 			if (m_zombieProperty >= 0 && m_zombieProperty < ObjectManagerScript.ManagerEnemyScript.m_RAttackProperyList.Count) {
 				ZombiePropertyRAttack property = ObjectManagerScript.ManagerEnemyScript.m_RAttackProperyList [m_zombieProperty];
 
@@ -721,13 +721,15 @@ public class ZombieFomation : BaseObject
 
 
 		float result = 0f;
-		// Indexes above 0 have no bounds check and assume the lists were built for this band.
+		// Indexes above 0 assume the slot lists were built for this band.
 		if (Index > 0) {
-			float left = RAttackPrevXPosition [Index - 1] + m_MinTerm;
 			float xMinTarget = MinTarget [Index];
 
-			if (left > xMinTarget) {
-				xMinTarget = left;
+			if (Index - 1 < RAttackPrevXPosition.Count) {
+				float left = RAttackPrevXPosition [Index - 1] + m_MinTerm;
+				if (left > xMinTarget) {
+					xMinTarget = left;
+				}
 			}
 
 			if (xMinTarget > MaxTarget [Index]) {
@@ -760,7 +762,9 @@ public class ZombieFomation : BaseObject
 			result = Random.Range (xMinTarget, MaxTarget [Index]);
 		}
 
-		RAttackPrevXPosition [Index] = result;
+		if (Index < RAttackPrevXPosition.Count) {
+			RAttackPrevXPosition [Index] = result;
+		}
 
 		return result;
 	}
