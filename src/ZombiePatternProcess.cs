@@ -1015,7 +1015,7 @@ public class ZombiePatternProcess : BaseObject
 					m_Zombie.DebugLineRenderer.SetPosition (1, movePos);
 				}
 			}
-			if (m_CurrentMoveType == ZombiePropertyMAttack.E_MoveType.eMove_InverseDirect)
+			else if (m_CurrentMoveType == ZombiePropertyMAttack.E_MoveType.eMove_InverseDirect)
 			{
 				Vector3 movePos = GetMeetPlayerPosition (m_Zombie.transform.position, ObjectManagerScript.Player.transform.position);
 				movePos.x = m_Zombie.GetPosition ().x;
