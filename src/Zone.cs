@@ -41,9 +41,9 @@ public class Zone {
 		
 		if( m_Zone != null )
 		{
-			// This branch adds the random offset to the parent zone's position without m_position,
-			// unlike the object branch.
-			return m_Zone.GetPosition() + randomPosition;
+			// This branch adds m_position and the random offset to the parent zone's position,
+			// like the object branch.
+			return m_Zone.GetPosition() + m_position + randomPosition;
 		}
 		
 		
