@@ -90,7 +90,7 @@ public partial class CSDataProcessor : BaseObject
 	{
 		int isLamp = int.Parse(packet.Read());
 		int leftTime = int.Parse(packet.Read());
-		double nextProgressTime = double.Parse(packet.Read());
+		double nextProgressTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
 		if(isLamp==0)
 		{
@@ -117,7 +117,7 @@ public partial class CSDataProcessor : BaseObject
 
 	void Process_SurvivalRemainTime(RecvPacket packet)
 	{
-		double remainTime = double.Parse(packet.Read());
+		double remainTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
         DataManager.Instance().m_MyGameInfo.SetSurvivalRemainTime(remainTime);
    	}
 
@@ -163,7 +163,7 @@ public partial class CSDataProcessor : BaseObject
 		{
 			censorCode = int.Parse(packet.Read());
 		}
-        double playTime = double.Parse(packet.Read());
+        double playTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
 		GameObject.Find("ADSPrefab").GetComponent<ADManager>().SetADInfo(toNextTime, spotCount, censorCode, playTime);
 	}
@@ -234,9 +234,9 @@ public partial class CSDataProcessor : BaseObject
 			{
 				int productCode = int.Parse(packet.Read());
 				int priceType = int.Parse(packet.Read());
-				float price = float.Parse(packet.Read());
+				float price = float.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				int discount = int.Parse(packet.Read());
-				float discountPrice = float.Parse(packet.Read());
+				float discountPrice = float.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				int amount = int.Parse(packet.Read());
 				
 				ProductList.ProductInfo info = new ProductList.ProductInfo();
@@ -263,8 +263,8 @@ public partial class CSDataProcessor : BaseObject
 				info.Round = int.Parse(packet.Read());
 				info.BonusType = int.Parse(packet.Read());
 				info.BonusValue = int.Parse(packet.Read());
-				info.StartTime = double.Parse(packet.Read());
-				info.EndTime = double.Parse(packet.Read());
+				info.StartTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+				info.EndTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				
 				DataManager.Instance().m_ServiceInfo.AddBuffInfo(info);
 			}
@@ -277,8 +277,8 @@ public partial class CSDataProcessor : BaseObject
 				info.ProductNo = int.Parse(packet.Read());
 				info.EventType = int.Parse(packet.Read());
 				info.EventDesc = packet.Read();
-				info.StartTime = double.Parse(packet.Read());
-				info.EndTime = double.Parse(packet.Read());
+				info.StartTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+				info.EndTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				
 				DataManager.Instance().m_ServiceInfo.AddProductEventInfo(info);
 			}
@@ -292,8 +292,8 @@ public partial class CSDataProcessor : BaseObject
 				info.ProductNo = int.Parse(packet.Read());
 				info.ProductName = packet.Read();
 				info.EventDesc = packet.Read();
-				info.StartTime = double.Parse(packet.Read());
-				info.EndTime = double.Parse(packet.Read());
+				info.StartTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+				info.EndTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				
 				DataManager.Instance().m_ServiceInfo.AddProductLimitSaleInfo(info);
 			}
@@ -314,7 +314,7 @@ public partial class CSDataProcessor : BaseObject
 
 				DataManager.Instance().m_ServiceInfo.AddInGameItemPriceInfo(info);
 			}
-			double serverTime = double.Parse(packet.Read());
+			double serverTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
             DataManager.Instance().m_MyKakaoMessage.SendHeart = packet.Read();
             DataManager.Instance().m_MyKakaoMessage.FriendInvite = packet.Read();
 
@@ -380,7 +380,7 @@ public partial class CSDataProcessor : BaseObject
 
 			for(int i = 0; i < 4; ++i)
 			{
-				float fRatio_Mission = float.Parse(packet.Read());
+				float fRatio_Mission = float.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				DataManager.Instance().m_ServiceInfo.SetMissionDifficultiValue(i, fRatio_Mission);
 			}
 
@@ -402,8 +402,8 @@ public partial class CSDataProcessor : BaseObject
 				DataManager.Instance().m_ServiceInfo.SetDogSellPrice(i, nPrice);
 			}
 
-			double timeStart = double.Parse(packet.Read());
-			double timeEnd = double.Parse(packet.Read());
+			double timeStart = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			double timeEnd = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			DataManager.Instance().m_ServiceInfo.SetEventQuestTime(timeStart, timeEnd);
 
 			int box = int.Parse(packet.Read());
@@ -419,10 +419,10 @@ public partial class CSDataProcessor : BaseObject
 			int freeChargeUse = int.Parse(packet.Read());
 			DataManager.Instance().m_ServiceInfo.SetFreeChargeUse(freeChargeUse);
 
-			double diff212 = double.Parse(packet.Read());
-			double diff713 = double.Parse(packet.Read());
-			double diff812 = double.Parse(packet.Read());
-			double diff920 = double.Parse(packet.Read());
+			double diff212 = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			double diff713 = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			double diff812 = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			double diff920 = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -632,7 +632,7 @@ public partial class CSDataProcessor : BaseObject
 			// VIP Info
 			GameServiceInfo.ProductVIPMonthInfo pRow = new GameServiceInfo.ProductVIPMonthInfo();
 			pRow.VIPType = int.Parse(packet.Read());
-			pRow.EndTime = double.Parse(packet.Read());
+			pRow.EndTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			pRow.ExpireCheck = int.Parse(packet.Read());
 
 			DataManager.Instance().m_ServiceInfo.SetVIPBoostInfo(pRow);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
@@ -67,7 +68,7 @@ public partial class CSDataProcessor : BaseObject
 			characterInfo.Ability = (ECharacterAbility)(int.Parse(packet.Read()));
 			int abilityLv = int.Parse(packet.Read());
 			int Lv = int.Parse(packet.Read());
-			double gettime = double.Parse(packet.Read());
+			double gettime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			int weaponIndex1 = int.Parse(packet.Read());
 			int weaponIndex2 = int.Parse(packet.Read());
 			int Weapons1EqupSlot1 = int.Parse(packet.Read());
@@ -262,8 +263,8 @@ public partial class CSDataProcessor : BaseObject
 			searchInfo.SearchRegion = int.Parse(packet.Read());
 			searchInfo.DogIndex = int.Parse(packet.Read());
 			searchInfo.State = int.Parse(packet.Read());
-			searchInfo.StartTime = double.Parse(packet.Read());
-			searchInfo.CompleteTime = double.Parse(packet.Read());
+			searchInfo.StartTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			searchInfo.CompleteTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			DataManager.Instance().m_MyDogSearchInfo.AddSearchInfo(searchInfo);
 		}
 		int endMark = int.Parse(packet.Read());
@@ -324,7 +325,7 @@ public partial class CSDataProcessor : BaseObject
 				int temp = equipStausSpecialAbility03 % 1000000;
 				tempDogInfo.SpecialAbilityValue03 = temp + tempDogInfo.SpecialAbilityValue03CheckSum;
 			}
-			tempDogInfo.GetDate = double.Parse(packet.Read());
+			tempDogInfo.GetDate = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			int isLock = int.Parse(packet.Read());
 			// Only exactly 1 counts as locked; any other number unlocks.
 			if (isLock == 1)
@@ -454,7 +455,7 @@ public partial class CSDataProcessor : BaseObject
 		for (int i = 0; i < count; i++)
 		{
 			int weaponIndex = int.Parse(packet.Read());
-			double useTime = double.Parse(packet.Read());
+			double useTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			DataManager.Instance().m_FriendGunUseInfoList.AddFriendGunUseInfo(weaponIndex, useTime);
 		}
 		int endMark = int.Parse(packet.Read());
@@ -468,7 +469,7 @@ public partial class CSDataProcessor : BaseObject
 		for (int i = 0; i < count; i++)
 		{
 			int hunterCode = int.Parse(packet.Read());
-			double hunterTime = double.Parse(packet.Read());
+			double hunterTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			DataManager.Instance().m_HunterList.AddHunter(hunterCode, hunterTime);
 		}
 		int endMark = int.Parse(packet.Read());
@@ -506,7 +507,7 @@ public partial class CSDataProcessor : BaseObject
 				int todayIndex = int.Parse(packet.Read());
 				DataManager.Instance().m_MyGameInfo.m_DungeonTodayIndex = todayIndex;
 				DataManager.Instance().m_MyGameInfo.m_DungeonIndex = todayIndex;
-				double dungeonPushTime = double.Parse(packet.Read());
+				double dungeonPushTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				double locatime = GameScript.GetGameTimeManager().GetTime(GameTimeManager.TimeType.eTime_Game);
 				// The remaining host time is the server push time minus the current local game
 				// clock. For example, a push at 5000 with the clock at 4700 leaves 300.
@@ -546,7 +547,7 @@ public partial class CSDataProcessor : BaseObject
 				int todayIndex = int.Parse(packet.Read());
 				DataManager.Instance().m_MyGameInfo.m_DungeonTodayIndex = todayIndex;
 				DataManager.Instance().m_MyGameInfo.m_DungeonIndex = todayIndex;
-				double dungeonPushTime = double.Parse(packet.Read());
+				double dungeonPushTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 				int tryCount = int.Parse(packet.Read());
 				DataManager.Instance().m_MyGameInfo.m_DungeonTryCount = tryCount;
 				int retryCost = int.Parse(packet.Read());

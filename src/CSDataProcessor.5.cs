@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public partial class CSDataProcessor : BaseObject
@@ -271,7 +272,7 @@ public partial class CSDataProcessor : BaseObject
             if (Count > 0)
             {
                 int nType = int.Parse(packet.Read());
-                double goldVal = double.Parse(packet.Read());
+                double goldVal = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
                 DataManager.Instance().m_MyMissionInfo.AddCollectGoldInfo(nType, goldVal);
                 ObjectManagerScript.UIManagerScript.EventHandlerLoadingScript.SetGoldPush();
             }

@@ -2,6 +2,7 @@ using UnityEngine;
 
 
 using System;
+using System.Globalization;
 
 public partial class CSDataProcessor : BaseObject {
 	
@@ -52,7 +53,7 @@ public partial class CSDataProcessor : BaseObject {
 				minfo.IsEventType=int.Parse(packet.Read());		// int 이벤트
 				minfo.EventIdx=int.Parse(packet.Read());		// int 이벤트
 				
-				minfo.SendTime=double.Parse(packet.Read());		// datetime
+				minfo.SendTime=double.Parse(packet.Read(), CultureInfo.InvariantCulture);		// datetime
 
 				DataManager.Instance().m_MyMailList.AddItem(minfo);
 			}
@@ -447,7 +448,7 @@ public partial class CSDataProcessor : BaseObject {
 		
 		if(result==1) {
 			int SendSN=int.Parse(packet.Read());
-			double SendTimet=double.Parse(packet.Read());
+			double SendTimet=double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 		} else {
 			
 		}
@@ -778,8 +779,8 @@ public partial class CSDataProcessor : BaseObject {
             int StartMode = int.Parse(packet.Read());
             int CatchResult = int.Parse(packet.Read());
             int CatchDogAbility = int.Parse(packet.Read());
-            double StartTime = double.Parse(packet.Read());
-            double EndTime = double.Parse(packet.Read());
+            double StartTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+            double EndTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
         }
     }
 
@@ -877,7 +878,7 @@ public partial class CSDataProcessor : BaseObject {
 	{
 		int TicketCount=int.Parse(packet.Read());
 		int MaxStageNo=int.Parse(packet.Read());
-		double TicketChargeTime=double.Parse(packet.Read());
+		double TicketChargeTime=double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
 		DataManager.Instance().m_MyPVPGameInfo.SetTicketCount(TicketCount);
 		DataManager.Instance().m_MyPVPGameInfo.SetTicketChargeTime(TicketChargeTime);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public partial class CSDataProcessor : BaseObject
@@ -233,7 +234,7 @@ public partial class CSDataProcessor : BaseObject
 
             // The elapsed charge time is stored before the ticket timer refreshes, so the timer
             // reads the new values.
-            double ElapsedTime = double.Parse(packet.Read());
+            double ElapsedTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
             DataManager.Instance().m_MyPVPGameInfo.SetTicketCount(TicketItemCount);
             DataManager.Instance().m_MyPVPGameInfo.SetTicketChargeTime(ElapsedTime);
@@ -253,7 +254,7 @@ public partial class CSDataProcessor : BaseObject
         {
             int CollectGoldMissionIndex = int.Parse(packet.Read());
             int CollectGoldMissionReward = int.Parse(packet.Read());
-            double CollectGoldMissionRestTime = double.Parse(packet.Read());
+            double CollectGoldMissionRestTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
             DataManager.Instance().m_MyMissionInfo.UpdateCollectGoldInfo(CollectGoldMissionIndex, CollectGoldMissionReward, CollectGoldMissionRestTime);
             ObjectManagerScript.UIManagerScript.EventHandlerLoadingScript.SetGoldPush();
@@ -304,7 +305,7 @@ public partial class CSDataProcessor : BaseObject
             for (int i = 0; i < CollectGoldInfoCount; i++)
             {
                 int CollectGoldMissionIndex = int.Parse(packet.Read());
-                double CollectGoldMissionRestTime = double.Parse(packet.Read());
+                double CollectGoldMissionRestTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
                 // 골드 조각 보상 상자
                 DataManager.Instance().m_MyMissionInfo.AddCollectGoldInfo(CollectGoldMissionIndex, CollectGoldMissionRestTime);
@@ -330,8 +331,8 @@ public partial class CSDataProcessor : BaseObject
                 var mainEventidx = int.Parse(packet.Read());                                            //이벤트 인덱스
                 var mainEventType = int.Parse(packet.Read());                                           //이벤트 타입
                 var mainEventName = packet.Read();
-                var mainUserStartTime = double.Parse(packet.Read());
-                var mainUserEndTime = double.Parse(packet.Read());
+                var mainUserStartTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+                var mainUserEndTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
                 var mainURL = packet.Read();
                 var mainImageFileName = packet.Read();
 
@@ -348,7 +349,7 @@ public partial class CSDataProcessor : BaseObject
                     EventManager.SubEventInfo subeventInfo = new EventManager.SubEventInfo();
                     var subevenrIdx = int.Parse(packet.Read());
                     var subEventName = packet.Read();
-                    var subeventStime = double.Parse(packet.Read());
+                    var subeventStime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
                     var subClear = int.Parse(packet.Read());
 
                     subeventInfo.SubEventIndex = subevenrIdx;
@@ -521,7 +522,7 @@ public partial class CSDataProcessor : BaseObject
         if (Success == 1)
         {
             int CharacterHeartCount = int.Parse(packet.Read());
-            double ElapsedTime = double.Parse(packet.Read());
+            double ElapsedTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
             // The heart count and elapsed time are stored before the UI and timer use them. The
             // timer starts from the server's elapsed time.
@@ -792,7 +793,7 @@ public partial class CSDataProcessor : BaseObject
             TempInfo.Ability = (ECharacterAbility)TempCharacterAbility;
             int TempCharacterPrice = int.Parse(packet.Read());
             int TempCharacterSkillCount = int.Parse(packet.Read());
-            double ContractExpireTime = double.Parse(packet.Read());
+            double ContractExpireTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
            
             //하트 보상 
             int HeartReward = int.Parse(packet.Read());

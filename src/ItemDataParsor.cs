@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class ItemDataParsor : BaseObject {
     // Reward item types; those above the PVP treasure map carry a detail type.
     public enum ItemType { eItem_TreasureMapPVP_2 = CommonDefine.ItemTypeDef.PVP_TREASURE_TICKET }
@@ -271,7 +273,7 @@ public class ItemDataParsor : BaseObject {
         int parameter = int.Parse(packet.Read());
         double num = 0.0;
         if (flag) {
-            num = double.Parse(packet.Read());
+            num = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
         }
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.EXP_BOOST_LAMP;
@@ -537,7 +539,7 @@ public class ItemDataParsor : BaseObject {
             mYDogInfo.SpecialAbilityValue03 = num10 + mYDogInfo.SpecialAbilityValue03CheckSum;
         }
         // The dog's date is parsed as a double, but weapon and equipment dates are parsed as int.
-        mYDogInfo.GetDate = double.Parse(packet.Read());
+        mYDogInfo.GetDate = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
         int num11 = int.Parse(packet.Read());
         if (num11 == 1) {
             mYDogInfo.IsLock = true;

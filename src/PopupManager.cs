@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic; // List<> 함수 사용
@@ -4012,7 +4013,7 @@ public class PopupManager : BaseBehaviour {
 			int TicketCount = int.Parse(packet.Read());
 			// The charge time is parsed as a double and stored as it is, and the ticket timer
 			// reads it again right after.
-			double ChargeTime = double.Parse(packet.Read());
+			double ChargeTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			
 			DataManager.Instance().m_MyPVPGameInfo.SetTicketCount(TicketCount);
 			DataManager.Instance().m_MyPVPGameInfo.SetTicketChargeTime(ChargeTime);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -1027,7 +1028,7 @@ public class UIEHMainBottom : UIEventHandler
             // the server sends.
             if (HunterSN > -1)
             {
-                double HunterCP = double.Parse(packet.Read());
+                double HunterCP = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
                 UserShareData.UserShareDataInfo Info = UserShareData.Instance().GetUserShareData(HunterSN);
                 // If the hunter is not in the shared user data, the serial is set to -1. It is
                 // still passed to UseHunter with the CP already read.
@@ -1046,7 +1047,7 @@ public class UIEHMainBottom : UIEventHandler
             m_DataManager.m_MyGameInfo.m_HunterSN = HunterSN;
             m_DataManager.m_MyGameInfo.m_HunterID = DataManager.Instance().m_HunterList.GetHunterID();
 
-            double BaseDamage = double.Parse(packet.Read());
+            double BaseDamage = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
             m_DataManager.m_MyGameInfo.InitInGameItem();
 
             int ConsumeItemCount = int.Parse(packet.Read());
@@ -1258,7 +1259,7 @@ public class UIEHMainBottom : UIEventHandler
         {
             int StageNo = int.Parse(packet.Read());
             int TicketCount = int.Parse(packet.Read());
-            double TicketChargeTime = double.Parse(packet.Read());
+            double TicketChargeTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
             m_DataManager.m_MyGameInfo.InitInGameItem();
             m_DataManager.m_MyGameInfo.m_PVPSelectStageNo = StageNo;
             DataManager.Instance().m_MyPVPGameInfo.SetTicketCount(TicketCount);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -655,7 +656,7 @@ public class UIEHMainCharacter : UIEventHandler
 			charInfo.Ability						= (ECharacterAbility) int.Parse(packet.Read());
 			int				characterLv				= int.Parse(packet.Read());
 			int				characterExp			= int.Parse(packet.Read());
-			double			characterRate			= double.Parse(packet.Read());
+			double			characterRate			= double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			
 			int		heartCountRemove = int.Parse(packet.Read());
 			UnityEngine.GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyUserInfo.SetHeartBoxCount(heartCountRemove);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -340,9 +341,9 @@ public class UIEHPopupDogUpgrade : UIEventHandler
             int iLevel = int.Parse(packet.Read());
             // These three values arrive as decimal text and are truncated toward zero. For
             // example, "3.0" becomes 3 and "2.7" becomes 2.
-            int iLevelupSpecial = (int)float.Parse(packet.Read());
-            int iBulletCount = (int)float.Parse(packet.Read());
-            int iPowerCount = (int)float.Parse(packet.Read());
+            int iLevelupSpecial = (int)float.Parse(packet.Read(), CultureInfo.InvariantCulture);
+            int iBulletCount = (int)float.Parse(packet.Read(), CultureInfo.InvariantCulture);
+            int iPowerCount = (int)float.Parse(packet.Read(), CultureInfo.InvariantCulture);
 
             // Material dogs are deleted before the base dog's level is set. With a delete count of
             // zero, the loop reads nothing more.

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -246,8 +247,8 @@ public class UIEHPopupSearching : UIEventHandler
 			int regionIdx = int.Parse(packet.Read());
 			int newDog = int.Parse(packet.Read());
 			int consumedGold = int.Parse(packet.Read());
-			double endTime = double.Parse(packet.Read());
-			double curTime = double.Parse(packet.Read());
+			double endTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			double curTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			DataManager.Instance().m_MyDogSearchInfo.UpdateSearchInfo(regionIdx, newDog, consumedGold, endTime, curTime);
 			// This goes through the popup manager's Pop_Searching instance rather than this, so
 			// the refresh targets that registered popup.
@@ -303,8 +304,8 @@ public class UIEHPopupSearching : UIEventHandler
 			int regionIdx = int.Parse(packet.Read());
 			int rogueIdx = int.Parse(packet.Read());
 			int newBest = int.Parse(packet.Read());
-			double endTime = double.Parse(packet.Read());
-			double curTime = double.Parse(packet.Read());
+			double endTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			double curTime = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			// Zeroed values clear the region's search state locally before the rewards are stored.
 			DataManager.Instance().m_MyDogSearchInfo.UpdateSearchInfo(regionIdx, 0, 0, 0.0, 0.0);
 			DataManager.Instance().m_MyDogSearchInfo.ClearRewardInfo();
@@ -313,9 +314,9 @@ public class UIEHPopupSearching : UIEventHandler
 			int defaultAttackValue = int.Parse(packet.Read());
 			// Ability values arrive as decimal text and are truncated toward zero, for example
 			// "12.9" becomes 12.
-			int speed = (int)float.Parse(packet.Read());
-			int damage = (int)float.Parse(packet.Read());
-			int hp = (int)float.Parse(packet.Read());
+			int speed = (int)float.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			int damage = (int)float.Parse(packet.Read(), CultureInfo.InvariantCulture);
+			int hp = (int)float.Parse(packet.Read(), CultureInfo.InvariantCulture);
 			// The pet's level and exp from before the update are saved here for the result
 			// display. This must run before SetMyDogLvAndDefaultAbility overwrites them. A pet not
 			// found locally skips the snapshot.
