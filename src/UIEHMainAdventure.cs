@@ -210,6 +210,7 @@ public class UIEHMainAdventure : UIEventHandler {
 		{
 			yield return new WaitForSeconds(1.0f);
 			m_HostRemainTime--;
+			m_HostRemainTimeCheckTime = GameScript.GetGameTimeManager().GetTime(GameTimeManager.TimeType.eTime_Game);
 			m_HostRemainTimeLabel.text = SetDungeonRemainTime(m_HostRemainTime);
 		}
 		m_HostRemainTime = 0f;
