@@ -40,9 +40,26 @@ namespace UnityEngine
 			Coroutines.Stop(this, methodName);
 		}
 
+		public void StopCoroutine(IEnumerator routine)
+		{
+			Coroutines.Stop(this, routine);
+		}
+
 		public void StopAllCoroutines()
 		{
 			Coroutines.StopAll(this);
+		}
+
+		// Calls the method by name once the given seconds have passed.
+		public void Invoke(string methodName, float time)
+		{
+			StartCoroutine(InvokeAfter(methodName, time));
+		}
+
+		IEnumerator InvokeAfter(string methodName, float time)
+		{
+			yield return new WaitForSeconds(time);
+			Messages.Invoke(this, methodName, null, false);
 		}
 	}
 }
