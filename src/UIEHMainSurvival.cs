@@ -7,14 +7,14 @@ using System.Collections;
 /// </summary>
 public class UIEHMainSurvival : UIEventHandler
 {
-	public GameObject UI_SurvivalInfo;  // #6151 Survival 분석 -> 모드선택 변경
-	public GameObject UI_RankList;  // #6151 Survival 분석 -> 모드선택 변경
+	public GameObject UI_SurvivalInfo;  // Survival 분석 -> 모드선택 변경
+	public GameObject UI_RankList;  // Survival 분석 -> 모드선택 변경
 
 	private int			m_SelectRoundNo = 0;
 	private GameObject	m_CurrentSelectRound = null;
 	private bool		m_StartEnable = false;
 	
-	// #6151 Survival 분석 -> 모드선택 변경
+	// Survival 분석 -> 모드선택 변경
 	private int m_Type = 0;
 	
 	/// <summary>
@@ -92,7 +92,7 @@ public class UIEHMainSurvival : UIEventHandler
 		m_SelectRoundNo = 0;
 		SetMaxSelectableRound();
 		
-		// #6151 Survival 분석 -> 모드선택 변경
+		// Survival 분석 -> 모드선택 변경
         SetRankResetRemainTime(100000);
 		SetRankRescueNum(100);
 
@@ -113,7 +113,7 @@ public class UIEHMainSurvival : UIEventHandler
 			ObjectManagerScript.UIManagerScript.UI_CharacterManagerScript.InitLight();			
 		}
 
-		// #6151 Survival 분석 -> 모드선택 변경
+		// Survival 분석 -> 모드선택 변경
 		if(m_Type == 0)
 		{		
 			UI_RankList.transform.FindChild("tab/ChampButton/Rank/selected").gameObject.SetActive(true);
@@ -158,7 +158,7 @@ public class UIEHMainSurvival : UIEventHandler
 	// Rank 리셋 시간 설정.
 	public void SetRankResetRemainTime(int RemainTime)
 	{
-		// #6151 Survival 분석 -> 모드선택 변경
+		// Survival 분석 -> 모드선택 변경
 		if(UI_SurvivalInfo)
 		{
 		}
@@ -167,7 +167,7 @@ public class UIEHMainSurvival : UIEventHandler
 	// 구조 카운트 설정.
 	public void SetRankRescueNum(int Count)
 	{
-		// #6151 Survival 분석 -> 모드선택 변경
+		// Survival 분석 -> 모드선택 변경
 		if(UI_SurvivalInfo)
 		{
 		}
@@ -181,7 +181,7 @@ public class UIEHMainSurvival : UIEventHandler
 	// 선택한 라운드의 정보 표시.
 	void SetRoundInfo(int Round)
 	{
-		// #6151 Survival 분석 -> 모드선택 변경
+		// Survival 분석 -> 모드선택 변경
 		// 현재 선택한 라운드는 중앙 정보 부분에 그지 않는다.
 	}
 	
@@ -266,7 +266,7 @@ public class UIEHMainSurvival : UIEventHandler
 				TempInfo.m_WeaponAbilityLv		= info.SubInfo.WeaponAbilityLv;
 				TempInfo.m_WeaponAbility2		= (EWeaponAbility)info.SubInfo.WeaponAbility2;
 				TempInfo.m_WeaponAbilityLv2		= info.SubInfo.WeaponAbilityLv2;
-				// #5605 Weapon Transcendence
+				// Weapon Transcendence
 				TempInfo.m_WeaponTranscendInfo	= info.SubInfo.WeaponTranscendInfo;
 				TempInfo.m_OpenInfo				= info.SubInfo.Agree;
 				
@@ -324,7 +324,7 @@ public class UIEHMainSurvival : UIEventHandler
 				TempInfo.m_WeaponAbilityLv		= info.SubInfo.WeaponAbilityLv;
 				TempInfo.m_WeaponAbility2		= (EWeaponAbility)info.SubInfo.WeaponAbility2;
 				TempInfo.m_WeaponAbilityLv2		= info.SubInfo.WeaponAbilityLv2;
-				// #5605 Weapon Transcendence
+				// Weapon Transcendence
 				TempInfo.m_WeaponTranscendInfo	= info.SubInfo.WeaponTranscendInfo;
 				TempInfo.m_OpenInfo				= info.SubInfo.Agree;
 				
@@ -388,7 +388,6 @@ public class UIEHMainSurvival : UIEventHandler
 		m_PopupManger.Open_PopSurvivalInfo();
 	}
 	
-	// #2012
 	void SetEventBuffInfo()
 	{
 	}

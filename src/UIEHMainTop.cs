@@ -106,28 +106,28 @@ public class UIEHMainTop : UIEventHandler
     /// </summary>
     public void SetPoint(int Point)
 	{
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		if( m_PopupManger.Pop_WeaponUpgrade != null
 		 && m_PopupManger.Pop_WeaponUpgrade.activeSelf )
 		{
 			m_PopupManger.Pop_WeaponUpgrade.GetComponent<UIEHPopupWeaponUpgrade>().SetPoint(Point, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetPoint(Point, true);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_Buys != null
 		 && m_PopupManger.Pop_Buys.activeSelf )
 		{
 			m_PopupManger.Pop_Buys.GetComponent<UIEHPopupBuys>().SetPoint(Point, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetPoint(Point, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_GunTranscend != null
 		 && m_PopupManger.Pop_GunTranscend.activeSelf )
 		{
 			m_PopupManger.Pop_GunTranscend.GetComponent<UIEHPopupGunTranscend>().SetPoint(Point, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetPoint(Point, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		// Survival 한정 버그 : Game Start 중에 캐릭터 개화/무장개방 수정시 Point 화폐 변경시 불일치
 		else if( m_PopupManger.Pop_GameStart != null
 		 && m_PopupManger.Pop_GameStart.activeSelf )
@@ -135,7 +135,7 @@ public class UIEHMainTop : UIEventHandler
 			m_PopupManger.Pop_GameStart.GetComponent<UIEHPopupGameStart>().SetPoint(Point, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetPoint(Point, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_WeaponUpgrade_Global != null
 		 && m_PopupManger.Pop_WeaponUpgrade_Global.activeSelf )
 		{
@@ -154,35 +154,35 @@ public class UIEHMainTop : UIEventHandler
 	/// </summary>
 	public void SetWater(int Water)
 	{
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		if( m_PopupManger.Pop_WeaponUpgrade != null
 		 && m_PopupManger.Pop_WeaponUpgrade.activeSelf )
 		{
 			m_PopupManger.Pop_WeaponUpgrade.GetComponent<UIEHPopupWeaponUpgrade>().SetWater(Water, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetWater(Water, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_Buys != null
 		 && m_PopupManger.Pop_Buys.activeSelf )
 		{
 			m_PopupManger.Pop_Buys.GetComponent<UIEHPopupBuys>().SetWater(Water, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetWater(Water, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_GunTranscend != null
 		 && m_PopupManger.Pop_GunTranscend.activeSelf )
 		{
 			m_PopupManger.Pop_GunTranscend.GetComponent<UIEHPopupGunTranscend>().SetWater(Water, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetWater(Water, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_GameStart != null
 		 && m_PopupManger.Pop_GameStart.activeSelf )
 		{
 			m_PopupManger.Pop_GameStart.GetComponent<UIEHPopupGameStart>().SetWater(Water, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetWater(Water, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_WeaponUpgrade_Global != null
 		 && m_PopupManger.Pop_WeaponUpgrade_Global.activeSelf )
 		{
@@ -201,21 +201,21 @@ public class UIEHMainTop : UIEventHandler
     /// </summary>
     public void SetHeart(int Heart)
 	{
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		if( m_PopupManger.Pop_WeaponUpgrade != null
 		 && m_PopupManger.Pop_WeaponUpgrade.activeSelf )
 		{
 			m_PopupManger.Pop_WeaponUpgrade.GetComponent<UIEHPopupWeaponUpgrade>().SetHeart(Heart, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetHeart(Heart, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_Buys != null
 		 && m_PopupManger.Pop_Buys.activeSelf )
 		{
 			m_PopupManger.Pop_Buys.GetComponent<UIEHPopupBuys>().SetHeart(Heart, true);
 			UI_Goods.GetComponent<UIEHMainGoods>().SetHeart(Heart, false);
 		}
-		// #4817 화폐 버그 수정
+		// 화폐 버그 수정
 		else if( m_PopupManger.Pop_GameStart != null
 		 && m_PopupManger.Pop_GameStart.activeSelf )
 		{
@@ -232,13 +232,12 @@ public class UIEHMainTop : UIEventHandler
 	{
 	}
 
-	// #6475
     public void RefechSetMenuItemCount()
 	{
 		UI_Menu.GetComponent<UIEHMainMenu>().SetCountInfo();
 	}
 
-	// #6541 크리스피 이벤트 Reward 추가 및 현재 상태 표시
+	// 크리스피 이벤트 Reward 추가 및 현재 상태 표시
 	public void SetState(int State)
 	{
 		UI_Goods.GetComponent<UIEHMainGoods>().SetState(State);
@@ -270,7 +269,7 @@ public class UIEHMainTop : UIEventHandler
 		m_PopupManger.Open_AccountInfo();
 	}
 	
-    //#4156 이벤트 통합 웹 및 각 페이지 제작, 배너 버튼 생성
+    // 이벤트 통합 웹 및 각 페이지 제작, 배너 버튼 생성
     public void On_ClickServerEvent_N()
     {
         int EventType = ObjectManagerScript.EventManagerScript.GetEventType(0);

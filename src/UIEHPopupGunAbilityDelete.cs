@@ -160,7 +160,7 @@ public class UIEHPopupGunAbilityDelete : UIEventHandler
 	Int		4		재료장착슬롯 == 파츠장착슬롯(2)
 	Int		4		재료디테일인덱스
 	*/
-	//#3770(We do not allow substract ability anymore (option 3, 5).
+	// We do not allow substract ability anymore (option 3, 5).
 	void Process_Delete ( RecvPacket packet )
 	{
 		// Fields are read in the order the server sends them; reading fewer or more shifts every

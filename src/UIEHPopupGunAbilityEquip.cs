@@ -232,7 +232,7 @@ public class UIEHPopupGunAbilityEquip : UIEventHandler
 	Int		4		재료장착슬롯(0,1,2)
 	Int		4		재료디테일인덱스
 	 */
-	//#3770(We do not allow substract ability anymore(option3, 5)
+	// We do not allow substract ability anymore(option3, 5)
 	void Process_GunAbilityEquip ( RecvPacket packet )
 	{
 		int Result							= int.Parse( packet.Read( ) );
