@@ -184,377 +184,377 @@ public class Map : BaseBehaviour
 
 	public void InitSpawnZone()
 	{
-		GameObject gameObject = (base.transform.Find("SZone/SZone_01") ? base.transform.Find("SZone/SZone_01").gameObject : null);
-		if (gameObject != null)
+		GameObject zoneObject = (base.transform.Find("SZone/SZone_01") ? base.transform.Find("SZone/SZone_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			// Each spawn strip is split into five equal lanes. The lane centre is left edge +
 			// w/10·(2i+1). For a strip 10 wide centred at 0, the centres are -4, -2, 0, 2, 4, and
 			// each lane is 2 wide.
-			float num = gameObject.transform.localScale.x / 10f;
+			float halfLaneWidth = zoneObject.transform.localScale.x / 10f;
 			for (int i = 0; i < 5; i++)
 			{
 				m_SpawnZoneN[i] = new Zone();
-				m_SpawnZoneN[i].m_position = gameObject.transform.position;
-				m_SpawnZoneN[i].m_position.x = gameObject.transform.position.x - gameObject.transform.localScale.x * 0.5f + num * (float)(i * 2 + 1);
-				m_SpawnZoneN[i].m_width = num * 2f;
-				m_SpawnZoneN[i].m_height = gameObject.transform.localScale.z;
+				m_SpawnZoneN[i].m_position = zoneObject.transform.position;
+				m_SpawnZoneN[i].m_position.x = zoneObject.transform.position.x - zoneObject.transform.localScale.x * 0.5f + halfLaneWidth * (i * 2 + 1);
+				m_SpawnZoneN[i].m_width = halfLaneWidth * 2f;
+				m_SpawnZoneN[i].m_height = zoneObject.transform.localScale.z;
 				m_SpawnZoneN[i].m_Object = base.gameObject;
 			}
 		}
-		gameObject = (base.transform.Find("SZone/SZone_02") ? base.transform.Find("SZone/SZone_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_02") ? base.transform.Find("SZone/SZone_02").gameObject : null);
+		if (zoneObject != null)
 		{
-			float num2 = gameObject.transform.localScale.x / 10f;
+			float halfLaneWidth = zoneObject.transform.localScale.x / 10f;
 			for (int j = 0; j < 5; j++)
 			{
 				m_SpawnZoneN[j + 5] = new Zone();
-				m_SpawnZoneN[j + 5].m_position = gameObject.transform.position;
-				m_SpawnZoneN[j + 5].m_position.x = gameObject.transform.position.x - gameObject.transform.localScale.x * 0.5f + num2 * (float)(j * 2 + 1);
-				m_SpawnZoneN[j + 5].m_width = num2 * 2f;
-				m_SpawnZoneN[j + 5].m_height = gameObject.transform.localScale.z;
+				m_SpawnZoneN[j + 5].m_position = zoneObject.transform.position;
+				m_SpawnZoneN[j + 5].m_position.x = zoneObject.transform.position.x - zoneObject.transform.localScale.x * 0.5f + halfLaneWidth * (j * 2 + 1);
+				m_SpawnZoneN[j + 5].m_width = halfLaneWidth * 2f;
+				m_SpawnZoneN[j + 5].m_height = zoneObject.transform.localScale.z;
 				m_SpawnZoneN[j + 5].m_Object = base.gameObject;
 			}
 		}
-		gameObject = (base.transform.Find("SZone/SZone_03") ? base.transform.Find("SZone/SZone_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_03") ? base.transform.Find("SZone/SZone_03").gameObject : null);
+		if (zoneObject != null)
 		{
-			float num3 = gameObject.transform.localScale.x / 10f;
+			float halfLaneWidth = zoneObject.transform.localScale.x / 10f;
 			for (int k = 0; k < 5; k++)
 			{
 				m_SpawnZoneN[k + 10] = new Zone();
-				m_SpawnZoneN[k + 10].m_position = gameObject.transform.position;
-				m_SpawnZoneN[k + 10].m_position.x = gameObject.transform.position.x - gameObject.transform.localScale.x * 0.5f + num3 * (float)(k * 2 + 1);
-				m_SpawnZoneN[k + 10].m_width = num3 * 2f;
-				m_SpawnZoneN[k + 10].m_height = gameObject.transform.localScale.z;
+				m_SpawnZoneN[k + 10].m_position = zoneObject.transform.position;
+				m_SpawnZoneN[k + 10].m_position.x = zoneObject.transform.position.x - zoneObject.transform.localScale.x * 0.5f + halfLaneWidth * (k * 2 + 1);
+				m_SpawnZoneN[k + 10].m_width = halfLaneWidth * 2f;
+				m_SpawnZoneN[k + 10].m_height = zoneObject.transform.localScale.z;
 				m_SpawnZoneN[k + 10].m_Object = base.gameObject;
 			}
 		}
 		// In the side zone arrays, even slots hold the left zones and odd slots the right ones.
 		// The getters rely on this by reading index*2 for dir -1 and index*2+1 otherwise.
-		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_01") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_01") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_BottomFarSpawnZoneN[0] = new Zone();
-			m_BottomFarSpawnZoneN[0].m_position = gameObject.transform.position;
-			m_BottomFarSpawnZoneN[0].m_width = gameObject.transform.localScale.x;
-			m_BottomFarSpawnZoneN[0].m_height = gameObject.transform.localScale.z;
+			m_BottomFarSpawnZoneN[0].m_position = zoneObject.transform.position;
+			m_BottomFarSpawnZoneN[0].m_width = zoneObject.transform.localScale.x;
+			m_BottomFarSpawnZoneN[0].m_height = zoneObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_02") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_02") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_BottomFarSpawnZoneN[2] = new Zone();
-			m_BottomFarSpawnZoneN[2].m_position = gameObject.transform.position;
-			m_BottomFarSpawnZoneN[2].m_width = gameObject.transform.localScale.x;
-			m_BottomFarSpawnZoneN[2].m_height = gameObject.transform.localScale.z;
+			m_BottomFarSpawnZoneN[2].m_position = zoneObject.transform.position;
+			m_BottomFarSpawnZoneN[2].m_width = zoneObject.transform.localScale.x;
+			m_BottomFarSpawnZoneN[2].m_height = zoneObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_03") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_03") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_L_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_BottomFarSpawnZoneN[4] = new Zone();
-			m_BottomFarSpawnZoneN[4].m_position = gameObject.transform.position;
-			m_BottomFarSpawnZoneN[4].m_width = gameObject.transform.localScale.x;
-			m_BottomFarSpawnZoneN[4].m_height = gameObject.transform.localScale.z;
+			m_BottomFarSpawnZoneN[4].m_position = zoneObject.transform.position;
+			m_BottomFarSpawnZoneN[4].m_width = zoneObject.transform.localScale.x;
+			m_BottomFarSpawnZoneN[4].m_height = zoneObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_01") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_01") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_BottomFarSpawnZoneN[1] = new Zone();
-			m_BottomFarSpawnZoneN[1].m_position = gameObject.transform.position;
-			m_BottomFarSpawnZoneN[1].m_width = gameObject.transform.localScale.x;
-			m_BottomFarSpawnZoneN[1].m_height = gameObject.transform.localScale.z;
+			m_BottomFarSpawnZoneN[1].m_position = zoneObject.transform.position;
+			m_BottomFarSpawnZoneN[1].m_width = zoneObject.transform.localScale.x;
+			m_BottomFarSpawnZoneN[1].m_height = zoneObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_02") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_02") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_BottomFarSpawnZoneN[3] = new Zone();
-			m_BottomFarSpawnZoneN[3].m_position = gameObject.transform.position;
-			m_BottomFarSpawnZoneN[3].m_width = gameObject.transform.localScale.x;
-			m_BottomFarSpawnZoneN[3].m_height = gameObject.transform.localScale.z;
+			m_BottomFarSpawnZoneN[3].m_position = zoneObject.transform.position;
+			m_BottomFarSpawnZoneN[3].m_width = zoneObject.transform.localScale.x;
+			m_BottomFarSpawnZoneN[3].m_height = zoneObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_03") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_03") ? base.transform.Find("SZone/SZone_B_F/SZone_B_F_R_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_BottomFarSpawnZoneN[5] = new Zone();
-			m_BottomFarSpawnZoneN[5].m_position = gameObject.transform.position;
-			m_BottomFarSpawnZoneN[5].m_width = gameObject.transform.localScale.x;
-			m_BottomFarSpawnZoneN[5].m_height = gameObject.transform.localScale.z;
+			m_BottomFarSpawnZoneN[5].m_position = zoneObject.transform.position;
+			m_BottomFarSpawnZoneN[5].m_width = zoneObject.transform.localScale.x;
+			m_BottomFarSpawnZoneN[5].m_height = zoneObject.transform.localScale.z;
 			m_BottomFarSpawnZoneN[5].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_01") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_01") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopNearSpawnZoneN[0] = new Zone();
-			m_TopNearSpawnZoneN[0].m_position = gameObject.transform.position;
-			m_TopNearSpawnZoneN[0].m_width = gameObject.transform.localScale.x;
-			m_TopNearSpawnZoneN[0].m_height = gameObject.transform.localScale.z;
+			m_TopNearSpawnZoneN[0].m_position = zoneObject.transform.position;
+			m_TopNearSpawnZoneN[0].m_width = zoneObject.transform.localScale.x;
+			m_TopNearSpawnZoneN[0].m_height = zoneObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_02") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_02") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopNearSpawnZoneN[2] = new Zone();
-			m_TopNearSpawnZoneN[2].m_position = gameObject.transform.position;
-			m_TopNearSpawnZoneN[2].m_width = gameObject.transform.localScale.x;
-			m_TopNearSpawnZoneN[2].m_height = gameObject.transform.localScale.z;
+			m_TopNearSpawnZoneN[2].m_position = zoneObject.transform.position;
+			m_TopNearSpawnZoneN[2].m_width = zoneObject.transform.localScale.x;
+			m_TopNearSpawnZoneN[2].m_height = zoneObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_03") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_03") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_L_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopNearSpawnZoneN[4] = new Zone();
-			m_TopNearSpawnZoneN[4].m_position = gameObject.transform.position;
-			m_TopNearSpawnZoneN[4].m_width = gameObject.transform.localScale.x;
-			m_TopNearSpawnZoneN[4].m_height = gameObject.transform.localScale.z;
+			m_TopNearSpawnZoneN[4].m_position = zoneObject.transform.position;
+			m_TopNearSpawnZoneN[4].m_width = zoneObject.transform.localScale.x;
+			m_TopNearSpawnZoneN[4].m_height = zoneObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_01") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_01") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopNearSpawnZoneN[1] = new Zone();
-			m_TopNearSpawnZoneN[1].m_position = gameObject.transform.position;
-			m_TopNearSpawnZoneN[1].m_width = gameObject.transform.localScale.x;
-			m_TopNearSpawnZoneN[1].m_height = gameObject.transform.localScale.z;
+			m_TopNearSpawnZoneN[1].m_position = zoneObject.transform.position;
+			m_TopNearSpawnZoneN[1].m_width = zoneObject.transform.localScale.x;
+			m_TopNearSpawnZoneN[1].m_height = zoneObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_02") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_02") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopNearSpawnZoneN[3] = new Zone();
-			m_TopNearSpawnZoneN[3].m_position = gameObject.transform.position;
-			m_TopNearSpawnZoneN[3].m_width = gameObject.transform.localScale.x;
-			m_TopNearSpawnZoneN[3].m_height = gameObject.transform.localScale.z;
+			m_TopNearSpawnZoneN[3].m_position = zoneObject.transform.position;
+			m_TopNearSpawnZoneN[3].m_width = zoneObject.transform.localScale.x;
+			m_TopNearSpawnZoneN[3].m_height = zoneObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_03") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_03") ? base.transform.Find("SZone/SZone_T_N/SZone_T_N_R_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopNearSpawnZoneN[5] = new Zone();
-			m_TopNearSpawnZoneN[5].m_position = gameObject.transform.position;
-			m_TopNearSpawnZoneN[5].m_width = gameObject.transform.localScale.x;
-			m_TopNearSpawnZoneN[5].m_height = gameObject.transform.localScale.z;
+			m_TopNearSpawnZoneN[5].m_position = zoneObject.transform.position;
+			m_TopNearSpawnZoneN[5].m_width = zoneObject.transform.localScale.x;
+			m_TopNearSpawnZoneN[5].m_height = zoneObject.transform.localScale.z;
 			m_TopNearSpawnZoneN[5].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_01") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_01") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopFarSpawnZoneN[0] = new Zone();
-			m_TopFarSpawnZoneN[0].m_position = gameObject.transform.position;
-			m_TopFarSpawnZoneN[0].m_width = gameObject.transform.localScale.x;
-			m_TopFarSpawnZoneN[0].m_height = gameObject.transform.localScale.z;
+			m_TopFarSpawnZoneN[0].m_position = zoneObject.transform.position;
+			m_TopFarSpawnZoneN[0].m_width = zoneObject.transform.localScale.x;
+			m_TopFarSpawnZoneN[0].m_height = zoneObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_02") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_02") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopFarSpawnZoneN[2] = new Zone();
-			m_TopFarSpawnZoneN[2].m_position = gameObject.transform.position;
-			m_TopFarSpawnZoneN[2].m_width = gameObject.transform.localScale.x;
-			m_TopFarSpawnZoneN[2].m_height = gameObject.transform.localScale.z;
+			m_TopFarSpawnZoneN[2].m_position = zoneObject.transform.position;
+			m_TopFarSpawnZoneN[2].m_width = zoneObject.transform.localScale.x;
+			m_TopFarSpawnZoneN[2].m_height = zoneObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_03") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_03") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_L_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopFarSpawnZoneN[4] = new Zone();
-			m_TopFarSpawnZoneN[4].m_position = gameObject.transform.position;
-			m_TopFarSpawnZoneN[4].m_width = gameObject.transform.localScale.x;
-			m_TopFarSpawnZoneN[4].m_height = gameObject.transform.localScale.z;
+			m_TopFarSpawnZoneN[4].m_position = zoneObject.transform.position;
+			m_TopFarSpawnZoneN[4].m_width = zoneObject.transform.localScale.x;
+			m_TopFarSpawnZoneN[4].m_height = zoneObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_01") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_01") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopFarSpawnZoneN[1] = new Zone();
-			m_TopFarSpawnZoneN[1].m_position = gameObject.transform.position;
-			m_TopFarSpawnZoneN[1].m_width = gameObject.transform.localScale.x;
-			m_TopFarSpawnZoneN[1].m_height = gameObject.transform.localScale.z;
+			m_TopFarSpawnZoneN[1].m_position = zoneObject.transform.position;
+			m_TopFarSpawnZoneN[1].m_width = zoneObject.transform.localScale.x;
+			m_TopFarSpawnZoneN[1].m_height = zoneObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_02") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_02") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopFarSpawnZoneN[3] = new Zone();
-			m_TopFarSpawnZoneN[3].m_position = gameObject.transform.position;
-			m_TopFarSpawnZoneN[3].m_width = gameObject.transform.localScale.x;
-			m_TopFarSpawnZoneN[3].m_height = gameObject.transform.localScale.z;
+			m_TopFarSpawnZoneN[3].m_position = zoneObject.transform.position;
+			m_TopFarSpawnZoneN[3].m_width = zoneObject.transform.localScale.x;
+			m_TopFarSpawnZoneN[3].m_height = zoneObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_03") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_03") ? base.transform.Find("SZone/SZone_T_F/SZone_T_F_R_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_TopFarSpawnZoneN[5] = new Zone();
-			m_TopFarSpawnZoneN[5].m_position = gameObject.transform.position;
-			m_TopFarSpawnZoneN[5].m_width = gameObject.transform.localScale.x;
-			m_TopFarSpawnZoneN[5].m_height = gameObject.transform.localScale.z;
+			m_TopFarSpawnZoneN[5].m_position = zoneObject.transform.position;
+			m_TopFarSpawnZoneN[5].m_width = zoneObject.transform.localScale.x;
+			m_TopFarSpawnZoneN[5].m_height = zoneObject.transform.localScale.z;
 			m_TopFarSpawnZoneN[5].m_Object = base.gameObject;
 		}
 		// Escape slots 0 to 5 alternate left and right per row. GetEscapeZone reads them with
 		// index*2 for dir 7 and index*2+1 for dir 8.
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_01") ? base.transform.Find("SZone/EZone/EZone_B_N_L_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_01") ? base.transform.Find("SZone/EZone/EZone_B_N_L_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[0] = new Zone();
-			m_EscapeZoneN[0].m_position = gameObject.transform.position;
-			m_EscapeZoneN[0].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[0].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[0].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[0].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[0].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[0].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_01") ? base.transform.Find("SZone/EZone/EZone_B_N_R_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_01") ? base.transform.Find("SZone/EZone/EZone_B_N_R_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[1] = new Zone();
-			m_EscapeZoneN[1].m_position = gameObject.transform.position;
-			m_EscapeZoneN[1].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[1].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[1].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[1].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[1].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[1].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_02") ? base.transform.Find("SZone/EZone/EZone_B_N_L_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_02") ? base.transform.Find("SZone/EZone/EZone_B_N_L_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[2] = new Zone();
-			m_EscapeZoneN[2].m_position = gameObject.transform.position;
-			m_EscapeZoneN[2].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[2].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[2].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[2].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[2].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[2].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_02") ? base.transform.Find("SZone/EZone/EZone_B_N_R_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_02") ? base.transform.Find("SZone/EZone/EZone_B_N_R_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[3] = new Zone();
-			m_EscapeZoneN[3].m_position = gameObject.transform.position;
-			m_EscapeZoneN[3].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[3].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[3].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[3].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[3].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[3].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_03") ? base.transform.Find("SZone/EZone/EZone_B_N_L_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_N_L_03") ? base.transform.Find("SZone/EZone/EZone_B_N_L_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[4] = new Zone();
-			m_EscapeZoneN[4].m_position = gameObject.transform.position;
-			m_EscapeZoneN[4].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[4].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[4].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[4].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[4].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[4].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_03") ? base.transform.Find("SZone/EZone/EZone_B_N_R_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_N_R_03") ? base.transform.Find("SZone/EZone/EZone_B_N_R_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[5] = new Zone();
-			m_EscapeZoneN[5].m_position = gameObject.transform.position;
-			m_EscapeZoneN[5].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[5].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[5].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[5].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[5].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[5].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_U_01") ? base.transform.Find("SZone/EZone/EZone_B_U_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_U_01") ? base.transform.Find("SZone/EZone/EZone_B_U_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[6] = new Zone();
-			m_EscapeZoneN[6].m_position = gameObject.transform.position;
-			m_EscapeZoneN[6].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[6].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[6].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[6].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[6].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[6].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_U_02") ? base.transform.Find("SZone/EZone/EZone_B_U_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_U_02") ? base.transform.Find("SZone/EZone/EZone_B_U_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[7] = new Zone();
-			m_EscapeZoneN[7].m_position = gameObject.transform.position;
-			m_EscapeZoneN[7].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[7].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[7].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[7].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[7].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[7].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_U_03") ? base.transform.Find("SZone/EZone/EZone_B_U_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_U_03") ? base.transform.Find("SZone/EZone/EZone_B_U_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[8] = new Zone();
-			m_EscapeZoneN[8].m_position = gameObject.transform.position;
-			m_EscapeZoneN[8].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[8].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[8].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[8].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[8].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[8].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_D_01") ? base.transform.Find("SZone/EZone/EZone_B_D_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_D_01") ? base.transform.Find("SZone/EZone/EZone_B_D_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[9] = new Zone();
-			m_EscapeZoneN[9].m_position = gameObject.transform.position;
-			m_EscapeZoneN[9].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[9].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[9].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[9].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[9].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[9].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_D_02") ? base.transform.Find("SZone/EZone/EZone_B_D_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_D_02") ? base.transform.Find("SZone/EZone/EZone_B_D_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[10] = new Zone();
-			m_EscapeZoneN[10].m_position = gameObject.transform.position;
-			m_EscapeZoneN[10].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[10].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[10].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[10].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[10].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[10].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/EZone/EZone_B_D_03") ? base.transform.Find("SZone/EZone/EZone_B_D_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/EZone/EZone_B_D_03") ? base.transform.Find("SZone/EZone/EZone_B_D_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_EscapeZoneN[11] = new Zone();
-			m_EscapeZoneN[11].m_position = gameObject.transform.position;
-			m_EscapeZoneN[11].m_width = gameObject.transform.localScale.x;
-			m_EscapeZoneN[11].m_height = gameObject.transform.localScale.z;
+			m_EscapeZoneN[11].m_position = zoneObject.transform.position;
+			m_EscapeZoneN[11].m_width = zoneObject.transform.localScale.x;
+			m_EscapeZoneN[11].m_height = zoneObject.transform.localScale.z;
 			m_EscapeZoneN[11].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/AZone/AZone_L_01") ? base.transform.Find("SZone/AZone/AZone_L_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/AZone/AZone_L_01") ? base.transform.Find("SZone/AZone/AZone_L_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_AlleySpawnZone[0] = new Zone();
-			m_AlleySpawnZone[0].m_position = gameObject.transform.position;
-			m_AlleySpawnZone[0].m_width = gameObject.transform.localScale.x;
-			m_AlleySpawnZone[0].m_height = gameObject.transform.localScale.z;
+			m_AlleySpawnZone[0].m_position = zoneObject.transform.position;
+			m_AlleySpawnZone[0].m_width = zoneObject.transform.localScale.x;
+			m_AlleySpawnZone[0].m_height = zoneObject.transform.localScale.z;
 			m_AlleySpawnZone[0].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/AZone/AZone_R_01") ? base.transform.Find("SZone/AZone/AZone_R_01").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/AZone/AZone_R_01") ? base.transform.Find("SZone/AZone/AZone_R_01").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_AlleySpawnZone[1] = new Zone();
-			m_AlleySpawnZone[1].m_position = gameObject.transform.position;
-			m_AlleySpawnZone[1].m_width = gameObject.transform.localScale.x;
-			m_AlleySpawnZone[1].m_height = gameObject.transform.localScale.z;
+			m_AlleySpawnZone[1].m_position = zoneObject.transform.position;
+			m_AlleySpawnZone[1].m_width = zoneObject.transform.localScale.x;
+			m_AlleySpawnZone[1].m_height = zoneObject.transform.localScale.z;
 			m_AlleySpawnZone[1].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/AZone/AZone_L_02") ? base.transform.Find("SZone/AZone/AZone_L_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/AZone/AZone_L_02") ? base.transform.Find("SZone/AZone/AZone_L_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_AlleySpawnZone[2] = new Zone();
-			m_AlleySpawnZone[2].m_position = gameObject.transform.position;
-			m_AlleySpawnZone[2].m_width = gameObject.transform.localScale.x;
-			m_AlleySpawnZone[2].m_height = gameObject.transform.localScale.z;
+			m_AlleySpawnZone[2].m_position = zoneObject.transform.position;
+			m_AlleySpawnZone[2].m_width = zoneObject.transform.localScale.x;
+			m_AlleySpawnZone[2].m_height = zoneObject.transform.localScale.z;
 			m_AlleySpawnZone[2].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/AZone/AZone_R_02") ? base.transform.Find("SZone/AZone/AZone_R_02").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/AZone/AZone_R_02") ? base.transform.Find("SZone/AZone/AZone_R_02").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_AlleySpawnZone[3] = new Zone();
-			m_AlleySpawnZone[3].m_position = gameObject.transform.position;
-			m_AlleySpawnZone[3].m_width = gameObject.transform.localScale.x;
-			m_AlleySpawnZone[3].m_height = gameObject.transform.localScale.z;
+			m_AlleySpawnZone[3].m_position = zoneObject.transform.position;
+			m_AlleySpawnZone[3].m_width = zoneObject.transform.localScale.x;
+			m_AlleySpawnZone[3].m_height = zoneObject.transform.localScale.z;
 			m_AlleySpawnZone[3].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/AZone/AZone_L_03") ? base.transform.Find("SZone/AZone/AZone_L_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/AZone/AZone_L_03") ? base.transform.Find("SZone/AZone/AZone_L_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_AlleySpawnZone[4] = new Zone();
-			m_AlleySpawnZone[4].m_position = gameObject.transform.position;
-			m_AlleySpawnZone[4].m_width = gameObject.transform.localScale.x;
-			m_AlleySpawnZone[4].m_height = gameObject.transform.localScale.z;
+			m_AlleySpawnZone[4].m_position = zoneObject.transform.position;
+			m_AlleySpawnZone[4].m_width = zoneObject.transform.localScale.x;
+			m_AlleySpawnZone[4].m_height = zoneObject.transform.localScale.z;
 			m_AlleySpawnZone[4].m_Object = base.gameObject;
 		}
-		gameObject = (base.transform.Find("SZone/AZone/AZone_R_03") ? base.transform.Find("SZone/AZone/AZone_R_03").gameObject : null);
-		if (gameObject != null)
+		zoneObject = (base.transform.Find("SZone/AZone/AZone_R_03") ? base.transform.Find("SZone/AZone/AZone_R_03").gameObject : null);
+		if (zoneObject != null)
 		{
 			m_AlleySpawnZone[5] = new Zone();
-			m_AlleySpawnZone[5].m_position = gameObject.transform.position;
-			m_AlleySpawnZone[5].m_width = gameObject.transform.localScale.x;
-			m_AlleySpawnZone[5].m_height = gameObject.transform.localScale.z;
+			m_AlleySpawnZone[5].m_position = zoneObject.transform.position;
+			m_AlleySpawnZone[5].m_width = zoneObject.transform.localScale.x;
+			m_AlleySpawnZone[5].m_height = zoneObject.transform.localScale.z;
 			m_AlleySpawnZone[5].m_Object = base.gameObject;
 		}
 	}
