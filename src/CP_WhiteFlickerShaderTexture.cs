@@ -55,9 +55,8 @@ public class CP_WhiteFlickerShaderTexture : MonoBehaviour {
 		if(m_Enable == true){
 			m_ElapsedTime 					+= Time.deltaTime;
 			
-			// The white material is only applied when the original phase ends, so enabling starts
-			// with the original look for m_Origin_Time... no: it starts in the white phase with
-			// the original material still showing until m_White_Time passes.
+			// Enabling starts in the white phase, but the white material is only applied when an
+			// original phase ends, so the original material shows until m_White_Time passes.
 			if(m_IsWhiteTime == true){
 				if(m_ElapsedTime > m_White_Time){
 					m_ElapsedTime 			= 0f;

@@ -683,8 +683,8 @@ public partial class Player : Character
                     }
                 }
 
-                GameObject dog = ObjectManagerScript.CharacterManagerScript.GetCharacterObject(m_PlayerCharacterType);
-                SearchCharacter = UnityEngine.Object.Instantiate(dog) as GameObject;
+                GameObject CharacterPrefab = ObjectManagerScript.CharacterManagerScript.GetCharacterObject(m_PlayerCharacterType);
+                SearchCharacter = UnityEngine.Object.Instantiate(CharacterPrefab) as GameObject;
                 if (SearchCharacter)
                 {
                     SearchCharacter.transform.parent = transform;
