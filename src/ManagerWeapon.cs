@@ -163,196 +163,196 @@ public class ManagerWeapon : BaseBehaviour
 			}
 			if (this.m_GunAbility_LastFever)
 			{
-				for (int j = 0; j < this.m_GunList.Length; j++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[j].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[j].m_MainGun.gameObject.AddComponent<GunAbility_LastFever>();
-						this.m_GunList[j].m_MainGun.gameObject.GetComponent<GunAbility_LastFever>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_LastFever, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_LastFever>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_LastFever>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_LastFever, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_CloseCritical)
 			{
-				for (int k = 0; k < this.m_GunList.Length; k++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[k].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[k].m_MainGun.gameObject.AddComponent<GunAbility_CloseCritical>();
-						this.m_GunList[k].m_MainGun.gameObject.GetComponent<GunAbility_CloseCritical>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_CloseCritical, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_CloseCritical>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_CloseCritical>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_CloseCritical, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_AdvancedRemainBullet)
 			{
-				for (int l = 0; l < this.m_GunList.Length; l++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[l].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[l].m_MainGun.gameObject.AddComponent<GunAbility_AdvancedRemainBullet>();
-						this.m_GunList[l].m_MainGun.gameObject.GetComponent<GunAbility_AdvancedRemainBullet>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_AdvancedRemainBullet, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_AdvancedRemainBullet>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_AdvancedRemainBullet>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_AdvancedRemainBullet, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_AdvancedFirstBullet)
 			{
-				for (int m = 0; m < this.m_GunList.Length; m++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[m].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[m].m_MainGun.gameObject.AddComponent<GunAbility_AdvancedFirstBullet>();
-						this.m_GunList[m].m_MainGun.gameObject.GetComponent<GunAbility_AdvancedFirstBullet>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_AdvancedFirstBullet, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_AdvancedFirstBullet>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_AdvancedFirstBullet>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_AdvancedFirstBullet, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_AdvancedBulletShell)
 			{
-				for (int n = 0; n < this.m_GunList.Length; n++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[n].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[n].m_MainGun.gameObject.AddComponent<GunAbility_AdvancedBulletShell>();
-						this.m_GunList[n].m_MainGun.gameObject.GetComponent<GunAbility_AdvancedBulletShell>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_AdvancedBulletShell, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_AdvancedBulletShell>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_AdvancedBulletShell>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_AdvancedBulletShell, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_Penetration)
 			{
-				for (int num = 0; num < this.m_GunList.Length; num++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num].m_MainGun.gameObject.AddComponent<GunAbility_Penetration>();
-						this.m_GunList[num].m_MainGun.gameObject.GetComponent<GunAbility_Penetration>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_Penetration, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_Penetration>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_Penetration>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_Penetration, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_HeadShot)
 			{
-				for (int num2 = 0; num2 < this.m_GunList.Length; num2++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num2].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num2].m_MainGun.gameObject.AddComponent<GunAbility_HeadShot>();
-						this.m_GunList[num2].m_MainGun.gameObject.GetComponent<GunAbility_HeadShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_HeadShot, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_HeadShot>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_HeadShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_HeadShot, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_Adrenaline)
 			{
-				for (int num3 = 0; num3 < this.m_GunList.Length; num3++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num3].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num3].m_MainGun.gameObject.AddComponent<GunAbility_Adrenaline>();
-						this.m_GunList[num3].m_MainGun.gameObject.GetComponent<GunAbility_Adrenaline>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_Adrenaline, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_Adrenaline>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_Adrenaline>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_Adrenaline, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_RegenerateMagazine)
 			{
-				for (int num4 = 0; num4 < this.m_GunList.Length; num4++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num4].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num4].m_MainGun.gameObject.AddComponent<GunAbility_RegenerateMagazine>();
-						this.m_GunList[num4].m_MainGun.gameObject.GetComponent<GunAbility_RegenerateMagazine>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_RegenerateMagazine, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_RegenerateMagazine>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_RegenerateMagazine>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_RegenerateMagazine, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_FireShot)
 			{
-				for (int num5 = 0; num5 < this.m_GunList.Length; num5++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num5].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num5].m_MainGun.gameObject.AddComponent<GunAbility_FireShot>();
-						this.m_GunList[num5].m_MainGun.gameObject.GetComponent<GunAbility_FireShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_FireShot, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_FireShot>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_FireShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_FireShot, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_BodyShot)
 			{
-				for (int num6 = 0; num6 < this.m_GunList.Length; num6++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num6].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num6].m_MainGun.gameObject.AddComponent<GunAbility_BodyShot>();
-						this.m_GunList[num6].m_MainGun.gameObject.GetComponent<GunAbility_BodyShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_BodyShot, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_BodyShot>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_BodyShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_BodyShot, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_RegenerateAmmo)
 			{
-				for (int num7 = 0; num7 < this.m_GunList.Length; num7++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num7].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num7].m_MainGun.gameObject.AddComponent<GunAbility_RegenerateAmmo>();
-						this.m_GunList[num7].m_MainGun.gameObject.GetComponent<GunAbility_RegenerateAmmo>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_RegenerateAmmo, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_RegenerateAmmo>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_RegenerateAmmo>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_RegenerateAmmo, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_FrostPillar)
 			{
-				for (int num8 = 0; num8 < this.m_GunList.Length; num8++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num8].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num8].m_MainGun.gameObject.AddComponent<GunAbility_FrostPillar>();
-						this.m_GunList[num8].m_MainGun.gameObject.GetComponent<GunAbility_FrostPillar>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_FrostPillar, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_FrostPillar>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_FrostPillar>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_FrostPillar, 1));
 						// Frost Pillar is the only ability that takes a second value (Type 2).
-						this.m_GunList[num8].m_MainGun.gameObject.GetComponent<GunAbility_FrostPillar>().SetAbilityValue2(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_FrostPillar, 2));
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_FrostPillar>().SetAbilityValue2(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_FrostPillar, 2));
 					}
 				}
 			}
 			if (this.m_GunAbility_LightningShot)
 			{
-				for (int num9 = 0; num9 < this.m_GunList.Length; num9++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num9].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num9].m_MainGun.gameObject.AddComponent<GunAbility_LightningShot>();
-						this.m_GunList[num9].m_MainGun.gameObject.GetComponent<GunAbility_LightningShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_LightningShot, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_LightningShot>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_LightningShot>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_LightningShot, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_Critical)
 			{
-				for (int num10 = 0; num10 < this.m_GunList.Length; num10++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num10].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num10].m_MainGun.gameObject.AddComponent<GunAbility_Critical>();
-						this.m_GunList[num10].m_MainGun.gameObject.GetComponent<GunAbility_Critical>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_Critical, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_Critical>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_Critical>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_Critical, 1));
 					}
 				}
 			}
 			if (this.m_GunAbility_CorpseExplosion)
 			{
-				for (int num11 = 0; num11 < this.m_GunList.Length; num11++)
+				for (int i = 0; i < this.m_GunList.Length; i++)
 				{
-					if (this.m_GunList[num11].m_MainGun)
+					if (this.m_GunList[i].m_MainGun)
 					{
-						this.m_GunList[num11].m_MainGun.gameObject.AddComponent<GunAbility_CorpseExplosion>();
-						this.m_GunList[num11].m_MainGun.gameObject.GetComponent<GunAbility_CorpseExplosion>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_CorpseExplosion, 1));
+						this.m_GunList[i].m_MainGun.gameObject.AddComponent<GunAbility_CorpseExplosion>();
+						this.m_GunList[i].m_MainGun.gameObject.GetComponent<GunAbility_CorpseExplosion>().SetAbilityValue(this.GetGuAbilityValue_DEV_ONLY(EWeaponAbility.E_CorpseExplosion, 1));
 					}
 				}
 			}
 			// This pass must run after all AddComponent calls above, because GetComponents
 			// captures the ability list at this moment; components added later are not seen by the
 			// gun.
-			for (int num12 = 0; num12 < this.m_GunList.Length; num12++)
+			for (int i = 0; i < this.m_GunList.Length; i++)
 			{
-				if (this.m_GunList[num12].m_MainGun)
+				if (this.m_GunList[i].m_MainGun)
 				{
-					this.m_GunList[num12].m_MainGun.GetComponent<Gun>().m_GunAbilityList = this.m_GunList[num12].m_MainGun.gameObject.GetComponents<GunAbility>();
-					this.m_GunList[num12].m_MainGun.GetComponent<Gun>().StartCheckGunAbility();
+					this.m_GunList[i].m_MainGun.GetComponent<Gun>().m_GunAbilityList = this.m_GunList[i].m_MainGun.gameObject.GetComponents<GunAbility>();
+					this.m_GunList[i].m_MainGun.GetComponent<Gun>().StartCheckGunAbility();
 				}
-				if (this.m_GunList[num12].m_SubGun)
+				if (this.m_GunList[i].m_SubGun)
 				{
-					this.m_GunList[num12].m_SubGun.GetComponent<Gun>().m_GunAbilityList = this.m_GunList[num12].m_SubGun.gameObject.GetComponents<GunAbility>();
-					this.m_GunList[num12].m_SubGun.GetComponent<Gun>().StartCheckGunAbility();
+					this.m_GunList[i].m_SubGun.GetComponent<Gun>().m_GunAbilityList = this.m_GunList[i].m_SubGun.gameObject.GetComponents<GunAbility>();
+					this.m_GunList[i].m_SubGun.GetComponent<Gun>().StartCheckGunAbility();
 				}
 			}
 		}
@@ -574,11 +574,11 @@ public class ManagerWeapon : BaseBehaviour
 		// zeroed before normalising), so the effect sits just in front of the surface rather than
 		// inside it. If the camera is straight above the hit, the vector is zero and no offset is
 		// applied.
-		Vector3 vector = hit.point;
-		Vector3 vector2 = this.m_MainCamera.transform.position - hit.point;
-		vector2.y = 0f;
-		vector2.Normalize();
-		vector += vector2 * 0.1f;
+		Vector3 effectPoint = hit.point;
+		Vector3 toCamera = this.m_MainCamera.transform.position - hit.point;
+		toCamera.y = 0f;
+		toCamera.Normalize();
+		effectPoint += toCamera * 0.1f;
 		if (hit.collider.CompareTag("ZombieHead"))
 		{
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetShotCount(1);
@@ -595,12 +595,12 @@ public class ManagerWeapon : BaseBehaviour
 				hitInfo.HitPoint = hit.point;
 				hitInfo.PenentrationDelay = PenentrationDelay;
 				root.GetComponent<Zombie>().Hit(hitInfo);
-				// Random.Range with integer bounds excludes the upper bound, so num is 0 or 1 and
-				// the two head sounds are equally likely.
-				int num = UnityEngine.Random.Range(0, 2);
-				if (num != 0)
+				// Random.Range with integer bounds excludes the upper bound, so soundPick is 0 or 1
+				// and the two head sounds are equally likely.
+				int soundPick = UnityEngine.Random.Range(0, 2);
+				if (soundPick != 0)
 				{
-					if (num != 1)
+					if (soundPick != 1)
 					{
 						return;
 					}
@@ -615,21 +615,21 @@ public class ManagerWeapon : BaseBehaviour
 		else if (hit.collider.CompareTag("ZombieBody"))
 		{
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetShotCount(2);
-			Transform root2 = hit.collider.transform.root;
-			if (root2.gameObject.CompareTag("Zombie"))
+			Transform root = hit.collider.transform.root;
+			if (root.gameObject.CompareTag("Zombie"))
 			{
-				Zombie.HitInfo hitInfo2;
-				hitInfo2.hitType = Zombie.EHitType.eHitType_Body;
-				hitInfo2.hitCollier = hit.collider;
-				hitInfo2.damage = Damage;
-				hitInfo2.SlugIndex = 0;
-				hitInfo2.HitPoint = hit.point;
-				hitInfo2.PenentrationDelay = PenentrationDelay;
-				root2.GetComponent<Zombie>().Hit(hitInfo2);
-				int num2 = UnityEngine.Random.Range(0, 2);
-				if (num2 != 0)
+				Zombie.HitInfo hitInfo;
+				hitInfo.hitType = Zombie.EHitType.eHitType_Body;
+				hitInfo.hitCollier = hit.collider;
+				hitInfo.damage = Damage;
+				hitInfo.SlugIndex = 0;
+				hitInfo.HitPoint = hit.point;
+				hitInfo.PenentrationDelay = PenentrationDelay;
+				root.GetComponent<Zombie>().Hit(hitInfo);
+				int soundPick = UnityEngine.Random.Range(0, 2);
+				if (soundPick != 0)
 				{
-					if (num2 != 1)
+					if (soundPick != 1)
 					{
 						return;
 					}
@@ -644,21 +644,21 @@ public class ManagerWeapon : BaseBehaviour
 		else if (hit.collider.CompareTag("ZombieLeg"))
 		{
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetShotCount(3);
-			Transform root3 = hit.collider.transform.root;
-			if (root3.gameObject.CompareTag("Zombie"))
+			Transform root = hit.collider.transform.root;
+			if (root.gameObject.CompareTag("Zombie"))
 			{
-				Zombie.HitInfo hitInfo3;
-				hitInfo3.hitType = Zombie.EHitType.eHitType_Leg;
-				hitInfo3.hitCollier = hit.collider;
-				hitInfo3.damage = Damage;
-				hitInfo3.SlugIndex = 0;
-				hitInfo3.HitPoint = hit.point;
-				hitInfo3.PenentrationDelay = PenentrationDelay;
-				root3.GetComponent<Zombie>().Hit(hitInfo3);
-				int num3 = UnityEngine.Random.Range(0, 2);
-				if (num3 != 0)
+				Zombie.HitInfo hitInfo;
+				hitInfo.hitType = Zombie.EHitType.eHitType_Leg;
+				hitInfo.hitCollier = hit.collider;
+				hitInfo.damage = Damage;
+				hitInfo.SlugIndex = 0;
+				hitInfo.HitPoint = hit.point;
+				hitInfo.PenentrationDelay = PenentrationDelay;
+				root.GetComponent<Zombie>().Hit(hitInfo);
+				int soundPick = UnityEngine.Random.Range(0, 2);
+				if (soundPick != 0)
 				{
-					if (num3 != 1)
+					if (soundPick != 1)
 					{
 						return;
 					}
@@ -672,16 +672,16 @@ public class ManagerWeapon : BaseBehaviour
 		}
 		else if (hit.collider.CompareTag("ZombieRangerKnife"))
 		{
-			Zombie.HitInfo hitInfo4;
-			hitInfo4.hitType = Zombie.EHitType.eHitType_Weapon;
-			hitInfo4.hitCollier = hit.collider;
-			hitInfo4.damage = Damage;
-			hitInfo4.SlugIndex = 0;
-			hitInfo4.HitPoint = hit.point;
-			hitInfo4.PenentrationDelay = PenentrationDelay;
+			Zombie.HitInfo hitInfo;
+			hitInfo.hitType = Zombie.EHitType.eHitType_Weapon;
+			hitInfo.hitCollier = hit.collider;
+			hitInfo.damage = Damage;
+			hitInfo.SlugIndex = 0;
+			hitInfo.HitPoint = hit.point;
+			hitInfo.PenentrationDelay = PenentrationDelay;
 			// The ranger knife is a separate collider that receives the hit by message, not
 			// through Zombie.Hit, so it does not add to the shot count.
-			hit.collider.gameObject.SendMessage("Hit", hitInfo4);
+			hit.collider.gameObject.SendMessage("Hit", hitInfo);
 		}
 		else if (hit.collider.CompareTag("BombObject"))
 		{
@@ -693,7 +693,7 @@ public class ManagerWeapon : BaseBehaviour
 				this.m_IsFirstBGImpact = true;
 			}
 			this.m_CurrentHitBGImpactType = 2;
-			this.StartBGImpact(vector);
+			this.StartBGImpact(effectPoint);
 		}
 		else if (hit.collider.CompareTag("Obstacle"))
 		{
@@ -721,7 +721,7 @@ public class ManagerWeapon : BaseBehaviour
 				this.m_IsFirstBGImpact = true;
 			}
 			this.m_CurrentHitBGImpactType = 3;
-			this.StartBGImpact(vector);
+			this.StartBGImpact(effectPoint);
 		}
 	}
 
@@ -736,65 +736,65 @@ public class ManagerWeapon : BaseBehaviour
 		if (collider.CompareTag("ZombieHead"))
 		{
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetShotCount(1);
-			Transform transform = collider.transform;
+			Transform root = collider.transform;
 			// The root is found by walking parents by hand; the result is the same object that
 			// transform.root would give.
-			while (transform.parent != null)
+			while (root.parent != null)
 			{
-				transform = transform.parent;
+				root = root.parent;
 			}
-			if (transform.gameObject.CompareTag("Zombie"))
+			if (root.gameObject.CompareTag("Zombie"))
 			{
-				Zombie.HitInfo hitInfo2;
-				hitInfo2.hitType = Zombie.EHitType.eHitType_Head;
-				hitInfo2.hitCollier = collider;
-				hitInfo2.damage = Damage;
-				hitInfo2.SlugIndex = SlugIndex;
-				hitInfo2.HitPoint = collider.transform.position;
-				hitInfo2.PenentrationDelay = 0f;
-				transform.gameObject.SendMessage("Hit", hitInfo2);
+				Zombie.HitInfo headHitInfo;
+				headHitInfo.hitType = Zombie.EHitType.eHitType_Head;
+				headHitInfo.hitCollier = collider;
+				headHitInfo.damage = Damage;
+				headHitInfo.SlugIndex = SlugIndex;
+				headHitInfo.HitPoint = collider.transform.position;
+				headHitInfo.PenentrationDelay = 0f;
+				root.gameObject.SendMessage("Hit", headHitInfo);
 				return;
 			}
 		}
 		else if (collider.CompareTag("ZombieBody"))
 		{
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetShotCount(2);
-			Transform transform2 = collider.transform;
-			while (transform2.parent != null)
+			Transform root = collider.transform;
+			while (root.parent != null)
 			{
-				transform2 = transform2.parent;
+				root = root.parent;
 			}
-			if (transform2.gameObject.CompareTag("Zombie"))
+			if (root.gameObject.CompareTag("Zombie"))
 			{
-				Zombie.HitInfo hitInfo3;
-				hitInfo3.hitType = Zombie.EHitType.eHitType_Body;
-				hitInfo3.hitCollier = collider;
-				hitInfo3.damage = Damage;
-				hitInfo3.SlugIndex = SlugIndex;
-				hitInfo3.HitPoint = collider.transform.position;
-				hitInfo3.PenentrationDelay = 0f;
-				transform2.gameObject.SendMessage("Hit", hitInfo3);
+				Zombie.HitInfo bodyHitInfo;
+				bodyHitInfo.hitType = Zombie.EHitType.eHitType_Body;
+				bodyHitInfo.hitCollier = collider;
+				bodyHitInfo.damage = Damage;
+				bodyHitInfo.SlugIndex = SlugIndex;
+				bodyHitInfo.HitPoint = collider.transform.position;
+				bodyHitInfo.PenentrationDelay = 0f;
+				root.gameObject.SendMessage("Hit", bodyHitInfo);
 				return;
 			}
 		}
 		else if (collider.CompareTag("ZombieLeg"))
 		{
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.SetShotCount(3);
-			Transform transform3 = collider.transform;
-			while (transform3.parent != null)
+			Transform root = collider.transform;
+			while (root.parent != null)
 			{
-				transform3 = transform3.parent;
+				root = root.parent;
 			}
-			if (transform3.gameObject.CompareTag("Zombie"))
+			if (root.gameObject.CompareTag("Zombie"))
 			{
-				Zombie.HitInfo hitInfo4;
-				hitInfo4.hitType = Zombie.EHitType.eHitType_Leg;
-				hitInfo4.hitCollier = collider;
-				hitInfo4.damage = Damage;
-				hitInfo4.SlugIndex = SlugIndex;
-				hitInfo4.HitPoint = collider.transform.position;
-				hitInfo4.PenentrationDelay = 0f;
-				transform3.gameObject.SendMessage("Hit", hitInfo4);
+				Zombie.HitInfo legHitInfo;
+				legHitInfo.hitType = Zombie.EHitType.eHitType_Leg;
+				legHitInfo.hitCollier = collider;
+				legHitInfo.damage = Damage;
+				legHitInfo.SlugIndex = SlugIndex;
+				legHitInfo.HitPoint = collider.transform.position;
+				legHitInfo.PenentrationDelay = 0f;
+				root.gameObject.SendMessage("Hit", legHitInfo);
 				return;
 			}
 		}
