@@ -55,48 +55,48 @@ public class ItemDataParsor : BaseObject {
     /// dedicated handler ran.
     /// </summary>
     public bool Process_ItemInfo(RecvPacket packet, bool ShowChange = true) {
-        int num = int.Parse(packet.Read());
-        if (num == CommonDefine.ItemTypeDef.GOLD) {
+        int itemType = int.Parse(packet.Read());
+        if (itemType == CommonDefine.ItemTypeDef.GOLD) {
             this.Process_GOLD(packet, ShowChange);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.WATER) {
+        if (itemType == CommonDefine.ItemTypeDef.WATER) {
             this.Process_WATER(packet, ShowChange);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.FRIEND_POINT) {
+        if (itemType == CommonDefine.ItemTypeDef.FRIEND_POINT) {
             this.Process_FRIEND_POINT(packet, ShowChange);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.INGAME_ITEM) {
+        if (itemType == CommonDefine.ItemTypeDef.INGAME_ITEM) {
             this.Process_INGAME_ITEM(packet, ShowChange);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.WEAPON) {
+        if (itemType == CommonDefine.ItemTypeDef.WEAPON) {
             this.Process_WEAPON(packet, ShowChange);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.WEAPON_BOX) {
+        if (itemType == CommonDefine.ItemTypeDef.WEAPON_BOX) {
             this.Process_WEAPON_BOX(packet);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.EQUIPMENT) {
+        if (itemType == CommonDefine.ItemTypeDef.EQUIPMENT) {
             this.Process_EQUIPMENT(packet, ShowChange);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.EQUIPMENT_BOX) {
+        if (itemType == CommonDefine.ItemTypeDef.EQUIPMENT_BOX) {
             this.Process_EQUIPMENT_BOX(packet, ShowChange);
             return true;
         }
-        if (num == CommonDefine.ItemTypeDef.EVENT_ITEM) {
+        if (itemType == CommonDefine.ItemTypeDef.EVENT_ITEM) {
             this.Process_EVENT_ITEM(packet);
             return true;
         }
         // Random boxes carry only an acquire type. They are added to the list but reach the final
         // return false, not return true.
-        if (num == CommonDefine.ItemTypeDef.RANDOM_BOX_EQUIPMENT || num == CommonDefine.ItemTypeDef.RANDOM_BOX_WEAPONBOX || num == CommonDefine.ItemTypeDef.RANDOM_BOX_WEAPONBOX_BEST || num == CommonDefine.ItemTypeDef.RANDOM_BOX_HEART) {
+        if (itemType == CommonDefine.ItemTypeDef.RANDOM_BOX_EQUIPMENT || itemType == CommonDefine.ItemTypeDef.RANDOM_BOX_WEAPONBOX || itemType == CommonDefine.ItemTypeDef.RANDOM_BOX_WEAPONBOX_BEST || itemType == CommonDefine.ItemTypeDef.RANDOM_BOX_HEART) {
             ItemDataParsor.ItemData itemData;
-            itemData.Type = num;
+            itemData.Type = itemType;
             itemData.Parameter01 = 0;
             itemData.Parameter02 = 0;
             itemData.Parameter03 = 0;
@@ -107,46 +107,46 @@ public class ItemDataParsor : BaseObject {
             this.m_GameItemList.Add(itemData);
         }
         else {
-            if (num == CommonDefine.ItemTypeDef.DOG) {
+            if (itemType == CommonDefine.ItemTypeDef.DOG) {
                 this.Process_DOG(packet, ShowChange);
                 return true;
             }
-            if (num == CommonDefine.ItemTypeDef.WEAPON_TRANSCEND_MATERIAL) {
+            if (itemType == CommonDefine.ItemTypeDef.WEAPON_TRANSCEND_MATERIAL) {
                 this.Process_WEAPON_TRANSCEND_MATERIAL(packet);
                 return true;
             }
-            if (num == CommonDefine.ItemTypeDef.WEAPON_ABILITY_KIT) {
+            if (itemType == CommonDefine.ItemTypeDef.WEAPON_ABILITY_KIT) {
                 this.Process_WEAPON_AbilityKit(packet);
                 return true;
             }
-            if (num == CommonDefine.ItemTypeDef.PVP_TREASURE_TICKET) {
+            if (itemType == CommonDefine.ItemTypeDef.PVP_TREASURE_TICKET) {
                 this.Process_PVP_TreasureTicket(packet);
                 return true;
             }
-            if (num == CommonDefine.ItemTypeDef.WEAPON_SPECIAL_ABILITY_MATERIAL) {
+            if (itemType == CommonDefine.ItemTypeDef.WEAPON_SPECIAL_ABILITY_MATERIAL) {
                 this.Process_BuyWeaponSpeicalAbilityMaterial(packet);
                 return true;
             }
-            if (num == CommonDefine.ItemTypeDef.AWAKEN_POSION) {
+            if (itemType == CommonDefine.ItemTypeDef.AWAKEN_POSION) {
                 this.Process_AwakenPosion(packet);
                 return true;
             }
             // The potion box shares the potion handler and is recorded with the AWAKEN_POSION
             // type.
-            if (num == CommonDefine.ItemTypeDef.AWAKEN_POSION_BOX) {
+            if (itemType == CommonDefine.ItemTypeDef.AWAKEN_POSION_BOX) {
                 this.Process_AwakenPosion(packet);
                 return true;
             }
             // The rare kit shares the ability-kit handler and is recorded as WEAPON_ABILITY_KIT.
-            if (num == CommonDefine.ItemTypeDef.WEAPON_ABILITY_KTI_RARE3) {
+            if (itemType == CommonDefine.ItemTypeDef.WEAPON_ABILITY_KTI_RARE3) {
                 this.Process_WEAPON_AbilityKit(packet);
                 return true;
             }
-            if (num == CommonDefine.ItemTypeDef.ARCANE_PIECE) {
+            if (itemType == CommonDefine.ItemTypeDef.ARCANE_PIECE) {
                 this.Process_Arcane_Piece(packet);
                 return true;
             }
-            if (num == CommonDefine.ItemTypeDef.HEART) {
+            if (itemType == CommonDefine.ItemTypeDef.HEART) {
                 // ShowChange is not passed through here, and the heart handler updates the UI
                 // whatever the flag says.
                 this.Process_Heart(packet, true);
@@ -154,7 +154,7 @@ public class ItemDataParsor : BaseObject {
             }
             // The lamp is processed but also reaches return false. Callers that use the return
             // value to check whether the type was known will treat it as unhandled.
-            if (num == CommonDefine.ItemTypeDef.EXP_BOOST_LAMP) {
+            if (itemType == CommonDefine.ItemTypeDef.EXP_BOOST_LAMP) {
                 this.Process_Lamp(packet);
             }
         }
@@ -240,12 +240,12 @@ public class ItemDataParsor : BaseObject {
     }
 
     public void Process_INGAME_ITEM(RecvPacket packet, bool ShowChange = true) {
-        int num = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
+        int itemCode = int.Parse(packet.Read());
+        int amount = int.Parse(packet.Read());
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.INGAME_ITEM;
-        itemData.Parameter01 = num;
-        itemData.Parameter02 = num2;
+        itemData.Parameter01 = itemCode;
+        itemData.Parameter02 = amount;
         itemData.Parameter03 = 0;
         itemData.Parameter04 = 0;
         itemData.Parameter05 = 0;
@@ -253,7 +253,7 @@ public class ItemDataParsor : BaseObject {
         itemData.Name = string.Empty;
         // Parameter01 is the item id and Parameter02 the amount, which is set as the inventory
         // amount.
-        DataManager.Instance().m_MyItemInentory.SetItemAmount(num, num2);
+        DataManager.Instance().m_MyItemInentory.SetItemAmount(itemCode, amount);
         // EventHandlerMainScript is dereferenced without a null check here, unlike the gold and
         // water handlers.
         if (ShowChange && ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Item != null && ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Item.activeSelf) {
@@ -481,19 +481,19 @@ public class ItemDataParsor : BaseObject {
     }
 
     private void Process_EVENT_ITEM(RecvPacket packet) {
-        int num = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
+        int questType = int.Parse(packet.Read());
+        int record = int.Parse(packet.Read());
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.EVENT_ITEM;
-        itemData.Parameter01 = num;
-        itemData.Parameter02 = num2;
+        itemData.Parameter01 = questType;
+        itemData.Parameter02 = record;
         itemData.Parameter03 = 0;
         itemData.Parameter04 = 0;
         itemData.Parameter05 = 0;
         itemData.AccuireType = int.Parse(packet.Read());
         itemData.Name = string.Empty;
         // The first field is read as a quest type and the second as the amount recorded for it.
-        DataManager.Instance().m_MyQuestList.AddQuestEventRecord((MyQuestList.QuestType)num, num2);
+        DataManager.Instance().m_MyQuestList.AddQuestEventRecord((MyQuestList.QuestType)questType, record);
         this.m_GameItemList.Add(itemData);
     }
 
