@@ -119,91 +119,91 @@ public class UIEHPopupSearching : UIEventHandler
 	private void SetDogList()
 	{
 		DataManager.Instance().m_MyDogList.SortByDate(false);
-		int num = 0;
+		int slotCount = 0;
 		int maxInvenCount = DataManager.Instance().m_MyDogList.GetMaxInvenCount();
 		int myDogCount = DataManager.Instance().m_MyDogList.GetMyDogCount();
 		if (maxInvenCount < myDogCount)
 		{
-			num = myDogCount + 1;
+			slotCount = myDogCount + 1;
 		}
 		else
 		{
-			num = maxInvenCount + 1;
+			slotCount = maxInvenCount + 1;
 		}
-		int num2 = 0;
+		int partialRow = 0;
 		// Rounds the row count up so a partial last row is still created.
-		if (num % 3 > 0)
+		if (slotCount % 3 > 0)
 		{
-			num2 = 1;
+			partialRow = 1;
 		}
-		this.DogList.GetComponent<UISearchDogList>().Init(num / 3 + num2, 0);
-		int num3 = 0;
+		this.DogList.GetComponent<UISearchDogList>().Init(slotCount / 3 + partialRow, 0);
+		int columnIndex = 0;
 		int myDogIdx = -100;
 		int myDogIdx2 = -100;
 		int myDogIdx3 = -100;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < slotCount; i++)
 		{
 			MyDogList.MYDogInfo myDogInfo = DataManager.Instance().m_MyDogList.GetMyDogInfo(i);
 			if (myDogInfo != null)
 			{
-				if (num3 == 0)
+				if (columnIndex == 0)
 				{
 					myDogIdx = myDogInfo.DogIndex;
-					num3++;
+					columnIndex++;
 				}
-				else if (num3 == 1)
+				else if (columnIndex == 1)
 				{
 					myDogIdx2 = myDogInfo.DogIndex;
-					num3++;
+					columnIndex++;
 				}
-				else if (num3 == 2)
+				else if (columnIndex == 2)
 				{
 					myDogIdx3 = myDogInfo.DogIndex;
-					num3++;
+					columnIndex++;
 				}
 			}
-			else if (i == num - 1)
+			else if (i == slotCount - 1)
 			{
-				if (num3 == 0)
+				if (columnIndex == 0)
 				{
 					myDogIdx = -2;
-					num3++;
+					columnIndex++;
 				}
-				else if (num3 == 1)
+				else if (columnIndex == 1)
 				{
 					myDogIdx2 = -2;
-					num3++;
+					columnIndex++;
 				}
-				else if (num3 == 2)
+				else if (columnIndex == 2)
 				{
 					myDogIdx3 = -2;
-					num3++;
+					columnIndex++;
 				}
 			}
-			else if (num3 == 0)
+			else if (columnIndex == 0)
 			{
 				myDogIdx = -1;
-				num3++;
+				columnIndex++;
 			}
-			else if (num3 == 1)
+			else if (columnIndex == 1)
 			{
 				myDogIdx2 = -1;
-				num3++;
+				columnIndex++;
 			}
-			else if (num3 == 2)
+			else if (columnIndex == 2)
 			{
 				myDogIdx3 = -1;
-				num3++;
+				columnIndex++;
 			}
 			// A row is pushed when three columns are filled or on the last slot. The reset to -100
 			// is what pads a short final row.
-			if (num3 == 3 || i == num - 1)
+			if (columnIndex == 3 || i == slotCount - 1)
 			{
 				this.DogList.GetComponent<UISearchDogList>().SetItem(myDogIdx, myDogIdx2, myDogIdx3);
 				myDogIdx = -100;
 				myDogIdx2 = -100;
 				myDogIdx3 = -100;
-				num3 = 0;
+				columnIndex = 0;
 			}
 		}
 		this.DogList.GetComponent<UISearchDogList>().End();
@@ -241,8 +241,8 @@ public class UIEHPopupSearching : UIEventHandler
 	/// </summary>
 	private void Process_DogSearchStart(RecvPacket packet)
 	{
-		int num = int.Parse(packet.Read());
-		if (num == 1)
+		int resultCode = int.Parse(packet.Read());
+		if (resultCode == 1)
 		{
 			int regionIdx = int.Parse(packet.Read());
 			int newDog = int.Parse(packet.Read());
@@ -274,30 +274,30 @@ public class UIEHPopupSearching : UIEventHandler
 	/// </summary>
 	private void Process_DogSearchUpdateComplete(RecvPacket packet)
 	{
-		int num = int.Parse(packet.Read());
-		if (num == 1)
+		int resultCode = int.Parse(packet.Read());
+		if (resultCode == 1)
 		{
-			int num2 = int.Parse(packet.Read());
-			int num3 = int.Parse(packet.Read());
-			int num4 = int.Parse(packet.Read());
+			int priceFlag = int.Parse(packet.Read());
+			int priceType = int.Parse(packet.Read());
+			int priceValue = int.Parse(packet.Read());
 			// Only when the flag is 1 does the next pair carry a currency type and its new total.
 			// Types other than GOLD or WATER are read and then ignored.
-			if (num2 == 1)
+			if (priceFlag == 1)
 			{
-				if (num3 == (int)CommonDefine.ItemPriceTypeDef.GOLD)
+				if (priceType == (int)CommonDefine.ItemPriceTypeDef.GOLD)
 				{
-					DataManager.Instance().m_MyUserInfo.SetGamePoint(num4);
+					DataManager.Instance().m_MyUserInfo.SetGamePoint(priceValue);
 					if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null)
 					{
-						ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetPoint(num4);
+						ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetPoint(priceValue);
 					}
 				}
-				else if (num3 == (int)CommonDefine.ItemPriceTypeDef.WATER)
+				else if (priceType == (int)CommonDefine.ItemPriceTypeDef.WATER)
 				{
-					DataManager.Instance().m_MyUserInfo.SetGameCash(num4);
+					DataManager.Instance().m_MyUserInfo.SetGameCash(priceValue);
 					if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null)
 					{
-						ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetWater(num4);
+						ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetWater(priceValue);
 					}
 				}
 			}
@@ -327,8 +327,8 @@ public class UIEHPopupSearching : UIEventHandler
 			}
 			DataManager.Instance().m_MyDogList.SetMyDogLvAndDefaultAbility(rogueIdx, curLv, addExp, speed, damage, hp);
 			// The special ability triple is present in the reply only when this flag is 1.
-			int num5 = int.Parse(packet.Read());
-			if (num5 == 1)
+			int specialAbilityFlag = int.Parse(packet.Read());
+			if (specialAbilityFlag == 1)
 			{
 				int dogSpecialAblilityIdx = int.Parse(packet.Read());
 				int dogSpecialAblilityType = int.Parse(packet.Read());

@@ -89,72 +89,72 @@ public class UIEHPopupSearchingChooseDog : UIEventHandler
 	/// </summary>
 	private void SetDogList()
 	{
-		int num = 0;
+		int slotCount = 0;
 		int maxInvenCount = DataManager.Instance().m_MyDogList.GetMaxInvenCount();
 		int myDogCount = DataManager.Instance().m_MyDogList.GetMyDogCount();
 		if (maxInvenCount < myDogCount)
 		{
-			num = myDogCount;
+			slotCount = myDogCount;
 		}
 		else
 		{
-			num = maxInvenCount;
+			slotCount = maxInvenCount;
 		}
-		int num2 = 0;
-		if (num % 3 > 0)
+		int partialRow = 0;
+		if (slotCount % 3 > 0)
 		{
-			num2 = 1;
+			partialRow = 1;
 		}
-		this.DogList.GetComponent<UISearchDogList>().Init(num / 3 + num2, 1);
-		int num3 = 0;
+		this.DogList.GetComponent<UISearchDogList>().Init(slotCount / 3 + partialRow, 1);
+		int columnIndex = 0;
 		int myDogIdx = -100;
 		int myDogIdx2 = -100;
 		int myDogIdx3 = -100;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < slotCount; i++)
 		{
 			MyDogList.MYDogInfo myDogInfo = DataManager.Instance().m_MyDogList.GetMyDogInfo(i);
 			if (myDogInfo != null)
 			{
-				if (num3 == 0)
+				if (columnIndex == 0)
 				{
 					myDogIdx = myDogInfo.DogIndex;
-					num3++;
+					columnIndex++;
 				}
-				else if (num3 == 1)
+				else if (columnIndex == 1)
 				{
 					myDogIdx2 = myDogInfo.DogIndex;
-					num3++;
+					columnIndex++;
 				}
-				else if (num3 == 2)
+				else if (columnIndex == 2)
 				{
 					myDogIdx3 = myDogInfo.DogIndex;
-					num3++;
+					columnIndex++;
 				}
 			}
-			else if (num3 == 0)
+			else if (columnIndex == 0)
 			{
 				myDogIdx = -1;
-				num3++;
+				columnIndex++;
 			}
-			else if (num3 == 1)
+			else if (columnIndex == 1)
 			{
 				myDogIdx2 = -1;
-				num3++;
+				columnIndex++;
 			}
-			else if (num3 == 2)
+			else if (columnIndex == 2)
 			{
 				myDogIdx3 = -1;
-				num3++;
+				columnIndex++;
 			}
 			// The reset to -100 after each pushed row is what fills the unused columns of a short
 			// final row.
-			if (num3 == 3 || i == num - 1)
+			if (columnIndex == 3 || i == slotCount - 1)
 			{
 				this.DogList.GetComponent<UISearchDogList>().SetItem(myDogIdx, myDogIdx2, myDogIdx3);
 				myDogIdx = -100;
 				myDogIdx2 = -100;
 				myDogIdx3 = -100;
-				num3 = 0;
+				columnIndex = 0;
 			}
 		}
 		this.DogList.GetComponent<UISearchDogList>().End();

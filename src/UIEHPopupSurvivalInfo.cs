@@ -48,15 +48,15 @@ public class UIEHPopupSurvivalInfo : UIEventHandler
 	{
 		int resetTime = DataManager.Instance().m_ServiceInfo.GetRankResetTime();
 		// The reset time is packed as two parts in one integer: 1430 splits into 14 for the first
-		// text and 30 for the second.
-		int num1 = resetTime / 100;
-		string text = LocalizationTable.GetLocalizationText(25152, num1);
-		text = text + " ";
-		int num2 = resetTime % 100;
+		// hourText and 30 for the second.
+		int resetHour = resetTime / 100;
+		string hourText = LocalizationTable.GetLocalizationText(25152, resetHour);
+		hourText = hourText + " ";
+		int resetMinute = resetTime % 100;
 		base.transform.FindChild("Base/Label_ResetTime").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25151, 0, new string[]
 		{
-			text,
-			num2.ToString()
+			hourText,
+			resetMinute.ToString()
 		});
 	}
 
@@ -68,14 +68,14 @@ public class UIEHPopupSurvivalInfo : UIEventHandler
 		{
 			for (int index2 = 0; index2 < 5; ++index2)
 			{
-				int num = DataManager.Instance().m_ServiceInfo.GetSurvivalReward(index1, index2);
-				base.transform.FindChild("Base/Labels/Label_Content" + index1.ToString() + index2.ToString()).GetComponent<UILabel>().text = num.ToString();
+				int reward = DataManager.Instance().m_ServiceInfo.GetSurvivalReward(index1, index2);
+				base.transform.FindChild("Base/Labels/Label_Content" + index1.ToString() + index2.ToString()).GetComponent<UILabel>().text = reward.ToString();
 			}
 		}
 		for (int index = 0; index < 5; ++index)
 		{
-			int num = DataManager.Instance().m_ServiceInfo.GetSurvivalReward2(index);
-			base.transform.FindChild("Base/Labels/Label_Content10" + index.ToString()).GetComponent<UILabel>().text = num.ToString();
+			int reward = DataManager.Instance().m_ServiceInfo.GetSurvivalReward2(index);
+			base.transform.FindChild("Base/Labels/Label_Content10" + index.ToString()).GetComponent<UILabel>().text = reward.ToString();
 		}
 	}
 

@@ -115,13 +115,13 @@ public class UIEHPopupSurvivarParachute : UIEventHandler
 	{
 		// At least 10 rounds are listed, more when the selected round would fall past them: round
 		// 12 gives 13 entries.
-		int num1 = 10;
-		if (this.m_SelectRoundNo + 1 > num1)
+		int roundCount = 10;
+		if (this.m_SelectRoundNo + 1 > roundCount)
 		{
-			num1 = this.m_SelectRoundNo + 1;
+			roundCount = this.m_SelectRoundNo + 1;
 		}
-		base.transform.FindChild("ItemList").GetComponent<RoundInfo_ItemList>().Init(num1, 0);
-		for (int index = 0; index < num1; ++index)
+		base.transform.FindChild("ItemList").GetComponent<RoundInfo_ItemList>().Init(roundCount, 0);
+		for (int index = 0; index < roundCount; ++index)
 		{
 			base.transform.FindChild("ItemList").GetComponent<RoundInfo_ItemList>().SetItem(index);
 		}
@@ -147,15 +147,15 @@ public class UIEHPopupSurvivarParachute : UIEventHandler
 		return this.m_StartEnable;
 	}
 
-	public void SelectRound(GameObject obj, int Round, bool StartEnable)
+	public void SelectRound(GameObject RoundItem, int Round, bool StartEnable)
 	{
 		// Only one round stays highlighted; the previous item is deselected unless it is the same
 		// object.
-		if (this.m_CurrentSelectRound != null && this.m_CurrentSelectRound != obj)
+		if (this.m_CurrentSelectRound != null && this.m_CurrentSelectRound != RoundItem)
 		{
 			this.m_CurrentSelectRound.GetComponent<RoundInfo_Item>().SelectCancelRound();
 		}
-		this.m_CurrentSelectRound = obj;
+		this.m_CurrentSelectRound = RoundItem;
 		this.m_StartEnable = StartEnable;
 		this.SetRoundInfo(Round);
 		// The round number is stored after SetRoundInfo, so that call cannot read the new value
@@ -165,11 +165,11 @@ public class UIEHPopupSurvivarParachute : UIEventHandler
 
 	private void SetRoundInfo(int Round)
 	{
-		int num1 = 0;
+		int conditionScore = 0;
 		ProductTable.SurvivalRoundInfo survivalRoundInfo = ObjectManagerScript.ProductTableScript.GetSurvivalRoundInfo(Round);
 		if (survivalRoundInfo != null)
 		{
-			num1 = survivalRoundInfo.ConditionScore;
+			conditionScore = survivalRoundInfo.ConditionScore;
 		}
 		if (this.m_StartEnable)
 		{
@@ -186,21 +186,21 @@ public class UIEHPopupSurvivarParachute : UIEventHandler
 				}
 				else
 				{
-					int num2 = 0;
+					int offerScore = 0;
 					// The shown offer is the sum of recorded scores for rounds 1 through Round.
 					for (int index = 1; index < Round + 1; ++index)
 					{
 						MySurvivalRecord.SurvivalRecordInfo roundRecord = DataManager.Instance().m_MySurvivalRecord.GetRoundRecord(index);
-						num2 += roundRecord.Score;
+						offerScore += roundRecord.Score;
 					}
-					base.transform.FindChild("inner/Survival_score/Offer/Number").gameObject.GetComponent<UILabel>().text = num2.ToString();
+					base.transform.FindChild("inner/Survival_score/Offer/Number").gameObject.GetComponent<UILabel>().text = offerScore.ToString();
 				}
 			}
 			else
 			{
 				base.transform.FindChild("inner/Survival_score/Offer").gameObject.SetActive(true);
 				base.transform.FindChild("inner/Survival_score/highest").gameObject.SetActive(false);
-				base.transform.FindChild("inner/Survival_score/Offer/Number").GetComponent<UILabel>().text = num1.ToString();
+				base.transform.FindChild("inner/Survival_score/Offer/Number").GetComponent<UILabel>().text = conditionScore.ToString();
 			}
 		}
 		else
@@ -209,7 +209,7 @@ public class UIEHPopupSurvivarParachute : UIEventHandler
 			if (roundRecord != null)
 			{
 				base.transform.FindChild("inner/Survival_score/highest").gameObject.SetActive(true);
-				base.transform.FindChild("inner/Survival_score/highest/Number").GetComponent<UILabel>().text = num1.ToString();
+				base.transform.FindChild("inner/Survival_score/highest/Number").GetComponent<UILabel>().text = conditionScore.ToString();
 				base.transform.FindChild("inner/Survival_score/Offer").gameObject.SetActive(true);
 				base.transform.FindChild("inner/Survival_score/Offer/Number").GetComponent<UILabel>().text = roundRecord.Score.ToString();
 			}

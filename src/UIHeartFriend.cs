@@ -22,15 +22,11 @@ public class UIHeartFriend : UIScrollItem
 	public void SetFriendInfo(string FriendID)
 	{
 		this.m_FriendID = FriendID;
-		bool flag2 = false;
-		if (!flag2)
-		{
-			base.transform.FindChild("Hearts/Lock").gameObject.SetActive(false);
-			base.transform.FindChild("Hearts/OFF").gameObject.SetActive(false);
-			base.transform.FindChild("Hearts/ON").gameObject.SetActive(true);
-			base.transform.Find("Label_Counter").GetComponent<UILabel>().text = string.Empty;
-			base.transform.FindChild("Label_ID").GetComponent<UILabel>().text = FriendID;
-		}
+		base.transform.FindChild("Hearts/Lock").gameObject.SetActive(false);
+		base.transform.FindChild("Hearts/OFF").gameObject.SetActive(false);
+		base.transform.FindChild("Hearts/ON").gameObject.SetActive(true);
+		base.transform.Find("Label_Counter").GetComponent<UILabel>().text = string.Empty;
+		base.transform.FindChild("Label_ID").GetComponent<UILabel>().text = FriendID;
 	}
 
 	public void On_SendHeart()
@@ -69,30 +65,30 @@ public class UIHeartFriend : UIScrollItem
 		// A negative remaining time means the countdown is finished and the label stays blank.
 		if (this.m_HeartRemainTime >= 0)
 		{
-			int num = (int)(this.m_ServerTime - this.m_CurrntTime);
+			int elapsedSeconds = (int)(this.m_ServerTime - this.m_CurrntTime);
 			// The label is rewritten only when the elapsed whole second changes, not every frame.
-			if (this.m_HeartRemainTime != num)
+			if (this.m_HeartRemainTime != elapsedSeconds)
 			{
-				if ((float)num < this.m_CheckTime)
+				if (elapsedSeconds < this.m_CheckTime)
 				{
 					// The remaining seconds are divided by 60 twice, so the label shows hours and
 					// minutes; 100 seconds left reads "00:01".
-					int num2 = (int)(this.m_CheckTime - (float)num);
-					int num3 = num2 / 60;
-					int num4 = num3 / 60;
-					int num5 = num3 % 60;
-					string text = num4.ToString();
-					string text2 = num5.ToString();
-					if (num4 < 10)
+					int remainSeconds = (int)(this.m_CheckTime - elapsedSeconds);
+					int remainMinutes = remainSeconds / 60;
+					int remainHours = remainMinutes / 60;
+					int minutesOfHour = remainMinutes % 60;
+					string hoursText = remainHours.ToString();
+					string minutesText = minutesOfHour.ToString();
+					if (remainHours < 10)
 					{
-						text = "0" + num4.ToString();
+						hoursText = "0" + remainHours.ToString();
 					}
-					if (num5 < 10)
+					if (minutesOfHour < 10)
 					{
-						text2 = "0" + num5.ToString();
+						minutesText = "0" + minutesOfHour.ToString();
 					}
-					base.transform.Find("Label_Counter").GetComponent<UILabel>().text = text + ":" + text2;
-					this.m_HeartRemainTime = num;
+					base.transform.Find("Label_Counter").GetComponent<UILabel>().text = hoursText + ":" + minutesText;
+					this.m_HeartRemainTime = elapsedSeconds;
 				}
 				else
 				{
