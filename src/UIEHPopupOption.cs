@@ -244,11 +244,11 @@ public class UIEHPopupOption : UIEventHandler
 	{
 		if (GameScript.GuestMode)
 		{
-			string text = "게스트 아이디: " + DataManager.Instance().m_MyUserInfo.GetUserID() + "\n";
-			string text2 = text;
-			text = string.Concat(new string[]
+			string gameInfo = "게스트 아이디: " + DataManager.Instance().m_MyUserInfo.GetUserID() + "\n";
+			string guestIdLine = gameInfo;
+			gameInfo = string.Concat(new string[]
 			{
-				text2,
+				guestIdLine,
 				"현재버전: ",
 				GameScript.GetComponent<GameConfig>().m_GameVer,
 				"\n"
@@ -320,10 +320,10 @@ public class UIEHPopupOption : UIEventHandler
 	{
 		ObjectManagerScript.LoginManagerScript.m_LoginSuccess_Zenmefen = false;
 		ObjectManagerScript.LoginManagerScript.m_LoginSuccess_AcheieveID = false;
-		int num = 0;
-		num = 1;
+		int osType = 0;
+		osType = 1;
 		ObjectManagerScript.LoginManagerScript.m_IsWaitLogOut = true;
-		CSDataProcessor.Instance().RequestGetUserSN(0, num, GameObject.Find("Game").GetComponent<Game2>().m_TimeZoneNum);
+		CSDataProcessor.Instance().RequestGetUserSN(0, osType, GameObject.Find("Game").GetComponent<Game2>().m_TimeZoneNum);
 		DataManager.Instance().m_GameFriendList.InitFacebookFriendList();
 	}
 
@@ -336,12 +336,12 @@ public class UIEHPopupOption : UIEventHandler
 		if (ObjectManagerScript.LoginManagerScript.m_LoginSuccess_AcheieveID)
 		{
 			ObjectManagerScript.LoginManagerScript.m_LoginSuccess_AcheieveID = false;
-			int num = 0;
-			num = 1;
+			int osType = 0;
+			osType = 1;
 			DataManager.Instance().m_MyLocalData.m_Data.WithGoogle = 0;
 			DataManager.Instance().m_MyLocalData.Write();
 			ObjectManagerScript.LoginManagerScript.m_IsWaitLogOut = true;
-			CSDataProcessor.Instance().RequestGetUserSN(0, num, GameObject.Find("Game").GetComponent<Game2>().m_TimeZoneNum);
+			CSDataProcessor.Instance().RequestGetUserSN(0, osType, GameObject.Find("Game").GetComponent<Game2>().m_TimeZoneNum);
 		}
 		else
 		{
@@ -364,10 +364,10 @@ public class UIEHPopupOption : UIEventHandler
 			if (!ObjectManagerScript.LoginManagerScript.m_LoginSuccess_Facebook && !ObjectManagerScript.LoginManagerScript.m_LoginSuccess_AcheieveID)
 			{
 				ObjectManagerScript.LoginManagerScript.m_LoginSuccess_Zenmefen = false;
-				int num = 0;
-				num = 1;
+				int osType = 0;
+				osType = 1;
 				ObjectManagerScript.LoginManagerScript.m_IsWaitLogOut = true;
-				CSDataProcessor.Instance().RequestGetUserSN(0, num, GameObject.Find("Game").GetComponent<Game2>().m_TimeZoneNum);
+				CSDataProcessor.Instance().RequestGetUserSN(0, osType, GameObject.Find("Game").GetComponent<Game2>().m_TimeZoneNum);
 			}
 		}
 		else
@@ -387,8 +387,6 @@ public class UIEHPopupOption : UIEventHandler
 		{
 			ObjectManagerScript.LoginManagerScript.m_LoginSuccess_Facebook = false;
 			ObjectManagerScript.LoginManagerScript.FacebookLogout();
-			int num = 0;
-			num = 1;
 		}
 		else
 		{
