@@ -263,27 +263,27 @@ public class ItemDataParsor : BaseObject {
     }
 
     public void Process_Lamp(RecvPacket packet) {
-        bool flag = false;
+        bool mailBoxOpen = false;
         // The mailbox check decides the field layout. While the popup is open, a double follows
         // the first field and no acquire type is sent (recorded as 0). Otherwise the second field
         // read is taken as the acquire type.
         if (ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_MailBox != null && ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_MailBox.active) {
-            flag = true;
+            mailBoxOpen = true;
         }
         int parameter = int.Parse(packet.Read());
-        double num = 0.0;
-        if (flag) {
-            num = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
+        double parameter2 = 0.0;
+        if (mailBoxOpen) {
+            parameter2 = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
         }
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.EXP_BOOST_LAMP;
         itemData.Parameter01 = parameter;
         // The double is truncated toward zero when stored.
-        itemData.Parameter02 = (int)num;
+        itemData.Parameter02 = (int)parameter2;
         itemData.Parameter03 = 0;
         itemData.Parameter04 = 0;
         itemData.Parameter05 = 0;
-        if (flag) {
+        if (mailBoxOpen) {
             itemData.AccuireType = 0;
         }
         else {
@@ -303,11 +303,11 @@ public class ItemDataParsor : BaseObject {
         mYWeaponInfo.WeaponLvCheckSum = global::UnityEngine.Random.Range(10, 10000);
         mYWeaponInfo.WeaponLv2 = int.Parse(packet.Read()) + mYWeaponInfo.WeaponLvCheckSum;
         mYWeaponInfo.Exp = int.Parse(packet.Read());
-        int num = 0;
-        int num2 = int.Parse(packet.Read());
+        int starCount = 0;
+        int abilitySlot0 = int.Parse(packet.Read());
         // A value of -1 marks a locked slot, stored as E_Lock with level 0; any other value is
         // decoded as a packed number.
-        if (num2 == -1) {
+        if (abilitySlot0 == -1) {
             mYWeaponInfo.Ability[0] = EWeaponAbility.E_Lock;
             mYWeaponInfo.SetAbilityLv(0, 0);
         }
@@ -315,44 +315,44 @@ public class ItemDataParsor : BaseObject {
             // A non-locked slot 0 value packs star count in the millions, ability id in the
             // thousands and level below that. Example: 3012005 gives 3 stars, then 3012005 %
             // 100000 = 12005, ability 12, level 5.
-            num = num2 / 1000000;
+            starCount = abilitySlot0 / 1000000;
             // This modulo is 100000, not 1000000, so any digit in the hundred-thousands place is
             // dropped before the ability id is taken.
-            num2 %= 100000;
-            mYWeaponInfo.Ability[0] = (EWeaponAbility)(num2 / 1000);
+            abilitySlot0 %= 100000;
+            mYWeaponInfo.Ability[0] = (EWeaponAbility)(abilitySlot0 / 1000);
             // Stars are stored only when the decoded ability id is above zero.
             if ((int)mYWeaponInfo.Ability[0] > 0) {
-                mYWeaponInfo._AbilityStarCount[0] = num;
+                mYWeaponInfo._AbilityStarCount[0] = starCount;
             }
-            mYWeaponInfo.SetAbilityLv(0, num2 % 1000);
+            mYWeaponInfo.SetAbilityLv(0, abilitySlot0 % 1000);
         }
-        int num3 = int.Parse(packet.Read());
-        if (num3 == -1) {
+        int abilitySlot1 = int.Parse(packet.Read());
+        if (abilitySlot1 == -1) {
             mYWeaponInfo.Ability[1] = EWeaponAbility.E_Lock;
             mYWeaponInfo.SetAbilityLv(1, 0);
         }
         else {
             // Slots 1 and 2 carry no star count; only the lower five digits are decoded into
             // ability id and level.
-            num3 %= 100000;
-            mYWeaponInfo.Ability[1] = (EWeaponAbility)(num3 / 1000);
-            mYWeaponInfo.SetAbilityLv(1, num3 % 1000);
+            abilitySlot1 %= 100000;
+            mYWeaponInfo.Ability[1] = (EWeaponAbility)(abilitySlot1 / 1000);
+            mYWeaponInfo.SetAbilityLv(1, abilitySlot1 % 1000);
         }
-        int num4 = int.Parse(packet.Read());
-        if (num4 == -1) {
+        int abilitySlot2 = int.Parse(packet.Read());
+        if (abilitySlot2 == -1) {
             mYWeaponInfo.Ability[2] = EWeaponAbility.E_Lock;
             mYWeaponInfo.SetAbilityLv(2, 0);
         }
         else {
-            num4 %= 100000;
-            mYWeaponInfo.Ability[2] = (EWeaponAbility)(num4 / 1000);
-            mYWeaponInfo.SetAbilityLv(2, num4 % 1000);
+            abilitySlot2 %= 100000;
+            mYWeaponInfo.Ability[2] = (EWeaponAbility)(abilitySlot2 / 1000);
+            mYWeaponInfo.SetAbilityLv(2, abilitySlot2 % 1000);
         }
         mYWeaponInfo.GetDate = int.Parse(packet.Read());
         mYWeaponInfo.IsNew = true;
         mYWeaponInfo.IsNew2 = true;
-        int num5 = int.Parse(packet.Read());
-        if (num5 == 1) {
+        int lockFlag = int.Parse(packet.Read());
+        if (lockFlag == 1) {
             mYWeaponInfo.IsLock = true;
         }
         else {
@@ -413,34 +413,34 @@ public class ItemDataParsor : BaseObject {
         mYEquipmentInfo.Ability01 = EEquipmentAbility.E_None;
         mYEquipmentInfo.Ability02 = EEquipmentAbility.E_None;
         mYEquipmentInfo.Ability03 = EEquipmentAbility.E_None;
-        int num = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
-        int num3 = int.Parse(packet.Read());
+        int ability01 = int.Parse(packet.Read());
+        int ability02 = int.Parse(packet.Read());
+        int ability03 = int.Parse(packet.Read());
         // Each ability field packs an ability id above one million and a value scaled by 100 below
         // it. Example: 2001250 gives ability 2 and 1250, stored as 12 + 0.50 = 12.5 plus the
         // random checksum. A field of zero or less leaves E_None and an unset value.
-        if (num > 0) {
-            mYEquipmentInfo.Ability01 = (EEquipmentAbility)(num / 1000000);
+        if (ability01 > 0) {
+            mYEquipmentInfo.Ability01 = (EEquipmentAbility)(ability01 / 1000000);
             mYEquipmentInfo.AbilityValue01CheckSum = global::UnityEngine.Random.Range(10, 10000);
-            int num4 = num % 1000000;
-            mYEquipmentInfo.AbilityValue01 = num4 / 100 + num4 % 100 * 0.01f + mYEquipmentInfo.AbilityValue01CheckSum;
+            int scaledValue01 = ability01 % 1000000;
+            mYEquipmentInfo.AbilityValue01 = scaledValue01 / 100 + scaledValue01 % 100 * 0.01f + mYEquipmentInfo.AbilityValue01CheckSum;
         }
-        if (num2 > 0) {
-            mYEquipmentInfo.Ability02 = (EEquipmentAbility)(num2 / 1000000);
+        if (ability02 > 0) {
+            mYEquipmentInfo.Ability02 = (EEquipmentAbility)(ability02 / 1000000);
             mYEquipmentInfo.AbilityValue02CheckSum = global::UnityEngine.Random.Range(10, 10000);
-            int num5 = num2 % 1000000;
-            mYEquipmentInfo.AbilityValue02 = num5 / 100 + num5 % 100 * 0.01f + mYEquipmentInfo.AbilityValue02CheckSum;
+            int scaledValue02 = ability02 % 1000000;
+            mYEquipmentInfo.AbilityValue02 = scaledValue02 / 100 + scaledValue02 % 100 * 0.01f + mYEquipmentInfo.AbilityValue02CheckSum;
         }
-        if (num3 > 0) {
-            mYEquipmentInfo.Ability03 = (EEquipmentAbility)(num3 / 1000000);
+        if (ability03 > 0) {
+            mYEquipmentInfo.Ability03 = (EEquipmentAbility)(ability03 / 1000000);
             mYEquipmentInfo.AbilityValue03CheckSum = global::UnityEngine.Random.Range(10, 10000);
-            int num6 = num3 % 1000000;
-            mYEquipmentInfo.AbilityValue03 = num6 / 100 + num6 % 100 * 0.01f + mYEquipmentInfo.AbilityValue03CheckSum;
+            int scaledValue03 = ability03 % 1000000;
+            mYEquipmentInfo.AbilityValue03 = scaledValue03 / 100 + scaledValue03 % 100 * 0.01f + mYEquipmentInfo.AbilityValue03CheckSum;
         }
         mYEquipmentInfo.GetDate = int.Parse(packet.Read());
         mYEquipmentInfo.IsNew = true;
-        int num7 = int.Parse(packet.Read());
-        if (num7 == 1) {
+        int lockFlag = int.Parse(packet.Read());
+        if (lockFlag == 1) {
             mYEquipmentInfo.IsLock = true;
         }
         else {
@@ -505,43 +505,43 @@ public class ItemDataParsor : BaseObject {
         // checksum field.
         mYDogInfo.LvCheckSum = global::UnityEngine.Random.Range(10, 10000);
         mYDogInfo.Lv2 = int.Parse(packet.Read()) + mYDogInfo.LvCheckSum;
-        int num = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
-        int num3 = int.Parse(packet.Read());
-        int num4 = int.Parse(packet.Read());
-        int num5 = int.Parse(packet.Read());
-        int num6 = int.Parse(packet.Read());
-        int num7 = int.Parse(packet.Read());
+        int exp = int.Parse(packet.Read());
+        int defaultAbility01 = int.Parse(packet.Read());
+        int defaultAbility02 = int.Parse(packet.Read());
+        int defaultAbility03 = int.Parse(packet.Read());
+        int specialAbility01 = int.Parse(packet.Read());
+        int specialAbility02 = int.Parse(packet.Read());
+        int specialAbility03 = int.Parse(packet.Read());
         mYDogInfo.DefaultAbilityValue01CheckSum = global::UnityEngine.Random.Range(10, 10000);
-        mYDogInfo.DefaultAbilityValue01 = num2 + mYDogInfo.DefaultAbilityValue01CheckSum;
+        mYDogInfo.DefaultAbilityValue01 = defaultAbility01 + mYDogInfo.DefaultAbilityValue01CheckSum;
         mYDogInfo.DefaultAbilityValue02CheckSum = global::UnityEngine.Random.Range(10, 10000);
-        mYDogInfo.DefaultAbilityValue02 = num3 + mYDogInfo.DefaultAbilityValue02CheckSum;
+        mYDogInfo.DefaultAbilityValue02 = defaultAbility02 + mYDogInfo.DefaultAbilityValue02CheckSum;
         mYDogInfo.DefaultAbilityValue03CheckSum = global::UnityEngine.Random.Range(10, 10000);
-        mYDogInfo.DefaultAbilityValue03 = num4 + mYDogInfo.DefaultAbilityValue03CheckSum;
+        mYDogInfo.DefaultAbilityValue03 = defaultAbility03 + mYDogInfo.DefaultAbilityValue03CheckSum;
         // Special abilities pack an id in the millions and an integer value below, with no /100
         // scaling as equipment uses. Example: 3000040 gives ability 3, value 40.
-        if (num5 > 0) {
-            mYDogInfo.SpecialAbility01 = (EDogAbility)(num5 / 1000000);
+        if (specialAbility01 > 0) {
+            mYDogInfo.SpecialAbility01 = (EDogAbility)(specialAbility01 / 1000000);
             mYDogInfo.SpecialAbilityValue01CheckSum = global::UnityEngine.Random.Range(10, 10000);
-            int num8 = num5 % 1000000;
-            mYDogInfo.SpecialAbilityValue01 = num8 + mYDogInfo.SpecialAbilityValue01CheckSum;
+            int specialValue01 = specialAbility01 % 1000000;
+            mYDogInfo.SpecialAbilityValue01 = specialValue01 + mYDogInfo.SpecialAbilityValue01CheckSum;
         }
-        if (num6 > 0) {
-            mYDogInfo.SpecialAbility02 = (EDogAbility)(num6 / 1000000);
+        if (specialAbility02 > 0) {
+            mYDogInfo.SpecialAbility02 = (EDogAbility)(specialAbility02 / 1000000);
             mYDogInfo.SpecialAbilityValue02CheckSum = global::UnityEngine.Random.Range(10, 10000);
-            int num9 = num6 % 1000000;
-            mYDogInfo.SpecialAbilityValue02 = num9 + mYDogInfo.SpecialAbilityValue02CheckSum;
+            int specialValue02 = specialAbility02 % 1000000;
+            mYDogInfo.SpecialAbilityValue02 = specialValue02 + mYDogInfo.SpecialAbilityValue02CheckSum;
         }
-        if (num7 > 0) {
-            mYDogInfo.SpecialAbility03 = (EDogAbility)(num7 / 1000000);
+        if (specialAbility03 > 0) {
+            mYDogInfo.SpecialAbility03 = (EDogAbility)(specialAbility03 / 1000000);
             mYDogInfo.SpecialAbilityValue03CheckSum = global::UnityEngine.Random.Range(10, 10000);
-            int num10 = num7 % 1000000;
-            mYDogInfo.SpecialAbilityValue03 = num10 + mYDogInfo.SpecialAbilityValue03CheckSum;
+            int specialValue03 = specialAbility03 % 1000000;
+            mYDogInfo.SpecialAbilityValue03 = specialValue03 + mYDogInfo.SpecialAbilityValue03CheckSum;
         }
         // The dog's date is parsed as a double, but weapon and equipment dates are parsed as int.
         mYDogInfo.GetDate = double.Parse(packet.Read(), CultureInfo.InvariantCulture);
-        int num11 = int.Parse(packet.Read());
-        if (num11 == 1) {
+        int lockFlag = int.Parse(packet.Read());
+        if (lockFlag == 1) {
             mYDogInfo.IsLock = true;
         }
         else {
@@ -561,15 +561,15 @@ public class ItemDataParsor : BaseObject {
     }
 
     public void Process_Arcane_Piece(RecvPacket packet) {
-        int num = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
-        int num3 = int.Parse(packet.Read());
+        int pieceType = int.Parse(packet.Read());
+        int pieceInfo = int.Parse(packet.Read());
+        int amount = int.Parse(packet.Read());
         // The second field goes to storage and the third to the reward list.
-        DataManager.Instance().m_MyArcaneInfo.SetArcanePiecInfo(num, num2);
+        DataManager.Instance().m_MyArcaneInfo.SetArcanePiecInfo(pieceType, pieceInfo);
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.ARCANE_PIECE;
-        itemData.Parameter01 = num;
-        itemData.Parameter02 = num3;
+        itemData.Parameter01 = pieceType;
+        itemData.Parameter02 = amount;
         itemData.Parameter03 = 0;
         itemData.Parameter04 = 0;
         itemData.Parameter05 = 0;
@@ -579,17 +579,17 @@ public class ItemDataParsor : BaseObject {
     }
 
     private void Process_AwakenPosion(RecvPacket packet) {
-        int num = int.Parse(packet.Read());
+        int awakenType = int.Parse(packet.Read());
         int parameter = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
+        int count = int.Parse(packet.Read());
         // The second field is recorded only in the list. The third field is stored as the potion
         // info.
-        DataManager.Instance().m_ServiceInfo.SetWeaponAwakenPosionInfo((CommonDefine.EWeaponAwakenType)num, num2);
+        DataManager.Instance().m_ServiceInfo.SetWeaponAwakenPosionInfo((CommonDefine.EWeaponAwakenType)awakenType, count);
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.AWAKEN_POSION;
-        itemData.Parameter01 = num;
+        itemData.Parameter01 = awakenType;
         itemData.Parameter02 = parameter;
-        itemData.Parameter03 = num2;
+        itemData.Parameter03 = count;
         itemData.Parameter04 = 0;
         itemData.Parameter05 = 0;
         itemData.AccuireType = int.Parse(packet.Read());
@@ -597,48 +597,48 @@ public class ItemDataParsor : BaseObject {
         this.m_GameItemList.Add(itemData);
         // The stash "new" flag index is zero-based, so a type of 1 maps to slot 0. Potions use
         // stash group 2.
-        DataManager.Instance().m_ServiceInfo.SetStashNew(2, true, num - 1);
+        DataManager.Instance().m_ServiceInfo.SetStashNew(2, true, awakenType - 1);
     }
 
     private void Process_WEAPON_TRANSCEND_MATERIAL(RecvPacket packet) {
-        int num = int.Parse(packet.Read());
+        int materialType = int.Parse(packet.Read());
         int parameter = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
+        int count = int.Parse(packet.Read());
         // The material type is one-based on the wire and is shifted to zero-based for the enum and
         // the stash slot. Materials use stash group 0.
-        DataManager.Instance().m_ServiceInfo.SetWeaponMaterialInfo((CommonDefine.EWeaponMaterialType)(num - 1), num2);
+        DataManager.Instance().m_ServiceInfo.SetWeaponMaterialInfo((CommonDefine.EWeaponMaterialType)(materialType - 1), count);
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.WEAPON_TRANSCEND_MATERIAL;
-        itemData.Parameter01 = num;
+        itemData.Parameter01 = materialType;
         itemData.Parameter02 = parameter;
-        itemData.Parameter03 = num2;
+        itemData.Parameter03 = count;
         itemData.Parameter04 = 0;
         itemData.Parameter05 = 0;
         itemData.AccuireType = int.Parse(packet.Read());
         itemData.Name = string.Empty;
         this.m_GameItemList.Add(itemData);
-        DataManager.Instance().m_ServiceInfo.SetStashNew(0, true, num - 1);
+        DataManager.Instance().m_ServiceInfo.SetStashNew(0, true, materialType - 1);
     }
 
     private void Process_WEAPON_AbilityKit(RecvPacket packet) {
-        int num = int.Parse(packet.Read());
-        int num2 = int.Parse(packet.Read());
-        int num3 = int.Parse(packet.Read());
-        int num4 = int.Parse(packet.Read());
-        DataManager.Instance().m_MyWeaponList.SetAbilityMaterialInfo((EWeaponAbility)num, num2, num4);
+        int abilityType = int.Parse(packet.Read());
+        int starCount = int.Parse(packet.Read());
+        int parameter = int.Parse(packet.Read());
+        int count = int.Parse(packet.Read());
+        DataManager.Instance().m_MyWeaponList.SetAbilityMaterialInfo((EWeaponAbility)abilityType, starCount, count);
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.WEAPON_ABILITY_KIT;
-        itemData.Parameter01 = num;
-        itemData.Parameter02 = num2;
-        itemData.Parameter03 = num3;
-        itemData.Parameter04 = num4;
+        itemData.Parameter01 = abilityType;
+        itemData.Parameter02 = starCount;
+        itemData.Parameter03 = parameter;
+        itemData.Parameter04 = count;
         itemData.Parameter05 = 0;
         itemData.AccuireType = int.Parse(packet.Read());
         itemData.Name = string.Empty;
         this.m_GameItemList.Add(itemData);
         // Ability kits use stash group 1, with slot (grade-1)*17 + (ability-1). Example: ability 3
         // at grade 2 gives 1*17 + 2 = 19. This assumes at most 17 ability ids per grade.
-        DataManager.Instance().m_ServiceInfo.SetStashNew(1, true, (num2 - 1) * 17 + (num - 1));
+        DataManager.Instance().m_ServiceInfo.SetStashNew(1, true, (starCount - 1) * 17 + (abilityType - 1));
     }
 
     /// <summary>
@@ -648,12 +648,12 @@ public class ItemDataParsor : BaseObject {
     }
 
     private void Process_PVP_TreasureTicket(RecvPacket packet) {
-        int num = int.Parse(packet.Read());
+        int detailType = int.Parse(packet.Read());
         int parameter = int.Parse(packet.Read());
         DataManager.Instance().m_MyPVPGameInfo.SetRewardTicketCount(parameter);
         ItemDataParsor.ItemData itemData;
         itemData.Type = CommonDefine.ItemTypeDef.PVP_TREASURE_TICKET;
-        itemData.Parameter01 = num;
+        itemData.Parameter01 = detailType;
         itemData.Parameter02 = parameter;
         itemData.Parameter03 = 0;
         itemData.Parameter04 = 0;
