@@ -308,56 +308,56 @@ public partial class Zombie : Character
 
 	public Vector3 GetDefenceDirectSurvivorPos(int TargetWallNum)
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Zombie");
-		List<GameObject> list = new List<GameObject>();
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] zombieObjects = GameObject.FindGameObjectsWithTag("Zombie");
+		List<GameObject> survivorObjects = new List<GameObject>();
+		for (int i = 0; i < zombieObjects.Length; i++)
 		{
-			if (array[i].name.Contains("SV"))
+			if (zombieObjects[i].name.Contains("SV"))
 			{
-				list.Add(array[i]);
+				survivorObjects.Add(zombieObjects[i]);
 			}
 		}
-		if (list.Count <= 0)
+		if (survivorObjects.Count <= 0)
 		{
 			return base.transform.position;
 		}
-		GameObject gameObject = null;
-		float num = Vector3.Distance(list[0].transform.position, base.transform.position);
-		for (int j = 0; j < list.Count; j++)
+		GameObject nearestSurvivor = null;
+		float nearestDistance = Vector3.Distance(survivorObjects[0].transform.position, base.transform.position);
+		for (int j = 0; j < survivorObjects.Count; j++)
 		{
-			// Nearest "SV"-named object wins, with the later one kept on a tie; gameObject is
-			// never null here because the list is non-empty and entry 0 passes the first test.
-			if (num >= Vector3.Distance(list[j].transform.position, base.transform.position))
+			// Nearest "SV"-named object wins, with the later one kept on a tie; nearestSurvivor is
+			// never null here because the survivorObjects is non-empty and entry 0 passes the first test.
+			if (nearestDistance >= Vector3.Distance(survivorObjects[j].transform.position, base.transform.position))
 			{
-				num = Vector3.Distance(list[j].transform.position, base.transform.position);
-				gameObject = list[j];
+				nearestDistance = Vector3.Distance(survivorObjects[j].transform.position, base.transform.position);
+				nearestSurvivor = survivorObjects[j];
 			}
 		}
-		this.m_DefenceTargetWall = gameObject;
-		Vector3 position = gameObject.transform.position;
-		Vector3 position2 = base.transform.position;
-		position.y = 0f;
-		// A yaw of 0 or 180 gives a tangent of zero, so num4 and the divisions below become
+		this.m_DefenceTargetWall = nearestSurvivor;
+		Vector3 targetPosition = nearestSurvivor.transform.position;
+		Vector3 selfPosition = base.transform.position;
+		targetPosition.y = 0f;
+		// A yaw of 0 or 180 gives a tangent of zero, so inverseSlope and the divisions below become
 		// infinite or NaN.
-		float num2 = 360f - gameObject.transform.eulerAngles.y;
-		float num3 = Mathf.Tan(3.14159274f / (180f / num2));
-		float num4 = 1f / num3;
-		Vector2 vector;
+		float targetYaw = 360f - nearestSurvivor.transform.eulerAngles.y;
+		float slope = Mathf.Tan(Mathf.PI / (180f / targetYaw));
+		float inverseSlope = 1f / slope;
+		Vector2 foot;
 		// Solves the foot of the perpendicular from this unit onto the line through the target
-		// whose slope is num3, the tangent of (360 - target yaw) in radians; the result is
+		// whose slope is the tangent of (360 - target yaw) in radians; the result is
 		// flattened to y = 0.
-		vector.x = (num4 * position2.x + position2.z + num3 * position.x - position.z) / (num3 + num4);
-		vector.y = (num3 * position2.x + num3 * num3 * position2.z - num3 * position.x + position.z) / (1f + num3 * num3);
-		Vector3 result = new Vector3(vector.x, 0f, vector.y);
-		float num5 = (result - gameObject.transform.position).sqrMagnitude;
-		float num6 = gameObject.transform.localScale.x * 0.5f;
+		foot.x = (inverseSlope * selfPosition.x + selfPosition.z + slope * targetPosition.x - targetPosition.z) / (slope + inverseSlope);
+		foot.y = (slope * selfPosition.x + slope * slope * selfPosition.z - slope * targetPosition.x + targetPosition.z) / (1f + slope * slope);
+		Vector3 result = new Vector3(foot.x, 0f, foot.y);
+		float footDistanceSqr = (result - nearestSurvivor.transform.position).sqrMagnitude;
+		float halfWidth = nearestSurvivor.transform.localScale.x * 0.5f;
 		// The foot is clamped to half the target's x scale around its centre, so the approach
 		// point stays on the target's span; a point 3 units out on a 4-wide target is pulled back
 		// to 2.
-		if (num5 > num6 * num6)
+		if (footDistanceSqr > halfWidth * halfWidth)
 		{
-			Vector3 normalized = (result - gameObject.transform.position).normalized;
-			result = gameObject.transform.position + normalized * (gameObject.transform.localScale.x / 2f);
+			Vector3 normalized = (result - nearestSurvivor.transform.position).normalized;
+			result = nearestSurvivor.transform.position + normalized * (nearestSurvivor.transform.localScale.x / 2f);
 			return result;
 		}
 		return result;
@@ -365,23 +365,23 @@ public partial class Zombie : Character
 
 	public Vector3 GetDefenceDirectPlayerPos(int TargetWallNum)
 	{
-		Transform transform = ObjectManagerScript.Player.transform;
-		this.m_DefenceTargetWall = transform.gameObject;
-		Vector3 position = transform.position;
-		Vector3 position2 = base.transform.position;
-		position.y = 0f;
-		float num = 360f - this.m_DefenceTargetWall.transform.eulerAngles.y;
-		float num2 = Mathf.Tan(3.14159274f / (180f / num));
-		float num3 = 1f / num2;
-		Vector2 vector;
+		Transform playerTransform = ObjectManagerScript.Player.transform;
+		this.m_DefenceTargetWall = playerTransform.gameObject;
+		Vector3 targetPosition = playerTransform.position;
+		Vector3 selfPosition = base.transform.position;
+		targetPosition.y = 0f;
+		float targetYaw = 360f - this.m_DefenceTargetWall.transform.eulerAngles.y;
+		float slope = Mathf.Tan(Mathf.PI / (180f / targetYaw));
+		float inverseSlope = 1f / slope;
+		Vector2 foot;
 		// Same perpendicular-foot projection as the survivor case, taken onto a line through the
 		// player along the player's own yaw.
-		vector.x = (num3 * position2.x + position2.z + num2 * position.x - position.z) / (num2 + num3);
-		vector.y = (num2 * position2.x + num2 * num2 * position2.z - num2 * position.x + position.z) / (1f + num2 * num2);
-		Vector3 result = new Vector3(vector.x, 0f, vector.y);
-		float num4 = (result - this.m_DefenceTargetWall.transform.position).sqrMagnitude;
-		float num5 = this.m_DefenceTargetWall.transform.localScale.x * 0.5f;
-		if (num4 > num5 * num5)
+		foot.x = (inverseSlope * selfPosition.x + selfPosition.z + slope * targetPosition.x - targetPosition.z) / (slope + inverseSlope);
+		foot.y = (slope * selfPosition.x + slope * slope * selfPosition.z - slope * targetPosition.x + targetPosition.z) / (1f + slope * slope);
+		Vector3 result = new Vector3(foot.x, 0f, foot.y);
+		float footDistanceSqr = (result - this.m_DefenceTargetWall.transform.position).sqrMagnitude;
+		float halfWidth = this.m_DefenceTargetWall.transform.localScale.x * 0.5f;
+		if (footDistanceSqr > halfWidth * halfWidth)
 		{
 			Vector3 normalized = (result - this.m_DefenceTargetWall.transform.position).normalized;
 			result = this.m_DefenceTargetWall.transform.position + normalized * (this.m_DefenceTargetWall.transform.localScale.x / 2f);
@@ -392,19 +392,19 @@ public partial class Zombie : Character
 
 	public Vector3 GetDefenceDirectWallPos(int TargetWallNum)
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Defence_Wall");
-		GameObject gameObject = null;
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] walls = GameObject.FindGameObjectsWithTag("Defence_Wall");
+		GameObject targetWall = null;
+		for (int i = 0; i < walls.Length; i++)
 		{
 			// If several walls share the wall number, the last one found wins.
-			if (array[i].GetComponent<DefenceWall>().m_WallNum == TargetWallNum)
+			if (walls[i].GetComponent<DefenceWall>().m_WallNum == TargetWallNum)
 			{
-				gameObject = array[i];
+				targetWall = walls[i];
 			}
 		}
-		if (gameObject == null)
+		if (targetWall == null)
 		{
-			if (array.Length == 0)
+			if (walls.Length == 0)
 			{
 				ObjectManagerScript.StageManagerScript_Defence.AddFailCount();
 				if (ObjectManagerScript.StageManagerScript_Defence.CheckGameOver())
@@ -414,36 +414,36 @@ public partial class Zombie : Character
 				}
 				return base.transform.position;
 			}
-			// An empty wall list has returned above, so array[0] here always exists.
-			float num = Vector3.Distance(array[0].transform.position, base.transform.position);
-			for (int j = 0; j < array.Length; j++)
+			// An empty wall list has returned above, so walls[0] here always exists.
+			float nearestDistance = Vector3.Distance(walls[0].transform.position, base.transform.position);
+			for (int j = 0; j < walls.Length; j++)
 			{
 				// Picks the nearest remaining wall; ">=" means that on equal distance the later
 				// entry is kept.
-				if (num >= Vector3.Distance(array[j].transform.position, base.transform.position))
+				if (nearestDistance >= Vector3.Distance(walls[j].transform.position, base.transform.position))
 				{
-					num = Vector3.Distance(array[j].transform.position, base.transform.position);
-					gameObject = array[j];
+					nearestDistance = Vector3.Distance(walls[j].transform.position, base.transform.position);
+					targetWall = walls[j];
 				}
 			}
 		}
-		this.m_DefenceTargetWall = gameObject;
-		Vector3 position = gameObject.transform.position;
-		Vector3 position2 = base.transform.position;
-		position.y = 0f;
-		float num2 = 360f - gameObject.transform.eulerAngles.y;
-		float num3 = Mathf.Tan(3.14159274f / (180f / num2));
-		float num4 = 1f / num3;
-		Vector2 vector;
-		vector.x = (num4 * position2.x + position2.z + num3 * position.x - position.z) / (num3 + num4);
-		vector.y = (num3 * position2.x + num3 * num3 * position2.z - num3 * position.x + position.z) / (1f + num3 * num3);
-		Vector3 result = new Vector3(vector.x, 0f, vector.y);
-		float num5 = (result - gameObject.transform.position).sqrMagnitude;
-		float num6 = gameObject.transform.localScale.x * 0.5f;
-		if (num5 > num6 * num6)
+		this.m_DefenceTargetWall = targetWall;
+		Vector3 targetPosition = targetWall.transform.position;
+		Vector3 selfPosition = base.transform.position;
+		targetPosition.y = 0f;
+		float targetYaw = 360f - targetWall.transform.eulerAngles.y;
+		float slope = Mathf.Tan(Mathf.PI / (180f / targetYaw));
+		float inverseSlope = 1f / slope;
+		Vector2 foot;
+		foot.x = (inverseSlope * selfPosition.x + selfPosition.z + slope * targetPosition.x - targetPosition.z) / (slope + inverseSlope);
+		foot.y = (slope * selfPosition.x + slope * slope * selfPosition.z - slope * targetPosition.x + targetPosition.z) / (1f + slope * slope);
+		Vector3 result = new Vector3(foot.x, 0f, foot.y);
+		float footDistanceSqr = (result - targetWall.transform.position).sqrMagnitude;
+		float halfWidth = targetWall.transform.localScale.x * 0.5f;
+		if (footDistanceSqr > halfWidth * halfWidth)
 		{
-			Vector3 normalized = (result - gameObject.transform.position).normalized;
-			result = gameObject.transform.position + normalized * (gameObject.transform.localScale.x / 2f);
+			Vector3 normalized = (result - targetWall.transform.position).normalized;
+			result = targetWall.transform.position + normalized * (targetWall.transform.localScale.x / 2f);
 			return result;
 		}
 		return result;
@@ -529,13 +529,13 @@ public partial class Zombie : Character
 			{
 				this.m_DefFirstTargetDestroy = true;
 			}
-			float num = this.GetDamagePropery();
+			float damage = this.GetDamagePropery();
 			// Wall damage uses the level's zombie damage percentage, e.g. 40 at 50 gives 20.
-			num *= ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().ZombieDamagePercent / 100f;
+			damage *= ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().ZombieDamagePercent / 100f;
 			// The whole-number HP before the hit is kept so the HP bar can animate from old to
 			// new.
 			int hp = (int) this.m_DefenceTargetWall.gameObject.GetComponent<DefenceWall>().m_WallHP;
-			this.m_DefenceTargetWall.gameObject.GetComponent<DefenceWall>().m_WallHP -= num;
+			this.m_DefenceTargetWall.gameObject.GetComponent<DefenceWall>().m_WallHP -= damage;
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage((float) hp, (float) ((int) this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP), this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallNum, true);
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage_Force((int) this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP, this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallNum, true);
 			// Clamped only after the bars are updated, so the bars may get a negative value on the
@@ -545,9 +545,9 @@ public partial class Zombie : Character
 				this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP = 0f;
 			}
 			this.m_DefenceTargetWall.GetComponent<DefenceWall>().ShowHPBar(this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP, false);
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Effect/UI_Damage", typeof(GameObject))) as GameObject;
-			gameObject.transform.parent = GameObject.Find("2DEffect").transform;
-			gameObject.GetComponent<DamageUI>().SetEnable(true, this.m_DefenceTargetWall.transform.position, num, this.m_DamageLabelColor);
+			GameObject damageLabel = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Effect/UI_Damage", typeof(GameObject))) as GameObject;
+			damageLabel.transform.parent = GameObject.Find("2DEffect").transform;
+			damageLabel.GetComponent<DamageUI>().SetEnable(true, this.m_DefenceTargetWall.transform.position, damage, this.m_DamageLabelColor);
 			if (this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP <= 0f && this.m_DefenceTargetWall)
 			{
 				// Untagging drops the wall from the "Defence_Wall" searches, so later retargeting
@@ -590,7 +590,7 @@ public partial class Zombie : Character
     public float ReturnAttributeDamage(Gun.GunArcane GunArcane, float Damage)
     {
         // The extra percentage comes from the player's current gun, whatever gun fired the shot.
-        float num = ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().GetGunArcaneExtraDamagePercent();
+        float arcaneExtraPercent = ObjectManagerScript.PlayerScript.GetCurrentGun().GetComponent<Gun>().GetGunArcaneExtraDamagePercent();
         if (GunArcane == Gun.GunArcane.NONE)
         {
             this.m_DamageLabelColor = Color.green;
@@ -602,7 +602,7 @@ public partial class Zombie : Character
             {
                 // Bonus applies only when the gun element matches this enemy, e.g. 100 damage at
                 // 30 gives 130. On a match the label colour is not set here.
-                Damage += Damage * (num * 0.01f);
+                Damage += Damage * (arcaneExtraPercent * 0.01f);
                 return Damage;
             }
         }
@@ -610,13 +610,13 @@ public partial class Zombie : Character
         {
             if (this.m_ZombieAttribute == Zombie.ZombieAttribute.MACHINE)
             {
-                Damage += Damage * (num * 0.01f);
+                Damage += Damage * (arcaneExtraPercent * 0.01f);
                 return Damage;
             }
         }
         else if (GunArcane == Gun.GunArcane.SPIRIT && this.m_ZombieAttribute == Zombie.ZombieAttribute.SPIRIT)
         {
-            Damage += Damage * (num * 0.01f);
+            Damage += Damage * (arcaneExtraPercent * 0.01f);
             return Damage;
         }
         this.m_DamageLabelColor = Color.green;
@@ -690,21 +690,21 @@ public partial class Zombie : Character
     public GameObject GetNearSurvivor(List<GameObject> SurvivorList, float Range)
     {
         Vector3 position = base.transform.position;
-        float num = 99999.9f;
+        float nearestDistance = 99999.9f;
         GameObject result = null;
         for (int i = 0; i < SurvivorList.Count; i++)
         {
             // Ties go to the later survivor. A survivor farther than 99999.9 units is never
             // chosen.
-            if (num >= Vector3.Distance(base.transform.position, SurvivorList[i].transform.position))
+            if (nearestDistance >= Vector3.Distance(base.transform.position, SurvivorList[i].transform.position))
             {
-                num = Vector3.Distance(base.transform.position, SurvivorList[i].transform.position);
+                nearestDistance = Vector3.Distance(base.transform.position, SurvivorList[i].transform.position);
                 result = SurvivorList[i];
             }
         }
         // Only the nearest survivor is tested against Range, so null means no survivor is in
         // range.
-        if (num <= Range)
+        if (nearestDistance <= Range)
         {
             return result;
         }
@@ -713,8 +713,8 @@ public partial class Zombie : Character
 
     public bool CheckTrankingSurvivor(GameObject Survivor, float Range)
     {
-        float num = Vector3.Distance(base.transform.position, Survivor.transform.position);
-        if (num <= Range)
+        float distance = Vector3.Distance(base.transform.position, Survivor.transform.position);
+        if (distance <= Range)
         {
             return true;
         }
