@@ -586,22 +586,22 @@ public class Map : BaseBehaviour
 		// Lanes are stored as five per distance row, and range is 1-based. For example, distance 1
 		// and range 3 give index 7. When WaveDistance is 0, the outer lanes 1 and 5 are pulled one
 		// lane inward.
-		int num = distance * 5 + range - 1;
+		int zoneIndex = distance * 5 + range - 1;
 		if (WaveDistance == 0)
 		{
-			if (num % 5 == 0)
+			if (zoneIndex % 5 == 0)
 			{
-				num++;
+				zoneIndex++;
 			}
-			else if (num % 5 == 4)
+			else if (zoneIndex % 5 == 4)
 			{
-				num--;
+				zoneIndex--;
 			}
 		}
 		// Out-of-row indices return null instead of throwing.
-		if (num >= 0 && num < m_SpawnZoneN.Length)
+		if (zoneIndex >= 0 && zoneIndex < m_SpawnZoneN.Length)
 		{
-			return m_SpawnZoneN[num];
+			return m_SpawnZoneN[zoneIndex];
 		}
 		return null;
 	}
@@ -609,10 +609,10 @@ public class Map : BaseBehaviour
 	public Zone GetCenterSpawnZone(int distance)
 	{
 		// Index 2 within a row is the middle of its five lanes.
-		int num = distance * 5 + 2;
-		if (num >= 0 && num < m_SpawnZoneN.Length)
+		int zoneIndex = distance * 5 + 2;
+		if (zoneIndex >= 0 && zoneIndex < m_SpawnZoneN.Length)
 		{
-			return m_SpawnZoneN[num];
+			return m_SpawnZoneN[zoneIndex];
 		}
 		return null;
 	}
@@ -790,59 +790,59 @@ public class Map : BaseBehaviour
 		m_ZombieNum = WaveInfo.zombieNum;
 		m_zoneRange = WaveInfo.spawnZoneRange;
 		m_PCZ = PCZ;
-		float num2 = 0f;
-		float num3 = 0f;
+		float realWaitTime = 0f;
+		float spawnInterval = 0f;
 		// The interval divides the wave over n-1 gaps so the first and last zombies fall on the
 		// window's ends. The divisor is clamped to 1 so one zombie does not divide by zero. For
 		// example, 4 zombies over 6 s spawn at 0, 2, 4 and 6 s.
-		int num4 = m_ZombieNum - 1;
-		if (num4 < 1)
+		int intervalCount = m_ZombieNum - 1;
+		if (intervalCount < 1)
 		{
-			num4 = 1;
+			intervalCount = 1;
 		}
 		// An explicit spawn window is skipped when the first zombie type has 2 in its thousands
 		// place. A negative start becomes 0 and a negative end becomes the whole wave time.
 		if (WaveInfo.IsSpawnTime && WaveInfo.zombieType[0] / 1000 != 2)
 		{
-			float num5 = WaveInfo.SpawnStartTime;
-			float num6 = WaveInfo.SpawnEndTime;
-			if (num5 < 0f)
+			float spawnStart = WaveInfo.SpawnStartTime;
+			float spawnEnd = WaveInfo.SpawnEndTime;
+			if (spawnStart < 0f)
 			{
-				num5 = 0f;
+				spawnStart = 0f;
 			}
-			if (num6 < 0f)
+			if (spawnEnd < 0f)
 			{
-				num6 = WaveTime;
+				spawnEnd = WaveTime;
 			}
-			num3 = (num6 - num5) / (float)num4;
-			StartTime += num5;
-			num2 = num5;
+			spawnInterval = (spawnEnd - spawnStart) / intervalCount;
+			StartTime += spawnStart;
+			realWaitTime = spawnStart;
 		}
 		else
 		{
-			num3 = WaveTime / (float)num4;
+			spawnInterval = WaveTime / intervalCount;
 		}
 		m_TempZombieCreateList.Clear();
 		m_ZombieSpawnList.Clear();
-		int num7 = -1;
+		int rewardZombieIndex = -1;
 		if (WaveInfo.ItemSize != 0)
 		{
 			// At most one zombie per wave carries the reward item. The int Random.Range excludes
 			// its upper bound, so the pick is always a valid index.
-			num7 = UnityEngine.Random.Range(0, m_ZombieNum);
+			rewardZombieIndex = UnityEngine.Random.Range(0, m_ZombieNum);
 		}
-		bool flag = false;
-		List<float> list = new List<float>();
+		bool hunterSurvivorSpawned = false;
+		List<float> tripleDivideSlots = new List<float>();
 		// Non-zero triple-divide slots are drawn without replacement so each is used once. After
 		// they run out, the fallback below picks with replacement.
 		for (int i = 0; i < WaveInfo.TripleDivideSpawnZoneIndex.Length; i++)
 		{
 			if (WaveInfo.TripleDivideSpawnZoneIndex[i] != 0f)
 			{
-				list.Add(WaveInfo.TripleDivideSpawnZoneIndex[i]);
+				tripleDivideSlots.Add(WaveInfo.TripleDivideSpawnZoneIndex[i]);
 			}
 		}
-		bool flag2 = false;
+		bool keepEnterPosition = false;
 		for (int j = 0; j < m_ZombieNum; j++)
 		{
 			ManagerEnemyNew.ZombieSpawnInfo zombieInfo = new ManagerEnemyNew.ZombieSpawnInfo
@@ -855,38 +855,38 @@ public class Map : BaseBehaviour
 				RAttackProperty = WaveInfo.RAttackProperty,
 				WayPointProperty = WaveInfo.WayPointProperty
 			};
-			bool flag3 = false;
-			flag2 = false;
-			// Only the first zombie matching the survivor record becomes the hunter survivor. flag
+			bool isHunterSurvivor = false;
+			keepEnterPosition = false;
+			// Only the first zombie matching the survivor record becomes the hunter survivor. hunterSurvivorSpawned
 			// stops any later match.
-			if (!flag && SurvivorData.Distance != -1f && MapSetIndex == SurvivorData.MapSetIndex && WavNum == SurvivorData.WaveNum && zombieInfo.zombieType1 == SurvivorData.SurvivorIndex)
+			if (!hunterSurvivorSpawned && SurvivorData.Distance != -1f && MapSetIndex == SurvivorData.MapSetIndex && WavNum == SurvivorData.WaveNum && zombieInfo.zombieType1 == SurvivorData.SurvivorIndex)
 			{
-				flag3 = true;
+				isHunterSurvivor = true;
 			}
-			GameObject gameObject = ObjectManagerScript.ManagerEnemyScript.SpawnZombie(zombieInfo, SurvivorData, flag3);
-			if (flag3)
+			GameObject zombieObject = ObjectManagerScript.ManagerEnemyScript.SpawnZombie(zombieInfo, SurvivorData, isHunterSurvivor);
+			if (isHunterSurvivor)
 			{
-				gameObject.SetActive(true);
+				zombieObject.SetActive(true);
 			}
-			gameObject.GetComponent<Zombie>().Initialize();
-			if (flag3)
+			zombieObject.GetComponent<Zombie>().Initialize();
+			if (isHunterSurvivor)
 			{
-				flag = true;
-				gameObject.GetComponent<Zombie>().IsHunterSurvivor(SurvivorData.SurvivorSN);
+				hunterSurvivorSpawned = true;
+				zombieObject.GetComponent<Zombie>().IsHunterSurvivor(SurvivorData.SurvivorSN);
 			}
-			if (num7 == j)
+			if (rewardZombieIndex == j)
 			{
-				gameObject.GetComponent<Zombie>().SetKillRewardItem(WaveInfo.ItemSize, WaveInfo.ItemNum1, WaveInfo.ItemNum2, WaveInfo.ItemNum3);
+				zombieObject.GetComponent<Zombie>().SetKillRewardItem(WaveInfo.ItemSize, WaveInfo.ItemNum1, WaveInfo.ItemNum2, WaveInfo.ItemNum3);
 			}
 			else
 			{
-				gameObject.GetComponent<Zombie>().SetKillRewardItem(0, 0, 0, 0);
+				zombieObject.GetComponent<Zombie>().SetKillRewardItem(0, 0, 0, 0);
 			}
-			float speed = gameObject.GetComponent<Zombie>().GetSpeed(m_MapType);
-			Zone zone = null;
-			Zone zone2 = null;
-			Zone escapeZone = null;
-			bool flag4 = false;
+			float speed = zombieObject.GetComponent<Zombie>().GetSpeed(m_MapType);
+			Zone spawnZone = null;
+			Zone enterZone = null;
+			Zone jumpZone = null;
+			bool hasEnterZone = false;
 			ZombieCreateInfo zombieCreateInfo = new ZombieCreateInfo();
 			zombieCreateInfo.MapSetIndex = MapSetIndex;
 			zombieCreateInfo.WaveNum = WavNum;
@@ -894,32 +894,32 @@ public class Map : BaseBehaviour
 			zombieCreateInfo.ZoneEnterAddSpeed = 0f;
 			if (WaveInfo.objectZone)
 			{
-				zone = new Zone();
+				spawnZone = new Zone();
 				// Fixed-position spawn. z = PCZ + (distance*10 + range)*3 and x = (height-5)*0.7.
 				// For example, distance 1, range 2 and height 7 give z = PCZ + 36 and x = 1.4.
-				int num8 = WaveInfo.spawnZoneDistance * 10 + WaveInfo.spawnZoneRange;
-				int num9 = WaveInfo.spawnZoneHeight;
+				int distanceSteps = WaveInfo.spawnZoneDistance * 10 + WaveInfo.spawnZoneRange;
+				int heightSteps = WaveInfo.spawnZoneHeight;
 				Vector3 position = Vector3.zero;
 				position.z = PCZ;
-				position.z += (float)num8 * 3f;
-				position.x += (float)(num9 - 5) * 0.7f;
-				if (gameObject.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Item)
+				position.z += distanceSteps * 3f;
+				position.x += (heightSteps - 5) * 0.7f;
+				if (zombieObject.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Item)
 				{
 					position.y = WaveInfo.ItemHeight;
 					if (WaveInfo.IsItemLifeTime)
 					{
-						gameObject.GetComponent<Zombie>().SetItemLifeTime(true, WaveInfo.SpawnStartTime, WaveInfo.SpawnEndTime);
+						zombieObject.GetComponent<Zombie>().SetItemLifeTime(true, WaveInfo.SpawnStartTime, WaveInfo.SpawnEndTime);
 					}
 					else
 					{
-						gameObject.GetComponent<Zombie>().SetItemLifeTime(false, 0f, 0f);
+						zombieObject.GetComponent<Zombie>().SetItemLifeTime(false, 0f, 0f);
 					}
 				}
-				zone.SetPosition(position);
+				spawnZone.SetPosition(position);
 				zombieCreateInfo.SpawnType = 1;
 				if (WaveInfo.IsDrop == 1)
 				{
-					escapeZone = new Zone();
+					jumpZone = new Zone();
 					zombieCreateInfo.VerticalDrop = true;
 					zombieCreateInfo.SpawnType = 0;
 				}
@@ -929,11 +929,11 @@ public class Map : BaseBehaviour
 				zombieCreateInfo.SpawnType = 0;
 				if (WaveInfo.IsStalkerSpawn == 1)
 				{
-					zone = new Zone();
-					zone.SetPosition(Vector3.zero);
+					spawnZone = new Zone();
+					spawnZone.SetPosition(Vector3.zero);
 					if (spawnZoneHeight == 1)
 					{
-						escapeZone = new Zone();
+						jumpZone = new Zone();
 						zombieCreateInfo.VerticalDrop = true;
 					}
 				}
@@ -941,32 +941,32 @@ public class Map : BaseBehaviour
 				{
 					if (spawnZoneHeight == 0)
 					{
-						Zone zone3 = null;
+						Zone bottomFarZone = null;
 						if (spawnZoneRange == Left_Out)
 						{
-							zone3 = GetBottomFarSpawnZone(ZoneDistance, -1);
+							bottomFarZone = GetBottomFarSpawnZone(ZoneDistance, -1);
 						}
 						else if (spawnZoneRange == Right_Out)
 						{
-							zone3 = GetBottomFarSpawnZone(ZoneDistance, 1);
+							bottomFarZone = GetBottomFarSpawnZone(ZoneDistance, 1);
 						}
-						if (zone3 == null)
+						if (bottomFarZone == null)
 						{
 							spawnZoneHeight = 1;
 						}
 					}
 					if (spawnZoneHeight == 1)
 					{
-						Zone zone4 = null;
+						Zone topFarZone = null;
 						if (spawnZoneRange == Left_Out)
 						{
-							zone4 = GetTopFarSpawnZone(ZoneDistance, -1);
+							topFarZone = GetTopFarSpawnZone(ZoneDistance, -1);
 						}
 						else if (spawnZoneRange == Right_Out)
 						{
-							zone4 = GetTopFarSpawnZone(ZoneDistance, 1);
+							topFarZone = GetTopFarSpawnZone(ZoneDistance, 1);
 						}
-						if (zone4 == null)
+						if (topFarZone == null)
 						{
 							spawnZoneHeight = 0;
 						}
@@ -975,32 +975,32 @@ public class Map : BaseBehaviour
 					{
 						if (spawnZoneRange == Left_Out)
 						{
-							zone2 = FindNeareastSpawnZone(ZoneDistance, -1);
-							zone = GetBottomFarSpawnZone(ZoneDistance, -1);
-							flag4 = true;
+							enterZone = FindNeareastSpawnZone(ZoneDistance, -1);
+							spawnZone = GetBottomFarSpawnZone(ZoneDistance, -1);
+							hasEnterZone = true;
 						}
 						else if (spawnZoneRange == Right_Out)
 						{
-							zone2 = FindNeareastSpawnZone(ZoneDistance, 1);
-							zone = GetBottomFarSpawnZone(ZoneDistance, 1);
-							flag4 = true;
+							enterZone = FindNeareastSpawnZone(ZoneDistance, 1);
+							spawnZone = GetBottomFarSpawnZone(ZoneDistance, 1);
+							hasEnterZone = true;
 						}
 					}
 					else if (spawnZoneHeight == 1)
 					{
 						if (spawnZoneRange == Left_Out)
 						{
-							zone2 = FindNeareastSpawnZone(ZoneDistance, -1);
-							escapeZone = GetTopNearSpawnZone(ZoneDistance, -1);
-							zone = GetTopFarSpawnZone(ZoneDistance, -1);
-							flag4 = true;
+							enterZone = FindNeareastSpawnZone(ZoneDistance, -1);
+							jumpZone = GetTopNearSpawnZone(ZoneDistance, -1);
+							spawnZone = GetTopFarSpawnZone(ZoneDistance, -1);
+							hasEnterZone = true;
 						}
 						else if (spawnZoneRange == Right_Out)
 						{
-							zone2 = FindNeareastSpawnZone(ZoneDistance, 1);
-							escapeZone = GetTopNearSpawnZone(ZoneDistance, 1);
-							zone = GetTopFarSpawnZone(ZoneDistance, 1);
-							flag4 = true;
+							enterZone = FindNeareastSpawnZone(ZoneDistance, 1);
+							jumpZone = GetTopNearSpawnZone(ZoneDistance, 1);
+							spawnZone = GetTopFarSpawnZone(ZoneDistance, 1);
+							hasEnterZone = true;
 						}
 						// A zombie from a top zone enters along the sky path, using the top-near
 						// zone as its jump zone.
@@ -1017,115 +1017,114 @@ public class Map : BaseBehaviour
 							// zombie starts in the bottom far zone and walks in through the alley.
 							if (WaveInfo.spawnZoneDistance == 2)
 							{
-								zone = GetAlleySpawnZone(ZoneDistance, -1);
+								spawnZone = GetAlleySpawnZone(ZoneDistance, -1);
 							}
 							else
 							{
-								zone2 = GetAlleySpawnZone(ZoneDistance, -1);
-								zone = GetBottomFarSpawnZone(ZoneDistance, -1);
-								flag4 = true;
+								enterZone = GetAlleySpawnZone(ZoneDistance, -1);
+								spawnZone = GetBottomFarSpawnZone(ZoneDistance, -1);
+								hasEnterZone = true;
 							}
 						}
 						else if (spawnZoneRange == Right_Alley)
 						{
 							if (WaveInfo.spawnZoneDistance == 2)
 							{
-								zone = GetAlleySpawnZone(ZoneDistance, 1);
+								spawnZone = GetAlleySpawnZone(ZoneDistance, 1);
 							}
 							else
 							{
-								zone2 = GetAlleySpawnZone(ZoneDistance, 1);
-								zone = GetBottomFarSpawnZone(ZoneDistance, 1);
-								flag4 = true;
+								enterZone = GetAlleySpawnZone(ZoneDistance, 1);
+								spawnZone = GetBottomFarSpawnZone(ZoneDistance, 1);
+								hasEnterZone = true;
 							}
 						}
 					}
 					else
 					{
-						zone = GetSpawnZone(ZoneDistance, spawnZoneRange, WaveInfo.spawnZoneDistance);
+						spawnZone = GetSpawnZone(ZoneDistance, spawnZoneRange, WaveInfo.spawnZoneDistance);
 					}
 				}
 				else if (spawnZoneHeight == 1)
 				{
 					if (spawnZoneRange == Left_Alley)
 					{
-						zone = GetAlleySpawnZone(ZoneDistance, -1);
+						spawnZone = GetAlleySpawnZone(ZoneDistance, -1);
 					}
 					else if (spawnZoneRange == Right_Alley)
 					{
-						zone = GetAlleySpawnZone(ZoneDistance, 1);
+						spawnZone = GetAlleySpawnZone(ZoneDistance, 1);
 					}
 					else
 					{
-						zone = GetSpawnZone(ZoneDistance, spawnZoneRange, WaveInfo.spawnZoneDistance);
+						spawnZone = GetSpawnZone(ZoneDistance, spawnZoneRange, WaveInfo.spawnZoneDistance);
 					}
 					// Height 1 spawns drop from VerticalDropHeight. The new zone is filled with
 					// the drop point in the second loop.
-					escapeZone = new Zone();
+					jumpZone = new Zone();
 					zombieCreateInfo.VerticalDrop = true;
 				}
 			}
 			zombieCreateInfo.IsStalkerSpawn = WaveInfo.IsStalkerSpawn;
 			zombieCreateInfo.StalkerSpawnDist = WaveInfo.StalkerSpawnDist;
-			if (list.Count == 0)
+			if (tripleDivideSlots.Count == 0)
 			{
-				int num10 = 0;
+				int tripleSlotCount = 0;
 				for (int k = 0; k < 3; k++)
 				{
 					if (WaveInfo.TripleDivideSpawnZoneIndex != null && WaveInfo.TripleDivideSpawnZoneIndex.Length > k && WaveInfo.TripleDivideSpawnZoneIndex[k] != 0f)
 					{
-						num10 = k + 1;
+						tripleSlotCount = k + 1;
 					}
 				}
-				if (num10 == 0)
+				if (tripleSlotCount == 0)
 				{
 					zombieCreateInfo.TripleDivideSpawnZoneIndex = 0f;
 				}
 				else
 				{
-					int index = UnityEngine.Random.Range(0, num10);
-					zombieCreateInfo.TripleDivideSpawnZoneIndex = WaveInfo.TripleDivideSpawnZoneIndex[index];
+					int randomSlot = UnityEngine.Random.Range(0, tripleSlotCount);
+					zombieCreateInfo.TripleDivideSpawnZoneIndex = WaveInfo.TripleDivideSpawnZoneIndex[randomSlot];
 				}
 			}
 			else
 			{
-				int index2 = UnityEngine.Random.Range(0, list.Count);
-				zombieCreateInfo.TripleDivideSpawnZoneIndex = list[index2];
-				list.RemoveAt(index2);
+				int randomPick = UnityEngine.Random.Range(0, tripleDivideSlots.Count);
+				zombieCreateInfo.TripleDivideSpawnZoneIndex = tripleDivideSlots[randomPick];
+				tripleDivideSlots.RemoveAt(randomPick);
 			}
-			Zone escapeZone2 = null;
+			Zone escapeZone = null;
 			if (WaveInfo.MAttackProperty1 >= 0 || WaveInfo.MAttackProperty2 >= 0)
 			{
-				ZombiePropertyMAttack zombiePropertyMAttack = null;
-				ZombiePropertyMAttack zombiePropertyMAttack2 = null;
-				ZombiePropertyMAttack zombiePropertyMAttack3 = null;
+				ZombiePropertyMAttack mAttackProperty1 = null;
+				ZombiePropertyMAttack mAttackProperty2 = null;
+				ZombiePropertyMAttack escapeProperty = null;
 				if (WaveInfo.MAttackProperty1 >= 0)
 				{
-					zombiePropertyMAttack = ObjectManagerScript.ManagerEnemyScript.m_MAttackProperyList[WaveInfo.MAttackProperty1];
+					mAttackProperty1 = ObjectManagerScript.ManagerEnemyScript.m_MAttackProperyList[WaveInfo.MAttackProperty1];
 				}
 				if (WaveInfo.MAttackProperty2 >= 0)
 				{
-					zombiePropertyMAttack2 = ObjectManagerScript.ManagerEnemyScript.m_MAttackProperyList[WaveInfo.MAttackProperty2];
+					mAttackProperty2 = ObjectManagerScript.ManagerEnemyScript.m_MAttackProperyList[WaveInfo.MAttackProperty2];
 				}
-				if (zombiePropertyMAttack != null && (zombiePropertyMAttack.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Escape || zombiePropertyMAttack.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_EscapeMove))
+				if (mAttackProperty1 != null && (mAttackProperty1.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Escape || mAttackProperty1.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_EscapeMove))
 				{
-					zombiePropertyMAttack3 = zombiePropertyMAttack;
+					escapeProperty = mAttackProperty1;
 				}
-				else if (zombiePropertyMAttack2 != null && (zombiePropertyMAttack2.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Escape || zombiePropertyMAttack2.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_EscapeMove))
+				else if (mAttackProperty2 != null && (mAttackProperty2.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Escape || mAttackProperty2.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_EscapeMove))
 				{
-					zombiePropertyMAttack3 = zombiePropertyMAttack2;
+					escapeProperty = mAttackProperty2;
 				}
-				if (zombiePropertyMAttack3 != null)
+				if (escapeProperty != null)
 				{
-					int escZone = zombiePropertyMAttack3.GetEscZone();
+					int escZone = escapeProperty.GetEscZone();
 					// The escape code packs the zone index in the hundreds digit and the zone type
 					// in the tens digit. For example, 230 gives index 2 and type 3.
-					int index3 = escZone / 100;
-					int num11 = escZone / 10 % 10;
-					int zone_type = num11;
-					escapeZone2 = ObjectManagerScript.StageManagerScript.FindEscapeZone(index3, PCZ, zone_type);
+					int escapeZoneIndex = escZone / 100;
+					int zone_type = escZone / 10 % 10;
+					escapeZone = ObjectManagerScript.StageManagerScript.FindEscapeZone(escapeZoneIndex, PCZ, zone_type);
 					zombieCreateInfo.m_escapeZoneMove = false;
-					if (zombiePropertyMAttack3.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Escape)
+					if (escapeProperty.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Escape)
 					{
 						// A plain escape moves with the zone only for codes 210, 230 and 250. An
 						// escape-move always does.
@@ -1134,122 +1133,122 @@ public class Map : BaseBehaviour
 							zombieCreateInfo.m_escapeZoneMove = true;
 						}
 					}
-					else if (zombiePropertyMAttack3.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_EscapeMove)
+					else if (escapeProperty.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_EscapeMove)
 					{
 						zombieCreateInfo.m_escapeZoneMove = true;
 					}
 				}
 			}
-			zombieCreateInfo.SpawnTime = StartTime + (float)j * num3;
-			zombieCreateInfo.SpawnZone = zone;
-			zombieCreateInfo.EnterZone = zone2;
-			zombieCreateInfo.JumpZone = escapeZone;
-			zombieCreateInfo.EscapeZone = escapeZone2;
-			zombieCreateInfo.RealWaitTime = num2;
-			flag2 = false;
-			// Survivors and zombies homing on a survivor keep their exact entry position. flag2
+			zombieCreateInfo.SpawnTime = StartTime + j * spawnInterval;
+			zombieCreateInfo.SpawnZone = spawnZone;
+			zombieCreateInfo.EnterZone = enterZone;
+			zombieCreateInfo.JumpZone = jumpZone;
+			zombieCreateInfo.EscapeZone = escapeZone;
+			zombieCreateInfo.RealWaitTime = realWaitTime;
+			keepEnterPosition = false;
+			// Survivors and zombies homing on a survivor keep their exact entry position. keepEnterPosition
 			// stops the lane offset later on, but only the value from the last zombie in the wave
 			// reaches the second loop.
-			if (gameObject.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Survivor && zone2 != null)
+			if (zombieObject.GetComponent<Zombie>().GetZombieKind() == Zombie.EZombieKind.eZombieKind_Survivor && enterZone != null)
 			{
-				flag2 = true;
+				keepEnterPosition = true;
 			}
 			if (WaveInfo.MAttackProperty1 != -1 && ObjectManagerScript.ManagerEnemyScript.m_MAttackProperyList.Count > WaveInfo.MAttackProperty1)
 			{
-				ZombiePropertyMAttack zombiePropertyMAttack4 = ObjectManagerScript.ManagerEnemyScript.m_MAttackProperyList[WaveInfo.MAttackProperty1];
-				if (zombiePropertyMAttack4 != null && zombiePropertyMAttack4.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Homming_Surviver)
+				ZombiePropertyMAttack homingProperty = ObjectManagerScript.ManagerEnemyScript.m_MAttackProperyList[WaveInfo.MAttackProperty1];
+				if (homingProperty != null && homingProperty.m_MoveType == ZombiePropertyMAttack.E_MoveType.eMove_Homming_Surviver)
 				{
-					GameObject survivor = ObjectManagerScript.ManagerEnemyScript.GetSurvivor(MapSetIndex, zombiePropertyMAttack4.m_SurvivorTargetWaveNum, zombiePropertyMAttack4.m_SurvivorTargetIndex);
-					if (survivor != null && zone2 != null)
+					GameObject survivor = ObjectManagerScript.ManagerEnemyScript.GetSurvivor(MapSetIndex, homingProperty.m_SurvivorTargetWaveNum, homingProperty.m_SurvivorTargetIndex);
+					if (survivor != null && enterZone != null)
 					{
-						flag2 = true;
+						keepEnterPosition = true;
 					}
 				}
 			}
-			if (flag4)
+			if (hasEnterZone)
 			{
 				// The target is shifted 0.7 left or right when a triple-divide slot is set, so the
 				// travel distance matches the final position.
-				Vector3 position2 = zone.GetPosition();
+				Vector3 targetPosition = spawnZone.GetPosition();
 				if (zombieCreateInfo.TripleDivideSpawnZoneIndex != 0f)
 				{
-					position2 = zone.GetPosition();
+					targetPosition = spawnZone.GetPosition();
 					switch ((int)zombieCreateInfo.TripleDivideSpawnZoneIndex)
 					{
 					case 1:
-						position2.x -= 0.7f;
+						targetPosition.x -= 0.7f;
 						break;
 					case 2:
 						break;
 					case 3:
-						position2.x += 0.7f;
+						targetPosition.x += 0.7f;
 						break;
 					}
 				}
 				// Travel time from the enter zone to the spawn point at the zombie's own speed.
 				// For example, 10 units at speed 5 means the zombie must start 2 s before its
 				// planned spawn time.
-				Vector3 vector = position2 - zone2.GetPosition();
-				float num12 = vector.magnitude / speed;
-				float num13 = zombieCreateInfo.SpawnTime - num12;
+				Vector3 travelVector = targetPosition - enterZone.GetPosition();
+				float travelTime = travelVector.magnitude / speed;
+				float walkStartTime = zombieCreateInfo.SpawnTime - travelTime;
 				// If the needed start time is already past, either keep the late time when the
 				// planned time itself has passed, or start now and add enough speed to cover the
 				// distance in the time left.
-				if (num13 < ObjectManagerScript.StageManagerScript.GetCurrentTime())
+				if (walkStartTime < ObjectManagerScript.StageManagerScript.GetCurrentTime())
 				{
 					if (zombieCreateInfo.SpawnTime - ObjectManagerScript.StageManagerScript.GetCurrentTime() <= 0f)
 					{
-						zombieCreateInfo.SpawnTime = num13;
+						zombieCreateInfo.SpawnTime = walkStartTime;
 					}
 					else
 					{
 						// Required speed is distance / time left. For example, 10 units with 2 s
 						// left needs speed 5, so a zombie of speed 3 gets +2.
-						float num14 = vector.magnitude / (zombieCreateInfo.SpawnTime - ObjectManagerScript.StageManagerScript.GetCurrentTime());
-						zombieCreateInfo.ZoneEnterAddSpeed = num14 - speed;
+						float neededSpeed = travelVector.magnitude / (zombieCreateInfo.SpawnTime - ObjectManagerScript.StageManagerScript.GetCurrentTime());
+						zombieCreateInfo.ZoneEnterAddSpeed = neededSpeed - speed;
 						zombieCreateInfo.SpawnTime = ObjectManagerScript.StageManagerScript.GetCurrentTime();
 					}
 				}
 				else
 				{
-					zombieCreateInfo.SpawnTime = num13;
+					zombieCreateInfo.SpawnTime = walkStartTime;
 				}
 			}
 			if (zombieCreateInfo.VerticalDrop)
 			{
-				float num15 = VerticalDropHeight - gameObject.GetComponent<Zombie>().GetZombieType().m_Height;
-				float num16 = 0f;
+				float dropHeight = VerticalDropHeight - zombieObject.GetComponent<Zombie>().GetZombieType().m_Height;
+				float fallTime = 0f;
 				// The two roots solve 10t² + 15t = h for the fall time t from drop height h. For
 				// example, h = 5 gives t ≈ 0.28 s, and the other root is negative. Only a positive
 				// root is used. If neither root is positive, the fall time stays 0.
-				float num17 = (15f + Mathf.Sqrt(225f - -40f * num15)) / -20f;
-				float num18 = (15f - Mathf.Sqrt(225f - -40f * num15)) / -20f;
-				if (num17 > 0f && num18 > 0f)
+				float root1 = (15f + Mathf.Sqrt(225f - -40f * dropHeight)) / -20f;
+				float root2 = (15f - Mathf.Sqrt(225f - -40f * dropHeight)) / -20f;
+				if (root1 > 0f && root2 > 0f)
 				{
-					if (num17 < num18)
+					if (root1 < root2)
 					{
-						num16 = num17;
+						fallTime = root1;
 					}
 					else
 					{
-						num16 = num18;
+						fallTime = root2;
 					}
 				}
-				else if (num17 > 0f)
+				else if (root1 > 0f)
 				{
-					num16 = num17;
+					fallTime = root1;
 				}
-				else if (num18 > 0f)
+				else if (root2 > 0f)
 				{
-					num16 = num18;
+					fallTime = root2;
 				}
 				// Move the spawn earlier by the fall time so the zombie lands at its planned time.
 				// If that earlier time has already passed, the planned time is kept and the zombie
 				// lands late.
-				float num19 = zombieCreateInfo.SpawnTime - num16;
-				if (num19 > ObjectManagerScript.StageManagerScript.GetCurrentTime())
+				float dropStartTime = zombieCreateInfo.SpawnTime - fallTime;
+				if (dropStartTime > ObjectManagerScript.StageManagerScript.GetCurrentTime())
 				{
-					zombieCreateInfo.SpawnTime = num19;
+					zombieCreateInfo.SpawnTime = dropStartTime;
 				}
 			}
 			// -1 marks "not set yet". Reset restores it.
@@ -1261,210 +1260,210 @@ public class Map : BaseBehaviour
 			{
 				m_MinSpawnTime = zombieCreateInfo.SpawnTime;
 			}
-			zombieCreateInfo.SetZombie(gameObject);
+			zombieCreateInfo.SetZombie(zombieObject);
 			if (WaveInfo.objectZone)
 			{
 				// Fixed-position spawns count range 5 as the middle. Zone spawns use Center, which
 				// is 3.
 				if (spawnZoneRange < 5)
 				{
-					gameObject.GetComponent<Zombie>().m_CreateZoneDir = -1;
+					zombieObject.GetComponent<Zombie>().m_CreateZoneDir = -1;
 				}
 				else if (spawnZoneRange == 5)
 				{
-					gameObject.GetComponent<Zombie>().m_CreateZoneDir = 0;
+					zombieObject.GetComponent<Zombie>().m_CreateZoneDir = 0;
 				}
 				else
 				{
-					gameObject.GetComponent<Zombie>().m_CreateZoneDir = 1;
+					zombieObject.GetComponent<Zombie>().m_CreateZoneDir = 1;
 				}
 			}
 			else if (spawnZoneRange < Center)
 			{
-				gameObject.GetComponent<Zombie>().m_CreateZoneDir = -1;
+				zombieObject.GetComponent<Zombie>().m_CreateZoneDir = -1;
 			}
 			else if (spawnZoneRange == Center)
 			{
-				gameObject.GetComponent<Zombie>().m_CreateZoneDir = 0;
+				zombieObject.GetComponent<Zombie>().m_CreateZoneDir = 0;
 			}
 			else
 			{
-				gameObject.GetComponent<Zombie>().m_CreateZoneDir = 1;
+				zombieObject.GetComponent<Zombie>().m_CreateZoneDir = 1;
 			}
 			m_ZombieCreateList.Add(zombieCreateInfo);
 			m_TempZombieCreateList.Add(zombieCreateInfo);
-			m_ZombieSpawnList.Add(gameObject.GetComponent<Zombie>());
+			m_ZombieSpawnList.Add(zombieObject.GetComponent<Zombie>());
 		}
 		// Positions are applied only after every plan is built, and the list is cleared at the end
 		// so the next wave starts empty.
 		for (int l = 0; l < m_TempZombieCreateList.Count; l++)
 		{
-			GameObject m_Zombie = m_TempZombieCreateList[l].m_Zombie;
-			Zombie component = m_Zombie.GetComponent<Zombie>();
-			ZombieCreateInfo zombieCreateInfo2 = m_TempZombieCreateList[l];
-			component.m_IsStalkerSpawn = zombieCreateInfo2.IsStalkerSpawn;
-			component.m_StalkerSpawnDist = zombieCreateInfo2.StalkerSpawnDist;
-			Vector3 vector2;
-			if (zombieCreateInfo2.VerticalDrop)
+			GameObject zombieObject = m_TempZombieCreateList[l].m_Zombie;
+			Zombie zombie = zombieObject.GetComponent<Zombie>();
+			ZombieCreateInfo createInfo = m_TempZombieCreateList[l];
+			zombie.m_IsStalkerSpawn = createInfo.IsStalkerSpawn;
+			zombie.m_StalkerSpawnDist = createInfo.StalkerSpawnDist;
+			Vector3 spawnPosition;
+			if (createInfo.VerticalDrop)
 			{
-				if (zombieCreateInfo2.IsStalkerSpawn == 1)
+				if (createInfo.IsStalkerSpawn == 1)
 				{
-					int num21 = WaveInfo.spawnZoneDistance * 10 + WaveInfo.spawnZoneRange;
-					int num22 = WaveInfo.spawnZoneHeight;
-					vector2 = Vector3.zero;
-					vector2.z = PCZ;
-					vector2.z += (float)num21 * 3f;
-					vector2.x += (float)(num22 - 5) * 0.7f;
+					int distanceSteps = WaveInfo.spawnZoneDistance * 10 + WaveInfo.spawnZoneRange;
+					int heightSteps = WaveInfo.spawnZoneHeight;
+					spawnPosition = Vector3.zero;
+					spawnPosition.z = PCZ;
+					spawnPosition.z += distanceSteps * 3f;
+					spawnPosition.x += (heightSteps - 5) * 0.7f;
 				}
 				else
 				{
-					vector2 = zombieCreateInfo2.SpawnZone.GetRandomPosition();
-					if (zombieCreateInfo2.TripleDivideSpawnZoneIndex != 0f)
+					spawnPosition = createInfo.SpawnZone.GetRandomPosition();
+					if (createInfo.TripleDivideSpawnZoneIndex != 0f)
 					{
-						vector2 = zombieCreateInfo2.SpawnZone.GetPosition();
-						switch ((int)zombieCreateInfo2.TripleDivideSpawnZoneIndex)
+						spawnPosition = createInfo.SpawnZone.GetPosition();
+						switch ((int)createInfo.TripleDivideSpawnZoneIndex)
 						{
 						case 1:
-							vector2.x -= 0.7f;
+							spawnPosition.x -= 0.7f;
 							break;
 						case 2:
 							break;
 						case 3:
-							vector2.x += 0.7f;
+							spawnPosition.x += 0.7f;
 							break;
 						}
 					}
 				}
 				// A dropping zombie starts at the fixed drop height, and its jump zone is moved to
 				// that same point.
-				vector2.y = VerticalDropHeight;
-				m_Zombie.transform.position = vector2;
-				component.m_SkyJumpDir = 0;
-				zombieCreateInfo2.JumpZone.SetPosition(vector2);
+				spawnPosition.y = VerticalDropHeight;
+				zombieObject.transform.position = spawnPosition;
+				zombie.m_SkyJumpDir = 0;
+				createInfo.JumpZone.SetPosition(spawnPosition);
 			}
 			else
 			{
-				if (zombieCreateInfo2.TripleDivideSpawnZoneIndex == 0f)
+				if (createInfo.TripleDivideSpawnZoneIndex == 0f)
 				{
-					vector2 = zombieCreateInfo2.SpawnZone.GetRandomPosition();
+					spawnPosition = createInfo.SpawnZone.GetRandomPosition();
 				}
 				else
 				{
-					vector2 = zombieCreateInfo2.SpawnZone.GetPosition();
-					if (zombieCreateInfo2.EnterZone == null)
+					spawnPosition = createInfo.SpawnZone.GetPosition();
+					if (createInfo.EnterZone == null)
 					{
-						switch ((int)zombieCreateInfo2.TripleDivideSpawnZoneIndex)
+						switch ((int)createInfo.TripleDivideSpawnZoneIndex)
 						{
 						case 1:
-							vector2.x -= 0.7f;
+							spawnPosition.x -= 0.7f;
 							break;
 						case 2:
 							break;
 						case 3:
-							vector2.x += 0.7f;
+							spawnPosition.x += 0.7f;
 							break;
 						}
 					}
 				}
-				if (zombieCreateInfo2.IsStalkerSpawn == 1)
+				if (createInfo.IsStalkerSpawn == 1)
 				{
-					int num23 = WaveInfo.spawnZoneDistance * 10 + WaveInfo.spawnZoneRange;
-					int num24 = WaveInfo.spawnZoneHeight;
-					vector2 = Vector3.zero;
-					vector2.z = PCZ;
-					vector2.z += (float)num23 * 3f;
-					vector2.x += (float)(num24 - 5) * 0.7f;
-					zombieCreateInfo2.SpawnZone.SetPosition(vector2);
+					int distanceSteps = WaveInfo.spawnZoneDistance * 10 + WaveInfo.spawnZoneRange;
+					int heightSteps = WaveInfo.spawnZoneHeight;
+					spawnPosition = Vector3.zero;
+					spawnPosition.z = PCZ;
+					spawnPosition.z += distanceSteps * 3f;
+					spawnPosition.x += (heightSteps - 5) * 0.7f;
+					createInfo.SpawnZone.SetPosition(spawnPosition);
 				}
 				// These kinds keep their own height instead of the zone's.
-				if (component.GetZombieKind() == Zombie.EZombieKind.eZombieKind_Shooter || component.GetZombieKind() == Zombie.EZombieKind.eZombieKind_Gargoyle || component.GetZombieKind() == Zombie.EZombieKind.eZombieKind_DoctorShooter)
+				if (zombie.GetZombieKind() == Zombie.EZombieKind.eZombieKind_Shooter || zombie.GetZombieKind() == Zombie.EZombieKind.eZombieKind_Gargoyle || zombie.GetZombieKind() == Zombie.EZombieKind.eZombieKind_DoctorShooter)
 				{
-					vector2.y = m_Zombie.transform.position.y;
+					spawnPosition.y = zombieObject.transform.position.y;
 				}
-				m_Zombie.transform.position = vector2;
+				zombieObject.transform.position = spawnPosition;
 			}
 			// Side of the road decides the sky jump direction. x below 0 jumps to -1, otherwise to
 			// 1.
-			if (zombieCreateInfo2.JumpZone != null && !zombieCreateInfo2.VerticalDrop)
+			if (createInfo.JumpZone != null && !createInfo.VerticalDrop)
 			{
-				if (vector2.x < 0f)
+				if (spawnPosition.x < 0f)
 				{
-					component.m_SkyJumpDir = -1;
+					zombie.m_SkyJumpDir = -1;
 				}
 				else
 				{
-					component.m_SkyJumpDir = 1;
+					zombie.m_SkyJumpDir = 1;
 				}
 			}
 			// New survival mode ignores the map set and count index.
 			if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_NEW_SURVIVAL)
 			{
-				component.SetWaveNum(0, zombieCreateInfo2.WaveNum, 0);
+				zombie.SetWaveNum(0, createInfo.WaveNum, 0);
 			}
 			else
 			{
-				component.SetWaveNum(zombieCreateInfo2.MapSetIndex, zombieCreateInfo2.WaveNum, zombieCreateInfo2.WaveCountIndex);
+				zombie.SetWaveNum(createInfo.MapSetIndex, createInfo.WaveNum, createInfo.WaveCountIndex);
 			}
-			component.m_enterZoneList.Clear();
-			if (zombieCreateInfo2.EnterZone != null)
+			zombie.m_enterZoneList.Clear();
+			if (createInfo.EnterZone != null)
 			{
-				component.SetMoveToEnterZoneState(true);
-				component.m_enterZoneList.Add(zombieCreateInfo2.EnterZone);
+				zombie.SetMoveToEnterZoneState(true);
+				zombie.m_enterZoneList.Add(createInfo.EnterZone);
 				// Without a triple-divide slot, the zombie keeps the random offset of the enter
 				// zone from its centre. With a slot, it uses the fixed lane offset -0.7, 0 or
 				// +0.7.
-				if (zombieCreateInfo2.TripleDivideSpawnZoneIndex == 0f)
+				if (createInfo.TripleDivideSpawnZoneIndex == 0f)
 				{
-					if (!flag2)
+					if (!keepEnterPosition)
 					{
-						float num25 = zombieCreateInfo2.EnterZone.GetPosition().x - zombieCreateInfo2.EnterZone.GetRandomPosition().x;
-						component.TripleDividePositionOffset(num25);
+						float enterOffset = createInfo.EnterZone.GetPosition().x - createInfo.EnterZone.GetRandomPosition().x;
+						zombie.TripleDividePositionOffset(enterOffset);
 					}
 				}
-				else if (!flag2)
+				else if (!keepEnterPosition)
 				{
-					switch ((int)zombieCreateInfo2.TripleDivideSpawnZoneIndex)
+					switch ((int)createInfo.TripleDivideSpawnZoneIndex)
 					{
 					case 1:
-						component.TripleDividePositionOffset(-0.7f);
+						zombie.TripleDividePositionOffset(-0.7f);
 						break;
 					case 2:
-						component.TripleDividePositionOffset(0f);
+						zombie.TripleDividePositionOffset(0f);
 						break;
 					case 3:
-						component.TripleDividePositionOffset(0.7f);
+						zombie.TripleDividePositionOffset(0.7f);
 						break;
 					}
 				}
 			}
-			component.m_currentZone = zombieCreateInfo2.SpawnZone;
-			component.m_spawnZone = zombieCreateInfo2.SpawnZone;
-			component.m_jumpZone = zombieCreateInfo2.JumpZone;
-			if (zombieCreateInfo2.EscapeZone != null)
+			zombie.m_currentZone = createInfo.SpawnZone;
+			zombie.m_spawnZone = createInfo.SpawnZone;
+			zombie.m_jumpZone = createInfo.JumpZone;
+			if (createInfo.EscapeZone != null)
 			{
-				component.m_escapeZone.m_position = zombieCreateInfo2.EscapeZone.GetPosition();
-				component.m_escapeZone.m_width = zombieCreateInfo2.EscapeZone.m_width;
-				component.m_escapeZone.m_height = zombieCreateInfo2.EscapeZone.m_height;
+				zombie.m_escapeZone.m_position = createInfo.EscapeZone.GetPosition();
+				zombie.m_escapeZone.m_width = createInfo.EscapeZone.m_width;
+				zombie.m_escapeZone.m_height = createInfo.EscapeZone.m_height;
 			}
-			component.m_escapeZoneMove = zombieCreateInfo2.m_escapeZoneMove;
-			component.m_SkyMove = m_TempZombieCreateList[l].SkyMove;
-			component.m_ZoneEnterAddSpeed = m_TempZombieCreateList[l].ZoneEnterAddSpeed;
+			zombie.m_escapeZoneMove = createInfo.m_escapeZoneMove;
+			zombie.m_SkyMove = m_TempZombieCreateList[l].SkyMove;
+			zombie.m_ZoneEnterAddSpeed = m_TempZombieCreateList[l].ZoneEnterAddSpeed;
 			// RealWaitTime × map speed is how far the segment moves while the zombie waits. It is
 			// 0 once defence mode has started, because GetSpeed returns 0 then.
-			component.SpawnWait(m_TempZombieCreateList[l].SpawnType, m_TempZombieCreateList[l].SpawnTime, m_TempZombieCreateList[l].RealWaitTime * GetSpeed());
+			zombie.SpawnWait(m_TempZombieCreateList[l].SpawnType, m_TempZombieCreateList[l].SpawnTime, m_TempZombieCreateList[l].RealWaitTime * GetSpeed());
 			// A fresh Zone is made so moving the current zone does not move the shared spawn zone.
 			// It is shifted forward by the same wait distance.
-			component.m_currentZone = new Zone();
-			component.m_currentZone.m_center = component.m_spawnZone.m_center;
-			component.m_currentZone.m_width = component.m_spawnZone.m_width;
-			component.m_currentZone.m_height = component.m_spawnZone.m_height;
-			component.m_currentZone.SetPosition(component.m_spawnZone.GetPosition());
-			Vector3 position3 = component.m_currentZone.GetPosition();
-			position3.z += m_TempZombieCreateList[l].RealWaitTime * GetSpeed();
-			component.m_currentZone.SetPosition(position3);
+			zombie.m_currentZone = new Zone();
+			zombie.m_currentZone.m_center = zombie.m_spawnZone.m_center;
+			zombie.m_currentZone.m_width = zombie.m_spawnZone.m_width;
+			zombie.m_currentZone.m_height = zombie.m_spawnZone.m_height;
+			zombie.m_currentZone.SetPosition(zombie.m_spawnZone.GetPosition());
+			Vector3 currentZonePosition = zombie.m_currentZone.GetPosition();
+			currentZonePosition.z += m_TempZombieCreateList[l].RealWaitTime * GetSpeed();
+			zombie.m_currentZone.SetPosition(currentZonePosition);
 			if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_NEW_SURVIVAL)
 			{
-				ObjectManagerScript.StageManagerScript_NewSurvival.SetTargetMapSetRunEndDistance(component.transform.position.z);
+				ObjectManagerScript.StageManagerScript_NewSurvival.SetTargetMapSetRunEndDistance(zombie.transform.position.z);
 			}
 		}
 		m_TempZombieCreateList.Clear();
@@ -1641,26 +1640,26 @@ public class Map : BaseBehaviour
 	/// </summary>
 	public void SetFomation(float Min, float Max, int CreataZone, int ZombieNum, List<float> ResultList)
 	{
-		float num = (Max - Min) / (float)ZombieNum;
-		float num2 = 0f;
-		float num3 = 0.7f;
-		float num4 = Min - num3;
+		float slotWidth = (Max - Min) / ZombieNum;
+		float slotStart = 0f;
+		float minGap = 0.7f;
+		float previousValue = Min - minGap;
 		for (int i = 0; i < ZombieNum; i++)
 		{
-			num2 = Min + num * (float)i;
-			float num5 = num4 + num3;
-			if (num5 > num2)
+			slotStart = Min + slotWidth * i;
+			float earliestStart = previousValue + minGap;
+			if (earliestStart > slotStart)
 			{
-				num2 = num5;
+				slotStart = earliestStart;
 			}
-			float num6 = Min + num * (float)(i + 1);
-			if (num2 > num6)
+			float slotEnd = Min + slotWidth * (i + 1);
+			if (slotStart > slotEnd)
 			{
-				num2 = num6;
+				slotStart = slotEnd;
 			}
-			float num7 = UnityEngine.Random.Range(num2, num6);
-			num4 = num7;
-			ResultList.Add(num7);
+			float pickedValue = UnityEngine.Random.Range(slotStart, slotEnd);
+			previousValue = pickedValue;
+			ResultList.Add(pickedValue);
 		}
 	}
 
