@@ -133,25 +133,24 @@ public class ShotGun : Gun
             // With Shotgun_Range 20 the cap is 0.3 + 0.2 = 0.5.
             float Degree = UnityEngine.Random.Range(0f, 360f);
             float Rad = UnityEngine.Random.Range(0.01f, this.m_Shotgun_RangeCal);
-            // 0.0174532924 converts degrees to radians.
-            ShotPos.x += Mathf.Sin(0.0174532924f * Degree) * Rad;
-            ShotPos.y += Mathf.Cos(0.0174532924f * Degree) * Rad;
+            ShotPos.x += Mathf.Sin(Mathf.Deg2Rad * Degree) * Rad;
+            ShotPos.y += Mathf.Cos(Mathf.Deg2Rad * Degree) * Rad;
             // Defence mode triples the spread and shifts z by the camera yaw so the disc follows
             // the camera's facing.
             if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_DEFENCE)
             {
                 ShotPos = Vector3.zero;
-                ShotPos.x += Mathf.Sin(0.0174532924f * Degree) * Rad * 3f;
-                ShotPos.y += Mathf.Cos(0.0174532924f * Degree) * Rad * 3f;
+                ShotPos.x += Mathf.Sin(Mathf.Deg2Rad * Degree) * Rad * 3f;
+                ShotPos.y += Mathf.Cos(Mathf.Deg2Rad * Degree) * Rad * 3f;
                 // At yaw 270 or more the sine is negative, so the sign is flipped to keep the z
                 // shift in the same direction.
                 if (CameraAxis.transform.eulerAngles.y >= 270f)
                 {
-                    ShotPos.z -= Mathf.Sin(0.0174532924f * CameraAxis.transform.eulerAngles.y) * ShotPos.x;
+                    ShotPos.z -= Mathf.Sin(Mathf.Deg2Rad * CameraAxis.transform.eulerAngles.y) * ShotPos.x;
                 }
                 else
                 {
-                    ShotPos.z += Mathf.Sin(0.0174532924f * CameraAxis.transform.eulerAngles.y) * ShotPos.x;
+                    ShotPos.z += Mathf.Sin(Mathf.Deg2Rad * CameraAxis.transform.eulerAngles.y) * ShotPos.x;
                 }
             }
             
