@@ -349,7 +349,7 @@ public class ActionPlayer : ActionBase
 			modelTransform.FindChild("Bip001/Bip001 Pelvis/Bip001 Spine").
 					GetComponent<PlayerLookAtCrossHair>().SetEnable(false);
 			
-			((Component)ObjectManagerScript.CameraMain).animation.Play("GameOver_MAttackDie");
+			ObjectManagerScript.CameraMain.animation.Play("GameOver_MAttackDie");
 		}
 		else if(Action == EPlayerAction.eAction_DIE_SUPPORTING_FIRE)
 		{
@@ -368,7 +368,7 @@ public class ActionPlayer : ActionBase
 			modelTransform.FindChild("Bip001/Bip001 Pelvis/Bip001 Spine").
 					GetComponent<PlayerLookAtCrossHair>().SetEnable(false);
 			
-			((Component)ObjectManagerScript.CameraMain).animation.Play("GameOver_MAttackDie");
+			ObjectManagerScript.CameraMain.animation.Play("GameOver_MAttackDie");
 		}
 		else if(Action == EPlayerAction.eAction_OBJECT_HIT_DIE)
 		{
@@ -398,7 +398,7 @@ public class ActionPlayer : ActionBase
 			m_gameObject.GetComponent<Player>().
 						Evletra_PlayAnimation(AnimName.EPCAnimOrderIndex.R_Attacked_Die,0);
 			
-			((Component)ObjectManagerScript.CameraMain).animation.Play("GameOver_MAttackDie");
+			ObjectManagerScript.CameraMain.animation.Play("GameOver_MAttackDie");
 			
 			modelTransform.FindChild("Bip001/Bip001 Pelvis/Bip001 Spine").
 					GetComponent<PlayerLookAtCrossHair>().SetEnable(false);

@@ -99,7 +99,7 @@ public class Barricade : Obstacle
 		{
 			// The score is scaled by percentages. For example, 100 base points with 80 + 20
 			// percent gives 100 points.
-			int addScore = (int)((float)m_DestroyScore*((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum,0).ZombieScorePercent+ ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent())/100.0f));
+			int addScore = (int)(m_DestroyScore * ((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum,0).ZombieScorePercent+ ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent())/100.0f));
 
 						// The kill ID is the object type offset by 100.
 						ObjectManagerScript.ScoreManagerScript.Kill((int)m_ObjectType +100,addScore);
@@ -133,7 +133,7 @@ public class Barricade : Obstacle
 				ShowHPBar();
 		if(m_CurrentHP <= 0)
 		{
-			int addScore = (int)((float)m_DestroyScore*((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum,0).ZombieScorePercent+ ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent())/100.0f));
+			int addScore = (int)(m_DestroyScore * ((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum,0).ZombieScorePercent+ ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent())/100.0f));
 			ObjectManagerScript.ScoreManagerScript.Kill((int)m_ObjectType +100,addScore);
 			if(IsFrontBomb)
 			{

@@ -269,7 +269,7 @@ public class DropItem : PoolObject
 				float buffer = gameObject.GetComponent<Item_IncreaseHP>().m_IncreaseHP;
 				// Example: a bottle worth 30 HP with ZombieKillEnergyPercent at 50 gives a buffer
 				// of 15, split across three spirits.
-				buffer *= (float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).ZombieKillEnergyPercent / 100f;
+				buffer *= ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).ZombieKillEnergyPercent / 100f;
 
 				ObjectManagerScript.SoundManagerScript.PlayGameSound(SoundManager.EIngameSoundType.se_item_broken);
 

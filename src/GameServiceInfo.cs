@@ -15,11 +15,11 @@ public class GameServiceInfo : BaseObject
 
         // 생존 미션 현상금
         m_SurvivalReward = new int[5][];
-        for (int i = 0; i < (int)5; ++i)
+        for (int i = 0; i < 5; ++i)
         {
             m_SurvivalReward[i] = new int[5];
 
-            for (int j = 0; j < (int)5; ++j)
+            for (int j = 0; j < 5; ++j)
             {
                 m_SurvivalReward[i][j] = 0;
                 m_SurvivalReward[i][j] = 0;
@@ -28,7 +28,7 @@ public class GameServiceInfo : BaseObject
 
         // 생존 미션 2 현상금
         m_SurvivalReward2 = new int[5];
-        for (int i = 0; i < (int)5; ++i)
+        for (int i = 0; i < 5; ++i)
         {
             m_SurvivalReward2[i] = 0;
             m_SurvivalReward2[i] = 0;
@@ -36,7 +36,7 @@ public class GameServiceInfo : BaseObject
 
         // 총 판매가격
         m_GunSellPrice = new int[6];
-        for (int i = 0; i < (int)6; ++i)
+        for (int i = 0; i < 6; ++i)
         {
             m_GunSellPrice[i] = 0;
             m_GunSellPrice[i] = 0;
@@ -44,7 +44,7 @@ public class GameServiceInfo : BaseObject
 
         // 의뢰 챕터 난이도
         m_MissionDifficultValue = new float[4];
-        for (int i = 0; i < (int)4; ++i)
+        for (int i = 0; i < 4; ++i)
         {
             m_MissionDifficultValue[i] = 0;
             m_MissionDifficultValue[i] = 0;
@@ -52,7 +52,7 @@ public class GameServiceInfo : BaseObject
 
         // 기어 판매가격
         m_EquipSellPrice = new int[6];
-        for (int i = 0; i < (int)6; ++i)
+        for (int i = 0; i < 6; ++i)
         {
             m_EquipSellPrice[i] = 0;
             m_EquipSellPrice[i] = 0;
@@ -60,7 +60,7 @@ public class GameServiceInfo : BaseObject
 
         // 기어 강화가격
         m_EquipLevelUpPrice = new int[6];
-        for (int i = 0; i < (int)6; ++i)
+        for (int i = 0; i < 6; ++i)
         {
             m_EquipLevelUpPrice[i] = 0;
             m_EquipLevelUpPrice[i] = 0;
@@ -68,7 +68,7 @@ public class GameServiceInfo : BaseObject
 
         // 드론 판매가격
         m_DogSellPrice = new int[2];
-        for (int i = 0; i < (int)2; ++i)
+        for (int i = 0; i < 2; ++i)
         {
             m_DogSellPrice[i] = 0;
             m_DogSellPrice[i] = 0;
@@ -76,7 +76,7 @@ public class GameServiceInfo : BaseObject
 
         // 무기 제조 재료 정보
         m_WeaponMaterialInfo = new int[9];
-        for (int i = 0; i < (int)9; ++i)
+        for (int i = 0; i < 9; ++i)
         {
             m_WeaponMaterialInfo[i] = 0;
             m_WeaponMaterialInfo[i] = 0;
@@ -84,7 +84,7 @@ public class GameServiceInfo : BaseObject
 
         // 무기 각성 재료
         m_WeaponAwakenInfo = new int[5];
-        for (int i = 0; i < (int)5; ++i)
+        for (int i = 0; i < 5; ++i)
         {
             m_WeaponAwakenInfo[i] = 0;
             m_WeaponAwakenInfo[i] = 0;
@@ -122,7 +122,7 @@ public class GameServiceInfo : BaseObject
     // 보관함 New 체크
     public bool IsStashNew()
     {
-        for (int i = 0; i < (int)3; i++)
+        for (int i = 0; i < 3; i++)
         {
             if (m_StashNew[i])
             {

@@ -135,7 +135,7 @@ public class GunAbilityTable : BaseBehaviour
             m_All_GunLevelList = new GunLevelData[GunInfoList.Length];
             for (int i = 0; i < GunInfoList.Length; i++)
             {
-                m_All_GunLevelList[i] = Read(GunInfoList[i]) as GunLevelData;
+                m_All_GunLevelList[i] = Read(GunInfoList[i]);
             }
             //ÃÑ¾îºô¸®Æ¼
             ReadAbilityInfo();

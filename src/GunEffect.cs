@@ -121,11 +121,11 @@ public class GunEffect : BaseBehaviour
 	   	
 	   	GameObject	InstanceTrace = null;
 	   	if( IsPowerShot ){
-	   		InstanceTrace = m_BulletTrace_PowerShotPool.Alloc() as GameObject;
+	   		InstanceTrace = m_BulletTrace_PowerShotPool.Alloc();
 	   	}
 	   	else
 	   	{
-		   	InstanceTrace = m_BulletTracePool.Alloc() as GameObject;
+		   	InstanceTrace = m_BulletTracePool.Alloc();
 		   	// Pooled traces keep their scale, so y is set on every allocation, -1 when flipped and
 		   	// 1 otherwise; power-shot traces are never flipped.
 		   	if(IsFlip){

@@ -313,7 +313,7 @@ public class ItemManager : BaseBehaviour {
 			// 다음 시간이 지난 뒤에 아이템을 나오게 한다.
 			yield return new WaitForSeconds(m_ItemTableScript.m_ItemTimeBase_ItemList[_Index].CycleTime);
 
-			float OriginPer				= (float)m_ItemTableScript.m_ItemTimeBase_ItemList[_Index].Percent;
+			float OriginPer				= m_ItemTableScript.m_ItemTimeBase_ItemList[_Index].Percent;
 			if (OriginPer == 0)
 				break;
 			if (OriginPer > 100)

@@ -30,7 +30,7 @@ public class Item_IncreaseHP : DropItem
 		
 		// The value is scaled again on every Init, so a pooled instance compounds it across reuses
 		// unless m_IncreaseHP is reset.
-		m_IncreaseHP = m_IncreaseHP * ((float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).IncreaseHPItemPercent / 100);
+		m_IncreaseHP = m_IncreaseHP * (ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).IncreaseHPItemPercent / 100);
 	}
 	
 	public override void Update()
@@ -77,7 +77,7 @@ public class Item_IncreaseHP : DropItem
 		{
 			// Spirits skip this scaling because the bottle that spawned them already applied
 			// ZombieKillEnergyPercent.
-			buffer *= (float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).ZombieKillEnergyPercent / 100f;
+			buffer *= ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).ZombieKillEnergyPercent / 100f;
 		}
 		ObjectManagerScript.PlayerScript.IncreaseLife(buffer, m_FullHpPoint);
 		

@@ -479,7 +479,7 @@ public class LoginManager : BaseBehaviour {
 				{
 					// The background panel is lowered by 5 on both success and failure, reversing
 					// a raise made elsewhere before the dialog opened.
-					int Depth = (int)ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
+					int Depth = ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
 					ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth = Depth - 5;
 
 					m_LoginSuccess_Facebook = true;
@@ -503,7 +503,7 @@ public class LoginManager : BaseBehaviour {
 				}
 				else if(m_FacebookLoginByID_State == 2)
 				{
-					int Depth = (int)ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
+					int Depth = ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
 					ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth = Depth - 5;
 					break;
 				}
@@ -519,7 +519,7 @@ public class LoginManager : BaseBehaviour {
 					yield return null;
 				else if(m_FacebookLoginByID_State == 1)
 				{
-					int Depth = (int)ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
+					int Depth = ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
 					ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth = Depth - 5;
 
 					m_LoginSuccess_Facebook = true;
@@ -534,7 +534,7 @@ public class LoginManager : BaseBehaviour {
 				}
 				else if(m_FacebookLoginByID_State == 2)
 				{
-					int Depth = (int)ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
+					int Depth = ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth;
 					ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Pop_BackGround.GetComponent<UIPanel>().depth = Depth - 5;
 
 					m_LoginSuccess_Facebook = false;

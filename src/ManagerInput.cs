@@ -181,11 +181,11 @@ public class ManagerInput : BaseBehaviour
         //터치감도 * 스크린 해상도 기준값 * dpi 보정
 
         //800 기준
-        m_MoveDeltaPerPixelX = elapsedValue * TouchSenstiveX * ((float)Screen.width / Screen.dpi) / ObjectManagerScript.ConfigSystemScript.m_DpiReferenceValue * (800.0f / Screen.width);
+        m_MoveDeltaPerPixelX = elapsedValue * TouchSenstiveX * (Screen.width / Screen.dpi) / ObjectManagerScript.ConfigSystemScript.m_DpiReferenceValue * (800.0f / Screen.width);
         // Both factors contain Screen.width, so it cancels and the result is elapsedValue *
         // sensitivity * 800 / (dpi * reference). The per-pixel delta therefore scales with 1 /
         // dpi, so a physical drag length gives the same amount on any screen.
-        m_MoveDeltaPerPixelY = elapsedValue * TouchSenstiveY * ((float)Screen.width / Screen.dpi) / ObjectManagerScript.ConfigSystemScript.m_DpiReferenceValue * (800.0f / Screen.width);
+        m_MoveDeltaPerPixelY = elapsedValue * TouchSenstiveY * (Screen.width / Screen.dpi) / ObjectManagerScript.ConfigSystemScript.m_DpiReferenceValue * (800.0f / Screen.width);
     }
 
     public void SetRun(bool enabled)

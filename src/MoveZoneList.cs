@@ -23,8 +23,8 @@ public class MoveZoneList : BaseBehaviour {
 		
 		// Half-cell steps, so a centre sits at Min + (2k+1) * half. For example, with Z running
 		// from 0 to 60, the half step is 5 and the row centres are 5, 15, ... 55.
-		float ZDivide = (MaxZ - MinZ)/(float)(m_MoveZoneZCount * 2);
-		float XDivide = (MaxX - MinX)/(float)(m_MoveZoneXCount * 2);
+		float ZDivide = (MaxZ - MinZ)/ (m_MoveZoneZCount * 2);
+		float XDivide = (MaxX - MinX)/ (m_MoveZoneXCount * 2);
 		float Width = XDivide * 2.0f;	//每個區域的寬
 		float Height = ZDivide * 2.0f;	//每個區域的高
 		for(int i = 0; i < m_MoveZoneSize; ++i)

@@ -928,7 +928,7 @@ public class MyEquipmentList : BaseObject
 	{
 		// The limit is a percentage from the account table for the account grade and the item
 		// grade. Example: a limit of 80 scales 12.5 to 10.
-		float LimitPercent = (float)ObjectManagerScript.AccountTableScript.GetAccountEquipmentLimitValue(DataManager.Instance().m_MyUserInfo.GetAccountGradeValue(), DataManager.Instance().m_MyEquipmentList.GetMyEquipmentInfoByIndex(EquipIndex).Grade) * 0.01f;
+		float LimitPercent = ObjectManagerScript.AccountTableScript.GetAccountEquipmentLimitValue(DataManager.Instance().m_MyUserInfo.GetAccountGradeValue(), DataManager.Instance().m_MyEquipmentList.GetMyEquipmentInfoByIndex(EquipIndex).Grade) * 0.01f;
 		return EquipAbility * LimitPercent;
 	}
 	

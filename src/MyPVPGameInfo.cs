@@ -400,7 +400,7 @@ public class MyPVPGameInfo : BaseObject
 					// below mine, and entry i-1 above it. Example: entries (rank 10, 500 points)
 					// and (rank 20, 300 points) with 400 points give offset 0.5 and rank 20 - 5 =
 					// 15. Entries must be sorted by descending WinPoint for this to hold.
-					float RankOffset = (float)(WinPoint - PredictRankInfo[i].WinPoint) / (float)(PredictRankInfo[i-1].WinPoint - PredictRankInfo[i].WinPoint);
+					float RankOffset = (WinPoint - PredictRankInfo[i].WinPoint) / (float)(PredictRankInfo[i-1].WinPoint - PredictRankInfo[i].WinPoint);
 	
         		return PredictRankInfo[i].Rank - (int)((PredictRankInfo[i].Rank - PredictRankInfo[i-1].Rank) * RankOffset);
 			}

@@ -327,7 +327,7 @@ public class MyQuestList : BaseObject
 		// lands on the same bit as quest 1. The bit is added with += rather than OR'd, so calling
 		// this twice for one quest carries into the next bit up and marks a different quest
 		// complete.
-		m_QuestDay += (int)(1<<(QuestNo%32));
+		m_QuestDay += 1 << (QuestNo % 32);
 	}
 	
 	public bool IsAllCompleteDailyQuest()
@@ -370,15 +370,15 @@ public class MyQuestList : BaseObject
 			// The shift is done in int and then widened to long, so each mask uses only its low 32
 			// bits. As in CompleteDailyQuest, += means completing the same quest twice carries
 			// into the neighbouring bit.
-			m_QuestTotal1 += (long)(1<<(QuestNo%32));
+			m_QuestTotal1 += 1 << (QuestNo % 32);
 		}
 		else if(QuestNo < 64)
 		{
-			m_QuestTotal2 += (long)(1<<((QuestNo-32)%32));
+			m_QuestTotal2 += 1 << ((QuestNo - 32) % 32);
 		}
 		else
 		{
-			m_QuestTotal3 += (long)(1<<((QuestNo-64)%32));
+			m_QuestTotal3 += 1 << ((QuestNo - 64) % 32);
 		}
 	}
 	
@@ -1227,7 +1227,7 @@ public class MyQuestList : BaseObject
 		QuestNo -= 200;
 		// Event quest numbers start at 200, so quest 202 sets bit 2 of m_QuestEvent. The same +=
 		// rule as the other Complete methods applies: a repeated call carries into the next bit.
-		m_QuestEvent += (int)(1<<(QuestNo%32));
+		m_QuestEvent += 1 << (QuestNo % 32);
 	}
 	
 	public void RefreshEventQuestInfo()

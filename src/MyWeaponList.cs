@@ -154,7 +154,7 @@ public class MyWeaponList : BaseObject
         public static int GetStarCountFromAbilityMaterialDetailIndex(int MaterialDetailIndex)
         {
             if (MaterialDetailIndex == 0) return 0;
-            return (int)(MaterialDetailIndex / 1000000);
+            return MaterialDetailIndex / 1000000;
         }
 
         public static EWeaponAbility GetAbilityFromAbilityMaterialDetailIndex(int MaterialDetailIndex)
@@ -163,7 +163,7 @@ public class MyWeaponList : BaseObject
             // Divide by 1000 and keep two digits to drop the level and the quality digit: 3205001
             // / 1000 = 3205, and 3205 % 100 = 5. This only holds while the ability type stays
             // below 100.
-            return (EWeaponAbility)((int)(MaterialDetailIndex / 1000) % 100);
+            return (EWeaponAbility)(MaterialDetailIndex / 1000 % 100);
         }
 
         public static int GetLvFromAbilityMaterialDetailIndex(int MaterialDetailIndex)
@@ -180,7 +180,7 @@ public class MyWeaponList : BaseObject
         /// </summary>
         public static int GetStarCountFromAbilityMaterialIndex(int MaterialIndex)
         {
-            return (int)(MaterialIndex / 100);
+            return MaterialIndex / 100;
         }
 
         public static EWeaponAbility GetAbilityFromAbilityMaterialIndex(int MaterialIndex)

@@ -1852,7 +1852,7 @@ public class ObjectManager
 	{		
 		for( int i = 0; i<m_StagePool.Count; i++ )
 		{
-			if(((Object)m_StagePool[i]).name.Contains("Defence"))	//디펜스에서 사용하는 맵은 지우지 않는다.
+			if(m_StagePool[i].name.Contains("Defence"))	//디펜스에서 사용하는 맵은 지우지 않는다.
 			{
 			}
 			else

@@ -556,11 +556,11 @@ public class PlaneEffectSetting : PoolObject
 		//| 依次數切換圖片
 		//| <Summary>
 		//|-------
-		int SpriteY							= (int)(m_CurrentSpriteCount / m_AnimMatrix_X);//商數
+		int SpriteY							= m_CurrentSpriteCount / m_AnimMatrix_X;//商數
 		// Sheet rows are counted from the top, so the row index is flipped to match bottom-up UVs.
 		// For example, on a 4x2 sheet frame 5 is in row 1, which becomes row 0.
 		SpriteY								= m_AnimMatrix_Y - SpriteY - 1;
-		int SpriteX							= (int)(m_CurrentSpriteCount % m_AnimMatrix_X);//餘數
+		int SpriteX							= m_CurrentSpriteCount % m_AnimMatrix_X;//餘數
 		                                  
 		// For frames in the first row, the modulo already equals the count, so this assignment
 		// changes nothing.

@@ -343,10 +343,10 @@ public class PlaneEffectSettingUI : PoolObject
 		int spriteSize = m_AnimMatrix_X * m_AnimMatrix_Y;
 		// Frames run left to right, rows from the top: with a 4x2 grid, frame 5 gives row 1,
 		// flipped to 0 because texture V grows upward, and column 1.
-		int quotient = (int)((float)m_CurrentSpriteCount / (float)m_AnimMatrix_X);
+		int quotient = (int)(m_CurrentSpriteCount / (float)m_AnimMatrix_X);
 		quotient = m_AnimMatrix_Y -quotient -1;
 		
-		int remainder = (int)((float)m_CurrentSpriteCount % (float)m_AnimMatrix_X);
+		int remainder = (int)(m_CurrentSpriteCount % (float)m_AnimMatrix_X);
 		if(m_CurrentSpriteCount < m_AnimMatrix_X)
 			remainder = m_CurrentSpriteCount;
 		

@@ -187,7 +187,7 @@ public partial class Player : Character
 		// m_life is a percentage of the next character's HP. For example, 200 HP at
 		// m_ContinueHP_Percent 50 gives 100. The displayed current life is still set to the full
 		// GetMaxHP().
-		m_life = (float)m_NextCharacterHP * ((float)ObjectManagerScript.ConfigGameScript.m_ContinueHP_Percent / 100.0f);
+		m_life = m_NextCharacterHP * (ObjectManagerScript.ConfigGameScript.m_ContinueHP_Percent / 100.0f);
 		m_CurrentLife.MyVar = GetMaxHP();
 		CurrentMaxHP = GetMaxHP();
 		

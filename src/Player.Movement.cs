@@ -668,7 +668,7 @@ public partial class Player : Character
                 // Descent rate is max height divided by landing time. When the step would go below
                 // the ground it is shortened so y stops at exactly 0; for example, y = 0.3 with a
                 // step of 0.5 becomes a step of 0.3.
-                float AddDistHeight = (float)m_Jump_MaxHeight / m_JumpLandingTime * Time.deltaTime;
+                float AddDistHeight = m_Jump_MaxHeight / m_JumpLandingTime * Time.deltaTime;
                 if ((NewPosition3.y - AddDistHeight) < 0.0f)
                     AddDistHeight += (NewPosition3.y - AddDistHeight);
 

@@ -420,7 +420,7 @@ public class ShotGun : Gun
 
 							// Delay is (index - 1) * m_PenetrationDelay, so the first target gets
 							// a negative delay.
-							this.Hit(this.m_RayHitArray[h], BulletNum, Damage, (float)(PenetrationIndex - 1) * this.m_PenetrationDelay, PenetrationIndex, IsGunAbilityPenetration,UseEquipLightningAttack ,UseEquipFireAttack, UseAbsorbHP);
+							this.Hit(this.m_RayHitArray[h], BulletNum, Damage, (PenetrationIndex - 1) * this.m_PenetrationDelay, PenetrationIndex, IsGunAbilityPenetration,UseEquipLightningAttack ,UseEquipFireAttack, UseAbsorbHP);
 
                         }
                         else
@@ -495,8 +495,8 @@ public class ShotGun : Gun
         // The bullet bonus adds 30%, truncated: 100 ammo becomes 130.
         if (GameScript.GetDataManager().m_MyGameInfo.IsItem_BulletBonus())
         {
-            this.m_Ammo.MyVar += (int)((float)this.m_Ammo.MyVar * 0.3f);
-            this.m_MaxAmmo += (int)((float)this.m_MaxAmmo * 0.3f);
+            this.m_Ammo.MyVar += (int)(m_Ammo.MyVar * 0.3f);
+            this.m_MaxAmmo += (int)(m_MaxAmmo * 0.3f);
         }
 		if (ObjectManagerScript.PlayerScript.m_EquipmentAbility.m_IsUse_ExtraBullet) {
 			this.m_Ammo.MyVar += (int)ObjectManagerScript.PlayerScript.m_EquipmentAbility.GetEquipmentAbilityValue (EEquipmentAbility.E_eExtraBullet);
@@ -506,7 +506,7 @@ public class ShotGun : Gun
         if (IsFriendGun)
         {
             // A friend gun gets half the max ammo and starts with a full supply of that.
-            this.m_MaxAmmo = (int)((float)this.m_MaxAmmo / 2f);
+            this.m_MaxAmmo = (int)(m_MaxAmmo / 2f);
             this.m_Ammo.MyVar = this.m_MaxAmmo;
         }
         // Recomputed here because the Shotgun_Range from the table may have changed.

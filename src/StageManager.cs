@@ -4778,7 +4778,7 @@ public class StageManager : BaseBehaviour
 		
 		// Wave N spawns N cycles of travel ahead at the current speed; the target run ends 10
 		// units past the last one.
-		float SimulatePCPos				=	ObjectManagerScript.Player.transform.position.z	+	(GetCurrentPCSpeed() * Time * (int)(WaveNum));
+		float SimulatePCPos				=	ObjectManagerScript.Player.transform.position.z	+	(GetCurrentPCSpeed() * Time * WaveNum);
 		m_TargetMapSetRunEndDistance	=	SimulatePCPos + 10;
 		
 		float TempTime					=	ObjectManagerScript.Player.transform.position.z / GetCurrentPCSpeed();
@@ -4788,7 +4788,7 @@ public class StageManager : BaseBehaviour
 			TempTime = 0;
 		}
 		
-		float ExpectTime				=	m_elapasedTime	+	(Time * (int)(WaveNum));
+		float ExpectTime				=	m_elapasedTime	+	(Time * WaveNum);
 		
 		for(int i = 0; i < m_TempWaveInfoList.Count; ++i)
 		{

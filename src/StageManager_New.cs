@@ -1646,7 +1646,7 @@ public class StageManager_New : BaseBehaviour
         //////////////////////////////////////////////////////////////////////////
         //      지나간 스테이지 없애주기
         //////////////////////////////////////////////////////////////////////////
-        GameObject FirstStage = m_MapObjectList[0] as GameObject;
+        GameObject FirstStage = m_MapObjectList[0];
         Vector3 FistStagePosition = FirstStage.transform.position;
 
         if (ObjectManagerScript.PlayerScript.m_CurrentSpeed > 0)

@@ -1176,7 +1176,7 @@ public class StageManager_PVP : StageManager
             return;
         }
 
-        int SpawnZoneDetailSize = WaveInfo.spawnZoneDistance * 10 + (int)WaveInfo.spawnZoneRange;
+        int SpawnZoneDetailSize = WaveInfo.spawnZoneDistance * 10 + WaveInfo.spawnZoneRange;
         int SpawnHeight = WaveInfo.spawnZoneHeight;
 
         int ZombieType = WaveInfo.zombieType[0];
@@ -1193,14 +1193,14 @@ public class StageManager_PVP : StageManager
               
                 NewStageObject.GetComponent<StageObject>().SetStageLevelNum(m_CurrentCreateLevelIndex);
                 NewStageObject.GetComponent<StageObject>().Initialize();
-                NewStageObject.GetComponent<StageObject>().SetKillRewardItem((int)WaveInfo.ItemSize, WaveInfo.ItemNum1, WaveInfo.ItemNum2, WaveInfo.ItemNum3);
+                NewStageObject.GetComponent<StageObject>().SetKillRewardItem(WaveInfo.ItemSize, WaveInfo.ItemNum1, WaveInfo.ItemNum2, WaveInfo.ItemNum3);
                 NewStageObject.GetComponent<StageObject>().IsDropObject(WaveInfo.IsDrop, SpawnZoneDetailSize + 3f, WaveInfo.strMAttackTrigger);
                 Vector3 NewPosition = new Vector3();
                 NewPosition = Vector3.zero;
 
                 NewPosition.z = CurrentPhaseDist;
-                NewPosition.z += ((float)SpawnZoneDetailSize * 3f);
-                NewPosition.x += ((float)(SpawnHeight - 5) * 0.7f);
+                NewPosition.z += (SpawnZoneDetailSize * 3f);
+                NewPosition.x += ((SpawnHeight - 5) * 0.7f);
 
                 NewStageObject.transform.position = NewPosition;
                 m_StageObjectList.Add(NewStageObject);

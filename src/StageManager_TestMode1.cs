@@ -710,7 +710,7 @@ public class StageManager_TestMode1 : BaseBehaviour
     {
         m_TempList.Clear();
 
-        float CheckPos = (float)SimulatePos;
+        float CheckPos = SimulatePos;
         List<GameObject> StageList = m_MadeStageObjectList;
 
         for (int StageIndex = 0; StageIndex < StageList.Count; StageIndex++)

@@ -554,7 +554,7 @@ public class Survivor : Zombie
         // Scales the hit allowance by 1.3 and rounds to nearest by adding 0.5 before truncation,
         // e.g. 5 becomes 6.5, then 7.0, then 7; each call compounds, so calling it twice gives 7
         // then 9.6 to 9.
-        float fCount = (float)m_DefenceAttackedCount;
+        float fCount = m_DefenceAttackedCount;
 
         fCount += ( 0.3f * fCount);
         fCount += (float)0.5f; //반올림

@@ -423,7 +423,7 @@ public class ThrowWeapon : PoolObject {
         float AdjustedDamageOfZombie = DamageOfZombie * (ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().ZombiePowerPercent / 100.0f);
         Obj.GetComponent<DefenceWall>().m_WallHP -= AdjustedDamageOfZombie;
 
-        ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage((float)CurrentHP, (float)(int)Obj.GetComponent<DefenceWall>().m_WallHP, Obj.GetComponent<DefenceWall>().m_WallNum, true);
+        ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage(CurrentHP, (int)Obj.GetComponent<DefenceWall>().m_WallHP, Obj.GetComponent<DefenceWall>().m_WallNum, true);
         ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage_Force((int)Obj.GetComponent<DefenceWall>().m_WallHP, Obj.GetComponent<DefenceWall>().m_WallNum, true);
 
         // HP is clamped to 0 only after the bar updates, so they can be given a negative value.

@@ -130,11 +130,11 @@ public class UIBuyMultiItem : UIEventHandler {
 	
 	void SetWeaponDetail(int WeaponIndex)
 	{
-		MyWeaponList.MYWeaponInfo MyWeaponInfo = (GameScript.GetDataManager().m_MyWeaponList as MyWeaponList).GetMyWeaponInfoByWeaponIndex(WeaponIndex);
+		MyWeaponList.MYWeaponInfo MyWeaponInfo = GameScript.GetDataManager().m_MyWeaponList.GetMyWeaponInfoByWeaponIndex(WeaponIndex);
 		
 		if(MyWeaponInfo != null)
 		{
-			WeaponList.WeaponInfo CurrWeaponInfo = (GameScript.GetDataManager().m_WeaponList as WeaponList).GetWeaponInfoByID(MyWeaponInfo.WeaponSN);			
+			WeaponList.WeaponInfo CurrWeaponInfo = GameScript.GetDataManager().m_WeaponList.GetWeaponInfoByID(MyWeaponInfo.WeaponSN);			
 			
 			// Damage is rounded half away from zero, so 12.5 shows as 13 and not as 12.
 			int Damage = (int)System.Math.Round(ObjectManagerScript.GunListScript.GetUIDamage(MyWeaponInfo.WeaponSN, MyWeaponInfo.GetWeaponLv(), MyWeaponInfo.Category, MyWeaponInfo.transcendLv, MyWeaponInfo.transcendValue), System.MidpointRounding.AwayFromZero);

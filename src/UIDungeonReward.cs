@@ -64,7 +64,7 @@ public class UIDungeonReward : UIScrollItem {
 		//Weapon
 		if(ItemType == 3)
 		{
-			WeaponList.WeaponInfo CurrWeaponInfo = (DataManager.Instance().m_WeaponList as WeaponList).GetWeaponInfoByID((EWeaponName)ItemIndex);
+			WeaponList.WeaponInfo CurrWeaponInfo = DataManager.Instance().m_WeaponList.GetWeaponInfoByID((EWeaponName)ItemIndex);
 			this.transform.FindChild("Button/gun_icon").gameObject.SetActive(true);
 			
 			this.transform.FindChild("Button/gun_icon/icon").GetComponent<UISprite>().spriteName = CurrWeaponInfo.spriteName;
@@ -75,7 +75,7 @@ public class UIDungeonReward : UIScrollItem {
 			// Type 4 reads its sprite from the equipment table using ItemIndex as the equipment ID.
 			this.transform.FindChild("Button/Equip_icon").gameObject.SetActive(true);
 			
-			this.transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = (ObjectManagerScript.EquipmentTableScript as EquipmentTable).GetEquipmentInfoByID(ItemIndex).spriteName;
+			this.transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.EquipmentTableScript.GetEquipmentInfoByID(ItemIndex).spriteName;
 			this.transform.FindChild("Button/Equip_icon/icon").GetComponent<UISprite>().MakePixelPerfect();
 			
 		}

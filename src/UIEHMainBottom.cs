@@ -1466,7 +1466,7 @@ public class UIEHMainBottom : UIEventHandler
         int EndHour = StartHour + (RankTerm / 60);
         int EndMin = RankTerm % 60;
 
-        float startHour = (float)(StartHour);
+        float startHour = StartHour;
         float endHour = EndHour + (EndMin / 60.0f);
         float currTime = newTime.Hour + (newTime.Minute / 60.0f);
 

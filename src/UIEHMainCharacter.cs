@@ -471,7 +471,7 @@ public class UIEHMainCharacter : UIEventHandler
 					}
 					
 					// A transcend level above zero shows as "+ n"; 0 leaves the label blank.
-					int transcendLv = (int)WeaponInfo.GetWeaponTranscendLv();
+					int transcendLv = WeaponInfo.GetWeaponTranscendLv();
 					if (transcendLv > 0)
 						transform.Find(WeaponSlotName + "/Button/Label_Limit").gameObject.GetComponent<UILabel>().text = "+ " + transcendLv.ToString();
 					else
@@ -557,7 +557,7 @@ public class UIEHMainCharacter : UIEventHandler
 				// MinExp). With MinExp 100, MaxExp 300 and Exp 250 this gives 0.75, shown as
 				// "75%". If MaxExp equals MinExp the float division yields infinity or NaN and not
 				// an exception.
-				DefaultRate = (float)(my_CharInfo.Exp.MyVar - Exp.MinExp) / (float)(Exp.MaxExp - Exp.MinExp);
+				DefaultRate = (my_CharInfo.Exp.MyVar - Exp.MinExp) / (float)(Exp.MaxExp - Exp.MinExp);
 				
 
 				ExpBarBase.SetActive(true);
@@ -597,7 +597,7 @@ public class UIEHMainCharacter : UIEventHandler
 				ArmorAbilityInfo.SetActive(false);
 				BuyButton.SetActive(true);
 				List<ProductList.ProductInfo> productInfo = DataManager.Instance().m_ProductList.GetProductInfoByItemType(CommonDefine.ItemTypeDef.CHARACTER, CharacterType);
-				((UILabel)BuyButtonLabel).text = productInfo[0].Price.ToString();
+				BuyButtonLabel.text = productInfo[0].Price.ToString();
 				BuyInfo.SetActive(true);
 			}
 		}

@@ -2277,7 +2277,7 @@ public class UIEHMainInnerMission : UIEventHandler
 
 			if (CurrentCharacterInfo != null)
 			{
-				this.transform.FindChild("Page_base/CharacterInfo/Status/LevelandName/Label_CharacterName").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(9001, (int)CharacterInfo.CharaterSN);
+				this.transform.FindChild("Page_base/CharacterInfo/Status/LevelandName/Label_CharacterName").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(9001, CharacterInfo.CharaterSN);
 				this.transform.FindChild("Page_base/CharacterInfo/Status/LevelandName/Label_Level").gameObject.SetActive(true);
 				this.transform.FindChild("Page_base/CharacterInfo/Status/LevelandName/Label_Level").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25019, 0) + " " + CurrentCharacterInfo.Lv2.MyVar.ToString();
 
@@ -2288,7 +2288,7 @@ public class UIEHMainInnerMission : UIEventHandler
 				// Experience fill fraction. For example, 30 of 120 gives 0.25, which shows as
 				// "25%". A MaxExp of 0 gives Infinity or NaN rather than an exception, because the
 				// division is in float.
-				float _Percent = (float)CurrentCharacterInfo.Exp.MyVar / (float)CharacterExpInfo.MaxExp;
+				float _Percent = CurrentCharacterInfo.Exp.MyVar / (float)CharacterExpInfo.MaxExp;
 				this.transform.FindChild("Page_base/CharacterInfo/Status/exp_bar/Exp_bar_fill").GetComponent<UIProgressBar>().value = _Percent;
 				this.transform.FindChild("Page_base/CharacterInfo/Status/exp_bar/Label_percent").GetComponent<UILabel>().text = System.Math.Round((_Percent * 100), 1).ToString() + "%";
 				this.transform.FindChild("Page_base/CharacterInfo/Status/CharacterHeart").gameObject.SetActive(true);
@@ -2337,7 +2337,7 @@ public class UIEHMainInnerMission : UIEventHandler
 				// label.
 				StopCharacterHeartInfo();
 
-				this.transform.FindChild("Page_base/CharacterInfo/Status/LevelandName/Label_CharacterName").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(9001, (int)CharacterInfo.CharaterSN);
+				this.transform.FindChild("Page_base/CharacterInfo/Status/LevelandName/Label_CharacterName").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(9001, CharacterInfo.CharaterSN);
 				this.transform.FindChild("Page_base/CharacterInfo/Status/LevelandName/Label_Level").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25019, 0) + " 1";
 
 				this.transform.FindChild("Page_base/CharacterInfo/Status/Stat/Damage/Label_damage").GetComponent<UILabel>().text = "0";
@@ -2513,8 +2513,8 @@ public class UIEHMainInnerMission : UIEventHandler
 
 					// The bar value is set twice with the same fraction. The second write,
 					// together with the label, is what remains.
-					m_CharacterInfoObject.transform.FindChild("Status/exp_bar/Exp_bar_fill").GetComponent<UIProgressBar>().value = (float)MyCharacterInfo.Exp.MyVar / (float)CharacterExpInfo.MaxExp;
-					float _Percent = (float)MyCharacterInfo.Exp.MyVar / (float)CharacterExpInfo.MaxExp;
+					m_CharacterInfoObject.transform.FindChild("Status/exp_bar/Exp_bar_fill").GetComponent<UIProgressBar>().value = MyCharacterInfo.Exp.MyVar / (float)CharacterExpInfo.MaxExp;
+					float _Percent = MyCharacterInfo.Exp.MyVar / (float)CharacterExpInfo.MaxExp;
 					m_CharacterInfoObject.transform.FindChild("Status/exp_bar/Exp_bar_fill").GetComponent<UIProgressBar>().value = _Percent;
 					m_CharacterInfoObject.transform.FindChild("Status/exp_bar/Label_percent").GetComponent<UILabel>().text = System.Math.Round((_Percent * 100), 1).ToString() + "%";
 				}

@@ -63,7 +63,7 @@ public class UIEHMainTop : UIEventHandler
 		// Experience percent within the current level, truncated toward zero: MinExp 100, MaxExp
 		// 300, Exp 250 gives 150 / 200 * 100 = 75. A level whose MaxExp equals MinExp gives a
 		// float infinity or NaN before the int cast.
-		int tempExp = (int)((float)(Exp - ObjectManagerScript.AccountTableScript.GetAccountExpInfo(Lv).MinExp) / (float)(ObjectManagerScript.AccountTableScript.GetAccountExpInfo(Lv).MaxExp - ObjectManagerScript.AccountTableScript.GetAccountExpInfo(Lv).MinExp) * 100);
+		int tempExp = (int)((Exp - ObjectManagerScript.AccountTableScript.GetAccountExpInfo(Lv).MinExp) / (float)(ObjectManagerScript.AccountTableScript.GetAccountExpInfo(Lv).MaxExp - ObjectManagerScript.AccountTableScript.GetAccountExpInfo(Lv).MinExp) * 100);
 		
 		// An empty nickname is shown as "Guest".
 		if(DataManager.Instance().m_MyUserInfo.GetUserNickName() == string.Empty)

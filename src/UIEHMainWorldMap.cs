@@ -763,7 +763,7 @@ public class UIEHMainWorldMap : UIEventHandler
 				}
 				m_WorldMapInfoList[m_Mission_WorldNum - 1].m_ActInfoList[ActNum - 1].m_MissionInfoList[i].gameObject.GetComponent<UIWorldMap_MissionInfo>().SetInfo(m_Mission_WorldNum, ActNum, MissionNum);
 
-				MyMissionInfo.MissionProcessState LastState = DataManager.Instance().m_MyMissionInfo.GetType_MissionState_Mission(m_Mission_WorldNum, ActNum, MissionNum, (int)(1));
+				MyMissionInfo.MissionProcessState LastState = DataManager.Instance().m_MyMissionInfo.GetType_MissionState_Mission(m_Mission_WorldNum, ActNum, MissionNum, 1);
 
 				GameObject missionInfoObj = m_WorldMapInfoList[m_Mission_WorldNum - 1].m_ActInfoList[ActNum - 1].m_MissionInfoList[i].gameObject;
 				if ( missionInfoObj.transform.FindChild("Lines").GetChildCount() > 0)
@@ -2123,31 +2123,31 @@ public class UIEHMainWorldMap : UIEventHandler
 			// every icon hidden.
 			if( MyGrade == 0 )
 			{
-				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, (int)(0) );
+				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, 0);
 				m_Survival.m_WholeSurvivalContaiObj.transform.FindChild("title_Line/Rank_labels/GradeRank/Grade_Icon/diamond").gameObject.SetActive(true);
 
 			}
 			else if( MyGrade == 1 )
 			{
-				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, (int)(1) );
+				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, 1);
 				m_Survival.m_WholeSurvivalContaiObj.transform.FindChild("title_Line/Rank_labels/GradeRank/Grade_Icon/Ruby").gameObject.SetActive(true);
 
 			}
 			else if( MyGrade == 2 )
 			{
-				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, (int)(2) );
+				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, 2);
 				m_Survival.m_WholeSurvivalContaiObj.transform.FindChild("title_Line/Rank_labels/GradeRank/Grade_Icon/sapphire").gameObject.SetActive(true);
 
 			}
 			else if( MyGrade == 3 )
 			{
-				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, (int)(3) );
+				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, 3);
 				m_Survival.m_WholeSurvivalContaiObj.transform.FindChild("title_Line/Rank_labels/GradeRank/Grade_Icon/gold").gameObject.SetActive(true);
 
 			}
 			else if( MyGrade == 4 )
 			{
-				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, (int)(4) );
+				Rank_GradeLabel.text = LocalizationTable.GetLocalizationText( 25011, 4);
 				m_Survival.m_WholeSurvivalContaiObj.transform.FindChild("title_Line/Rank_labels/GradeRank/Grade_Icon/silver").gameObject.SetActive(true);
 
 			}

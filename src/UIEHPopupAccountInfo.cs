@@ -166,11 +166,11 @@ public class UIEHPopupAccountInfo : UIEventHandler {
             transform.FindChild("Base/Player_info/Bar/Exp/Exp_bar_filled").gameObject.SetActive(true);
 			// Percentage truncates toward zero, e.g. MinExp 100, MaxExp 300, MyExp 250 gives 150 /
 			// 200 = 0.75, shown as "75%". MaxExp equal to MinExp would divide by zero in float.
-			transform.FindChild("Base/Player_info/Bar/Exp/Label_percent").GetComponent<UILabel>().text = ((int)((float)(MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp) * 100.0f)).ToString() + "%";
+			transform.FindChild("Base/Player_info/Bar/Exp/Label_percent").GetComponent<UILabel>().text = ((int)((MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp) * 100.0f)).ToString() + "%";
         }
 
         // The bar value is set in every branch, including when the bar has just been hidden.
-        transform.FindChild("Base/Player_info/Bar/Exp/Exp_bar_filled").GetComponent<UIProgressBar>().value = (float)(MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp);
+        transform.FindChild("Base/Player_info/Bar/Exp/Exp_bar_filled").GetComponent<UIProgressBar>().value = (MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp);
 
 
         // The level 1 label is always shown as reached.
@@ -286,10 +286,10 @@ public class UIEHPopupAccountInfo : UIEventHandler {
         }
         else {
             transform.FindChild("Base/Player_info/Bar/Exp/Exp_bar_filled").gameObject.SetActive(true);
-            transform.FindChild("Base/Player_info/Bar/Exp/Label_percent").GetComponent<UILabel>().text = ((int)((float)(MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp) * 100.0f)).ToString() + "%";
+            transform.FindChild("Base/Player_info/Bar/Exp/Label_percent").GetComponent<UILabel>().text = ((int)((MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp) * 100.0f)).ToString() + "%";
         }
 
-        transform.FindChild("Base/Player_info/Bar/Exp/Exp_bar_filled").GetComponent<UIProgressBar>().value = (float)(MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp);
+        transform.FindChild("Base/Player_info/Bar/Exp/Exp_bar_filled").GetComponent<UIProgressBar>().value = (MyExp - NextLevelinfo.MinExp) / (float)(NextLevelinfo.MaxExp - NextLevelinfo.MinExp);
 
 
         transform.FindChild("Skill_page/Skill/Label_Levels/Label_Level_1").gameObject.SetActive(false);

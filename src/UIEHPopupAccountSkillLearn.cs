@@ -98,7 +98,7 @@ public class UIEHPopupAccountSkillLearn : UIEventHandler
 			{
 				// The skill level is sent as one bit, shifted by level / 10. Example: level 25
 				// gives 1 << 2 = 4; levels 20 to 29 all give 4.
-				int SkillLv = (int)( 1 << (m_SkillLv / 10) );
+				int SkillLv = 1 << (m_SkillLv / 10);
 
 				// The bit goes in the first argument for action skills and the second for passive
 				// skills; the other stays 0.
@@ -113,7 +113,7 @@ public class UIEHPopupAccountSkillLearn : UIEventHandler
 			}
 			else
 			{
-				int SkillLv = (int)( 1 << (m_SkillLv / 10) );
+				int SkillLv = 1 << (m_SkillLv / 10);
 				
 				if( m_SkillPriceType == 0 )
 				{

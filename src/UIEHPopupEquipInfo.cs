@@ -509,7 +509,7 @@ public class UIEHPopupEquipInfo : UIEventHandler
 			// position. Equal values show no arrow.
 			if (m_Right == Item)
 			{
-				if ((int)m_LeftAbiity01 != 0)
+				if (m_LeftAbiity01 != 0)
 				{
 					if (m_LeftAbiity01 == EquipmentInfo.GetAbility02())
 					{
@@ -528,7 +528,7 @@ public class UIEHPopupEquipInfo : UIEventHandler
 					}
 				}
 
-				if ((int)m_LeftAbiity02 != 0)
+				if (m_LeftAbiity02 != 0)
 				{
 					if (m_LeftAbiity02 == EquipmentInfo.GetAbility03())
 					{
@@ -728,10 +728,10 @@ public class UIEHPopupEquipInfo : UIEventHandler
 			// refreshed before the new one takes the slot.
 			if(CurrentWearEquip > -1)
 			{
-				UnUsedCurrentEquip((int)Kind, CurrentWearEquip);
+				UnUsedCurrentEquip(Kind, CurrentWearEquip);
 			}
 
-			DataManager.Instance().m_MyEquipmentList.SetEquipToSlot((int)Kind, m_RightEquipIndex);
+			DataManager.Instance().m_MyEquipmentList.SetEquipToSlot(Kind, m_RightEquipIndex);
 			
 			// 해당 포지션에 대한 Icon 처리
 			if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript.Panel_Main_Equipment_Select != null)

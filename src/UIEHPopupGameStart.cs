@@ -59,8 +59,8 @@ public class UIEHPopupGameStart : UIEventHandler
 		// base 오브젝트 설정
 		base.Awake( );
 
-		m_CashScale = ((UILabel)transform.FindChild("Base/title_Line/Goods/Water/Button (BUTTON PLUS)/Label").GetComponent<UILabel>()).transform.localScale;
-		m_PointScale = ((UILabel)transform.FindChild("Base/title_Line/Goods/Gold/Button (BUTTON PLUS)/Label").GetComponent<UILabel>()).transform.localScale;
+		m_CashScale = transform.FindChild("Base/title_Line/Goods/Water/Button (BUTTON PLUS)/Label").GetComponent<UILabel>().transform.localScale;
+		m_PointScale = transform.FindChild("Base/title_Line/Goods/Gold/Button (BUTTON PLUS)/Label").GetComponent<UILabel>().transform.localScale;
 
 	}
 
@@ -1169,11 +1169,11 @@ public class UIEHPopupGameStart : UIEventHandler
 		if(Water > 9999)
 		{
 			Vector3 Temp = m_CashScale * 0.7f;
-			((UILabel)transform.FindChild("Base/title_Line/Goods/Water/Button (BUTTON PLUS)/Label").GetComponent<UILabel>()).transform.localScale = Temp;
+			transform.FindChild("Base/title_Line/Goods/Water/Button (BUTTON PLUS)/Label").GetComponent<UILabel>().transform.localScale = Temp;
 		}
 		else
 		{
-			((UILabel)transform.FindChild("Base/title_Line/Goods/Water/Button (BUTTON PLUS)/Label").GetComponent<UILabel>()).transform.localScale = m_CashScale;
+			transform.FindChild("Base/title_Line/Goods/Water/Button (BUTTON PLUS)/Label").GetComponent<UILabel>().transform.localScale = m_CashScale;
 		}
 
 		if(AddShow)
@@ -1203,11 +1203,11 @@ public class UIEHPopupGameStart : UIEventHandler
 		if(Point > 999999)
 		{
 			Vector3 Temp = m_PointScale * 0.9f;
-			((UILabel)transform.FindChild("Base/title_Line/Goods/Gold/Button (BUTTON PLUS)/Label").GetComponent<UILabel>()).transform.localScale = Temp;
+			transform.FindChild("Base/title_Line/Goods/Gold/Button (BUTTON PLUS)/Label").GetComponent<UILabel>().transform.localScale = Temp;
 		}
 		else
 		{
-			((UILabel)transform.FindChild("Base/title_Line/Goods/Gold/Button (BUTTON PLUS)/Label").GetComponent<UILabel>()).transform.localScale = m_PointScale;
+			transform.FindChild("Base/title_Line/Goods/Gold/Button (BUTTON PLUS)/Label").GetComponent<UILabel>().transform.localScale = m_PointScale;
 		}
 
 		if(AddShow)
@@ -1822,8 +1822,8 @@ public class UIEHPopupGameStart : UIEventHandler
 			}
 
 			m_ToolTip.transform.FindChild("GameObject/Tooltip_Arrow_01").gameObject.SetActive(true);
-			((UILabel)m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25016, 10031);
-			((UILabel)m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25036, 10031);
+			m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25016, 10031);
+			m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25036, 10031);
 		}
 		
 		else if(m_CurrentSelectIngameItem == 1)
@@ -1834,8 +1834,8 @@ public class UIEHPopupGameStart : UIEventHandler
 			}
 			m_ToolTip.transform.FindChild("GameObject/Tooltip_Arrow_02").gameObject.SetActive(true);
 
-			((UILabel)m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25016, 10032);
-			((UILabel)m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25036, 10032);
+			m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25016, 10032);
+			m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25036, 10032);
 		}
 		
 		else if(m_CurrentSelectIngameItem == 2)
@@ -1845,8 +1845,8 @@ public class UIEHPopupGameStart : UIEventHandler
 				m_ToolTip.transform.FindChild("GameObject/Tooltip_Arrow_0"+(i+1)).gameObject.SetActive(false);
 			}
 			m_ToolTip.transform.FindChild("GameObject/Tooltip_Arrow_03").gameObject.SetActive(true);
-			((UILabel)m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25016, 10033);
-			((UILabel)m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25036, 10033);
+			m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25016, 10033);
+			m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25036, 10033);
 		}
 		
 		else if(m_CurrentSelectIngameItem == 3)
@@ -1856,8 +1856,8 @@ public class UIEHPopupGameStart : UIEventHandler
 				m_ToolTip.transform.FindChild("GameObject/Tooltip_Arrow_0"+(i+1)).gameObject.SetActive(false);
 			}
 			m_ToolTip.transform.FindChild("GameObject/Tooltip_Arrow_04").gameObject.SetActive(true);
-			((UILabel)m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25016, 10035);
-			((UILabel)m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25036, 10035);
+			m_ToolTip.transform.FindChild("TitleText1").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25016, 10035);
+			m_ToolTip.transform.FindChild("TitleText2").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25036, 10035);
 		}
 		
 	}

@@ -181,9 +181,9 @@ public class UIEHPopupGunAbilityEquip : UIEventHandler
 			else {
 				// If slot 0 is empty the material always goes to slot 0, whatever slot the popup
 				// was opened for.
-				if((int)myWeaponInfo.Ability[0] == 0) {
+				if(myWeaponInfo.Ability[0] == 0) {
 					CSDataProcessor.Instance().RequestGunAbilityEquip(m_WeaponIndex, 0, (int)ability, Star);
-				}else if((int)myWeaponInfo.Ability[1] == 0){
+				}else if(myWeaponInfo.Ability[1] == 0){
 					CSDataProcessor.Instance().RequestGunAbilityEquip(m_WeaponIndex, m_Slot, (int)ability, Star);
 				}else{
 					CSDataProcessor.Instance().RequestGunAbilityEquip(m_WeaponIndex, m_Slot, (int)ability, Star);
@@ -291,7 +291,7 @@ public class UIEHPopupGunAbilityEquip : UIEventHandler
 
 			GunAbilityTable.AbilityDesc AbilityDesc	= ObjectManagerScript.GunAbilityTableScript.GetAbilityDesc(ability);
 			// Text ids are laid out 17 per star, offset from the ability value.
-			TooltipText.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(12001, (int)AbilityDesc.Ability + ((star-1) * 17));
+			TooltipText.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(12001, AbilityDesc.Ability + ((star-1) * 17));
 		}
 	}
 

@@ -121,7 +121,7 @@ public class UIEHPopupGunAbilityUp : UIEventHandler
 		m_Slot = Slot;
 		
 		// Slots are zero-based internally but shown to the player starting at 1.
-		transform.Find("Base/Lable1").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(2125, (int)0) + " " + (Slot+1);
+		transform.Find("Base/Lable1").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(2125, 0) + " " + (Slot+1);
 		
 		MyWeaponList.MYWeaponInfo MyWeapon = GameScript.GetDataManager().m_MyWeaponList.GetMyWeaponInfoByWeaponIndex(WeaponIndex);		
 		if( null != MyWeapon )
@@ -138,7 +138,7 @@ public class UIEHPopupGunAbilityUp : UIEventHandler
 				
 				// Grade labels are numbered from 1, so Type 0 turns on Label_Grade_1; a Type above
 				// 3 finds no child and throws.
-				transform.Find("Base/Base_Name/Label_Grade_"+((int)AbilityDesc.Type+1)).gameObject.SetActive(true);
+				transform.Find("Base/Base_Name/Label_Grade_"+(AbilityDesc.Type + 1)).gameObject.SetActive(true);
 
 				transform.Find("Base/Base_Name/Label_01").GetComponent<UILabel>().text = MyWeapon.GetAbilityLv(m_Slot).ToString();
 

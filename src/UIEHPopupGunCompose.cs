@@ -279,7 +279,7 @@ public class UIEHPopupGunCompose : UIEventHandler
             {
                 if((int)info.Ability[j] > 0)
                 {
-                    string abilityName = ObjectManagerScript.UIManagerScript.GetUICommon().GetWeaponAbilityName((EWeaponAbility)info.Ability[j]);
+                    string abilityName = ObjectManagerScript.UIManagerScript.GetUICommon().GetWeaponAbilityName(info.Ability[j]);
                     Obj.transform.Find("Button/Label_Ability" + (j+1).ToString()).gameObject.GetComponent<UILabel>().text = abilityName + " " + LocalizationTable.GetLocalizationText(25019, 0) + " " + info.GetAbilityLv(j).ToString();
 
                 }
@@ -353,7 +353,7 @@ public class UIEHPopupGunCompose : UIEventHandler
                     Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/skill").gameObject.SetActive(false);
                     Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/SkillLock").gameObject.SetActive(true);  
                 }
-                else if( (int)info.Ability[j] == 0 )
+                else if(info.Ability[j] == 0 )
                 {
                     Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/skill").gameObject.SetActive(false);
                     Obj.transform.FindChild("Button/Weapon01_skill/Skill_0" + (j+1).ToString() + "/SkillLock").gameObject.SetActive(false);  
@@ -456,7 +456,7 @@ public class UIEHPopupGunCompose : UIEventHandler
     {
         if (!m_Request)
         {
-            if (!ObjectManagerScript.UIManagerScript.UIPopupManagerScript.CheckPrice(CommonDefine.ItemPriceTypeDef.WATER, (float)m_NowBuyCount * (float)m_NowBuyPrice))
+            if (!ObjectManagerScript.UIManagerScript.UIPopupManagerScript.CheckPrice(CommonDefine.ItemPriceTypeDef.WATER, m_NowBuyCount * (float)m_NowBuyPrice))
             {
                 ClosePopup();
                 return;

@@ -614,8 +614,8 @@ public class UIEHPopupGunInfo : UIEventHandler
 				// The transcend bonuses are added as ints before the account multiplier scales the
 				// sum. For example, (100 + 10 + 5) * 0.8 = 92. Because the result is a float, it
 				// can print with decimals.
-				Attack += (int)TranscendLv;
-				Attack += (int)MyWeaponInfo.transcendValue;
+				Attack += TranscendLv;
+				Attack += MyWeaponInfo.transcendValue;
 				Attack *= ObjectManagerScript.AccountTableScript.GetAccountWeaponLimitValue(DataManager.Instance().m_MyUserInfo.GetAccountGradeValue(), MyWeaponInfo.Grade) * 0.01F;
 				if (ObjectManagerScript.AccountTableScript.GetIsAccountLimit(MyWeaponInfo.Grade)) {
 					obj.transform.Find ("01/Label_Ammo_Up").GetComponent<UILabel>().text = string.Empty; 
@@ -638,11 +638,11 @@ public class UIEHPopupGunInfo : UIEventHandler
 				// The comparison attack is cast to int and is not scaled by the account limit, so
 				// it can differ from the plain-view value.
 				int curAttack = (int)curGunLevelInfo.GetAttack();
-				curAttack += (int)TranscendLv;
-				curAttack += (int)MyWeaponInfo.transcendValue;
+				curAttack += TranscendLv;
+				curAttack += MyWeaponInfo.transcendValue;
 				int traAttack = (int)targetGunLevelInfo.GetAttack();
-				traAttack += (int)TranscendLv;
-				traAttack += (int)MyWeaponInfo.transcendValue;
+				traAttack += TranscendLv;
+				traAttack += MyWeaponInfo.transcendValue;
 				
 				if (curAttack == traAttack)
 				{
@@ -807,7 +807,7 @@ public class UIEHPopupGunInfo : UIEventHandler
 				}
 			}
 		}
-		else if ((int)(MyWeaponInfo.Ability[0]) == 0)
+		else if (MyWeaponInfo.Ability[0] == 0)
 		{
 			transform.Find ("Base/Spe_Ability/Icon_1/Stars").gameObject.SetActive (false);
 			transform.Find ("Base/Spe_Ability/Icon_1/Empty/Icon_lock").gameObject.SetActive (false);
@@ -843,7 +843,7 @@ public class UIEHPopupGunInfo : UIEventHandler
 				}
 			}
 		}
-		else if ((int)(MyWeaponInfo.Ability[1]) == 0)
+		else if (MyWeaponInfo.Ability[1] == 0)
 		{
 			transform.Find ("Base/Spe_Ability/Icon_2/Empty/Icon_lock").gameObject.SetActive (false);
 			transform.Find ("Base/Spe_Ability/Icon_2/Empty/Label_Empty").gameObject.SetActive (true);
@@ -879,7 +879,7 @@ public class UIEHPopupGunInfo : UIEventHandler
 				}
 			}
 		}
-		else if ((int)(MyWeaponInfo.Ability[2]) == 0)
+		else if (MyWeaponInfo.Ability[2] == 0)
 		{
 			transform.Find ("Base/Spe_Ability/Icon_3/Empty/Icon_lock").gameObject.SetActive (false);
 			transform.Find ("Base/Spe_Ability/Icon_3/Empty/Label_Empty").gameObject.SetActive (true);

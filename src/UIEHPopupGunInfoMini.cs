@@ -206,7 +206,7 @@ public class UIEHPopupGunInfoMini : UIEventHandler
 					transform.FindChild("Base/Spe_Ability/Icon_"+(i+1)+"/Empty/Icon_lock").gameObject.SetActive(true);
 					transform.FindChild("Base/Spe_Ability/Icon_"+(i+1)+"/Empty/Label_Empty").gameObject.SetActive(false);
 				}
-				else if( (int)WeaponInfo.Ability[i] == 0)
+				else if(WeaponInfo.Ability[i] == 0)
 				{
 					transform.FindChild("Base/Spe_Ability/Icon_"+(i+1)+"/Empty/Icon_Abil").gameObject.SetActive(false);
 					transform.FindChild("Base/Spe_Ability/Icon_"+(i+1)+"/Empty/Icon_lock").gameObject.SetActive(false);

@@ -135,11 +135,11 @@ public class UIEHPopupGunMaterial : UIEventHandler
 	/// </summary>
 	public override void SetOpenDepth(int CurrentDepth)
 	{
-		(this.gameObject.GetComponent<UIPanel>() as UIPanel).depth = CurrentDepth;
-		(MaterialList.GetComponent<UIPanel>() as UIPanel).depth = CurrentDepth + 1;
-		(AbilityList.GetComponent<UIPanel>() as UIPanel).depth = CurrentDepth + 1;
-		(PortionList.GetComponent<UIPanel>() as UIPanel).depth = CurrentDepth + 1;
-		(Tooltip.GetComponent<UIPanel>() as UIPanel).depth = CurrentDepth + 2;
+		this.gameObject.GetComponent<UIPanel>().depth = CurrentDepth;
+		MaterialList.GetComponent<UIPanel>().depth = CurrentDepth + 1;
+		AbilityList.GetComponent<UIPanel>().depth = CurrentDepth + 1;
+		PortionList.GetComponent<UIPanel>().depth = CurrentDepth + 1;
+		Tooltip.GetComponent<UIPanel>().depth = CurrentDepth + 2;
 	}
 
 	public void On_Close()

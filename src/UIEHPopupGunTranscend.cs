@@ -326,7 +326,7 @@ public class UIEHPopupGunTranscend : UIEventHandler
                         {
                             transform.Find(findTransform + "/Weapon_skill/Skill_0" + (AbilityIndex + 1).ToString() + "/skilllock").gameObject.SetActive(true);
                         }
-                        else if ((int)MetarialWeaponInfo.Ability[AbilityIndex] == 0)
+                        else if (MetarialWeaponInfo.Ability[AbilityIndex] == 0)
                         {
                             transform.Find(findTransform + "/Weapon_skill/Skill_0" + (AbilityIndex + 1).ToString() + "/skilllock").gameObject.SetActive(false);
                         }
@@ -499,7 +499,7 @@ public class UIEHPopupGunTranscend : UIEventHandler
                             {
                                 transform.Find(findTransform + "/Weapon_skill/Skill_0" + (AbilityIndex + 1).ToString() + "/skilllock").gameObject.SetActive(true);
                             }
-                            else if ((int)WeaponInfo.Ability[AbilityIndex] == 0)
+                            else if (WeaponInfo.Ability[AbilityIndex] == 0)
                             {
                                 transform.Find(findTransform + "/Weapon_skill/Skill_0" + (AbilityIndex + 1).ToString() + "/skilllock").gameObject.SetActive(false);
                             }

@@ -91,7 +91,7 @@ public class UIEHPopupMailBox : UIEventHandler{
 	////////////////////////////////////////////
 	public void On_Close(){
 		
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		m_PopupManger.ClosePopup(gameObject, true, false);
 		gameObject.SetActive(false);
 	}
@@ -100,7 +100,7 @@ public class UIEHPopupMailBox : UIEventHandler{
 	// On_Yes
 	////////////////////////////////////////////
 	public void On_Yes(){
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		m_PopupManger.ClosePopup(gameObject, true, false);
 		gameObject.SetActive(false);
 	}
@@ -236,7 +236,7 @@ public class UIEHPopupMailBox : UIEventHandler{
 	/// </summary>
 	public void On_RecvAll()
 	{
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 
 		if(m_Request)
 			return;
@@ -262,7 +262,7 @@ public class UIEHPopupMailBox : UIEventHandler{
 
 	public void On_SelectPresent()
 	{
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 
 		if(m_CurrentSelectTab==0)
 			return;
@@ -277,7 +277,7 @@ public class UIEHPopupMailBox : UIEventHandler{
 
 	public void On_SelectHeart()
 	{
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 
 		if(m_CurrentSelectTab==1)
 			return;

@@ -97,7 +97,7 @@ public class UIEHPopupMissionClear : UIEventHandler {
 	////////////////////////////////////////////
 	public void On_Close(){
 		
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		ClosePopup();
 	}
 	
@@ -105,7 +105,7 @@ public class UIEHPopupMissionClear : UIEventHandler {
 	// On_Yes
 	////////////////////////////////////////////
 	public void On_Yes(){
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		ClosePopup();
 	}
 

@@ -126,7 +126,7 @@ public class UIEHPopupMissionCompare : UIEventHandler {
 	////////////////////////////////////////////
 	public void On_Close(){
 		
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		ClosePopup();
 	}
 	
@@ -145,7 +145,7 @@ public class UIEHPopupMissionCompare : UIEventHandler {
 	// On_Start
 	////////////////////////////////////////////
 	public void On_Start(){		
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		// Start goes on to the join warning pop-up with the same type as an int, then this pop-up
 		// closes.
 		ObjectManagerScript.UIManagerScript.EventHandlerMainScript.OpenMissionJoinWarningPopup((int)m_Type);

@@ -60,7 +60,7 @@ public class UIEHPopupMissionDiffculty : UIEventHandler {
 	////////////////////////////////////////////
 	public void On_Close(){
 		
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		m_PopupManger.ClosePopup(gameObject, true, false);
 		gameObject.SetActive(false);
 	}
@@ -69,7 +69,7 @@ public class UIEHPopupMissionDiffculty : UIEventHandler {
 	// On_No
 	////////////////////////////////////////////
 	public void On_No(){
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		m_PopupManger.ClosePopup(gameObject, true, false);
 		gameObject.SetActive(false);
 	}
@@ -78,7 +78,7 @@ public class UIEHPopupMissionDiffculty : UIEventHandler {
 	// On_Yes
 	////////////////////////////////////////////
 	public void On_Yes(){
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		m_PopupManger.ClosePopup(gameObject, true, false);
 		// The pop-up is closed and deactivated before the callback runs, so the callback may open
 		// another pop-up.

@@ -73,7 +73,7 @@ public class UIEHPopupMissionFailGuide : UIEventHandler {
 		// The sound manager may be missing here, so the click sound is skipped rather than
 		// failing.
 		if(ObjectManagerScript.SoundManagerScript != null)
-			(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+			ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		ClosePopup();
 	}
 
@@ -83,7 +83,7 @@ public class UIEHPopupMissionFailGuide : UIEventHandler {
 	////////////////////////////////////////////
 	public void On_Yes(){
 		if(ObjectManagerScript.SoundManagerScript != null)
-			(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+			ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		if(okResult != null)
 			okResult();
 		ClosePopup();

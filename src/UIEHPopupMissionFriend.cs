@@ -126,7 +126,7 @@ public class UIEHPopupMissionFriend : UIEventHandler {
 	////////////////////////////////////////////
 	public void On_Close(){
 		
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		// Close is ignored until the first load has finished, so the list is never released half
 		// built.
 		if(m_LoadUI==false)
@@ -141,7 +141,7 @@ public class UIEHPopupMissionFriend : UIEventHandler {
 	// On_Yes
 	////////////////////////////////////////////
 	public void On_Yes(){
-		(ObjectManagerScript.SoundManagerScript as SoundManager).PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
+		ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick , false);			
 		if(m_LoadUI==false)
 			return;
 		UI_FriendList.GetComponent<UIRankFriendList>().ReleaseDragItem();

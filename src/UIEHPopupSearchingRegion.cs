@@ -21,21 +21,21 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
     }
     protected override void Awake() {
         base.Awake();
-        ((UnityEngine.Component)base.transform.Find("Base/Label_Name")).gameObject.GetComponent<UILabel>().text = string.Empty;
-        ((UnityEngine.Component)base.transform.Find("Base/Label_RegionInfo")).gameObject.GetComponent<UILabel>().text = string.Empty;
-        ((UnityEngine.Component)base.transform.FindChild("Base/Stars/01")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.FindChild("Base/Stars/02")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.FindChild("Base/Stars/03")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.FindChild("Base/Stars/04")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.FindChild("Base/Stars/05")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.Find("Base/Label_CompleteTime")).gameObject.GetComponent<UILabel>().text = string.Empty;
-        ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar01/02")).GetComponent<UISprite>().fillAmount = 0f;
-        ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar02/02")).GetComponent<UISprite>().fillAmount = 0f;
-        ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar03/02")).GetComponent<UISprite>().fillAmount = 0f;
-        ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Select")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Lock")).gameObject.SetActive(false);
-        ((UnityEngine.Component)base.transform.Find("Base/Label_CompleteTime")).gameObject.GetComponent<UILabel>().text = string.Empty;
+        base.transform.Find("Base/Label_Name").gameObject.GetComponent<UILabel>().text = string.Empty;
+        base.transform.Find("Base/Label_RegionInfo").gameObject.GetComponent<UILabel>().text = string.Empty;
+        base.transform.FindChild("Base/Stars/01").gameObject.SetActive(false);
+        base.transform.FindChild("Base/Stars/02").gameObject.SetActive(false);
+        base.transform.FindChild("Base/Stars/03").gameObject.SetActive(false);
+        base.transform.FindChild("Base/Stars/04").gameObject.SetActive(false);
+        base.transform.FindChild("Base/Stars/05").gameObject.SetActive(false);
+        base.transform.Find("Base/Label_CompleteTime").gameObject.GetComponent<UILabel>().text = string.Empty;
+        base.transform.Find("Base/Bars/Bar01/02").GetComponent<UISprite>().fillAmount = 0f;
+        base.transform.Find("Base/Bars/Bar02/02").GetComponent<UISprite>().fillAmount = 0f;
+        base.transform.Find("Base/Bars/Bar03/02").GetComponent<UISprite>().fillAmount = 0f;
+        base.transform.Find("Base/SelectDog/Dogs").gameObject.SetActive(false);
+        base.transform.Find("Base/SelectDog/Select").gameObject.SetActive(false);
+        base.transform.Find("Base/SelectDog/Lock").gameObject.SetActive(false);
+        base.transform.Find("Base/Label_CompleteTime").gameObject.GetComponent<UILabel>().text = string.Empty;
     }
     private void Start() {
     }
@@ -93,10 +93,10 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
     private void SetCommonInfo() {
         SearchDogTable.DogRegionInfo info = ObjectManagerScript.SearchDogTableScript.GetRegionInfoByIndex(m_RegionNo);
         if (info != null) {
-            ((UnityEngine.Component)base.transform.Find("Base/Label_Name")).gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25049, info.RegionNo);
-            ((UnityEngine.Component)base.transform.Find("Base/Stage Icon")).GetComponent<UISprite>().spriteName = info.IconName;
-            ((UnityEngine.Component)base.transform.Find("Base/Stage Icon")).GetComponent<UISprite>().MakePixelPerfect();
-            ((UnityEngine.Component)base.transform.Find("Base/Label_RegionInfo")).gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25148, info.RegionNo);
+            base.transform.Find("Base/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25049, info.RegionNo);
+            base.transform.Find("Base/Stage Icon").GetComponent<UISprite>().spriteName = info.IconName;
+            base.transform.Find("Base/Stage Icon").GetComponent<UISprite>().MakePixelPerfect();
+            base.transform.Find("Base/Label_RegionInfo").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25148, info.RegionNo);
             // A missing search record means the region has never been unlocked, hence state -1. A
             // record in state 1 carries the dog already out searching, so the popup shows that dog
             // instead of asking for one.
@@ -114,47 +114,47 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
             // Moves the stars to follow the name label, using a third of its lineWidth less 50.
             // For example, a lineWidth of 300 shifts the stars 50 units to the right of the
             // label's own x.
-            localPosition.x += ((UnityEngine.Component)base.transform.Find("Base/Label_Name")).gameObject.GetComponent<UILabel>().lineWidth / 3 - 50f;
+            localPosition.x += base.transform.Find("Base/Label_Name").gameObject.GetComponent<UILabel>().lineWidth / 3 - 50f;
             base.transform.Find("Base/Stars").localPosition = localPosition;
-            ((UnityEngine.Component)base.transform.FindChild("Base/Stars/01")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.FindChild("Base/Stars/02")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.FindChild("Base/Stars/03")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.FindChild("Base/Stars/04")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.FindChild("Base/Stars/05")).gameObject.SetActive(false);
+            base.transform.FindChild("Base/Stars/01").gameObject.SetActive(false);
+            base.transform.FindChild("Base/Stars/02").gameObject.SetActive(false);
+            base.transform.FindChild("Base/Stars/03").gameObject.SetActive(false);
+            base.transform.FindChild("Base/Stars/04").gameObject.SetActive(false);
+            base.transform.FindChild("Base/Stars/05").gameObject.SetActive(false);
             // Grade 1 to 5 shows that many stars. Any other grade leaves all five hidden.
             if (info.Grade == 1) {
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/01")).gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/01").gameObject.SetActive(true);
             }
             else if (info.Grade == 2) {
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/01")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/02")).gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/01").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/02").gameObject.SetActive(true);
             }
             else if (info.Grade == 3) {
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/01")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/02")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/03")).gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/01").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/02").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/03").gameObject.SetActive(true);
             }
             else if (info.Grade == 4) {
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/01")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/02")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/03")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/04")).gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/01").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/02").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/03").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/04").gameObject.SetActive(true);
             }
             else if (info.Grade == 5) {
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/01")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/02")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/03")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/04")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Base/Stars/05")).gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/01").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/02").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/03").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/04").gameObject.SetActive(true);
+                base.transform.FindChild("Base/Stars/05").gameObject.SetActive(true);
             }
             // Button02 appears only when idle, Button03 and Button05 only while searching, and
             // Button04 only when locked. These match the start, cancel or quick-complete, and
             // unlock actions.
             if (m_State == 0) {
-                ((UnityEngine.Component)base.transform.FindChild("Button02")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Button03")).gameObject.SetActive(false);
-                ((UnityEngine.Component)base.transform.FindChild("Button04")).gameObject.SetActive(false);
-                ((UnityEngine.Component)base.transform.FindChild("Button05")).gameObject.SetActive(false);
+                base.transform.FindChild("Button02").gameObject.SetActive(true);
+                base.transform.FindChild("Button03").gameObject.SetActive(false);
+                base.transform.FindChild("Button04").gameObject.SetActive(false);
+                base.transform.FindChild("Button05").gameObject.SetActive(false);
                 // SearchTime is in minutes and is shown as zero-padded hours and minutes. For
                 // example, 95 gives "01" and "35". Hours of 100 or more are not padded and show as
                 // three digits.
@@ -169,22 +169,22 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
                 if (Min < 10) {
                     Min2 = "0" + Min.ToString();
                 }
-                ((UnityEngine.Component)base.transform.Find("Base/Label_CompleteTime")).gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25149, 0, new string[]{
+                base.transform.Find("Base/Label_CompleteTime").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25149, 0, new string[]{
                     Hour2,
                     Min2
                 });
             }
             else if (m_State == 1) {
-                ((UnityEngine.Component)base.transform.FindChild("Button02")).gameObject.SetActive(false);
-                ((UnityEngine.Component)base.transform.FindChild("Button03")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Button04")).gameObject.SetActive(false);
-                ((UnityEngine.Component)base.transform.FindChild("Button05")).gameObject.SetActive(true);
+                base.transform.FindChild("Button02").gameObject.SetActive(false);
+                base.transform.FindChild("Button03").gameObject.SetActive(true);
+                base.transform.FindChild("Button04").gameObject.SetActive(false);
+                base.transform.FindChild("Button05").gameObject.SetActive(true);
             }
             else if (m_State == -1) {
-                ((UnityEngine.Component)base.transform.FindChild("Button02")).gameObject.SetActive(false);
-                ((UnityEngine.Component)base.transform.FindChild("Button03")).gameObject.SetActive(false);
-                ((UnityEngine.Component)base.transform.FindChild("Button04")).gameObject.SetActive(true);
-                ((UnityEngine.Component)base.transform.FindChild("Button05")).gameObject.SetActive(false);
+                base.transform.FindChild("Button02").gameObject.SetActive(false);
+                base.transform.FindChild("Button03").gameObject.SetActive(false);
+                base.transform.FindChild("Button04").gameObject.SetActive(true);
+                base.transform.FindChild("Button05").gameObject.SetActive(false);
                 // Same formatting as the idle case, so a locked region still shows how long its
                 // search would take.
                 int SearchTime2 = info.SearchTime;
@@ -198,7 +198,7 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
                 if (Min3 < 10) {
                     Min4 = "0" + Min3.ToString();
                 }
-                ((UnityEngine.Component)base.transform.Find("Base/Label_CompleteTime")).gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25149, 0, new string[]{
+                base.transform.Find("Base/Label_CompleteTime").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25149, 0, new string[]{
                     Hour4,
                     Min4
                 });
@@ -206,9 +206,9 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
         }
     }
     private void SetPredictResult() {
-        ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar01/02")).GetComponent<UISprite>().fillAmount = 0f;
-        ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar02/02")).GetComponent<UISprite>().fillAmount = 0f;
-        ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar03/02")).GetComponent<UISprite>().fillAmount = 0f;
+        base.transform.Find("Base/Bars/Bar01/02").GetComponent<UISprite>().fillAmount = 0f;
+        base.transform.Find("Base/Bars/Bar02/02").GetComponent<UISprite>().fillAmount = 0f;
+        base.transform.Find("Base/Bars/Bar03/02").GetComponent<UISprite>().fillAmount = 0f;
         // The bars stay empty unless the region is idle or searching and a dog is selected with
         // entries in both the player's list and the dog table.
         if (m_State == 0 || m_State == 1) {
@@ -226,37 +226,37 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
                         // Star02 is zero, or Star02 equals Star03, the division gives NaN or
                         // Infinity.
                         if (gold < regionInfo.GoldStar02) {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar01/02")).GetComponent<UISprite>().fillAmount = 0.65f * (gold / regionInfo.GoldStar02);
+                            base.transform.Find("Base/Bars/Bar01/02").GetComponent<UISprite>().fillAmount = 0.65f * (gold / regionInfo.GoldStar02);
                         }
                         else if (gold < regionInfo.GoldStar03) {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar01/02")).GetComponent<UISprite>().fillAmount = 0.65f + 0.35f * ((gold - regionInfo.GoldStar02) / (regionInfo.GoldStar03 - regionInfo.GoldStar02));
+                            base.transform.Find("Base/Bars/Bar01/02").GetComponent<UISprite>().fillAmount = 0.65f + 0.35f * ((gold - regionInfo.GoldStar02) / (regionInfo.GoldStar03 - regionInfo.GoldStar02));
                         }
                         else {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar01/02")).GetComponent<UISprite>().fillAmount = 1f;
+                            base.transform.Find("Base/Bars/Bar01/02").GetComponent<UISprite>().fillAmount = 1f;
                         }
                         // Weapon bar, using the same 65/35 split against WeaponStar02 and
                         // WeaponStar03.
                         float weapon = dogInfo.GetAllWeaponAbility(m_RegionNo);
                         if (weapon < regionInfo.WeaponStar02) {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar02/02")).GetComponent<UISprite>().fillAmount = 0.65f * (weapon / regionInfo.WeaponStar02);
+                            base.transform.Find("Base/Bars/Bar02/02").GetComponent<UISprite>().fillAmount = 0.65f * (weapon / regionInfo.WeaponStar02);
                         }
                         else if (weapon < regionInfo.WeaponStar03) {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar02/02")).GetComponent<UISprite>().fillAmount = 0.65f + 0.35f * ((weapon - regionInfo.WeaponStar02) / (regionInfo.WeaponStar03 - regionInfo.WeaponStar02));
+                            base.transform.Find("Base/Bars/Bar02/02").GetComponent<UISprite>().fillAmount = 0.65f + 0.35f * ((weapon - regionInfo.WeaponStar02) / (regionInfo.WeaponStar03 - regionInfo.WeaponStar02));
                         }
                         else {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar02/02")).GetComponent<UISprite>().fillAmount = 1f;
+                            base.transform.Find("Base/Bars/Bar02/02").GetComponent<UISprite>().fillAmount = 1f;
                         }
                         // Equip bar, using the same 65/35 split against EquipStar02 and
                         // EquipStar03.
                         float equip = dogInfo.GetAllEquipAbility(m_RegionNo);
                         if (equip < regionInfo.EquipStar02) {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar03/02")).GetComponent<UISprite>().fillAmount = 0.65f * (equip / regionInfo.EquipStar02);
+                            base.transform.Find("Base/Bars/Bar03/02").GetComponent<UISprite>().fillAmount = 0.65f * (equip / regionInfo.EquipStar02);
                         }
                         else if (equip < regionInfo.EquipStar03) {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar03/02")).GetComponent<UISprite>().fillAmount = 0.65f + 0.35f * ((equip - regionInfo.EquipStar02) / (regionInfo.EquipStar03 - regionInfo.EquipStar02));
+                            base.transform.Find("Base/Bars/Bar03/02").GetComponent<UISprite>().fillAmount = 0.65f + 0.35f * ((equip - regionInfo.EquipStar02) / (regionInfo.EquipStar03 - regionInfo.EquipStar02));
                         }
                         else {
-                            ((UnityEngine.Component)base.transform.Find("Base/Bars/Bar03/02")).GetComponent<UISprite>().fillAmount = 1f;
+                            base.transform.Find("Base/Bars/Bar03/02").GetComponent<UISprite>().fillAmount = 1f;
                         }
                     }
                 }
@@ -267,14 +267,14 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
         // When idle, the select slot is shown until a dog is chosen. The block at the end then
         // swaps it for the dog card.
         if (m_State == 0) {
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Select")).gameObject.SetActive(true);
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Lock")).gameObject.SetActive(false);
+            base.transform.Find("Base/SelectDog/Dogs").gameObject.SetActive(false);
+            base.transform.Find("Base/SelectDog/Select").gameObject.SetActive(true);
+            base.transform.Find("Base/SelectDog/Lock").gameObject.SetActive(false);
         }
         else if (m_State == 1) {
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs")).gameObject.SetActive(true);
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Select")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Lock")).gameObject.SetActive(false);
+            base.transform.Find("Base/SelectDog/Dogs").gameObject.SetActive(true);
+            base.transform.Find("Base/SelectDog/Select").gameObject.SetActive(false);
+            base.transform.Find("Base/SelectDog/Lock").gameObject.SetActive(false);
             MyDogSearchInfo.DogSearchInfo searchInfo = DataManager.Instance().m_MyDogSearchInfo.GetSearchInfoByRegionNo(m_RegionNo);
             if (searchInfo != null) {
                 // Remaining time in seconds of game time. A search that is already past its
@@ -301,16 +301,16 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
                 if (Min < 10) {
                     Min2 = "0" + Min.ToString();
                 }
-                ((UnityEngine.Component)base.transform.Find("Base/Label_CompleteTime")).gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25150, 0, new string[]{
+                base.transform.Find("Base/Label_CompleteTime").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25150, 0, new string[]{
                     Hour2,
                     Min2
                 });
             }
         }
         else if (m_State == -1) {
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Select")).gameObject.SetActive(false);
-            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Lock")).gameObject.SetActive(true);
+            base.transform.Find("Base/SelectDog/Dogs").gameObject.SetActive(false);
+            base.transform.Find("Base/SelectDog/Select").gameObject.SetActive(false);
+            base.transform.Find("Base/SelectDog/Lock").gameObject.SetActive(true);
         }
         // Runs for any state with a dog selected. It replaces the select slot with the dog card,
         // so it must come after the state block above.
@@ -319,39 +319,39 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
             if (dogInfo != null) {
                 SearchDogTable.DogInfo info = ObjectManagerScript.SearchDogTableScript.GetDogInfoBySN(dogInfo.DogSN);
                 if (info != null) {
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs")).gameObject.SetActive(true);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Select")).gameObject.SetActive(false);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/DogIcon")).GetComponent<UISprite>().spriteName = info.spriteName;
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/DogIcon")).GetComponent<UISprite>().MakePixelPerfect();
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality01")).gameObject.SetActive(false);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality02")).gameObject.SetActive(false);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality03")).gameObject.SetActive(false);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality04")).gameObject.SetActive(false);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality0" + dogInfo.Grade)).gameObject.SetActive(true);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality0" + dogInfo.Grade + "/Label_Name")).gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25143, info.DogSN);
-                    ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Label_Exp")).gameObject.GetComponent<UILabel>().text = (LocalizationTable.GetLocalizationText(2014, 0) + " ") + dogInfo.GetDogLv().ToString();
+                    base.transform.Find("Base/SelectDog/Dogs").gameObject.SetActive(true);
+                    base.transform.Find("Base/SelectDog/Select").gameObject.SetActive(false);
+                    base.transform.Find("Base/SelectDog/Dogs/DogIcon").GetComponent<UISprite>().spriteName = info.spriteName;
+                    base.transform.Find("Base/SelectDog/Dogs/DogIcon").GetComponent<UISprite>().MakePixelPerfect();
+                    base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality01").gameObject.SetActive(false);
+                    base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality02").gameObject.SetActive(false);
+                    base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality03").gameObject.SetActive(false);
+                    base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality04").gameObject.SetActive(false);
+                    base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality0" + dogInfo.Grade).gameObject.SetActive(true);
+                    base.transform.Find("Base/SelectDog/Dogs/Labels/LabelQuality0" + dogInfo.Grade + "/Label_Name").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25143, info.DogSN);
+                    base.transform.Find("Base/SelectDog/Dogs/Label_Exp").gameObject.GetComponent<UILabel>().text = (LocalizationTable.GetLocalizationText(2014, 0) + " ") + dogInfo.GetDogLv().ToString();
                     // Special ability value 0 means no ability, so its icon is hidden. If a
                     // nonzero ability is missing from the table, the icon is left as it was.
-                    if ((int)dogInfo.GetSpecialAbility01() == 0) {
-                        ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/01")).gameObject.SetActive(false);
+                    if (dogInfo.GetSpecialAbility01() == 0) {
+                        base.transform.Find("Base/SelectDog/Dogs/Icon/01").gameObject.SetActive(false);
                     }
                     else {
                         SearchDogTable.DogAbilityDesc ability = ObjectManagerScript.SearchDogTableScript.GetAbilityInfo((int)dogInfo.GetSpecialAbility01());
                         if (ability != null) {
-                            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/01")).gameObject.SetActive(true);
-                            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/01")).GetComponent<UISprite>().spriteName = ability.IconNameMini;
-                            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/01")).GetComponent<UISprite>().MakePixelPerfect();
+                            base.transform.Find("Base/SelectDog/Dogs/Icon/01").gameObject.SetActive(true);
+                            base.transform.Find("Base/SelectDog/Dogs/Icon/01").GetComponent<UISprite>().spriteName = ability.IconNameMini;
+                            base.transform.Find("Base/SelectDog/Dogs/Icon/01").GetComponent<UISprite>().MakePixelPerfect();
                         }
                     }
-                    if ((int)dogInfo.GetSpecialAbility02() == 0) {
-                        ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/02")).gameObject.SetActive(false);
+                    if (dogInfo.GetSpecialAbility02() == 0) {
+                        base.transform.Find("Base/SelectDog/Dogs/Icon/02").gameObject.SetActive(false);
                     }
                     else {
                         SearchDogTable.DogAbilityDesc ability2 = ObjectManagerScript.SearchDogTableScript.GetAbilityInfo((int)dogInfo.GetSpecialAbility02());
                         if (ability2 != null) {
-                            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/02")).gameObject.SetActive(true);
-                            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/02")).GetComponent<UISprite>().spriteName = ability2.IconNameMini;
-                            ((UnityEngine.Component)base.transform.Find("Base/SelectDog/Dogs/Icon/02")).GetComponent<UISprite>().MakePixelPerfect();
+                            base.transform.Find("Base/SelectDog/Dogs/Icon/02").gameObject.SetActive(true);
+                            base.transform.Find("Base/SelectDog/Dogs/Icon/02").GetComponent<UISprite>().spriteName = ability2.IconNameMini;
+                            base.transform.Find("Base/SelectDog/Dogs/Icon/02").GetComponent<UISprite>().MakePixelPerfect();
                         }
                     }
                 }
@@ -614,7 +614,7 @@ public class UIEHPopupSearchingRegion : UIEventHandler {
                 if (Min < 10) {
                     Min2 = "0" + Min.ToString();
                 }
-                ((UnityEngine.Component)base.transform.Find("Base/Label_CompleteTime")).gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25150, 0, new string[]{
+                base.transform.Find("Base/Label_CompleteTime").gameObject.GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25150, 0, new string[]{
                     Hour2,
                     Min2
                 });

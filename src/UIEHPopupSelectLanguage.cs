@@ -56,7 +56,7 @@ public class UIEHPopupSelectLanguage : UIEventHandler
 		kGameManager.m_SelectLanguage = true;
 
         // 선택을 한 상태로 만든다.
-        DataManager.Instance().m_MyLocalData.m_Data.SelectLanguage = (int)1;
+        DataManager.Instance().m_MyLocalData.m_Data.SelectLanguage = 1;
 		DataManager.Instance().m_MyLocalData.Write();
 
 		// Option File

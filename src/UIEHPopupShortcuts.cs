@@ -272,7 +272,7 @@ public class UIEHPopupShortcuts : UIEventHandler
 					MyMissionInfo.MissionProcessState state = DataManager.Instance().m_MyMissionInfo.GetType_MissionState_Mission(WorldNum,Act,MissionIndex,Mode);
 					// Play_Wait or a zero state counts as not yet reachable, so the reward is
 					// locked.
-					if(state == MyMissionInfo.MissionProcessState.Play_Wait || (int)state == 0)
+					if(state == MyMissionInfo.MissionProcessState.Play_Wait || state == 0)
 					{
 						m_LockList.Add(List[i]);
 						list.Remove(List[i]);

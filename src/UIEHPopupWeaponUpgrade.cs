@@ -1569,7 +1569,7 @@ public class UIEHPopupWeaponUpgrade : UIEventHandler
 
         float WaitTime = 0;
         // Mode value 0 uses the Skill move clips. All other modes use the plain move clips.
-        if ((int)m_Type == 0)
+        if (m_Type == 0)
         {
             if (TotalCount == 1)
             {

@@ -1232,7 +1232,7 @@ public class UIEHPopupWeaponUpgradeGlobal : UIEventHandler
                         UI_SlotGun.transform.FindChild("MainWeaponInfo 01/Button/Weapon01_skill/Skill_0" + (i + 1) + "/skill").gameObject.SetActive(false);
                         UI_SlotGun.transform.FindChild("MainWeaponInfo 01/Button/Weapon01_skill/Skill_0" + (i + 1) + "/SkillLock").gameObject.SetActive(true);
                     }
-                    else if ((int)info.Ability[i] == 0)
+                    else if (info.Ability[i] == 0)
                     {
                         UI_SlotGun.transform.FindChild("MainWeaponInfo 01/Button/Weapon01_skill/Skill_0" + (i + 1) + "/skill").gameObject.SetActive(false);
                         UI_SlotGun.transform.FindChild("MainWeaponInfo 01/Button/Weapon01_skill/Skill_0" + (i + 1) + "/SkillLock").gameObject.SetActive(false);

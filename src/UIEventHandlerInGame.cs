@@ -761,7 +761,7 @@ public class UIEventHandlerInGame : UIEventHandler
 		//PVP와 무한모드에서는 자동으로 재장전이 이뤄짐.
 		if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_PVP ||
 		    DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_INFINITY) {
-			UI_PVP_BulletGage.GetComponent<UISlider>().value = (float)CurrentBullet / (float)MaxMagazine;
+			UI_PVP_BulletGage.GetComponent<UISlider>().value = CurrentBullet / (float)MaxMagazine;
 		}
 		else {
 			UI_Reload_Bullet_Count.GetComponent<UILabel>().text = CurrentBullet.ToString();	
@@ -771,7 +771,7 @@ public class UIEventHandlerInGame : UIEventHandler
 			ChangeBulletImage(m_CurrentBulletState);
 			
 			if (MaxMagazine != 0) {
-				UI_Reload_Bullet_ProcessBar.GetComponent<UISprite>().fillAmount = (float)CurrentBullet / (float)MaxMagazine;
+				UI_Reload_Bullet_ProcessBar.GetComponent<UISprite>().fillAmount = CurrentBullet / (float)MaxMagazine;
 			}
 		}
 	}

@@ -371,7 +371,7 @@ public class UIGameResult : UIEventHandler
         }
         else
         {
-            transform.FindChild("Base/Right/exp_bar/Exp_bar_fill").GetComponent<UIProgressBar>().value = (float)(CharacterInfo.Exp.MyVar - CharacterExpInfo.MinExp) / (float)(CharacterExpInfo.MaxExp - CharacterExpInfo.MinExp) ;
+            transform.FindChild("Base/Right/exp_bar/Exp_bar_fill").GetComponent<UIProgressBar>().value = (CharacterInfo.Exp.MyVar - CharacterExpInfo.MinExp) / (float)(CharacterExpInfo.MaxExp - CharacterExpInfo.MinExp) ;
             transform.FindChild("Base/Right/exp_bar/Label_max").gameObject.SetActive(false);
             transform.FindChild("Base/Right/exp_bar/Label").GetComponent<UILabel>().text = (CharacterInfo.Exp.MyVar - CharacterExpInfo.MinExp).ToString() + "/" + (CharacterExpInfo.MaxExp - CharacterExpInfo.MinExp).ToString();
             if (DataManager.Instance().m_MyGameResultManager.IsCharacterLvUp() == true)
@@ -967,7 +967,7 @@ public class UIGameResult : UIEventHandler
         float showTime = 0.5f;
 
         int StartNum = 0;
-        int AddNum = (int)((float)(Number - StartNum) / (60f * showTime));
+        int AddNum = (int)((Number - StartNum) / (60f * showTime));
 
         // When Number is below 30 the step rounds down to 0. Using Number itself makes the label
         // jump straight to the final value instead of never reaching it. Number 0 gives a step of
@@ -2001,7 +2001,7 @@ public class UIGameResult : UIEventHandler
         }
 
         PrevFriendPoint = PrevFriendPoint % 100;
-        obj.transform.FindChild("HelpPointPanel/Progress Bar/Foreground").gameObject.GetComponent<UISprite>().fillAmount = (float)(PrevFriendPoint) / 100F;
+        obj.transform.FindChild("HelpPointPanel/Progress Bar/Foreground").gameObject.GetComponent<UISprite>().fillAmount = PrevFriendPoint / 100F;
         obj.transform.FindChild("HelpPointPanel/Label_Add").GetComponent<UILabel>().text = string.Empty;
     }
 
@@ -2479,7 +2479,7 @@ public class UIGameResult : UIEventHandler
             ShowPVPRewardItemBox();
             // Waits 0.8 s per reward box so the box animation can play. For example, 3 boxes wait
             // 2.4 s.
-            yield return new WaitForSeconds(((float)m_BoxTotalCount * 0.8f));
+            yield return new WaitForSeconds((m_BoxTotalCount * 0.8f));
         }
 
 

@@ -165,7 +165,7 @@ public class UIFriendGun : UIScrollItem
 		{
 			// The rounding is away from zero, so a damage of 12.5 shows as 13, not the banker's
 			// 12.
-			int		Damage = (int)System.Math.Round( ObjectManagerScript.GunListScript.GetUIDamage(Info.WeaponSN, (int)Info.WeaponLevel, TempWeaponInfo.Category, Info.TranscendLv, Info.TranscendValue), MidpointRounding.AwayFromZero);
+			int		Damage = (int)System.Math.Round( ObjectManagerScript.GunListScript.GetUIDamage(Info.WeaponSN, Info.WeaponLevel, TempWeaponInfo.Category, Info.TranscendLv, Info.TranscendValue), MidpointRounding.AwayFromZero);
 
 			
 			transform.Find( "Base/Weapon/LabelQuality01" ).gameObject.SetActive(false);
@@ -515,7 +515,7 @@ public class UIGotWeapon : BaseBehaviour
 			{
 				transform.Find("Base/Label_Support1" ).gameObject.GetComponent<UILabel>().text = string.Empty;
 				transform.Find("Base/Weapon01_skill/Skill_01/skill").gameObject.SetActive(false);
-				if ( 0 == (int)weapon.Ability[0] )
+				if ( 0 == weapon.Ability[0])
 				{
 					transform.Find("Base/Weapon01_skill/Skill_01/SkillLock").gameObject.SetActive(false);
 				}
@@ -541,7 +541,7 @@ public class UIGotWeapon : BaseBehaviour
 			{
 				transform.Find("Base/Label_Support2" ).gameObject.GetComponent<UILabel>().text = string.Empty;
 				transform.Find("Base/Weapon01_skill/Skill_02/skill" ).gameObject.SetActive(false);
-				if ( 0 == (int)weapon.Ability[1] )
+				if ( 0 == weapon.Ability[1])
 				{
 					transform.Find("Base/Weapon01_skill/Skill_02/SkillLock").gameObject.SetActive(false);
 				}

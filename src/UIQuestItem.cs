@@ -43,9 +43,9 @@ public class UIQuestItem : UIScrollItem
 		m_QuestNo 	= QuestNo;
 		
 		
-		((UILabel)transform.FindChild("Label_Name").GetComponent<UILabel>()).text = string.Empty;
-		((GameObject)transform.FindChild("Label_Name_Complete").gameObject).SetActive(true);
-		((UILabel)transform.FindChild("Label_Name_Complete").GetComponent<UILabel>()).text = string.Empty;
+		transform.FindChild("Label_Name").GetComponent<UILabel>().text = string.Empty;
+		transform.FindChild("Label_Name_Complete").gameObject.SetActive(true);
+		transform.FindChild("Label_Name_Complete").GetComponent<UILabel>().text = string.Empty;
 		
 		QuestTable.QuestInfo pQuestInfo = null;
 		
@@ -59,7 +59,7 @@ public class UIQuestItem : UIScrollItem
 			
 			pMyQuestInfo = DataManager.Instance().m_MyQuestList.GetDailyQuestInfo(pQuestInfo.QuestNo);
 			
-			((GameObject)transform.FindChild("But_facebook").gameObject).SetActive(false);
+			transform.FindChild("But_facebook").gameObject.SetActive(false);
 		}
 		else if(m_Type == 1)
 		{
@@ -67,9 +67,9 @@ public class UIQuestItem : UIScrollItem
 			
 			pMyQuestInfo = DataManager.Instance().m_MyQuestList.GetTotalQuestInfo(pQuestInfo.QuestNo);
 			
-			((GameObject)transform.FindChild("But_facebook").gameObject).SetActive(true);
-			((GameObject)transform.FindChild("But_facebook/But_Nor").gameObject).SetActive(false);
-			((GameObject)transform.FindChild("But_facebook/But_Down").gameObject).SetActive(true);
+			transform.FindChild("But_facebook").gameObject.SetActive(true);
+			transform.FindChild("But_facebook/But_Nor").gameObject.SetActive(false);
+			transform.FindChild("But_facebook/But_Down").gameObject.SetActive(true);
 		}
 		
 		// If either the table entry or the player's progress entry is missing, the row keeps the
@@ -79,32 +79,32 @@ public class UIQuestItem : UIScrollItem
 			if(pMyQuestInfo.Complete == true)
 			{
 				// 미션 완료 상태
-				((UILabel)transform.FindChild("Label_Name").GetComponent<UILabel>()).text = string.Empty;
-				((UILabel)transform.FindChild("Label_Name_Complete").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(21001, pQuestInfo.QuestNo);
-				((GameObject)transform.FindChild("Base_BG01").gameObject).SetActive(false);
-				((GameObject)transform.FindChild("Base_BG02").gameObject).SetActive(true);
-				((GameObject)transform.FindChild("Base_white01").gameObject).SetActive(false);
-				((GameObject)transform.FindChild("Base_white02").gameObject).SetActive(true);
+				transform.FindChild("Label_Name").GetComponent<UILabel>().text = string.Empty;
+				transform.FindChild("Label_Name_Complete").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(21001, pQuestInfo.QuestNo);
+				transform.FindChild("Base_BG01").gameObject.SetActive(false);
+				transform.FindChild("Base_BG02").gameObject.SetActive(true);
+				transform.FindChild("Base_white01").gameObject.SetActive(false);
+				transform.FindChild("Base_white02").gameObject.SetActive(true);
 				
-				((GameObject)transform.FindChild("Button_Complete").gameObject).SetActive(true);
-				((GameObject)transform.FindChild("Button_Reward").gameObject).SetActive(false);
+				transform.FindChild("Button_Complete").gameObject.SetActive(true);
+				transform.FindChild("Button_Reward").gameObject.SetActive(false);
 				
-				((UILabel)transform.FindChild("Quest_Count").GetComponent<UILabel>()).text = string.Empty;
+				transform.FindChild("Quest_Count").GetComponent<UILabel>().text = string.Empty;
 				
-				((GameObject)transform.FindChild("But_facebook/But_Nor").gameObject).SetActive(false);
-				((GameObject)transform.FindChild("But_facebook/But_Down").gameObject).SetActive(true);
+				transform.FindChild("But_facebook/But_Nor").gameObject.SetActive(false);
+				transform.FindChild("But_facebook/But_Down").gameObject.SetActive(true);
 			}
 			else
 			{
 				// 미션 진행중
-				((UILabel)transform.FindChild("Label_Name").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(21001, pQuestInfo.QuestNo);
-				((UILabel)transform.FindChild("Label_Name_Complete").GetComponent<UILabel>()).text = string.Empty;
-				((GameObject)transform.FindChild("Base_BG01").gameObject).SetActive(true);
-				((GameObject)transform.FindChild("Base_BG02").gameObject).SetActive(false);
-				((GameObject)transform.FindChild("Base_white01").gameObject).SetActive(true);
-				((GameObject)transform.FindChild("Base_white02").gameObject).SetActive(false);
+				transform.FindChild("Label_Name").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(21001, pQuestInfo.QuestNo);
+				transform.FindChild("Label_Name_Complete").GetComponent<UILabel>().text = string.Empty;
+				transform.FindChild("Base_BG01").gameObject.SetActive(true);
+				transform.FindChild("Base_BG02").gameObject.SetActive(false);
+				transform.FindChild("Base_white01").gameObject.SetActive(true);
+				transform.FindChild("Base_white02").gameObject.SetActive(false);
 				
-				((GameObject)transform.FindChild("Button_Complete").gameObject).SetActive(false);
+				transform.FindChild("Button_Complete").gameObject.SetActive(false);
 				
 				
 				// Claimable once progress reaches the target, e.g. target 5 with progress 5 or 7;
@@ -112,56 +112,56 @@ public class UIQuestItem : UIScrollItem
 				// 3 of 5, the label reads "3/5".
 				if(pQuestInfo.Record <= pMyQuestInfo.Record2.MyVar)
 				{
-					((GameObject)transform.FindChild("Button_Reward").gameObject).SetActive(true);
-					((UILabel)transform.FindChild("Quest_Count").GetComponent<UILabel>()).text = string.Empty;
-					((GameObject)transform.FindChild("But_facebook/But_Nor").gameObject).SetActive(true);
-					((GameObject)transform.FindChild("But_facebook/But_Down").gameObject).SetActive(false);
+					transform.FindChild("Button_Reward").gameObject.SetActive(true);
+					transform.FindChild("Quest_Count").GetComponent<UILabel>().text = string.Empty;
+					transform.FindChild("But_facebook/But_Nor").gameObject.SetActive(true);
+					transform.FindChild("But_facebook/But_Down").gameObject.SetActive(false);
 				}
 				else
 				{
-					((GameObject)transform.FindChild("Button_Reward").gameObject).SetActive(false);
-					((UILabel)transform.FindChild("Quest_Count").GetComponent<UILabel>()).text = pMyQuestInfo.Record2.MyVar.ToString() + "/" + pQuestInfo.Record.ToString();
+					transform.FindChild("Button_Reward").gameObject.SetActive(false);
+					transform.FindChild("Quest_Count").GetComponent<UILabel>().text = pMyQuestInfo.Record2.MyVar.ToString() + "/" + pQuestInfo.Record.ToString();
 				}				
 			}
 				
 			// 보상 정보 표시
-			((UILabel)transform.FindChild("Amount").GetComponent<UILabel>()).text = pQuestInfo.Amount.ToString();
+			transform.FindChild("Amount").GetComponent<UILabel>().text = pQuestInfo.Amount.ToString();
 			// Reward types other than water, gold and weapon box leave the icon in whatever state
 			// the reused row last had.
 			if(pQuestInfo.ItemType == CommonDefine.ItemTypeDef.WATER)
 			{
-				((GameObject)transform.FindChild("Icon/Icon").gameObject).SetActive(true);
-				((UISprite)transform.FindChild("Icon/Icon").GetComponent<UISprite>()).spriteName = ObjectManagerScript.ProductTableScript.GetItemIconInfo(CommonDefine.ItemIconTypeDef.WATER);
-				((UISprite)transform.FindChild("Icon/Icon").GetComponent<UISprite>()).MakePixelPerfect();
+				transform.FindChild("Icon/Icon").gameObject.SetActive(true);
+				transform.FindChild("Icon/Icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.ProductTableScript.GetItemIconInfo(CommonDefine.ItemIconTypeDef.WATER);
+				transform.FindChild("Icon/Icon").GetComponent<UISprite>().MakePixelPerfect();
 				
-				((UILabel)transform.FindChild("Icon/Label").GetComponent<UILabel>()).text = string.Empty;
+				transform.FindChild("Icon/Label").GetComponent<UILabel>().text = string.Empty;
 			}
 			else if(pQuestInfo.ItemType == CommonDefine.ItemTypeDef.GOLD)
 			{															   
-				((GameObject)transform.FindChild("Icon/Icon").gameObject).SetActive(true);
-				((UISprite)transform.FindChild("Icon/Icon").GetComponent<UISprite>()).spriteName = ObjectManagerScript.ProductTableScript.GetItemIconInfo(CommonDefine.ItemIconTypeDef.GOLD);
-				((UISprite)transform.FindChild("Icon/Icon").GetComponent<UISprite>()).MakePixelPerfect();
+				transform.FindChild("Icon/Icon").gameObject.SetActive(true);
+				transform.FindChild("Icon/Icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.ProductTableScript.GetItemIconInfo(CommonDefine.ItemIconTypeDef.GOLD);
+				transform.FindChild("Icon/Icon").GetComponent<UISprite>().MakePixelPerfect();
 				
-				((UILabel)transform.FindChild("Icon/Label").GetComponent<UILabel>()).text = string.Empty;
+				transform.FindChild("Icon/Label").GetComponent<UILabel>().text = string.Empty;
 			}
 			else if(pQuestInfo.ItemType == CommonDefine.ItemTypeDef.WEAPON_BOX)
 			{
-				((GameObject)transform.FindChild("Icon/Icon").gameObject).SetActive(true);
-				((UISprite)transform.FindChild("Icon/Icon").GetComponent<UISprite>()).spriteName = ObjectManagerScript.ProductTableScript.GetItemIconInfo(CommonDefine.ItemIconTypeDef.WEAPONBOX);
-				((UISprite)transform.FindChild("Icon/Icon").GetComponent<UISprite>()).MakePixelPerfect();
+				transform.FindChild("Icon/Icon").gameObject.SetActive(true);
+				transform.FindChild("Icon/Icon").GetComponent<UISprite>().spriteName = ObjectManagerScript.ProductTableScript.GetItemIconInfo(CommonDefine.ItemIconTypeDef.WEAPONBOX);
+				transform.FindChild("Icon/Icon").GetComponent<UISprite>().MakePixelPerfect();
 				
-				((UILabel)transform.FindChild("Icon/Label").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(25048, 0);
+				transform.FindChild("Icon/Label").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(25048, 0);
 			}
 			
 			// 퀘스트 대상 아이콘 표시
-			((GameObject)transform.FindChild("Icon_Quest/Icon_Main").gameObject).SetActive(false);
+			transform.FindChild("Icon_Quest/Icon_Main").gameObject.SetActive(false);
 			// Record types 1001 to 1005 show no target icon; every other type uses the icon name
 			// from the quest table.
 			if(!(pQuestInfo.RecordType >= 1001 && pQuestInfo.RecordType <= 1005))
 			{
-				((GameObject)transform.FindChild("Icon_Quest/Icon_Main").gameObject).SetActive(true);
-				((UISprite)transform.FindChild("Icon_Quest/Icon_Main").GetComponent<UISprite>()).spriteName = pQuestInfo.IconName;
-				((UISprite)transform.FindChild("Icon_Quest/Icon_Main").GetComponent<UISprite>()).MakePixelPerfect();
+				transform.FindChild("Icon_Quest/Icon_Main").gameObject.SetActive(true);
+				transform.FindChild("Icon_Quest/Icon_Main").GetComponent<UISprite>().spriteName = pQuestInfo.IconName;
+				transform.FindChild("Icon_Quest/Icon_Main").GetComponent<UISprite>().MakePixelPerfect();
 			}
 		}
 	}
@@ -248,20 +248,20 @@ public class UIQuestItem : UIScrollItem
 		if(pQuestInfo != null)
 		{
 			// 미션 완료 상태
-			((UILabel)transform.FindChild("Label_Name").GetComponent<UILabel>()).text = string.Empty;
-			((UILabel)transform.FindChild("Label_Name_Complete").GetComponent<UILabel>()).text = LocalizationTable.GetLocalizationText(21001, pQuestInfo.QuestNo);
-			((GameObject)transform.FindChild("Base_BG01").gameObject).SetActive(false);
-			((GameObject)transform.FindChild("Base_BG02").gameObject).SetActive(true);
-			((GameObject)transform.FindChild("Base_white01").gameObject).SetActive(false);
-			((GameObject)transform.FindChild("Base_white02").gameObject).SetActive(true);
+			transform.FindChild("Label_Name").GetComponent<UILabel>().text = string.Empty;
+			transform.FindChild("Label_Name_Complete").GetComponent<UILabel>().text = LocalizationTable.GetLocalizationText(21001, pQuestInfo.QuestNo);
+			transform.FindChild("Base_BG01").gameObject.SetActive(false);
+			transform.FindChild("Base_BG02").gameObject.SetActive(true);
+			transform.FindChild("Base_white01").gameObject.SetActive(false);
+			transform.FindChild("Base_white02").gameObject.SetActive(true);
 			
-			((GameObject)transform.FindChild("Button_Complete").gameObject).SetActive(true);
-			((GameObject)transform.FindChild("Button_Reward").gameObject).SetActive(false);
+			transform.FindChild("Button_Complete").gameObject.SetActive(true);
+			transform.FindChild("Button_Reward").gameObject.SetActive(false);
 			
-			((UILabel)transform.FindChild("Quest_Count").GetComponent<UILabel>()).text = string.Empty;
+			transform.FindChild("Quest_Count").GetComponent<UILabel>().text = string.Empty;
 
-			((GameObject)transform.FindChild("But_facebook/But_Nor").gameObject).SetActive(false);
-			((GameObject)transform.FindChild("But_facebook/But_Down").gameObject).SetActive(true);
+			transform.FindChild("But_facebook/But_Nor").gameObject.SetActive(false);
+			transform.FindChild("But_facebook/But_Down").gameObject.SetActive(true);
 		}
 	}
 }

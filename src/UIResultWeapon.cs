@@ -144,7 +144,7 @@ public class UIResultWeapon : BaseBehaviour {
                         transform.FindChild("Base/Weapon/Weapon01_skill/Skill_0" + (i + 1) + "/skill").gameObject.SetActive(false);
                         transform.FindChild("Base/Weapon/Weapon01_skill/Skill_0" + (i + 1) + "/SkillLock").gameObject.SetActive(true);
                     }
-                    else if ((int)MyWeapon.Ability[i] == 0)
+                    else if (MyWeapon.Ability[i] == 0)
                     {
                         transform.FindChild("Base/Weapon/Weapon01_skill/Skill_0" + (i + 1) + "/skill").gameObject.SetActive(false);
                         transform.FindChild("Base/Weapon/Weapon01_skill/Skill_0" + (i + 1) + "/SkillLock").gameObject.SetActive(false);

@@ -44,25 +44,25 @@ public class UISearchDog : UIScrollItem
 	{
 		base.Awake();
 		
-		Slot01 = (GameObject)transform.Find("Slot01").gameObject;
-		Slot02 = (GameObject)transform.Find("Slot02").gameObject;
-		Slot03 = (GameObject)transform.Find("Slot03").gameObject;
+		Slot01 = transform.Find("Slot01").gameObject;
+		Slot02 = transform.Find("Slot02").gameObject;
+		Slot03 = transform.Find("Slot03").gameObject;
 		
 		// Screen positions of the two divider lines; a tap is assigned to a slot by comparing its
 		// x against them.
 		m_CheckPos1 = transform.Find("Line1").transform.position;
 		m_CheckPos1 = ObjectManagerScript.CameraUIPopup.WorldToScreenPoint(m_CheckPos1);
 		
-		m_CheckPos2 = ((GameObject)transform.Find("Line2").gameObject).transform.position;
+		m_CheckPos2 = transform.Find("Line2").gameObject.transform.position;
 		m_CheckPos2 = ObjectManagerScript.CameraUIPopup.WorldToScreenPoint(m_CheckPos2);
 		
 		m_IsSearchingNow1 = false;
 		m_IsSearchingNow2 = false;
 		m_IsSearchingNow3 = false;
 		
-		SearchCircle01 = (GameObject)((GameObject)transform.Find("Slot01/Dogs 01/State 01/Loading Ring").gameObject);
-		SearchCircle02 = (GameObject)((GameObject)transform.Find("Slot02/Dogs 01/State 01/Loading Ring").gameObject);
-		SearchCircle03 = (GameObject)((GameObject)transform.Find("Slot03/Dogs 01/State 01/Loading Ring").gameObject);
+		SearchCircle01 = transform.Find("Slot01/Dogs 01/State 01/Loading Ring").gameObject;
+		SearchCircle02 = transform.Find("Slot02/Dogs 01/State 01/Loading Ring").gameObject;
+		SearchCircle03 = transform.Find("Slot03/Dogs 01/State 01/Loading Ring").gameObject;
 	}
 	
 	public override void Initialize ()
@@ -75,7 +75,7 @@ public class UISearchDog : UIScrollItem
 		m_CheckPos1 = transform.Find("Line1").transform.position;
 		m_CheckPos1 = ObjectManagerScript.CameraUIPopup.WorldToScreenPoint(m_CheckPos1);
 		
-		m_CheckPos2 = ((GameObject)transform.Find("Line2").gameObject).transform.position;
+		m_CheckPos2 = transform.Find("Line2").gameObject.transform.position;
 		m_CheckPos2 = ObjectManagerScript.CameraUIPopup.WorldToScreenPoint(m_CheckPos2);
 	}
 
@@ -204,15 +204,15 @@ public class UISearchDog : UIScrollItem
 	{
 		Item.transform.gameObject.SetActive(true);
 		
-		((GameObject)Item.transform.Find("Add Slot").gameObject).SetActive(false);
-		((GameObject)Item.transform.Find("Dogs 01").gameObject).SetActive(false);
-		((GameObject)Item.transform.Find("Empty").gameObject).SetActive(false);
+		Item.transform.Find("Add Slot").gameObject.SetActive(false);
+		Item.transform.Find("Dogs 01").gameObject.SetActive(false);
+		Item.transform.Find("Empty").gameObject.SetActive(false);
 		
 		// Owned dog: the level, icon and skill icons are shown only when both the owned-dog entry
 		// and its table entry are found.
 		if(DogIndex > 0)
 		{
-			((GameObject)Item.transform.Find("Dogs 01").gameObject).SetActive(true);
+			Item.transform.Find("Dogs 01").gameObject.SetActive(true);
 			
 			MyDogList.MYDogInfo pMyDogInfo = DataManager.Instance().m_MyDogList.GetMyDogInfoByIndex(DogIndex);
 			
@@ -222,13 +222,13 @@ public class UISearchDog : UIScrollItem
 				
 				if(pDogInfo != null)
 				{
-					((UILabel)Item.transform.Find("Dogs 01/Lv").gameObject.GetComponent<UILabel>()).text = pMyDogInfo.GetDogLv().ToString();
-					((UISprite)Item.transform.Find("Dogs 01/Dog Icon/Dog Icon").GetComponent<UISprite>()).spriteName = pDogInfo.spriteName;
-					((UISprite)Item.transform.Find("Dogs 01/Dog Icon/Dog Icon").GetComponent<UISprite>()).MakePixelPerfect();
+					Item.transform.Find("Dogs 01/Lv").gameObject.GetComponent<UILabel>().text = pMyDogInfo.GetDogLv().ToString();
+					Item.transform.Find("Dogs 01/Dog Icon/Dog Icon").GetComponent<UISprite>().spriteName = pDogInfo.spriteName;
+					Item.transform.Find("Dogs 01/Dog Icon/Dog Icon").GetComponent<UISprite>().MakePixelPerfect();
 					
 					if(pMyDogInfo.GetSpecialAbility01() == EDogAbility.E_None)
 					{
-						((GameObject)Item.transform.Find("Dogs 01/Skill Icon01").gameObject).SetActive(false);
+						Item.transform.Find("Dogs 01/Skill Icon01").gameObject.SetActive(false);
 					}
 					else
 					{
@@ -236,15 +236,15 @@ public class UISearchDog : UIScrollItem
 						
 						if(pDesc != null)
 						{
-							((GameObject)Item.transform.Find("Dogs 01/Skill Icon01").gameObject).SetActive(true);
-							((UISprite)Item.transform.Find("Dogs 01/Skill Icon01").GetComponent<UISprite>()).spriteName = pDesc.IconNameMini;
-							((UISprite)Item.transform.Find("Dogs 01/Skill Icon01").GetComponent<UISprite>()).MakePixelPerfect();
+							Item.transform.Find("Dogs 01/Skill Icon01").gameObject.SetActive(true);
+							Item.transform.Find("Dogs 01/Skill Icon01").GetComponent<UISprite>().spriteName = pDesc.IconNameMini;
+							Item.transform.Find("Dogs 01/Skill Icon01").GetComponent<UISprite>().MakePixelPerfect();
 						}
 					}
 					
 					if(pMyDogInfo.GetSpecialAbility02() == EDogAbility.E_None)
 					{
-						((GameObject)Item.transform.Find("Dogs 01/Skill Icon02").gameObject).SetActive(false);
+						Item.transform.Find("Dogs 01/Skill Icon02").gameObject.SetActive(false);
 					}
 					else
 					{
@@ -252,9 +252,9 @@ public class UISearchDog : UIScrollItem
 						
 						if(pDesc != null)
 						{
-							((GameObject)Item.transform.Find("Dogs 01/Skill Icon02").gameObject).SetActive(true);
-							((UISprite)Item.transform.Find("Dogs 01/Skill Icon02").GetComponent<UISprite>()).spriteName = pDesc.IconNameMini;
-							((UISprite)Item.transform.Find("Dogs 01/Skill Icon02").GetComponent<UISprite>()).MakePixelPerfect();
+							Item.transform.Find("Dogs 01/Skill Icon02").gameObject.SetActive(true);
+							Item.transform.Find("Dogs 01/Skill Icon02").GetComponent<UISprite>().spriteName = pDesc.IconNameMini;
+							Item.transform.Find("Dogs 01/Skill Icon02").GetComponent<UISprite>().MakePixelPerfect();
 						}
 					}
 					
@@ -262,7 +262,7 @@ public class UISearchDog : UIScrollItem
 					// matching slot here.
 					if(DataManager.Instance().m_MyDogSearchInfo.IsSeachingDog(DogIndex) == true)
 					{
-						((GameObject)Item.transform.Find("Dogs 01/State 01").gameObject).SetActive(true);
+						Item.transform.Find("Dogs 01/State 01").gameObject.SetActive(true);
 						
 						if(Slot01 == Item)
 						{
@@ -279,7 +279,7 @@ public class UISearchDog : UIScrollItem
 					}
 					else
 					{
-						((GameObject)Item.transform.Find("Dogs 01/State 01").gameObject).SetActive(false);
+						Item.transform.Find("Dogs 01/State 01").gameObject.SetActive(false);
 						
 						if(Slot01 == Item)
 						{
@@ -299,11 +299,11 @@ public class UISearchDog : UIScrollItem
 		}
 		else if(DogIndex == -1)
 		{
-			((GameObject)Item.transform.Find("Empty").gameObject).SetActive(true);
+			Item.transform.Find("Empty").gameObject.SetActive(true);
 		}
 		else if(DogIndex == -2)
 		{
-			((GameObject)Item.transform.Find("Add Slot").gameObject).SetActive(true);
+			Item.transform.Find("Add Slot").gameObject.SetActive(true);
 		}
 	}
 	

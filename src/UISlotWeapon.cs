@@ -113,7 +113,7 @@ public class UISlotWeapon : UIScrollItem {
 					else {
 						transform.Find("Weapon01_skill/Skill_0" + (i+1).ToString() + "/skill").gameObject.SetActive(false);
 
-						if((int)gun_info.Ability[i] == 0) {
+						if(gun_info.Ability[i] == 0) {
 							transform.Find("Weapon01_skill/Skill_0" + (i+1).ToString() + "/SkillLock").gameObject.SetActive(false);
 						}
 						else if(gun_info.Ability[i] == EWeaponAbility.E_Lock) {

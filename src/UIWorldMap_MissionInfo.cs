@@ -87,7 +87,7 @@ public class UIWorldMap_MissionInfo : BaseBehaviour {
 	{
 		int RemainTimeToMinutes = ( int )(m_RemainCollectGoldTime/60f);
 		int RemainTimeToHour = ( int )(RemainTimeToMinutes/60f);
-		int RemainTimeSurplusMinuts = (int)(RemainTimeToMinutes%60);
+		int RemainTimeSurplusMinuts = RemainTimeToMinutes % 60;
 		int RemainTimeSurplusSecond = (int)(m_RemainCollectGoldTime%60);
 		
 		string StrRemainTimeToHour = "";

@@ -262,7 +262,7 @@ public class WeaponSelect_Item : UIScrollItem
 
 							transform.Find("Button/Weapon01_skill/Skill_0"+(i+1).ToString()+"/SkillLock").gameObject.SetActive(true);
 						}
-						else if((int)MyWeaponInfo.Ability[i] == 0)
+						else if(MyWeaponInfo.Ability[i] == 0)
 						{
 							transform.Find("Button/Weapon01_skill/Skill_0"+(i+1).ToString()+"/skill").gameObject.SetActive(false);
 

@@ -300,7 +300,7 @@ public class WeaponTranscend_Item : UIScrollItem
                     {
                         Item.transform.Find("Weapon_skill/Skill_0" + (i + 1).ToString() + "/skilllock").gameObject.SetActive(true);
                     }
-                    else if ((int)myWeaponInfo.Ability[i] == 0)
+                    else if (myWeaponInfo.Ability[i] == 0)
                     {
                         Item.transform.Find("Weapon_skill/Skill_0" + (i + 1).ToString() + "/skilllock").gameObject.SetActive(false);
                     }

@@ -381,7 +381,7 @@ public class WeaponUpgrade_Item : UIScrollItem
 					Item.transform.Find("Weapon_skill/Skill_0" + (i+1).ToString() + "/skill").gameObject.GetComponent<UISprite>().spriteName = gunAbilityTable.spriteName;
 					Item.transform.Find("Weapon_skill/Skill_0" + (i+1).ToString() + "/skilllock").gameObject.SetActive(false);
 				}
-				else if ((int)weaponInfo.Ability[i] == 0)
+				else if (weaponInfo.Ability[i] == 0)
 				{
 					Item.transform.Find("Weapon_skill/Skill_0" + (i+1).ToString() + "/skill").gameObject.SetActive(false);
 					Item.transform.Find("Weapon_skill/Skill_0" + (i+1).ToString() + "/skilllock").gameObject.SetActive(false);

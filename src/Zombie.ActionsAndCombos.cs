@@ -21,7 +21,7 @@ public partial class Zombie : Character
 			base.transform.LookAt(Vector3.back);
 			// The normal score is base kill score × (level percent + loop percent) / 100,
 			// truncated. For example 100 × (80 + 20) × 0.01 gives 100.
-			int killScore = (int)((float)GetZombieType().m_KillScore * (((float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
+			int killScore = (int)(GetZombieType().m_KillScore * ((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
 			if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_DEFENCE)
 			{
 				// In defence mode the percent is multiplied in directly with no 0.01 scaling, so
@@ -106,7 +106,7 @@ public partial class Zombie : Character
 				{
 					m_Shadow.SetActive(false);
 				}
-				int smashKillScore = (int)((float)GetZombieType().m_KillScore * (((float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
+				int smashKillScore = (int)(GetZombieType().m_KillScore * ((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
 				if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_DEFENCE)
 				{
 					smashKillScore = (int)((float)GetZombieType().m_KillScore * (float)ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().ZombieScorePercent);
@@ -210,7 +210,7 @@ public partial class Zombie : Character
 		ChangeAction(ActionZombie.EZombieActionType.eActionType_Zombie_HeadDie);
 		ZombieKill(false);
 		m_CurrentHP = 0f;
-		int killScore = (int)((float)GetZombieType().m_KillScore * (((float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
+		int killScore = (int)(GetZombieType().m_KillScore * ((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
 		if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_DEFENCE)
 		{
 			killScore = (int)((float)GetZombieType().m_KillScore * (float)ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().ZombieScorePercent);
@@ -316,7 +316,7 @@ public partial class Zombie : Character
 		}
 		ZombieKill(false);
 		m_CurrentHP = 0f;
-		int killScore = (int)((float)GetZombieType().m_KillScore * (((float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
+		int killScore = (int)(GetZombieType().m_KillScore * ((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
 		if (DataManager.Instance().m_MyGameInfo.m_GameMode == CommonDefine.EGameMode.GAME_MODE_DEFENCE)
 		{
 			killScore = (int)((float)GetZombieType().m_KillScore * (float)ObjectManagerScript.StageManagerScript_Defence.GetLevelInfoValue().ZombieScorePercent);
@@ -422,7 +422,7 @@ public partial class Zombie : Character
 					float bonusKillEnergy = GetZombieType().m_BonusKillEnergy;
 					// The HP gain is the bonus kill energy scaled by the percent for the level
 					// being created. For example 10 × 50 × 0.01 gives 5.
-					bonusKillEnergy *= (float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(ObjectManagerScript.StageManagerScript_Normal.GetCurrentCreateLevelIndex()).ZombieKillEnergyPercent * 0.01f;
+					bonusKillEnergy *= ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(ObjectManagerScript.StageManagerScript_Normal.GetCurrentCreateLevelIndex()).ZombieKillEnergyPercent * 0.01f;
 					dropItem.GetComponent<Item_IncreaseHP>().SetIncreaseHP(bonusKillEnergy, GetZombieType().m_SpiritType, false);
 					dropItem.GetComponent<DropItem>().SetGettingSpeed(1f);
 					dropItem.transform.position = m_Bip01.transform.position;
@@ -439,7 +439,7 @@ public partial class Zombie : Character
 		// The action is forced so each juggle hit restarts DieCombo even while it is already
 		// running.
 		ChangeAction(ActionZombie.EZombieActionType.eActionType_Zombie_DieCombo, true);
-		int killScore = (int)((float)GetZombieType().m_KillScore * (((float)ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
+		int killScore = (int)(GetZombieType().m_KillScore * ((ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) * 0.01f));
 		// While the accumulated combo is running, the score goes into that combo and the quests
 		// instead of the sky combo score shown on screen.
 		if (ObjectManagerScript.PlayerScript.m_AccumulatedComboPlaying)
@@ -453,7 +453,7 @@ public partial class Zombie : Character
 			float msShotBonus = GameObject.Find("_GD_ConfigManager").GetComponent<ConfigScore>().m_MsShotBonus;
 			// The shown combo score is the kill score × the config bonus, rounded half away from
 			// zero. For example 100 × 1.5 gives 150.
-			int comboScore = (int)Math.Round((double)((float)killScore * msShotBonus), 0, MidpointRounding.AwayFromZero);
+			int comboScore = (int)Math.Round((double)(killScore * msShotBonus), 0, MidpointRounding.AwayFromZero);
 			bool isMonster = false;
 			if (m_Kind == Zombie.EZombieKind.eZombieKind_Gargoyle || m_Kind == Zombie.EZombieKind.eZombieKind_Shooter || m_Kind == Zombie.EZombieKind.eZombieKind_DoctorShooter)
 			{
@@ -506,14 +506,14 @@ public partial class Zombie : Character
 			// random sideways spread of ±30% of the force.
 			if (base.transform.position.x <= 0f)
 			{
-				force = (Vector3.left + Vector3.forward) * (float)smashForce;
+				force = (Vector3.left + Vector3.forward) * smashForce;
 			}
 			else
 			{
-				force = (Vector3.right + Vector3.forward) * (float)smashForce;
+				force = (Vector3.right + Vector3.forward) * smashForce;
 			}
 			Vector3 randomOffset;
-			int spread = (int)((float)smashForce * 0.3f);
+			int spread = (int)(smashForce * 0.3f);
 			randomOffset.x = UnityEngine.Random.Range(-spread, spread);
 			randomOffset.y = 0f;
 			randomOffset.z = 0f;

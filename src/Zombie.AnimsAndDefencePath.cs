@@ -82,7 +82,7 @@ public partial class Zombie : Character
 									break;
 								}
 								string objectName = kindAnimation[k].Def_AnimationList[l].ZombieObject.name;
-								string zombieName = ((UnityEngine.Object)base.gameObject).name;
+								string zombieName = gameObject.name;
 								if (objectName.Length < zombieName.Length && objectName == zombieName.Substring(0, objectName.Length))
 								{
 									isOverridden = true;
@@ -97,7 +97,7 @@ public partial class Zombie : Character
 									break;
 								}
 								string objectName = kindAnimation[k].Def_AnimationList[m].ZombieObject.name;
-								string zombieName = ((UnityEngine.Object)base.gameObject).name;
+								string zombieName = gameObject.name;
 								if (objectName.Length < zombieName.Length && objectName == zombieName.Substring(0, objectName.Length))
 								{
 									isOverridden = true;
@@ -115,7 +115,7 @@ public partial class Zombie : Character
 									break;
 								}
 								string objectName = kindAnimation[k].CharacterAnimList[n].ZombieObject.name;
-								string zombieName = ((UnityEngine.Object)base.gameObject).name;
+								string zombieName = gameObject.name;
 								if (objectName.Length < zombieName.Length && objectName == zombieName.Substring(0, objectName.Length))
 								{
 									isOverridden = true;
@@ -130,7 +130,7 @@ public partial class Zombie : Character
 									break;
 								}
 								string objectName = kindAnimation[k].CharacterAnimList[o].ZombieObject.name;
-								string zombieName = ((UnityEngine.Object)base.gameObject).name;
+								string zombieName = gameObject.name;
 								if (objectName.Length < zombieName.Length && objectName == zombieName.Substring(0, objectName.Length))
 								{
 									isOverridden = true;
@@ -201,7 +201,7 @@ public partial class Zombie : Character
 						if (kindAnimation[mainIdx].Def_AnimationList[listIdx].ZombieObject != null)
 						{
 							string objectName = kindAnimation[mainIdx].Def_AnimationList[listIdx].ZombieObject.name;
-							string zombieName = ((UnityEngine.Object)base.gameObject).name;
+							string zombieName = gameObject.name;
 							if (objectName.Length < zombieName.Length && objectName == zombieName.Substring(0, objectName.Length))
 							{
 								for (int clipIdx = 0; clipIdx < kindAnimation[mainIdx].Def_AnimationList[listIdx].animation.Length; clipIdx++)
@@ -239,7 +239,7 @@ public partial class Zombie : Character
 						if (kindAnimation[mainIdx].CharacterAnimList[listIdx].ZombieObject != null)
 						{
 							string objectName = kindAnimation[mainIdx].CharacterAnimList[listIdx].ZombieObject.name;
-							string zombieName = ((UnityEngine.Object)base.gameObject).name;
+							string zombieName = gameObject.name;
 							if (objectName.Length < zombieName.Length && objectName == zombieName.Substring(0, objectName.Length))
 							{
 								for (int clipIdx = 0; clipIdx < kindAnimation[mainIdx].CharacterAnimList[listIdx].animation.Length; clipIdx++)
@@ -374,7 +374,7 @@ public partial class Zombie : Character
 					// Fill is m_DefenceCurrentAttackedCount / m_DefenceAttackedCount, so 3 of 10
 					// gives 0.3. A zero m_DefenceAttackedCount gives an infinite value or NaN
 					// under float division.
-					this.m_HPBar.GetComponent<DefHpUI>().SetEnable(true, position, (float)base.gameObject.GetComponent<Survivor>().m_DefenceCurrentAttackedCount / (float)base.gameObject.GetComponent<Survivor>().m_DefenceAttackedCount, this.m_ZombieAttribute);
+					this.m_HPBar.GetComponent<DefHpUI>().SetEnable(true, position, gameObject.GetComponent<Survivor>().m_DefenceCurrentAttackedCount / (float)base.gameObject.GetComponent<Survivor>().m_DefenceAttackedCount, this.m_ZombieAttribute);
 					this.m_HPBar.GetComponent<DefHpUI>().SetUnbeatable(IsUnbeatable);
 				}
 			}

@@ -536,7 +536,7 @@ public partial class Zombie : Character
 			// new.
 			int hp = (int) this.m_DefenceTargetWall.gameObject.GetComponent<DefenceWall>().m_WallHP;
 			this.m_DefenceTargetWall.gameObject.GetComponent<DefenceWall>().m_WallHP -= damage;
-			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage((float) hp, (float) ((int) this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP), this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallNum, true);
+			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage(hp, (int)this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP, this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallNum, true);
 			ObjectManagerScript.UIManagerScript.EventHandlerInGameScript.HPBarManage_Force((int) this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallHP, this.m_DefenceTargetWall.GetComponent<DefenceWall>().m_WallNum, true);
 			// Clamped only after the bars are updated, so the bars may get a negative value on the
 			// killing hit.

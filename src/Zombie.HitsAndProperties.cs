@@ -269,7 +269,7 @@ public partial class Zombie : Character
 			// and the loop percent, divided by 100. For example, 100 × (120 + 30) × 0.01 = 150.
 			// Defence mode replaces this and uses its ZombieScorePercent as a plain multiplier,
 			// with no /100.
-			int Score = (int)((float)(GetZombieType().m_KillScore) * (( (float)(ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) ) * 0.01f ));
+			int Score = (int)(GetZombieType().m_KillScore * (( (float)(ObjectManagerScript.StageManagerScript_Normal.GetLevelInfoValue(m_StageLevelNum, 0).ZombieScorePercent + (float)ObjectManagerScript.StageManagerScript_Normal.GetLoopZombieScorePercent()) ) * 0.01f ));
 
 			if( DataManager.Instance().m_MyGameInfo.m_GameMode == EGameMode.GAME_MODE_DEFENCE )
 			{

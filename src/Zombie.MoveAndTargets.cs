@@ -343,7 +343,7 @@ public partial class Zombie : Character
     public virtual	bool	WeaponReady(int WeaponCount, Vector3 AttackTarget)
     {
 		// 원거리 공격 무기가 없는 경우
-        if( (GameObject)GetZombieType().m_RAttack_Weapon == null )
+        if(GetZombieType().m_RAttack_Weapon == null )
 		{
 			return false;
 		}

@@ -375,9 +375,9 @@ public partial class Zombie : Character{
 		m_CurrentPosition = transform.position;
 		
 		//To sample the animation position at the spawn position
-		if(GetComponent<Animation>() != null && ((Animation)m_Animator.GetComponent<Animation>()) != null)
+		if(GetComponent<Animation>() != null && m_Animator.GetComponent<Animation>() != null)
 		{
-			((Animation)m_Animator.GetComponent<Animation>()).Sample();    
+			m_Animator.GetComponent<Animation>().Sample();    
 		}
 	}
 //*************Initialize
@@ -429,9 +429,9 @@ public partial class Zombie : Character{
 		
 		ResetAnimation();
 		
-		if(m_Animator != null && ((Animation)m_Animator.GetComponent<Animation>()) != null)
+		if(m_Animator != null && m_Animator.GetComponent<Animation>() != null)
 		{
-			((Animation)m_Animator.GetComponent<Animation>()).Stop();
+			m_Animator.GetComponent<Animation>().Stop();
 		}
 		
 		

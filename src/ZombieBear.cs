@@ -390,7 +390,7 @@ public class ZombieBear : Zombie
 			// The weapon is detached from the bone so it flies in world space rather than
 			// following the hand.
 			item.transform.parent = null;
-			item.GetComponent<ThrowWeapon>().SetParentZombie(((Transform)transform).GetComponent<Zombie>());
+			item.GetComponent<ThrowWeapon>().SetParentZombie(transform.GetComponent<Zombie>());
 			item.GetComponent<ThrowWeapon>().Throw(null);
 
 			// Assumes the thrown prefab has a Throw_Tire/Throw_Tire child with an Animation; a

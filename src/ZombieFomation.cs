@@ -160,8 +160,8 @@ public class ZombieFomation : BaseObject
 					// Splits the wait window into num steps. For example, a 0..2 s window with 4
 					// attackers gives 0, 0.5, 1, 1.5 s by list position. Zombies past num get
 					// later values beyond the window.
-					Wait_Time_term = Wait_Time_term / (float)num;
-					Shot_Term = Shot_Term / (float)num;
+					Wait_Time_term = Wait_Time_term / num;
+					Shot_Term = Shot_Term / num;
 				} else {
 					Wait_Time_term = 0f;
 					Shot_Term = 0f;
@@ -172,8 +172,8 @@ public class ZombieFomation : BaseObject
 			// Wait times go to every member, attackers or not. Band assignment below applies only
 			// to attackers.
 			for (int i = 0; i < m_ZombieList.Count; i++) {
-				m_ZombieList [i].m_RAttack_Wait_Time = Wait_Time_Min + Wait_Time_term * (float)i;
-				m_ZombieList [i].m_Movingshot_Wait_Time = Shot_Min + Shot_Term * (float)i;
+				m_ZombieList [i].m_RAttack_Wait_Time = Wait_Time_Min + Wait_Time_term * i;
+				m_ZombieList [i].m_Movingshot_Wait_Time = Shot_Min + Shot_Term * i;
 
 				if (m_ZombieList [i].m_RAttackRun == false) {
 					continue;
@@ -622,7 +622,7 @@ public class ZombieFomation : BaseObject
 	/// </summary>
 	public void SetFomation (float Min, float Max, int CreataZone, int ZombieNum, List<float> ResultList)
 	{
-		float Term = (Max - Min) / (float)ZombieNum;
+		float Term = (Max - Min) / ZombieNum;
 		float xMinTarget = 0f;
 		float LastPosition = Min - m_MinTerm;
 		for (int i = 0; i < ZombieNum; i++) {

@@ -413,7 +413,7 @@ public class ZombiePatternProcess : BaseObject
 		if (m_Zombie.m_jumpZone != null)
 		{
 			Vector3 newPos = m_Zombie.m_jumpZone.GetPosition();
-			newPos.z += (float)m_Zombie.GetCreateRealWaitTimeDistance();
+			newPos.z += m_Zombie.GetCreateRealWaitTimeDistance();
 
 			if (m_Zombie.m_IsStalkerSpawn == 1)
 			{
