@@ -415,18 +415,18 @@ public class ManagerWeapon : BaseBehaviour
 	{
 		if (MainGunObj)
 		{
-			Vector3 position = this.InitPos;
+			Vector3 mainGunPosition = this.InitPos;
 			// Guns made by this method are parked 10000 units above the normal parking spot, so a
 			// freshly spawned gun stays out of view until AttackGun or AttackSubGun parents it to
 			// a hand.
-			position.y += 10000f;
-			this.m_GunList[Index].m_MainGun = (UnityEngine.Object.Instantiate(MainGunObj, position, Quaternion.identity) as GameObject);
+			mainGunPosition.y += 10000f;
+			this.m_GunList[Index].m_MainGun = (UnityEngine.Object.Instantiate(MainGunObj, mainGunPosition, Quaternion.identity) as GameObject);
 		}
 		if (SubGunObj)
 		{
-			Vector3 position2 = this.InitPos;
-			position2.y += 10000f;
-			this.m_GunList[Index].m_SubGun = (UnityEngine.Object.Instantiate(SubGunObj, position2, Quaternion.identity) as GameObject);
+			Vector3 subGunPosition = this.InitPos;
+			subGunPosition.y += 10000f;
+			this.m_GunList[Index].m_SubGun = (UnityEngine.Object.Instantiate(SubGunObj, subGunPosition, Quaternion.identity) as GameObject);
 		}
 		return this.m_GunList[Index];
 	}

@@ -67,16 +67,16 @@ public class UIEHPopupSurvivalContinuePlay : UIEventHandler
 		// The count decides the layout: with one owned character or none, the random-character
 		// branch runs instead of the list.
 		int characterCount = GameObject.Find("Game").GetComponent<Game2>().GetDataManager().m_MyCharacterList.GetCharacterCount();
-		bool flag = false;
+		bool showOwnedList = false;
 		if (characterCount <= 1)
 		{
-			flag = false;
+			showOwnedList = false;
 		}
 		else
 		{
-			flag = true;
+			showOwnedList = true;
 		}
-		if (flag)
+		if (showOwnedList)
 		{
 			this.m_CharacterList.Clear();
 			for (int index = 0; index < characterCount; ++index)
@@ -93,17 +93,17 @@ public class UIEHPopupSurvivalContinuePlay : UIEventHandler
 			// as many entries as the grid has buttons.
 			for (int index = 0; index < this.m_CharacterList.Count; ++index)
 			{
-				GameObject gameObject = base.transform.FindChild("Base/CharacterList/Grid/Button_Character0" + (index + 1).ToString()).gameObject;
-				gameObject.SetActive(true);
+				GameObject characterButton = base.transform.FindChild("Base/CharacterList/Grid/Button_Character0" + (index + 1).ToString()).gameObject;
+				characterButton.SetActive(true);
 				// The lookup uses CharacterType as a table SN, which assumes both share the same
 				// zero-based numbering.
 				CharacterTable.CharacterInfo characterInfoByCharacterSn = ObjectManagerScript.CharacterTableScript.GetCharacterInfoByCharacterSN(this.m_CharacterList[index].CharacterType);
 				if (characterInfoByCharacterSn != null)
 				{
-					gameObject.transform.FindChild("Character").GetComponent<UISprite>().spriteName = characterInfoByCharacterSn.spriteName;
-					gameObject.transform.FindChild("Character").GetComponent<UISprite>().SetDimensions(64, 64);
-					gameObject.transform.FindChild("Font_Level").GetComponent<UILabel>().text = "LV " + this.m_CharacterList[index].Lv2.MyVar;
-					gameObject.transform.FindChild("Font_Name").GetComponent<UILabel>().text = characterInfoByCharacterSn.CharaterName;
+					characterButton.transform.FindChild("Character").GetComponent<UISprite>().spriteName = characterInfoByCharacterSn.spriteName;
+					characterButton.transform.FindChild("Character").GetComponent<UISprite>().SetDimensions(64, 64);
+					characterButton.transform.FindChild("Font_Level").GetComponent<UILabel>().text = "LV " + this.m_CharacterList[index].Lv2.MyVar;
+					characterButton.transform.FindChild("Font_Name").GetComponent<UILabel>().text = characterInfoByCharacterSn.CharaterName;
 				}
 			}
 			this.Btn_HasCharacter_Exit.SetActive(true);
@@ -124,21 +124,21 @@ public class UIEHPopupSurvivalContinuePlay : UIEventHandler
 			List<CharacterTable.CharacterInfo> characterInfoList = new List<CharacterTable.CharacterInfo>();
 			for (int index = 0; index < totalCount; ++index)
 			{
-				CharacterTable.CharacterInfo characterInfo2 = ObjectManagerScript.CharacterTableScript.GetCharacterInfo(index);
+				CharacterTable.CharacterInfo tableCharacter = ObjectManagerScript.CharacterTableScript.GetCharacterInfo(index);
 				// Same +1 offset as the owned-list filter: the current character is never picked
 				// as the random replacement.
-				if (characterInfo2 != null && characterInfo2.CharaterSN + 1 != (int)ObjectManagerScript.PlayerScript.m_PlayerCharacterType)
+				if (tableCharacter != null && tableCharacter.CharaterSN + 1 != (int)ObjectManagerScript.PlayerScript.m_PlayerCharacterType)
 				{
-					characterInfoList.Add(characterInfo2);
+					characterInfoList.Add(tableCharacter);
 				}
 			}
 			// Range with int bounds excludes the upper bound, so the index stays within the list;
 			// an empty list would still fail on the next line.
-			int index2 = UnityEngine.Random.Range(0, characterInfoList.Count);
-			this.m_NextCharacterSN = characterInfoList[index2].CharaterSN;
+			int randomPick = UnityEngine.Random.Range(0, characterInfoList.Count);
+			this.m_NextCharacterSN = characterInfoList[randomPick].CharaterSN;
 			// SN and HP are stored now so the Continue button applies the same pick the player was
 			// shown.
-			this.m_NextHP = characterInfoList[index2].GetDefaultHP();
+			this.m_NextHP = characterInfoList[randomPick].GetDefaultHP();
 			this.CharacterImage_1.SetActive(false);
 			this.CharacterImage_2.SetActive(false);
 			this.CharacterImage_3.SetActive(false);
