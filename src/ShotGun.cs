@@ -57,9 +57,9 @@ public class ShotGun : Gun
         {
             Vector3 position = base.transform.position;
             position.y = -10000f;
-            GameObject gameObject = this.m_ShotSlugPool.Alloc();
-            gameObject.transform.position = position;
-            this.m_Shotgun_SlugsList.Add(gameObject);
+            GameObject slug = this.m_ShotSlugPool.Alloc();
+            slug.transform.position = position;
+            this.m_Shotgun_SlugsList.Add(slug);
         }
         this.m_Shotgun_RangeCal = this.GetShotRange();
     }

@@ -276,57 +276,57 @@ public class UIEHPopupPVPIngameResult : UIEventHandler
     /// </summary>
     public void SetRankData(StageManager_PVP.PVP_CharacterType Rank_1_PVP_CharacterType, StageManager_PVP.PVP_CharacterType Rank_2_PVP_CharacterType, StageManager_PVP.PVP_CharacterType Rank_3_PVP_CharacterType)
     {
-        GameObject gameObject = null;
+        GameObject rankRow = null;
         for (int i = 0; i < 3; i++)
         {
             if (i == 0)
             {
-                gameObject = base.transform.FindChild("1").gameObject;
+                rankRow = base.transform.FindChild("1").gameObject;
             }
             else if (i == 1)
             {
-                gameObject = base.transform.FindChild("2").gameObject;
+                rankRow = base.transform.FindChild("2").gameObject;
             }
             else if (i == 2)
             {
-                gameObject = base.transform.FindChild("3").gameObject;
+                rankRow = base.transform.FindChild("3").gameObject;
             }
             // The character icons are reset before one is enabled, so a row never shows a previous
             // racer's icon.
-            gameObject.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(false);
-            gameObject.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(false);
-            gameObject.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(false);
-            gameObject.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(false);
-            gameObject.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(false);
+            rankRow.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(false);
+            rankRow.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(false);
+            rankRow.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(false);
+            rankRow.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(false);
+            rankRow.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(false);
             if ((i == 0 && Rank_1_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.MyCharacter) || (i == 1 && Rank_2_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.MyCharacter) || (i == 2 && Rank_3_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.MyCharacter))
             {
                 // The player's row uses the local profile image and a fixed ID text. Its lap time
                 // index is 0, while the left rival uses 1 and the right rival uses 2.
-                ObjectManagerScript.ImageManagerScript.GetMyImage(gameObject.transform.FindChild("Image01/KAKAO/Picture").gameObject, 200, 51, 51);
-                gameObject.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = "test";
-                gameObject.transform.FindChild("Image01/Label_Record/Record").GetComponent<UILabel>().text = ObjectManagerScript.StageManagerScript_PVP.GetFinalLapTimeStr(0);
+                ObjectManagerScript.ImageManagerScript.GetMyImage(rankRow.transform.FindChild("Image01/KAKAO/Picture").gameObject, 200, 51, 51);
+                rankRow.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = "test";
+                rankRow.transform.FindChild("Image01/Label_Record/Record").GetComponent<UILabel>().text = ObjectManagerScript.StageManagerScript_PVP.GetFinalLapTimeStr(0);
                 if (ObjectManagerScript.PlayerScript.m_PlayerCharacterType == AnimName.EPCCharacterType.Dohee)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(true);
                 }
                 if (ObjectManagerScript.PlayerScript.m_PlayerCharacterType == AnimName.EPCCharacterType.PsychoJohnny)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(true);
                 }
                 if (ObjectManagerScript.PlayerScript.m_PlayerCharacterType == AnimName.EPCCharacterType.Kali)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(true);
                 }
                 if (ObjectManagerScript.PlayerScript.m_PlayerCharacterType == AnimName.EPCCharacterType.Raymond)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(true);
                 }
                 if (ObjectManagerScript.PlayerScript.m_PlayerCharacterType == AnimName.EPCCharacterType.Shadow)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(true);
                 }
-                this.SetWeaponData(gameObject.transform.FindChild("Button1").gameObject, 0, StageManager_PVP.PVP_CharacterType.MyCharacter);
-                this.SetWeaponData(gameObject.transform.FindChild("Button2").gameObject, 1, StageManager_PVP.PVP_CharacterType.MyCharacter);
+                this.SetWeaponData(rankRow.transform.FindChild("Button1").gameObject, 0, StageManager_PVP.PVP_CharacterType.MyCharacter);
+                this.SetWeaponData(rankRow.transform.FindChild("Button2").gameObject, 1, StageManager_PVP.PVP_CharacterType.MyCharacter);
             }
             else if ((i == 0 && Rank_1_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.LettRival) || (i == 1 && Rank_2_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.LettRival) || (i == 2 && Rank_3_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.LettRival))
             {
@@ -334,74 +334,74 @@ public class UIEHPopupPVPIngameResult : UIEventHandler
                 // the default image is used.
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.Agree == 1 && DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.URL != string.Empty)
                 {
-                    GameObject.Find("ImageManager").GetComponent<ImageManager>().Pre_GetProfileImage(DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.UserID, DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.URL, gameObject.transform.FindChild("Image01/KAKAO/Picture").gameObject, true, 200, 51, 51);
+                    GameObject.Find("ImageManager").GetComponent<ImageManager>().Pre_GetProfileImage(DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.UserID, DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.URL, rankRow.transform.FindChild("Image01/KAKAO/Picture").gameObject, true, 200, 51, 51);
                 }
                 else
                 {
-                    GameObject.Find("ImageManager").GetComponent<ImageManager>().GetDefaultImage(gameObject.transform.FindChild("Image01/KAKAO/Picture").gameObject, 200, 51, 51);
+                    GameObject.Find("ImageManager").GetComponent<ImageManager>().GetDefaultImage(rankRow.transform.FindChild("Image01/KAKAO/Picture").gameObject, 200, 51, 51);
                 }
-                gameObject.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.NickName;
-                gameObject.transform.FindChild("Image01/Label_Record/Record").GetComponent<UILabel>().text = ObjectManagerScript.StageManagerScript_PVP.GetFinalLapTimeStr(1);
+                rankRow.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.NickName;
+                rankRow.transform.FindChild("Image01/Label_Record/Record").GetComponent<UILabel>().text = ObjectManagerScript.StageManagerScript_PVP.GetFinalLapTimeStr(1);
                 // Rival CharacterType is offset by one from these icon numbers. Stored 0 shows
                 // raymond, 1 kali, 2 johnny, 3 Dohee and 4 shadow, so an out-of-range value shows
                 // no icon.
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.CharacterType + 1 == 4)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.CharacterType + 1 == 3)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.CharacterType + 1 == 2)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.CharacterType + 1 == 1)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo01.CharacterType + 1 == 5)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(true);
                 }
-                this.SetWeaponData(gameObject.transform.FindChild("Button1").gameObject, 0, StageManager_PVP.PVP_CharacterType.LettRival);
-                this.SetWeaponData(gameObject.transform.FindChild("Button2").gameObject, 1, StageManager_PVP.PVP_CharacterType.LettRival);
+                this.SetWeaponData(rankRow.transform.FindChild("Button1").gameObject, 0, StageManager_PVP.PVP_CharacterType.LettRival);
+                this.SetWeaponData(rankRow.transform.FindChild("Button2").gameObject, 1, StageManager_PVP.PVP_CharacterType.LettRival);
             }
             else if ((i == 0 && Rank_1_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.RightRival) || (i == 1 && Rank_2_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.RightRival) || (i == 2 && Rank_3_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.RightRival))
             {
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.Agree == 1 && DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.URL != string.Empty)
                 {
-                    GameObject.Find("ImageManager").GetComponent<ImageManager>().Pre_GetProfileImage(DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.UserID, DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.URL, gameObject.transform.FindChild("Image01/KAKAO/Picture").gameObject, true, 200, 51, 51);
+                    GameObject.Find("ImageManager").GetComponent<ImageManager>().Pre_GetProfileImage(DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.UserID, DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.URL, rankRow.transform.FindChild("Image01/KAKAO/Picture").gameObject, true, 200, 51, 51);
                 }
                 else
                 {
-                    GameObject.Find("ImageManager").GetComponent<ImageManager>().GetDefaultImage(gameObject.transform.FindChild("Image01/KAKAO/Picture").gameObject, 200, 51, 51);
+                    GameObject.Find("ImageManager").GetComponent<ImageManager>().GetDefaultImage(rankRow.transform.FindChild("Image01/KAKAO/Picture").gameObject, 200, 51, 51);
                 }
-                gameObject.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.NickName;
-                gameObject.transform.FindChild("Image01/Label_Record/Record").GetComponent<UILabel>().text = ObjectManagerScript.StageManagerScript_PVP.GetFinalLapTimeStr(2);
+                rankRow.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.NickName;
+                rankRow.transform.FindChild("Image01/Label_Record/Record").GetComponent<UILabel>().text = ObjectManagerScript.StageManagerScript_PVP.GetFinalLapTimeStr(2);
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.CharacterType + 1 == 4)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/Dohee").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.CharacterType + 1 == 3)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/johnny").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.CharacterType + 1 == 2)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/kali").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.CharacterType + 1 == 1)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/raymond").gameObject.SetActive(true);
                 }
                 if (DataManager.Instance().m_MyGameInfo.m_PVPRivalInfo02.CharacterType + 1 == 5)
                 {
-                    gameObject.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(true);
+                    rankRow.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(true);
                 }
-                this.SetWeaponData(gameObject.transform.FindChild("Button1").gameObject, 0, StageManager_PVP.PVP_CharacterType.RightRival);
-                this.SetWeaponData(gameObject.transform.FindChild("Button2").gameObject, 1, StageManager_PVP.PVP_CharacterType.RightRival);
+                this.SetWeaponData(rankRow.transform.FindChild("Button1").gameObject, 0, StageManager_PVP.PVP_CharacterType.RightRival);
+                this.SetWeaponData(rankRow.transform.FindChild("Button2").gameObject, 1, StageManager_PVP.PVP_CharacterType.RightRival);
             }
         }
     }

@@ -8,15 +8,15 @@ public class ZombieHitCollider : MonoBehaviour
 {
 	private void Start()
 	{
-		Transform transform = base.transform;
+		Transform ancestor = base.transform;
 		// The search starts at the parent, so a Zombie on this same object is not picked up. If
 		// none is found, the fields stay as they are and forwarding calls will fail.
-		while (transform.parent != null)
+		while (ancestor.parent != null)
 		{
-			transform = transform.parent;
-			if (transform.GetComponent<Zombie>() != null)
+			ancestor = ancestor.parent;
+			if (ancestor.GetComponent<Zombie>() != null)
 			{
-				this.m_Zombie = transform.gameObject;
+				this.m_Zombie = ancestor.gameObject;
 				this.m_ZombieScript = this.m_Zombie.GetComponent<Zombie>();
 				break;
 			}
