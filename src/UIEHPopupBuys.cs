@@ -616,7 +616,7 @@ public class UIEHPopupBuys : UIEventHandler
 			// The count is re-read and i stepped back after each RemoveAt, so the element that
 			// shifts into slot i is also checked.
 			for(int i=0; i<ExtraCount; ++i) {
-				if(PInfo[i].ItemType == CommonDefine.ItemTypeDef.WEAPON_SLOT && 
+				if(PInfo[i].ItemType == (int)CommonDefine.ItemTypeDef.WEAPON_SLOT && 
 				PInfo[i].ItemDetailType != WeaponSlot+1) {
 					PInfo.RemoveAt(i);
 					ExtraCount	= PInfo.Count;

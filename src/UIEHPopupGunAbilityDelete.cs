@@ -87,7 +87,7 @@ public class UIEHPopupGunAbilityDelete : UIEventHandler
 		if(!m_Request) {
 			ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick, false);
 			
-			if(!ObjectManagerScript.UIManagerScript.UIPopupManagerScript.CheckPrice(CommonDefine.ItemPriceTypeDef.GOLD, m_DeletePrice)) {
+			if(!ObjectManagerScript.UIManagerScript.UIPopupManagerScript.CheckPrice((int)CommonDefine.ItemPriceTypeDef.GOLD, m_DeletePrice)) {
 				ClosePopup();		// 최상위 팝업을 닫아버리자.
 				return;
 			}
@@ -187,13 +187,13 @@ public class UIEHPopupGunAbilityDelete : UIEventHandler
 			
 			// Price is the new balance after the fee, not the amount spent, so it is set rather
 			// than subtracted.
-			if(ItemPriceType == CommonDefine.ItemPriceTypeDef.GOLD) {
+			if(ItemPriceType == (int)CommonDefine.ItemPriceTypeDef.GOLD) {
 				DataManager.Instance().m_MyUserInfo.SetGamePoint(Price);
 				if(ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null) {
 					ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetPoint(Price);
 				}
 			}
-			else if(ItemPriceType == CommonDefine.ItemPriceTypeDef.WATER) {
+			else if(ItemPriceType == (int)CommonDefine.ItemPriceTypeDef.WATER) {
 				DataManager.Instance().m_MyUserInfo.SetGameCash(Price);
 
 				if(ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null) {

@@ -85,7 +85,7 @@ public class UIEHPopupGunAbilityUnlock : UIEventHandler
 			ObjectManagerScript.SoundManagerScript.PlayUISound(SoundManager.EUISoundType.se_ui_buttonClick, false);
 			
 			// Unlike the delete popup, a failed premium currency check leaves this popup open.
-			if(!ObjectManagerScript.UIManagerScript.UIPopupManagerScript.CheckPrice(CommonDefine.ItemPriceTypeDef.WATER, m_SlotPrice)) {
+			if(!ObjectManagerScript.UIManagerScript.UIPopupManagerScript.CheckPrice((int)CommonDefine.ItemPriceTypeDef.WATER, m_SlotPrice)) {
 				return;
 			}
 			
@@ -187,13 +187,13 @@ public class UIEHPopupGunAbilityUnlock : UIEventHandler
 
 			// Price is the new balance after the purchase, not the amount spent, so it is set
 			// rather than subtracted.
-			if(ItemPriceType == CommonDefine.ItemPriceTypeDef.GOLD) {
+			if(ItemPriceType == (int)CommonDefine.ItemPriceTypeDef.GOLD) {
 				DataManager.Instance().m_MyUserInfo.SetGamePoint(Price);
 				if(ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null) {
 					ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetPoint(Price);
 				}
 			}
-			else if(ItemPriceType == CommonDefine.ItemPriceTypeDef.WATER) {
+			else if(ItemPriceType == (int)CommonDefine.ItemPriceTypeDef.WATER) {
 				DataManager.Instance().m_MyUserInfo.SetGameCash(Price);
 				
 				if(ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null) {

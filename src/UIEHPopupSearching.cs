@@ -284,7 +284,7 @@ public class UIEHPopupSearching : UIEventHandler
 			// Types other than GOLD or WATER are read and then ignored.
 			if (priceFlag == 1)
 			{
-				if (priceType == CommonDefine.ItemPriceTypeDef.GOLD)
+				if (priceType == (int)CommonDefine.ItemPriceTypeDef.GOLD)
 				{
 					DataManager.Instance().m_MyUserInfo.SetGamePoint(priceValue);
 					if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null)
@@ -292,7 +292,7 @@ public class UIEHPopupSearching : UIEventHandler
 						ObjectManagerScript.UIManagerScript.EventHandlerMainScript.SetPoint(priceValue);
 					}
 				}
-				else if (priceType == CommonDefine.ItemPriceTypeDef.WATER)
+				else if (priceType == (int)CommonDefine.ItemPriceTypeDef.WATER)
 				{
 					DataManager.Instance().m_MyUserInfo.SetGameCash(priceValue);
 					if (ObjectManagerScript.UIManagerScript.EventHandlerMainScript != null)
