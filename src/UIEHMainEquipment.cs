@@ -293,7 +293,8 @@ public class UIEHMainEquipment : UIEventHandler
 		for( int i = 0; i < MyEquipmentCount; ++i )
 		{
 			MyEquipmentList.MYEquipmentInfo MyEquipmentInfo = m_DataManager.m_MyEquipmentList.GetMyEquipmentInfo(i);
-			if( MyEquipmentInfo != null )
+			// Category -1 lists every category.
+			if( MyEquipmentInfo != null && (Category < 0 || MyEquipmentInfo.Category == Category) )
 			{
 				bool IsUseEquipment = m_DataManager.m_MyCharacterList.IsUseEquipInMyCharacter(MyEquipmentInfo.EquipIndex);
 				if( false == IsUseEquipment)
@@ -461,7 +462,7 @@ public class UIEHMainEquipment : UIEventHandler
 
 			if( i == SlotCount-1 )
 				EndMark = -3;
-			UI_EquipList.GetComponent<EquipSelect_ItemList>().SetItem( Offset );
+			UI_EquipList.GetComponent<EquipSelect_ItemList>().SetItem( EndMark );
 		}
 
 		// End2 finishes an appended list, unlike End, which finishes a full rebuild in

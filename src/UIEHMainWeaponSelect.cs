@@ -141,12 +141,12 @@ public class UIEHMainWeaponSelect : UIEventHandler
 		
 		MyWeaponList.MYWeaponInfo TempInfo  = null;
 		int emptyInvenCnt = 0;
-		// Only weapons not used by any character are added, so the cells filled can be fewer than
-		// Length.
+		// Only weapons of the category (any with -1) not used by any character are added, so the
+		// cells filled can be fewer than Length.
 		for(int i=0;i<AllCount;i++)
 		{
 			MyWeaponList.MYWeaponInfo Info=m_DataManager.m_MyWeaponList.GetMyWeaponInfo(i);
-			if(Info !=null)
+			if(Info !=null && (Category < 0 || Info.Category == Category))
 			{
 				bool IsUse=m_DataManager.m_MyCharacterList.IsUseWeaponInMyCharacter(Info.WeaponIndex);
 				if(!IsUse)

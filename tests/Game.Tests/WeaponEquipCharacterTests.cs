@@ -1,5 +1,6 @@
 // Weapons, equipment and characters, each from its reply or button handler: a gun ability attached
-// and removed, the gun book, the equipment popup's sale and lock, and a bought character.
+// and removed, the gun book, the equipment popup's sale and lock, a bought character, and the
+// gun and armour inventories' category tabs.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -124,6 +125,103 @@ public class WeaponEquipCharacterTests : TestScene
 		// The new character's heart timer asks for heart info: its reply is let in before the end.
 		RunUntilAnswered();
 		Assert.DoesNotContain("Exception", Log.ToString());
+	}
+
+	[Fact]
+	public void Inventories_ACategoryTabListsOnlyThatCategoryAndMoreArmourRoomKeepsTheBuyEntry()
+	{
+		Lobby();
+		// Unequipped guns 601 and 602 of category 0 and 603 of category 1, with room for five.
+		MyWeaponList weapons = DataManager.Instance().m_MyWeaponList;
+		weapons.SetMaxWeaponInvenCount(5);
+		for (int i = 0; i < 3; i++)
+		{
+			MyWeaponList.MYWeaponInfo gun = new MyWeaponList.MYWeaponInfo();
+			gun.WeaponIndex = 601 + i;
+			gun.Category = i / 2;
+			weapons.m_WeaponList.Add(gun);
+		}
+		UIEHMainWeaponSelect gunPage = Inventory<UIEHMainWeaponSelect>("arrayWeapon");
+		gunPage.UI_WeaponList = ScrollList<WeaponList>(gunPage.gameObject, "List");
+		gunPage.UI_WeaponList.GetComponent<WeaponSelect_ItemList>().Initialize();
+		gunPage.m_WeaponCountObject = Child(gunPage.gameObject, "Count");
+		gunPage.m_WeaponCountObject.AddComponent<UILabel>();
+
+		// The second category tab: its one gun, the empty slots and the buy entry.
+		gunPage.SendMessage("On_SelectMenu03");
+		Assert.Equal(new int[] { 603, -2, -2, -2, -2, -3 }, Entries(gunPage.UI_WeaponList, typeof(WeaponSelect_ItemList), "m_WeaponList"));
+		Assert.Equal("1/5", gunPage.m_WeaponCountObject.GetComponent<UILabel>().text);
+
+		// Armour 71 of category 0 and 72 of category 2, room for four; the third category tab.
+		MyEquipmentList armours = DataManager.Instance().m_MyEquipmentList;
+		armours.SetMaxEquipInvenCount(4);
+		for (int i = 0; i < 2; i++)
+		{
+			MyEquipmentList.MYEquipmentInfo armour = new MyEquipmentList.MYEquipmentInfo();
+			armour.EquipIndex = 71 + i;
+			armour.Category = i * 2;
+			armours.m_EquipmentList.Add(armour);
+		}
+		UIEventHandlerMain main = Game.GetObjectManager().UIManagerScript.EventHandlerMainScript;
+		main.Panel_Main_Character_Select = Inactive("CharacterSelect");
+		UIEHMainEquipment armourPage = Inventory<UIEHMainEquipment>("arrayEquip");
+		main.Panel_Main_Equipment_Select = armourPage.gameObject;
+		armourPage.UI_EquipList = ScrollList<EquipList>(armourPage.gameObject, "List");
+		armourPage.m_WeaponCountObject = Child(armourPage.gameObject, "Count");
+		armourPage.m_WeaponCountObject.AddComponent<UILabel>();
+		armourPage.SendMessage("On_SelectMenu04");
+		Assert.Equal(new int[] { 72, -2, -2, -2, -3 }, Entries(armourPage.UI_EquipList, typeof(EquipSelect_ItemList), "m_Equip01List"));
+		Assert.Equal("1/4", armourPage.m_WeaponCountObject.GetComponent<UILabel>().text);
+
+		// Room bought for eight, paid in gold: the new empty slots come before the buy entry.
+		Process("S2C_BUY_EQUIPMENT_INVEN_RES", 1, CommonDefine.ItemPriceTypeDef.GOLD, 300, 8);
+		List<int> entries = Entries(armourPage.UI_EquipList, typeof(EquipSelect_ItemList), "m_Equip01List");
+		Assert.True(RunUntil(() => entries.Count > 5));
+		Assert.Equal(-3, entries[6]);
+		Assert.Equal(new int[] { 72, -2, -2, -2, -2, -2 }, entries.GetRange(0, 6));
+		Assert.DoesNotContain("Exception", Log.ToString());
+	}
+
+	// An inventory page, awake and initialized, with the sort buttons its Awake and InitInfo find.
+	static T Inventory<T>(string Sort) where T : UIEventHandler
+	{
+		GameObject root = Inactive(typeof(T).Name);
+		Parts(root, "Rightside_Inventory/Array_Buttons/" + Sort);
+		T page = root.AddComponent<T>();
+		root.SetActive(true);
+		page.Initialize();
+		return page;
+	}
+
+	// The entries a page's list holds, in order: indexes, -2 for an empty slot, -3 for the buy entry.
+	static List<int> Entries(GameObject List, Type ListType, string Field)
+	{
+		return (List<int>)ListType.GetField(Field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(List.GetComponent(ListType));
+	}
+
+	// The two inventory lists; their rows are art, so they draw nothing.
+	class WeaponList : WeaponSelect_ItemList
+	{
+		protected override GameObject LoadItemPrefab()
+		{
+			return ListItem<UIScrollItem>("UIWeaponEle");
+		}
+
+		protected override void SetItemInfo(GameObject obj, int index)
+		{
+		}
+	}
+
+	class EquipList : EquipSelect_ItemList
+	{
+		protected override GameObject LoadItemPrefab()
+		{
+			return ListItem<UIScrollItem>("UIEquipSelectItem");
+		}
+
+		protected override void SetItemInfo(GameObject obj, int index)
+		{
+		}
 	}
 
 	// StartLobby, plus what these pages' replies touch on the way: an awake sound manager, the wait
