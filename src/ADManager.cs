@@ -315,12 +315,13 @@ public class ADManager : UIEventHandler {
                 ReStart = true;
             NextADRemainTime(ReStart);
 
-            // Polling stops and the button stays Off after a reward, until the countdown ends.
+            // Polling stops after a reward; the button stays Off until the countdown ends, or is On
+            // at once when no wait is left.
             ADStart = false;
 
             StopADChecker();
     
-            DrawADUI(false);
+            DrawADUI(m_RemainTime <= 0);
         }
         else
         {

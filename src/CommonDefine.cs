@@ -308,9 +308,11 @@ public static class CommonDefine
 		Gun = 2,
 	}
 
+	// The same types as the mailbox's receive-all requests.
 	public static class EMailType
 	{
-		public const int PRESENT = 0;
+		public const int PRESENT = 1;
+		public const int HEART = 2;
 	}
 
 	// Guide popup page for a full weapon inventory.

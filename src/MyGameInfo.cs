@@ -491,14 +491,12 @@ public class MyGameInfo : BaseObject
 
     public float GetFriendPauseTime()
     {
-        m_FriendBoxPauseTime = m_FriendBoxPauseTime / 60.0f;
-        return m_FriendBoxPauseTime;
+        return m_FriendBoxPauseTime / 60.0f;
     }
 
     public float GetADPauseTime()
     {
-        m_ADStackPauseTime = m_ADStackPauseTime / 60.0f;
-        return m_ADStackPauseTime;
+        return m_ADStackPauseTime / 60.0f;
     }
 	
 	

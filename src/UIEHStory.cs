@@ -376,11 +376,11 @@ public class UIEHStory : UIEventHandler
         {
             Clear();
             ShowObject(m_Raymond_Left);
-            TypingText(m_Raymond_Left_Label, LocalizationTable.GetLocalizationText2(40601, 4, 1));
+            TypingText(m_Raymond_Left_Label, LocalizationTable.GetLocalizationText2(40601, 3, 1));
         }
         else if (Count == 1)
         {
-            TypingText(m_Raymond_Left_Label, LocalizationTable.GetLocalizationText2(40601, 4, 2));
+            TypingText(m_Raymond_Left_Label, LocalizationTable.GetLocalizationText2(40601, 3, 2));
         }
         else if (Count == 2)
         {

@@ -444,8 +444,8 @@ public class UIMessage : UIScrollItem
 		}
 		else
 		{
-			// Heart rows are requested with the PRESENT mail type as well, by the same parsed ID.
-			CSDataProcessor.Instance().RequestRecvMailItem(CommonDefine.EMailType.PRESENT, int.Parse(m_MessageInfo.MessageID));
+			// Heart rows are requested with the HEART mail type, by the same parsed ID.
+			CSDataProcessor.Instance().RequestRecvMailItem(CommonDefine.EMailType.HEART, int.Parse(m_MessageInfo.MessageID));
 			ObjectManagerScript.UIManagerScript.UIPopupManagerScript.Open_WaitLoading(CommonDefine.EWaitLoadingType.SERVER_REQUEST, true,null);
 		}
 	}

@@ -102,6 +102,15 @@ public class FriendsMailDogsTests : TestScene
 		Assert.Equal(0, DataManager.Instance().m_MyMailList.GetTotalPresentCount());
 		Assert.Equal(7, DataManager.Instance().m_MyUserInfo.GetHeartBoxCount());
 		Assert.Equal(new string[] { "RequestRecvMailItem:,0,1,0", "RequestRecvMailItem:,0,2,0" }, Requests().ToArray());
+
+		// A heart row, drawn with no product or icon rows, claims its own mail, 9, as a heart.
+		ProductTable products = Game.GetObjectManager().ProductTableScript = GameObject.Find("BRARIVELDataTable").AddComponent<ProductTable>();
+		products.m_ProductInfoList = new ProductTable.ProductInfo[0];
+		products.m_ItemIconInfoList = new ProductTable.ItemIconInfo[0];
+		Mail(9, CommonDefine.ItemTypeDef.HEART, 1);
+		mailBox.On_SelectHeart();
+		ActiveRows(mailBox.MessageList)[0].GetComponent<UIMessage>().On_RecvItem();
+		Assert.True(RunUntil(() => Requests().Contains("RequestRecvMailItem:,0,2,9")));
 	}
 
 	[Fact]
@@ -286,7 +295,9 @@ public class FriendsMailDogsTests : TestScene
 	{
 		protected override GameObject LoadItemPrefab()
 		{
-			return ListItem<UIMessage>("UIMessage");
+			GameObject item = ListItem<UIMessage>("UIMessage", "Msg", "Item/Label_Count", "Button Time/Label");
+			Child(item, "Item/Item").AddComponent<UISprite>();
+			return item;
 		}
 	}
 
