@@ -300,10 +300,10 @@ public class UIEHPopupPVPIngameResult : UIEventHandler
             rankRow.transform.FindChild("Image01/Use Character/shadow").gameObject.SetActive(false);
             if ((i == 0 && Rank_1_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.MyCharacter) || (i == 1 && Rank_2_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.MyCharacter) || (i == 2 && Rank_3_PVP_CharacterType == StageManager_PVP.PVP_CharacterType.MyCharacter))
             {
-                // The player's row uses the local profile image and a fixed ID text. Its lap time
+                // The player's row uses the local profile image and nickname. Its lap time
                 // index is 0, while the left rival uses 1 and the right rival uses 2.
                 ObjectManagerScript.ImageManagerScript.GetMyImage(rankRow.transform.FindChild("Image01/KAKAO/Picture").gameObject, 200, 51, 51);
-                rankRow.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = "test";
+                rankRow.transform.FindChild("Image01/Label_Record/ID").GetComponent<UILabel>().text = DataManager.Instance().m_MyUserInfo.GetUserNickName();
                 rankRow.transform.FindChild("Image01/Label_Record/Record").GetComponent<UILabel>().text = ObjectManagerScript.StageManagerScript_PVP.GetFinalLapTimeStr(0);
                 if (ObjectManagerScript.PlayerScript.m_PlayerCharacterType == AnimName.EPCCharacterType.Dohee)
                 {

@@ -40,13 +40,8 @@ public class UIEHPopupResultSupportThanks : UIEventHandler
 		m_FriendID = m_DataManager.m_MyGameInfo.m_HelpFirerID;
 		m_FriendSN = m_DataManager.m_MyGameInfo.m_HelpFirerSN;
 
-		// The name label and m_FriendSN are overwritten with fixed values here, after being read
-		// from game info.
-		transform.Find("Base/Friend/Label_Name").gameObject.GetComponent<UILabel>().text = "염라대왕";
-		m_FriendSN = 2098359;
-		string TempUID = string.Empty;
-		string TempURL = string.Empty;
-		ObjectManagerScript.ImageManagerScript.GetRandomProfileImage(transform.FindChild("Base/Friend/Picture").gameObject, ref TempUID, ref TempURL, 50, 51, 51);
+		transform.Find("Base/Friend/Label_Name").gameObject.GetComponent<UILabel>().text = ObjectManagerScript.ImageManagerScript.GetKakaoNickName(m_FriendID);
+		ObjectManagerScript.ImageManagerScript.GetKakaoProfileImage(m_FriendID, transform.FindChild("Base/Friend/Picture").gameObject, 50, 51, 51);
 	}
 
 	public void On_Close()

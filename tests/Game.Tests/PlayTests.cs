@@ -1,5 +1,5 @@
-// Play, from the lobby to the result: the mission start from the world map, each mode's end and
-// the mission-end reply applied. Where the server stand-in answers with a failure, a scripted
+// Play, from the lobby to the result: the mission start from the world map, each mode's end, the
+// helper's thanks and the mission-end reply applied. Where the server stand-in answers with a failure, a scripted
 // server keeps the requests and gives the replies a real server would.
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -140,6 +140,33 @@ public class PlayTests : TestScene
 		Assert.True(RunUntil(() => !Game.InGameStart));
 		Assert.True(Game.GetObjectManager().UIManagerScript.m_BGUI.activeSelf);
 		Assert.DoesNotContain(RequestNames(), name => name.EndsWith("Result") || name == "RequestPVPGameEnd");
+	}
+
+	[Fact]
+	public void SupportThanks_ShowsTheRoundsHelperAndThanksThem()
+	{
+		StartLobby();
+		StartScriptedServer();
+		ObjectManager objects = Game.GetObjectManager();
+		objects.SoundManagerScript = new GameObject("SoundManager").AddComponent<SoundManager>();
+		PopupManager popups = objects.UIManagerScript.UIPopupManagerScript;
+		popups.Pop_Basic01 = MessagePopup();
+		popups.Pop_GameResult = Popup<UIGameResult>("Pop_GameResult");
+		GameObject thanks = popups.Pop_ResultSupportThanks = Popup<UIEHPopupResultSupportThanks>("Pop_ResultSupportThanks", "Base/Friend/Label_Name");
+		Child(thanks, "Base/Friend/Picture").AddComponent<UITexture>();
+		thanks.GetComponent<UIEHPopupResultSupportThanks>().Initialize();
+		// The round's helper: user 42, signed in as "helper7", whose name the image manager keeps.
+		DataManager.Instance().m_MyGameInfo.m_HelpFirerSN = 42;
+		DataManager.Instance().m_MyGameInfo.m_HelpFirerID = "helper7";
+		objects.ImageManagerScript = GameObject.Find("ImageManager").GetComponent<ImageManager>();
+		objects.ImageManagerScript.SaveNickName("helper7", "Ana");
+
+		popups.Open_SupportThanks();
+		Assert.Equal("Ana", thanks.transform.Find("Base/Friend/Label_Name").GetComponent<UILabel>().text);
+		thanks.GetComponent<UIEHPopupResultSupportThanks>().On_SendThanks();
+		Assert.True(RunUntil(() => Requests().Exists(request => request.StartsWith("RequestHelpFireThanks:"))));
+		Assert.EndsWith(",42", Requests().Find(request => request.StartsWith("RequestHelpFireThanks:")));
+		Assert.False(thanks.activeSelf);
 	}
 
 	[Fact]
