@@ -96,6 +96,11 @@ public class BulletShellMaker : MonoBehaviour {
 		//| <Summary>
 		//|-----
 		Vector3 dir									= (target - Muzzle.transform.position);
+		if(m_BulletTracePool == null)
+		{
+			m_BulletTracePool						= new ObjectPool();
+			m_BulletTracePool.Create(m_BulletTrace, 3, 0);
+		}
 		GameObject BulletTrace 						= m_BulletTracePool.Alloc();
 		BulletTrace.GetComponent<SimpleBullet2>().SetInit(FrontPos.position, dir);
 	}

@@ -882,7 +882,7 @@ public class Character : PoolObject
     	{
     		int kk = 0;
     		kk++;
-    		
+    		return -1.0f;
 		}
         return m_Animator.animation[m_AnimName].length;        
     }

@@ -221,7 +221,7 @@ public class ManagerEnemyNew : BaseBehaviour
 
     /// <summary>
     /// The key format depends on the game mode. Defence, PVP and Infinity use a bare type index
-    /// such as "3", and the pool is topped up to 10 objects. Other modes expect "type_difficulty",
+    /// such as "3", and the pool is topped up to 10 objects. Other modes expect "type_variant",
     /// for example "3_1", and the pool is topped up to 20.
     /// </summary>
     public void CreateZombiePoolByTypeString(string TypeStr)
@@ -279,21 +279,19 @@ public class ManagerEnemyNew : BaseBehaviour
         else
         {
             // int.Parse throws on a key without an underscore-separated second number, so keys
-            // from any other source must follow the "type_difficulty" form.
+            // from any other source must follow the "type_variant" form.
             string[] TypeString = TypeStr.Split('_');
             int Type = Int32.Parse(TypeString[0]);
-            int Difficulty = Int32.Parse(TypeString[1]);
-            // Always 0, so each difficulty pool is built from the first entry of its object list
-            // only.
-            int RandomType = 0;
+            // The second number is the variant that GetZombieTypeRandomString picked from the
+            // first entry's object list, the list CreateZombiePoolByType pools.
+            int RandomType = Int32.Parse(TypeString[1]);
             for (int i = 0; i < ZombieObjectDataList[Type].ZombieData.Length; i++)
             {
                 int CreateSize = 20;
 
-                // The difficulty is matched by the enum's underlying value: Normal 0, NightMare 1,
-                // Hell 2. If no entry matches, no pool is made and the following Alloc lookup in
-                // AllocZombie throws.
-                if ((int)ZombieObjectDataList[Type].ZombieData[i].DifficultValue == Difficulty)
+                // Only the first entry is pooled, as GetZombieObjectList returns it. With no
+                // entry, no pool is made and the following Alloc lookup in AllocZombie throws.
+                if (i == 0)
                 {
                     if (m_ZombiePool.ContainsKey(TypeStr))
                     {

@@ -93,6 +93,7 @@ public class ManagerWeapon : BaseBehaviour
 			if (this.m_Pistol.m_SubGun)
 			{
 				UnityEngine.Object.Destroy(this.m_Pistol.m_SubGun);
+				this.m_Pistol.m_SubGun = null;
 			}
 		}
 		GameObject pistol = ObjectManagerScript.CharacterManagerScript.GetPistol(ObjectManagerScript.PlayerScript.m_PlayerCharacterType);

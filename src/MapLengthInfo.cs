@@ -16,7 +16,7 @@ public class MapLengthInfo : BaseBehaviour
 
 
         /// <summary>
-        /// The stored value is offset by a constant in GetZBHPPercent before use.
+        /// The stage's zombie HP percent, as GetZBHPPercent returns it.
         /// </summary>
         public float ZBHpPercent;
 	}
@@ -122,7 +122,7 @@ public class MapLengthInfo : BaseBehaviour
     /// </summary>
     public float GetZBHPPercent(int Chaptor, int Difficulty, int Stage)
     {
-        return m_StageLevelList[Chaptor].StageList[Difficulty].StageList[Stage].ZBHpPercent - 67496f;
+        return m_StageLevelList[Chaptor].StageList[Difficulty].StageList[Stage].ZBHpPercent;
     }
 
 

@@ -167,12 +167,11 @@ public class NitroManager_PVP : BaseBehaviour
     }
 
     /// <summary>
-    /// Only InstantNitro and NitroGage are handled; PowerShot entries are never ended here, so
-    /// their IsUseBoost stays true.
+    /// PowerShot ends as InstantNitro does; its camera end does nothing.
     /// </summary>
     public void EndNitro(ENitroType Type)
     {
-        if (Type == ENitroType.eNitroType_InstantNitro)
+        if (Type == ENitroType.eNitroType_InstantNitro || Type == ENitroType.eNitroType_PowerShot)
         {
             // The camera resets only when the ending type was the strongest.
             if (Type == MostHighLvNitroType)

@@ -201,8 +201,10 @@ public class StageManager_New : BaseBehaviour
 
         WaveInfo newWaveInfo = new WaveInfo();
 
-        // Boss waves are appended after the remaining schedule and the track speed is set to zero.
-        InsertWaveInfoFromMapSet(m_HostMapset.GetComponent<MapSet>());
+        // Boss waves, when the level has a host map set, are appended after the remaining schedule,
+        // and the track speed is set to zero.
+        if (m_HostMapset != null)
+            InsertWaveInfoFromMapSet(m_HostMapset.GetComponent<MapSet>());
 
         //스테이지를 멈춘다
         m_PlayerSpeed = 0;
@@ -503,6 +505,7 @@ public class StageManager_New : BaseBehaviour
 				zInfo.SpawnType = 1;
                 if (WaveInfo.IsDrop == 1)
                 {
+                    ZombieJumpZone = new Zone();
                     zInfo.VerticalDrop = true;
 					zInfo.SpawnType = 0;
                 }

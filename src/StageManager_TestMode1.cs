@@ -271,9 +271,6 @@ public class StageManager_TestMode1 : BaseBehaviour
         // Zone 0 counted from the player's current Z; FindStage returns null if no chunk has a
         // spawn zone ahead of the player.
         GameObject FristMapsetObj = FindStage(0, out iZoneIndex);
-        // The centre-lane zone Z is read here, before the null check below.
-        Zone centerZone = FristMapsetObj.GetComponent<Map>().GetCenterSpawnZone((int)CommonDefine.Direction.CENTER);
-        float RunChunkZ = centerZone.GetPosition().z;
 
         if (m_MoveZoneList == null)
         {
@@ -281,6 +278,9 @@ public class StageManager_TestMode1 : BaseBehaviour
         }
         if (FristMapsetObj != null)
         {
+            // The centre-lane zone Z is read only once a chunk is found.
+            Zone centerZone = FristMapsetObj.GetComponent<Map>().GetCenterSpawnZone((int)CommonDefine.Direction.CENTER);
+            float RunChunkZ = centerZone.GetPosition().z;
             Zone LeftZone = FristMapsetObj.GetComponent<Map>().GetCenterSpawnZone((int)CommonDefine.Direction.LEFT);
 
 

@@ -1,5 +1,6 @@
 // The zombie job: a walker set up as the stage spawns one (Initialize, then the spawn's
-// ActionStart) and run by frames, its ActionZombie choosing each action.
+// ActionStart) and run by frames, its ActionZombie choosing each action; and a wave's enemy taken
+// from the pool of the variant drawn for it.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -67,6 +68,36 @@ public class ZombieTests : TestScene
 		Assert.True(RunUntil(() => m_Walker.GetZomibeIsDie()));
 		Assert.Equal(1, Game.GetObjectManager().StageManagerScript.m_ZombieKillingCount);
 		Assert.False(m_Walker.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void Spawn_AWaveEnemyComesFromThePoolOfItsDrawnVariant()
+	{
+		StartGame();
+		ManagerEnemyNew enemies = Game.GetObjectManager().ManagerEnemyScript = new GameObject("ManagerEnemy").AddComponent<ManagerEnemyNew>();
+		// Enemy type 5 has two variants, of which only the second can be drawn; no pool is made yet.
+		ManagerEnemyNew.ZombieObjectData2 entry = new ManagerEnemyNew.ZombieObjectData2();
+		entry.ZombieObjectList = new ManagerEnemyNew.ZombieObjectData3[] { Variant("Crawler", 0f), Variant("Runner", 100f) };
+		enemies.ZombieObjectDataList = new ManagerEnemyNew.ZombieObjectData[6];
+		enemies.ZombieObjectDataList[5] = new ManagerEnemyNew.ZombieObjectData();
+		enemies.ZombieObjectDataList[5].ZombieData = new ManagerEnemyNew.ZombieObjectData2[] { entry };
+		ManagerEnemyNew.ZombieSpawnInfo info = new ManagerEnemyNew.ZombieSpawnInfo();
+		info.zombieType1 = 5;
+		info.zombieType2 = info.zombieType3 = info.MAttackProperty1 = info.MAttackProperty2 = info.RAttackProperty = info.WayPointProperty = -1;
+
+		GameObject spawned = enemies.SpawnZombie2(info);
+		Assert.Equal("Runner(Clone)", spawned.name);
+		Assert.Equal("5_1", spawned.GetComponent<Zombie>().GetTypeString());
+	}
+
+	// An enemy prefab, asleep, as a pool copies it.
+	static ManagerEnemyNew.ZombieObjectData3 Variant(string Name, float Percent)
+	{
+		ManagerEnemyNew.ZombieObjectData3 variant = new ManagerEnemyNew.ZombieObjectData3();
+		variant.ZombieObject = Inactive(Name);
+		variant.ZombieObject.AddComponent<ZombieWalker>();
+		variant.CreatePercent = Percent;
+		return variant;
 	}
 
 	// "Game" with the parts of the missing prefabs that a spawned walker touches: the in-game UI's
