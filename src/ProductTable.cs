@@ -251,7 +251,7 @@ public class ProductTable : BaseBehaviour
 		for (int j = 0; j < iCharacterCount; j++)
 		{
 			m_CharacterLevelUpPriceList[j] = new CharacterLevelUpPriceList();
-			m_CharacterLevelUpPriceList[j].PriceList = new CharacterLevelUpPriceInfo[iMaxLv];
+			m_CharacterLevelUpPriceList[j].PriceList = new CharacterLevelUpPriceInfo[data.Rows.Count];
 		
 			for (int i = 0; i < data.Rows.Count; i++)
 			{				
