@@ -1,6 +1,6 @@
 // Play, from the lobby to the result: the mission start from the world map, each mode's end, the
-// helper's thanks and the mission-end reply applied. Where the server stand-in answers with a failure, a scripted
-// server keeps the requests and gives the replies a real server would.
+// helper's thanks and the mission-end reply applied. Where the server stand-in answers with a
+// failure, a scripted server keeps the requests and gives the replies a real server would.
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Reflection;
